@@ -1,0 +1,42 @@
+using System.Linq;
+using DorvoVan.UI.Blazor.Client.Web.Common.Components;
+using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
+using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Modals.CoinStatsStatusModal;
+using DorvoVan.UI.State.Features.Individual.Onboarding.CoinStats.Store;
+using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
+using DorvoVan.UI.State.Infrastructure.Loading.Models;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+
+namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.Partners;
+
+/// <summary>
+/// Renders nothing; exists only to open the partner sync-status modal once onboarding state has
+/// loaded with results.
+/// </summary>
+public class CoinStatsReferralHandler : StatefulComponent
+{
+    [Inject] public IStateLoader<CoinStatsOnboardingState> CoinStatsOnboardingState { get; set; } = null!;
+    [Inject] public IModalService ModalService { get; set; } = null!;
+
+    /// <summary>
+    /// The check runs after every render, so the modal is requested each time this component
+    /// re-renders while results are present, not only on the first render.
+    /// </summary>
+    protected override void OnAfterRender(bool firstRender)
+    {
+        base.OnAfterRender(firstRender);
+
+        // Waiting for Loaded avoids reading sync results from an incomplete state; an empty result
+        // list shows no dialog.
+        if (CoinStatsOnboardingState.Value.LoadingValue is LoadingValue.Loaded && CoinStatsOnboardingState.Value.SyncResults.Any())
+        {
+            ModalService.Show<CoinStatsStatusModal, bool>(new ModalOptions { Width = "w-2/3 sm:w-[400px] md:w-[595px]" });
+        }
+    }
+
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    {
+    }
+}

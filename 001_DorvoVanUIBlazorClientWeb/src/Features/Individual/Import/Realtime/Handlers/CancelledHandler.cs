@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DorvoVan.Messaging.TransactionsService.Enums;
+using DorvoVan.Messaging.TransactionsService.Events;
+using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.UpdateImportToken;
+using DorvoVan.UI.State.Features.Individual.Import.Core.Realtime;
+using Fluxor;
+
+namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Handlers;
+
+/// <summary>
+/// For a Cancelled token it only copies the new token state into the store. No notice is shown.
+/// </summary>
+public class CancelledHandler : ITokenUpdatedHandler
+{
+    public ImportState State { get; } = ImportState.Cancelled;
+
+    public IEnumerable<string> RouteDenyList => [];
+
+    public Task OnEventReceived(ImportTokenUpdated @event, IDispatcher dispatcher)
+    {
+        dispatcher.Dispatch(new UpdateImportTokenAction(@event));
+
+        return Task.CompletedTask;
+    }
+}

@@ -1,0 +1,17 @@
+using System.Threading.Tasks;
+using DorvoVan.UI.API.Clients.Exceptions;
+using Fluxor;
+
+namespace DorvoVan.UI.State.Infrastructure.Effects;
+
+public interface IApiEffect<in TAction>
+{
+   Task HandleRequestAsync(TAction action, IDispatcher dispatcher);
+
+   /// <summary>
+   /// Optional hook with a default that does nothing. The flag tells whether the error code was
+   /// already handled elsewhere.
+   /// </summary>
+   ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, TAction action, IDispatcher dispatcher) =>
+      ValueTask.CompletedTask;
+}

@@ -1,0 +1,52 @@
+using DorvoVan.UI.API.Clients.AssetService;
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
+namespace DorvoVan.UI.State.Features.Global.Assets.Constants;
+
+internal static class Constants
+{
+    /// <summary>
+    /// Blockchains on which NFTs are recognised. The set is read-only, so lookups are plain
+    /// membership checks.
+    /// </summary>
+    internal static readonly IReadOnlySet<Blockchain> NftBlockchains =
+        new HashSet<Blockchain>()
+        {
+            Blockchain.Ethereum,
+            Blockchain.EthereumClassic,
+            Blockchain.EthereumFair,
+            Blockchain.EthereumPoW,
+            Blockchain.Polygon,
+            Blockchain.Klaytn,
+            Blockchain.BNBBeaconChain,
+            Blockchain.Arbitrum,
+            Blockchain.ArbitrumNova,
+            Blockchain.Optimism,
+            Blockchain.Base,
+            Blockchain.Zora
+        };
+
+    /// <summary>
+    /// Token standards that make an asset count as an NFT in the asset adapter, even without a
+    /// token id.
+    /// </summary>
+    internal static readonly IReadOnlySet<AssetType> NftAssetTypes =
+        new HashSet<AssetType>()
+        {
+            AssetType.Erc721,
+            AssetType.Erc1155,
+            AssetType.Polygon721,
+            AssetType.Polygon1155,
+            AssetType.EthereumFair721
+        };
+    
+    /// <summary>
+    /// Standards kept apart from NFT handling; nothing here adds them to the NFT standards set.
+    /// </summary>
+    internal static readonly IReadOnlySet<AssetType> UnsupportedNftAssetTypes =
+        new HashSet<AssetType>()
+        {
+            AssetType.StargateLPPool,
+            AssetType.StargateLPChain
+        };
+}

@@ -1,0 +1,9 @@
+namespace DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
+
+/// <summary>
+/// Authorized carries the outcome; Message is optional explanatory text.
+/// </summary>
+public record AccountAuthorizationResult {
+	public bool Authorized { get; init; }
+	public string? Message { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace DorvoVan.UI.State.Features.Individual.Classify.Actions.SaveClassifiedTransactions;
+
+/// <summary>
+/// Outcome signal for a single-transaction save that failed.
+/// </summary>
+public record SaveClassifiedTransactionsFailed;

@@ -1,0 +1,32 @@
+namespace DorvoVan.UI.State.Features.Individual.CountryStrategy.Services;
+
+using Abstractions;
+using Settings.Core.Models;
+
+/// <summary>
+/// Labels and badges for CountryId 1. Short and long term gains are shown, so the profit and loss
+/// labels stay null.
+/// </summary>
+public class UnitedStatesCountryProvider : ICountryProvider
+{
+    public string Country => "United States";
+    public string ChartCapitalGainsLabel => "Capital Gains";
+    public string? CapitalGainsSummaryLabel => null;
+    public string CapitalGainsLabel => "Capital Gains";
+    public string? ShortCapitalGainsLabel => "Short Term";
+    public string? LongCapitalGainsLabel => "Long Term";
+    public string TotalCapitalGainsLabel => "Total";
+    public string? ProfitsLabel => null;
+    public string? LossesLabel => null;
+    public int? CountryId => 1;
+
+    public List<string> CountrySelectionBadges => new()
+    {
+        "IRS 8949 Form",
+        "Schedule D",
+        "Turbo Tax",
+        "Tax Act",
+        "Tax Slayer",
+        "H&R Block"
+    };
+}

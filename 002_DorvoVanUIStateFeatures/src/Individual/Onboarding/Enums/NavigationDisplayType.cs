@@ -1,0 +1,10 @@
+namespace DorvoVan.UI.State.Features.Individual.Onboarding.Enums;
+
+/// <summary>
+/// How a previous or next control is drawn.
+/// </summary>
+public enum NavigationDisplayType
+{
+    Icon,
+    Button
+}

@@ -1,0 +1,5 @@
+namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissingPricesAssets;
+
+public record LoadMissingPricesAssetsActionRequest
+{
+}

@@ -1,0 +1,5 @@
+namespace DorvoVan.UI.State.Features.Support.Core.Actions.DeleteUser;
+
+public record DeleteUserActionRequestFailed
+{
+}

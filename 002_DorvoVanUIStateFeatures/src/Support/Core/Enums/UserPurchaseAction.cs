@@ -1,0 +1,10 @@
+namespace DorvoVan.UI.State.Features.Support.Core.Enums;
+
+public enum UserPurchaseAction
+{
+	/// <summary>
+	/// Support actions on a purchase.
+	/// </summary>
+	Void,
+	Credit
+}

@@ -1,0 +1,9 @@
+namespace DorvoVan.UI.Infrastructure.Configuration.Abstractions;
+
+/// <summary>
+/// Supplies page titles for routes.
+/// </summary>
+public interface IRouting
+{
+    string TitleForRoute(string route);
+}

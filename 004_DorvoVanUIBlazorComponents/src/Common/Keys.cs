@@ -1,0 +1,9 @@
+namespace DorvoVan.UI.Blazor.Components.Common;
+
+/// <summary>
+/// Key names as compared against the Key value of keyboard events.
+/// </summary>
+public static class Keys
+{
+    public const string Tab = "Tab";
+}

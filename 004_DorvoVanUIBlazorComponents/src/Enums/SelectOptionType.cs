@@ -1,0 +1,10 @@
+namespace DorvoVan.UI.Blazor.Components.Enums;
+
+/// <summary>
+/// SelectAll marks the option that selects every item at once.
+/// </summary>
+public enum SelectOptionType
+{
+    Basic,
+    SelectAll
+}
