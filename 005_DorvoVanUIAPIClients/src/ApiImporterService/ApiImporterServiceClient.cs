@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.ApiImporterService
 {
-    using System = global::System;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;

@@ -1,4 +1,3 @@
-using System = global::System;
 using Exceptions = DorvoVan.UI.API.Clients.Exceptions;
 
 namespace DorvoVan.UI.API.Clients.BillingService

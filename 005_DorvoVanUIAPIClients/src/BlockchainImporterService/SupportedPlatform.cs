@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.BlockchainImporterService
 {
-    using System = global::System;
 
 #pragma warning disable
     [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]

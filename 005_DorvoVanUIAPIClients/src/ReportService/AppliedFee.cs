@@ -1,4 +1,3 @@
-using System = global::System;
 
 namespace DorvoVan.UI.API.Clients.ReportService {
 

@@ -1,5 +1,4 @@
 namespace DorvoVan.UI.API.Clients.ReportService {
-	using System = global::System;
 
 	public partial class ReportServiceClient {
 

@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.ReportService
 {
-    using System = global::System;
     using System.Linq;
 
     public partial class ReportServiceClient : System.IDisposable

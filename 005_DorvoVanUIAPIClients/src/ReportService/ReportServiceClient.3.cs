@@ -9,7 +9,6 @@
 
 namespace DorvoVan.UI.API.Clients.ReportService 
 {
-    using System = global::System;
 
     public partial class ReportServiceClient : System.IDisposable {
         public virtual async System.Threading.Tasks.Task EditIndividualReportConfigurationAsync(System.Guid individualId, UpdateUserReportSettingsCommand body, System.Threading.CancellationToken cancellationToken)

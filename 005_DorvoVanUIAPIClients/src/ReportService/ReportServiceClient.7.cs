@@ -1,7 +1,6 @@
 namespace DorvoVan.UI.API.Clients.ReportService
 {
     using DorvoVan.UI.API.Clients.Exceptions;
-    using System = global::System;
     
     public partial class ReportServiceClient : System.IDisposable
     {

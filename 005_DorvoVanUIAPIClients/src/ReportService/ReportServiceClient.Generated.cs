@@ -7,7 +7,6 @@
 namespace DorvoVan.UI.API.Clients.ReportService
 {
 	using DorvoVan.UI.API.Clients.Exceptions;
-	using System = global::System;
 	using System.Linq;
 
 	public partial class ReportServiceClient : System.IDisposable 

@@ -1,4 +1,3 @@
-using System = global::System;
 
 namespace DorvoVan.UI.API.Clients.ReportService {
     [global::System.CodeDom.Compiler.GeneratedCode("NSwag", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]

@@ -17,7 +17,6 @@
 
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public enum SupportedFiat

@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-	using System = global::System;
 
 	public partial class TransactionsServiceClient : System.IDisposable
 	{

@@ -3,7 +3,6 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
     using System.Linq;
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public enum Tag
@@ -56,7 +55,6 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 namespace DorvoVan.UI.API.Clients.UserService
 {
     using System.Linq;
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public enum StatusCode

@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-    using System = global::System;
 
     /// <summary>Enums to describe the status of a coinstats sync job.</summary>
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]

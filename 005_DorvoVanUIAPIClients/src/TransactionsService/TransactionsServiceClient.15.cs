@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-    using System = global::System;
 
     /// <summary>
     /// A client for the transactions service.

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using DorvoVan.UI.API.Clients;
-using System = global::System;
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
     /// <summary>

@@ -1,5 +1,4 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService {
-    using System = global::System;
 
     public partial class TransactionsServiceClient : System.IDisposable    {
         /// <param name="individualId">Required individual identifier provided via the URL path.</param>

@@ -18,7 +18,6 @@
 
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-	using System = global::System;
 
 	public partial class TransactionsServiceClient : System.IDisposable
 	{

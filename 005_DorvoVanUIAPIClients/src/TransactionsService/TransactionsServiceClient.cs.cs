@@ -1,6 +1,5 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService
 {
-    using System = global::System;
 
     /// <summary>
     /// Defines an endpoint for making HTTP requests to the Transaction Service.

@@ -1,4 +1,3 @@
-using System = global::System;
 using System.Net.Http;
 
 namespace DorvoVan.UI.API.Clients.UserService {

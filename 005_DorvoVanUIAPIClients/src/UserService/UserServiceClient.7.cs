@@ -7,7 +7,6 @@ namespace DorvoVan.UI.API.Clients.UserService {
 #pragma warning disable 8073 // Disable "CS8073: The result of the expression is always 'false' since a value of type 'T' is never equal to 'null' of type 'T?'"
 #pragma warning disable 3016 // Disable "CS3016: Arrays as attribute arguments is not CLS-compliant"
 #pragma warning disable 8603 // Disable "CS8603: Possible null reference return"
-using System = global::System;
 using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using System.Linq;

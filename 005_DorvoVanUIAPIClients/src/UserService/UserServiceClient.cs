@@ -1,5 +1,4 @@
 namespace DorvoVan.UI.API.Clients.UserService {
-    using System = global::System;
     
     /// <summary>
     /// Client for accessing API endpoints in the user-accounts-manager directory
