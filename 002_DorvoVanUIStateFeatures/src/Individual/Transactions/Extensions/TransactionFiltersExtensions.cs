@@ -25,7 +25,7 @@ public static class TransactionFiltersExtensions
         var endingAtMs = dateRange?.End?.ToUnixTimeMilliseconds();
 
         // Only Asc maps to SortOrder.Default; every other direction maps to SortOrder.Reconcile.
-        var sortDirection = action.SortDirection == SortDirection.Asc
+        var sortDirection = action.SortDirection == SortDirection.Ascending
             ? SortOrder.Default
             : SortOrder.Reconcile;
 

@@ -37,7 +37,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Store
         /// <summary>
         /// New instances list newest first and show 50 rows per page until changed.
         /// </summary>
-        public SortDirection SortDirection { get; init; } = SortDirection.Desc;
+        public SortDirection SortDirection { get; init; } = SortDirection.Descending;
         public int PageSize { get; init; } = 50;
         public TransactionFilters? TransactionFilters { get; init; }
         public ClientPaginationDetails ClientPaginationDetails { get; init; }

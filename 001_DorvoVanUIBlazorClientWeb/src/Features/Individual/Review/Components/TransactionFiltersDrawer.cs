@@ -124,7 +124,7 @@ public class TransactionFiltersDrawer : TransactionFiltersDrawerBase
     /// direction, it defaults to descending.
     /// </summary>
     protected override Task SetQueryAction(TransactionFilters transactionFilters,
-        SortDirection sortDirection = SortDirection.Desc)
+        SortDirection sortDirection = SortDirection.Descending)
     {
         if (ActiveReviewTab is ReviewTab.Review)
         {

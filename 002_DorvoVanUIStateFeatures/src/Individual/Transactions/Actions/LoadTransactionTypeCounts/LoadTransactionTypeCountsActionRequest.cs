@@ -15,5 +15,5 @@ public record LoadTransactionTypeCountsActionRequest : ILoadTransactionFiltersAc
     /// The sort direction for the transactions.
     /// By default, the sort direction is descending.
     /// </summary>
-    public SortDirection SortDirection { get; init; } = SortDirection.Desc;
+    public SortDirection SortDirection { get; init; } = SortDirection.Descending;
 }

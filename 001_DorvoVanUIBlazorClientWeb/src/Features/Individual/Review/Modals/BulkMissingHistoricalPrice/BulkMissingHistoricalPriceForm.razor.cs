@@ -263,7 +263,7 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
 
         // On narrow windows the asset list is a dropdown menu, so picking an asset collapses it.
         // _menu is only captured in that layout.
-        if (_windowMeasurements is { WidthSize: < WidthSize.Sm } && _menu!.Expanded)
+        if (_windowMeasurements is { WidthSize: < WindowSize.Sm } && _menu!.Expanded)
         {
             await _menu.ToggleExpand();
         }
@@ -670,7 +670,7 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
             AddSkeleton(builder, 19, "h-6 hidden sm:block");
             AddSkeleton(builder, 23, "h-6 hidden sm:block");
         }
-        else if (_windowMeasurements is { WidthSize: < WidthSize.Sm })
+        else if (_windowMeasurements is { WidthSize: < WindowSize.Sm })
         {
             builder.OpenElement(37, "div");
             builder.AddAttribute(38, "class", "flex text-lg pt-1 pb-3 text-gray-950 justify-between items-center");

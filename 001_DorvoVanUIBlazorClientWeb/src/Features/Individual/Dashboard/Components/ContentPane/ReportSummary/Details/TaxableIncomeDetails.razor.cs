@@ -94,7 +94,7 @@ public class TaxableIncomeDetails : ReportSummaryDetailsBase<ReportEntryValues>
         // Up. Market Value starts unsorted (null).
         _sortIdentifierDirection = new Dictionary<string, SortDirection?>
         {
-            { nameof(ReportEntryValues.Timestamp), SortDirection.Up },
+            { nameof(ReportEntryValues.Timestamp), SortDirection.Ascending },
             { nameof(ReportEntryValues.FairMarketValue), null}
         };
     }
