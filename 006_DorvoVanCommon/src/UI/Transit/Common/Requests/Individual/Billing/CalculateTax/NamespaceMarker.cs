@@ -1,0 +1,8 @@
+namespace DorvoVan.UI.Transit.Common.Requests.Individual.Billing.CalculateTax;
+
+/// <summary>
+/// Holds no code: it keeps this namespace in the assembly, so the files that import it compile.
+/// </summary>
+internal static class NamespaceMarker
+{
+}
