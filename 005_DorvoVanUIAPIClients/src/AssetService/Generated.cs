@@ -161,6 +161,43 @@ namespace DorvoVan.UI.API.Clients.ApiImporterService
 
     }
 
+    /// <summary>HTTP status of an error (integer enum; only the statuses the services answer with are named).</summary>
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public enum HttpStatusCode
+    {
+        _400 = 400,
+
+        _401 = 401,
+
+        _402 = 402,
+
+        _403 = 403,
+
+        _404 = 404,
+
+        _408 = 408,
+
+        _409 = 409,
+
+        _429 = 429,
+
+        _500 = 500,
+
+        _501 = 501,
+
+        _502 = 502,
+
+        _503 = 503,
+
+        _504 = 504,
+
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public partial class InitializeImportCommand 
+    {
+    }
+
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public partial class InitializeVoyagerImportCommand 
     {
@@ -262,9 +299,9 @@ namespace DorvoVan.UI.API.Clients.Exceptions
         /// <summary>Builds a new instance of the <see cref="ApiException"/> class.</summary>
         /// <param name="message">Error message.</param>
         /// <param name="statusCode">Status code.</param>
-        /// <param name="innerException">Inner exception.</param>
-        public ApiException(string message, int statusCode, System.Exception innerException) 
-            : base(message, innerException)
+        /// <param name="inner">Inner exception.</param>
+        public ApiException(string message, int statusCode, System.Exception inner) 
+            : base(message, inner)
         {
             StatusCode = statusCode; 
             ResponseHeaders = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IEnumerable<string>>();
@@ -420,6 +457,19 @@ namespace DorvoVan.UI.API.Clients.Exceptions
         private static string GetExceptionMessage(string message, int statusCode, System.Uri? requestUri, string response)
         {
             return message + "\n\nStatus: " + statusCode + "\nRequest: " + (requestUri is null ? "(null)" : requestUri.OriginalString) + "\nResponse: " + (response is null ? "(null)" : response.Substring(0, response.Length >= 512 ? 512 : response.Length));
+        }
+    }
+
+    /// <summary>Exception thrown when the backend answered with a documented error body, available in <see cref="Result"/>.</summary>
+    public class ApiException<TResult> : ApiException
+    {
+        /// <summary>Gets the deserialized error body.</summary>
+        public TResult Result { get; private set; }
+
+        public ApiException(string message, int statusCode, string response, System.Collections.Generic.IReadOnlyDictionary<string, System.Collections.Generic.IEnumerable<string>> responseHeaders, TResult result, System.Exception innerException, System.Uri requestUri, System.Net.Http.Headers.HttpRequestHeaders requestHeaders, string requestContent)
+            : base(message, statusCode, response, responseHeaders, innerException, requestUri, requestHeaders, requestContent)
+        {
+            Result = result;
         }
     }
 }

@@ -50,6 +50,23 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
         [System.Runtime.Serialization.EnumMember(Value = "AllTime")]
         AllTime = 4,
     }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public enum SortOrder
+    {
+        [System.Runtime.Serialization.EnumMember(Value = "Default")]
+        Default = 0,
+
+        [System.Runtime.Serialization.EnumMember(Value = "Reconcile")]
+        Reconcile = 1,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public enum WarningTypes
+    {
+        [System.Runtime.Serialization.EnumMember(Value = "MinNegativeBalances")]
+        MinNegativeBalances = 0,
+    }
 }
 
 namespace DorvoVan.UI.API.Clients.UserService

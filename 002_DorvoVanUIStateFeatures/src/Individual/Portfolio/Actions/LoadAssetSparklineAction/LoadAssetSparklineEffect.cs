@@ -92,7 +92,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
         }
         catch (ApiException ex)
         {
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -105,7 +105,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
                 isTimedOut ? 408 : 499,
                 inner: ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
 
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
@@ -113,7 +113,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
         {
             // Transport failures carry no status code, so they are reported as 500.
             var apiException = new ApiException(ex.Message, 500, inner: ex);
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
     }
