@@ -1,6 +1,13 @@
 namespace DorvoVan.UI.API.Clients.TransactionsService {
 
     public partial class TransactionsServiceClient : System.IDisposable    {
+        /// <returns>A successful response.</returns>
+        /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
+        public virtual System.Threading.Tasks.Task<System.Collections.Generic.ICollection<int>> GetDistinctYearsAsync(System.Guid individualId)
+        {
+            return GetDistinctYearsAsync(individualId, _cancellationTokenSource.Token);
+        }
+
         /// <param name="individualId">Required individual identifier provided via the URL path.</param>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
         public virtual async System.Threading.Tasks.Task<System.Collections.Generic.ICollection<int>> GetDistinctYearsAsync(System.Guid individualId, System.Threading.CancellationToken cancellationToken)

@@ -21,6 +21,13 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 
 	public partial class TransactionsServiceClient : System.IDisposable
 	{
+        /// <returns>A successful response.</returns>
+        /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
+        public virtual System.Threading.Tasks.Task UpdateTransactionIgnoreAsync(System.Guid individualId, long transactionId, UpdateTransactionIgnoredCommand body)
+        {
+            return UpdateTransactionIgnoreAsync(individualId, transactionId, body, _cancellationTokenSource.Token);
+        }
+
 	    public virtual async System.Threading.Tasks.Task UpdateTransactionIgnoreAsync(System.Guid individualId, long transactionId, UpdateTransactionIgnoredCommand body, System.Threading.CancellationToken cancellationToken)
 	    {
 	        var urlBuilder_ = new System.Text.StringBuilder();

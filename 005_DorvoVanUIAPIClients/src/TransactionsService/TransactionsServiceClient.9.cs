@@ -132,7 +132,7 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
         }
 
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException"></exception>
-        public virtual System.Threading.Tasks.Task<ImportToken?> EndImportAsync(System.Guid individualId, System.Guid importTokenId, EndImportReason endImportReason, int? importTokenVersion)
+        public virtual System.Threading.Tasks.Task<ImportToken?> EndImportAsync(System.Guid individualId, System.Guid importTokenId, EndImportReason endImportReason, int? importTokenVersion = null)
         {
             // This overload uses the client's own _cancellationTokenSource token, so cancelling
             // that source also cancels calls made without an explicit token.
