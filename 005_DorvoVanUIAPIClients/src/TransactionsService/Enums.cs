@@ -59,6 +59,9 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 
         [System.Runtime.Serialization.EnumMember(Value = "Reconcile")]
         Reconcile = 1,
+
+        [System.Runtime.Serialization.EnumMember(Value = "Descending")]
+        Descending = 2,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]

@@ -26,7 +26,7 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 		///     Example:
 		///     6.778344
 		[global::Newtonsoft.Json.JsonProperty("price", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
-		public decimal Price { get; set; }
+		public Decimal Price { get; set; }
 
 		/// <summary>
 		///     References a price source, which can be either a specific ID or a protocol (example: exchange ID).

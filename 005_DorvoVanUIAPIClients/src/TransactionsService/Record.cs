@@ -48,7 +48,7 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 		///     The aggregated amount of traffic noted in the record.
 		/// </summary>
 		[global::Newtonsoft.Json.JsonProperty("amount", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
-		public decimal Amount { get; set; }
+		public Decimal Amount { get; set; }
 
 		/// <summary>
 		///     An identifier for the other entity involved in the record transaction.

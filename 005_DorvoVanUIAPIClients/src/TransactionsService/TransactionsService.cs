@@ -504,7 +504,7 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
         [System.Runtime.Serialization.EnumMember(Value = @"File")]
         File = 0,
         [System.Runtime.Serialization.EnumMember(Value = @"API")]
-        API = 1,
+        Api = 1,
         [System.Runtime.Serialization.EnumMember(Value = @"OAuth")]
         OAuth = 2,
         [System.Runtime.Serialization.EnumMember(Value = @"Blockchain")]
@@ -513,6 +513,8 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
         Partner = 4,
         [System.Runtime.Serialization.EnumMember(Value = @"Manual")]
         Manual = 5,
+        [System.Runtime.Serialization.EnumMember(Value = @"Voyager")]
+        Voyager = 6,
     }
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
