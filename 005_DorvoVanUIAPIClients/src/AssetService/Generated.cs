@@ -476,6 +476,10 @@ namespace DorvoVan.UI.API.Clients.Exceptions
 
 namespace DorvoVan.UI.API.Clients.Abstractions
 {
+    public partial class EnumObject
+    {
+    }
+
     public interface IApiRequestErrorHandler
     {
         System.Threading.Tasks.ValueTask<bool> TryHandleError(DorvoVan.UI.API.Clients.Exceptions.ApiException ex, bool silent = false);
