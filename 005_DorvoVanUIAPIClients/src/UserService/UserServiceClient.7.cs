@@ -311,15 +311,6 @@ using Newtonsoft.Json.Linq;
                     client_.Dispose();
             }
         }
-
-        /// <summary>Update UserInvitation.</summary>
-        /// <returns>No Content</returns>
-        /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<Invitation> UpdateInvitationAsync(string userId, System.Guid invitationId, UpdateInvitationCommand body)
-        {
-            // This overload uses the client's own cancellation token, as the overloads above do.
-            return UpdateInvitationAsync(userId, invitationId, body, _cancellationTokenSource.Token);
-        }
     }
 
 #pragma warning restore  1591

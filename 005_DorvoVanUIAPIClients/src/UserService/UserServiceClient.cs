@@ -32,7 +32,7 @@ namespace DorvoVan.UI.API.Clients.UserService {
         /// <returns>Returns a JsonSerializerSettings object that will be used to serialize/deserialize JSON objects. Obtained by calling <see cref="CreateSerializerSettings" />.</returns>
         protected Newtonsoft.Json.JsonSerializerSettings JsonSerializerSettings { get { return _settings.Value; } }
 
-        partial void PrepareRequest(System.Net.Http.HttpClient client, System.Net.Http.HttpRequestMessage request, System.Text.StringBuilder urlBuilder)
+        private void PrepareRequest(System.Net.Http.HttpClient client, System.Net.Http.HttpRequestMessage request, System.Text.StringBuilder urlBuilder)
         {
             // This adds the service prefix to the front of every relative path. For example,
             // "agents/{id}" becomes "user-accounts-manager/agents/{id}". It must run before the

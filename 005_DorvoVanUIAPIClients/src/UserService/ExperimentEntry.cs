@@ -1,0 +1,13 @@
+namespace DorvoVan.UI.API.Clients.UserService
+{
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public partial class ExperimentEntry 
+    {
+        [Newtonsoft.Json.JsonProperty("experimentId", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string ExperimentId { get; set; }
+
+        [Newtonsoft.Json.JsonProperty("variantId", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string VariantId { get; set; }
+
+    }
+}

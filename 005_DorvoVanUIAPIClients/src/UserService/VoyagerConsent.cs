@@ -1,0 +1,10 @@
+namespace DorvoVan.UI.API.Clients.UserService
+{
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
+    public partial class VoyagerConsent 
+    {
+        [Newtonsoft.Json.JsonProperty("consent", Required = Newtonsoft.Json.Required.DisallowNull, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public bool Consent { get; set; }
+
+    }
+}
