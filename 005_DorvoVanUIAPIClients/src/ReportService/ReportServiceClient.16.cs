@@ -158,21 +158,21 @@ namespace DorvoVan.UI.API.Clients.ReportService
         }
     
         /// <summary>Gets the taxable flag from a transaction given an individualId and transactionId.</summary>
-        /// <param name="body">The query filter data to get the taxable flag from a transaction.</param>
+        /// <param name="getTransactionTaxable">The query filter data to get the taxable flag from a transaction.</param>
         /// <returns>Success</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery body)
+        public virtual System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery getTransactionTaxable)
         {
             // This overload uses the instance token source. A later CancelPendingRequests cancels
             // this call along with every other call that took the same token.
-            return GetTaxableAsync(individualId, body, _cancellationTokenSource.Token);
+            return GetTaxableAsync(individualId, getTransactionTaxable, _cancellationTokenSource.Token);
         }
     
         /// <summary>Gets the taxable flag from a transaction given an individualId and transactionId.</summary>
-        /// <param name="body">The query filter data to get the taxable flag from a transaction.</param>
+        /// <param name="getTransactionTaxable">The query filter data to get the taxable flag from a transaction.</param>
         /// <returns>Success</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery body, System.Threading.CancellationToken cancellationToken)
+        public virtual async System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery getTransactionTaxable, System.Threading.CancellationToken cancellationToken)
         {
             if (individualId == null)
                 throw new System.ArgumentNullException("individualId");
@@ -188,7 +188,7 @@ namespace DorvoVan.UI.API.Clients.ReportService
             {
                 using (var request_ = new System.Net.Http.HttpRequestMessage())
                 {
-                    var json_ = Newtonsoft.Json.JsonConvert.SerializeObject(body, _settings.Value);
+                    var json_ = Newtonsoft.Json.JsonConvert.SerializeObject(getTransactionTaxable, _settings.Value);
                     var content_ = new System.Net.Http.StringContent(json_);
                     content_.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
                     request_.Content = content_;
