@@ -231,12 +231,12 @@ namespace DorvoVan.UI.API.Clients.ReportService
         /// <param name="returnType">The return type (optional).</param>
         /// <returns>A list of distinct assets.</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<System.Collections.Generic.ICollection<string>> GetDistinctCapitalGainsAssetsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<Term> term, System.Nullable<bool> assumedZeroBasis, string assetId, System.Nullable<long> startingAtMs, System.Nullable<long> endingAtMs, System.Nullable<ReturnType> returnType)
+        public virtual System.Threading.Tasks.Task<System.Collections.Generic.ICollection<string>> GetDistinctCapitalGainsAssetsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<Term> term, System.Nullable<bool> isMissingBasis, string assetId, System.Nullable<long> startingAtMs = null, System.Nullable<long> endingAtMs = null, System.Nullable<ReturnType> returnType = null)
         {
             // This overload has no token parameter and uses the client's own
             // _cancellationTokenSource token instead. Cancelling that source cancels calls made
             // through here.
-            return GetDistinctCapitalGainsAssetsAsync(individualId, reportId, term, assumedZeroBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
+            return GetDistinctCapitalGainsAssetsAsync(individualId, reportId, term, isMissingBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
         }
 
         /// <summary>Gets the list of distinct assets for the list of capital gains of which the supplied filters operate on (without applying the assets filter).</summary>

@@ -280,12 +280,12 @@ namespace DorvoVan.UI.API.Clients.ReportService
     
         /// <returns>OK</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<CapitalGainPaginatedResponse> GetCapitalGainsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> startIndex, System.Nullable<int> itemCount, string sortColumn, System.Nullable<SortOrder> sortOrder, System.Nullable<Term> term, System.Nullable<bool> assumedZeroBasis, string assetId, System.Nullable<long> startingAtMs, System.Nullable<long> endingAtMs, System.Nullable<ReturnType> returnType)
+        public virtual System.Threading.Tasks.Task<CapitalGainPaginatedResponse> GetCapitalGainsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> offset, System.Nullable<int> limit, string sortBy, System.Nullable<SortOrder> sortOrder, System.Nullable<Term> term, System.Nullable<bool> isMissingBasis, string assetId, System.Nullable<long> startingAtMs = null, System.Nullable<long> endingAtMs = null, System.Nullable<ReturnType> returnType = null)
         {
             // Every filter and paging argument is passed through unchanged; null values are
             // handled by the token-taking overload. Cancellation comes from the instance's own
             // source, as with the other convenience overloads.
-            return GetCapitalGainsAsync(individualId, reportId, startIndex, itemCount, sortColumn, sortOrder, term, assumedZeroBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
+            return GetCapitalGainsAsync(individualId, reportId, offset, limit, sortBy, sortOrder, term, isMissingBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
         }
     }
 }

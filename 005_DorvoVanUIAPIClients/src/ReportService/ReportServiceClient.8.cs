@@ -189,9 +189,9 @@ namespace DorvoVan.UI.API.Clients.ReportService
         /// Overload without a token; it uses the client's own cancellation source, so cancelling
         /// that source cancels every call made through this overload.
         /// </summary>
-        public virtual System.Threading.Tasks.Task<GroupedCapitalGainPaginatedResponse> GetGroupedCapitalGainsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> startIndex, System.Nullable<int> itemCount, string sortColumn, System.Nullable<SortOrder> sortOrder, System.Nullable<Term> term, System.Nullable<bool> assumedZeroBasis, string assetId, System.Nullable<long> startingAtMs, System.Nullable<long> endingAtMs, System.Nullable<ReturnType> returnType)
+        public virtual System.Threading.Tasks.Task<GroupedCapitalGainPaginatedResponse> GetGroupedCapitalGainsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> offset, System.Nullable<int> limit, string sortBy, System.Nullable<SortOrder> sortOrder, System.Nullable<Term> term, System.Nullable<bool> isMissingBasis, string assetId, System.Nullable<long> startingAtMs = null, System.Nullable<long> endingAtMs = null, System.Nullable<ReturnType> returnType = null)
         {
-            return GetGroupedCapitalGainsAsync(individualId, reportId, startIndex, itemCount, sortColumn, sortOrder, term, assumedZeroBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
+            return GetGroupedCapitalGainsAsync(individualId, reportId, offset, limit, sortBy, sortOrder, term, isMissingBasis, assetId, startingAtMs, endingAtMs, returnType, _cancellationTokenSource.Token);
         }
     }
 }

@@ -178,7 +178,7 @@ namespace DorvoVan.UI.API.Clients.ReportService {
         /// This overload passes the client-wide cancellation token. Null filters are omitted from
         /// the query.
         /// </summary>
-        public virtual System.Threading.Tasks.Task<System.Collections.Generic.ICollection<string>> GetDistinctClosingPositionsAssetsAsync(System.Guid individualId, System.Guid reportId, string assetId, System.Nullable<long> startingAtMs, System.Nullable<long> endingAtMs)
+        public virtual System.Threading.Tasks.Task<System.Collections.Generic.ICollection<string>> GetDistinctClosingPositionsAssetsAsync(System.Guid individualId, System.Guid reportId, string assetId, System.Nullable<long> startingAtMs = null, System.Nullable<long> endingAtMs = null)
         {
             return GetDistinctClosingPositionsAssetsAsync(individualId, reportId, assetId, startingAtMs, endingAtMs, _cancellationTokenSource.Token);
         }
@@ -333,7 +333,7 @@ namespace DorvoVan.UI.API.Clients.ReportService {
         /// This overload passes the client-wide cancellation token. Every nullable argument and
         /// every string that is null is left to the full overload.
         /// </summary>
-        public virtual System.Threading.Tasks.Task<AssetClosingPositionDtoPaginatedResponse> GetClosingPositionsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> startIndex, System.Nullable<int> itemCount, string sortColumn, System.Nullable<SortOrder> sortOrder, string assetId, System.Nullable<long> startingAtMs, System.Nullable<long> endingAtMs)
+        public virtual System.Threading.Tasks.Task<AssetClosingPositionDtoPaginatedResponse> GetClosingPositionsAsync(System.Guid individualId, System.Guid reportId, System.Nullable<int> startIndex, System.Nullable<int> itemCount, string sortColumn, System.Nullable<SortOrder> sortOrder, string assetId, System.Nullable<long> startingAtMs = null, System.Nullable<long> endingAtMs = null)
         {
             return GetClosingPositionsAsync(individualId, reportId, startIndex, itemCount, sortColumn, sortOrder, assetId, startingAtMs, endingAtMs, _cancellationTokenSource.Token);
         }

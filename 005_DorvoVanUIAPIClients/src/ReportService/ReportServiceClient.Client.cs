@@ -230,11 +230,11 @@ namespace DorvoVan.UI.API.Clients.ReportService
         /// <param name="itemCount">Optional number of items to return per page.</param>
         /// <returns>OK</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<OutgoingEntryPaginatedResponse> GetOutgoingEntriesAsync(System.Guid individualId, System.Guid reportId, System.Collections.Generic.IEnumerable<int>? classifications, int? classification, int? startIndex, int? itemCount)
+        public virtual System.Threading.Tasks.Task<OutgoingEntryPaginatedResponse> GetOutgoingEntriesAsync(System.Guid individualId, System.Guid reportId, System.Collections.Generic.IEnumerable<int>? classifications, int? subClass, int? startIndex, int? count)
         {
             // This overload uses the client-wide _cancellationTokenSource token. Cancelling that
             // source stops every call that was made without an explicit token.
-            return GetOutgoingEntriesAsync(individualId, reportId, classifications, classification, startIndex, itemCount, _cancellationTokenSource.Token);
+            return GetOutgoingEntriesAsync(individualId, reportId, classifications, subClass, startIndex, count, _cancellationTokenSource.Token);
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ public class SendReferralEmailEffect : IApiEffect<SendReferralEmailRequest>
             EmailAddresses = action.EmailAddresses.ToList()
         };
 
-        await _billingClient.SendInvitesAsync(userId, command);
+        await _billingClient.SendReferralEmailAsync(userId, command);
 
         dispatcher.Dispatch(new SendReferralEmailAction());
     }
