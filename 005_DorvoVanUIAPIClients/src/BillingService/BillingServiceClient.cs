@@ -54,9 +54,8 @@ namespace DorvoVan.UI.API.Clients.BillingService
         /// <exception cref="BillingServiceClient.ApiException">A server side error occurred.</exception>
         public virtual System.Threading.Tasks.Task<GetUserResult> GetUserAsync(string userId)
         {
-            // This overload takes the token from the client's own CancellationTokenSource. That
-            // source is created in the field initializer and is never cancelled in the code shown,
-            // so a caller who needs to cancel must use the overload that takes a token.
+            // This overload takes the token from the client's own CancellationTokenSource, which
+            // CancelPendingRequests cancels and replaces.
             return GetUserAsync(userId, _cancellationTokenSource.Token);
         }
 

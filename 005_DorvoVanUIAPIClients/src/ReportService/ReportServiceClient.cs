@@ -6,8 +6,8 @@ namespace DorvoVan.UI.API.Clients.ReportService {
         private System.Net.Http.HttpClient _httpClient;
         private System.Lazy<Newtonsoft.Json.JsonSerializerSettings> _settings;
         /// <summary>
-        /// The overloads without a token all use this shared source. No cancel call on it appears
-        /// in the shown code.
+        /// The overloads without a token all use this shared source; CancelPendingRequests cancels
+        /// and replaces it.
         /// </summary>
         private System.Threading.CancellationTokenSource _cancellationTokenSource = new System.Threading.CancellationTokenSource();
 
