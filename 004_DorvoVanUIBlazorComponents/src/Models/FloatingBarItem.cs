@@ -1,6 +1,7 @@
 using System;
 using System.Timers;
 using DorvoVan.UI.Blazor.Components.Enums;
+using Timer = System.Timers.Timer;
 
 namespace DorvoVan.UI.Blazor.Components.Models;
 

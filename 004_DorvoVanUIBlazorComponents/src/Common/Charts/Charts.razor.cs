@@ -12,13 +12,17 @@ namespace DorvoVan.UI.Blazor.Components.Common.Charts
             Month,
             ThreeMonths,
             SixMonths,
-            Year
+            Year,
+            ThreeMonth = ThreeMonths,
+            SixMonth = SixMonths
         }
 
         public enum ChartTimeSpanDisplayMode
         {
             Button,
-            Select
+            Select,
+            Long,
+            Short
         }
     }
 }

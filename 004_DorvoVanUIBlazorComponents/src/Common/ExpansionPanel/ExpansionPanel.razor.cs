@@ -1,6 +1,5 @@
 using DorvoVan.UI.Blazor.Components.Base;
 using DorvoVan.UI.Blazor.Components.Enums;
-using DorvoVan.UI.Blazor.Components.Utilities;
 using DorvoVan.UI.Common.Enums;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

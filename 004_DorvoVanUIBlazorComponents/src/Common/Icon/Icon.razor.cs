@@ -103,9 +103,8 @@ public partial class Icon : CLComponentBase, ISize
     {
         StringBuilder builder = new();
 
-        // Map is indexed directly, so every IconType that is rendered needs an entry there or
-        // rendering throws KeyNotFoundException.
-        foreach (string path in Paths.Map[Type])
+        // An IconType without an entry in Map renders an empty svg.
+        foreach (string path in Paths.Map.TryGetValue(Type, out var paths) ? paths : new HashSet<string>())
         {
             builder.Append("<path ");
             // Each entry is written verbatim as the attributes of a path element, and the result

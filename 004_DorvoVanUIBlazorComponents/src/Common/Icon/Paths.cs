@@ -8,5 +8,5 @@ internal static partial class Paths
     /// <summary>
     /// Each icon kind maps to a set, so duplicate path strings collapse.
     /// </summary>
-    internal static IDictionary<IconType, ISet<string>> Map;
+    internal static IDictionary<IconType, ISet<string>> Map = new Dictionary<IconType, ISet<string>>();
 }

@@ -144,7 +144,7 @@ public partial class DateTimeInput<T> : CLInputBase<T>, ISize, IFixed
             // initial value exists.
             CurrentValue =
                 _initialValue == null || !ResetsToInitialValue
-                    ? (T)Convert.ChangeType(new DateRange((null, null)), typeof(T))
+                    ? (T)Convert.ChangeType(new DateRange(((string?)null, null)), typeof(T))
                     : (T)Convert.ChangeType(_initialValue as DateRange, typeof(T))!;
 
             // The popup selection is rebuilt from the new value so that reopening shows what was
@@ -318,6 +318,18 @@ public partial class DateTimeInput<T> : CLInputBase<T>, ISize, IFixed
             UpdateDateRange(date);
         else
             _selectedDate = date;
+    }
+
+    /// <summary>
+    /// Follows the calendar's two-day selection: a pick after a lone start completes the range
+    /// (in date order), any other pick starts a new range.
+    /// </summary>
+    private void UpdateDateRange(DateTimeOffset date)
+    {
+        if (_selectedRange.Item1 is { } start && _selectedRange.Item2 is null)
+            _selectedRange = date < start ? (date, start) : (start, date);
+        else
+            _selectedRange = (date, null);
     }
     
     #endregion

@@ -2,6 +2,7 @@ using DorvoVan.UI.Blazor.Components.Abstractions;
 using DorvoVan.UI.Blazor.Components.Base;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
+using DorvoVan.UI.Blazor.Components.Common.Validation;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Helpers;
 using DorvoVan.UI.Common.Enums;

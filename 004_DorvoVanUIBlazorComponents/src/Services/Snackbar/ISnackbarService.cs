@@ -16,15 +16,17 @@ public interface ISnackbarService : IDisposable
 
     /// <summary>
     /// iconAtStart places the icon before the content; fixedWidth stops the notification from
-    /// sizing to its content.
+    /// sizing to its content; autoRemove false keeps it shown until newer notifications push it out.
     /// </summary>
     void Add(RenderFragment content,
         DisplayType displayType,
         bool iconAtStart = true,
-        bool fixedWidth = false);
+        bool fixedWidth = false,
+        bool autoRemove = true);
 
     void Add(string message,
         DisplayType displayType,
         bool iconAtStart = true,
-        bool fixedWidth = false);
+        bool fixedWidth = false,
+        bool autoRemove = true);
 }

@@ -12,7 +12,7 @@ using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Microsoft.JSInterop;
 using System.Collections;
 
-using DorvoVan.UI.Blazor.Components.Common.Label;
+using DorvoVan.UI.Blazor.Components.Common.Validation;
 using DorvoVan.UI.Blazor.Components.Helpers;
 using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
@@ -1019,7 +1019,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
         {
             __builder.OpenElement(2, "div");
             __builder.AddAttribute(3, "class", "flex items-center gap-x-2 mb-1.5");
-            __builder.OpenComponent<Label.Label>(4);
+            __builder.OpenComponent<global::DorvoVan.UI.Blazor.Components.Common.Inputs.Label>(4);
             __builder.AddComponentParameter(5, "Size", Size.Value);
             __builder.AddComponentParameter(6, "Class", LabelClass);
             __builder.AddComponentParameter(7, "Disabled", Disabled);
