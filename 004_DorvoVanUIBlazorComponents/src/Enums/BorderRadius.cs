@@ -17,5 +17,10 @@ public enum BorderRadius
     Default,
     
     [Description("Full")]
-    Full
+    Full,
+    // Other names callers use.
+    [Description("Default")]
+    Medium = Default,
+    [Description("Default")]
+    MEDIUM = Default
 }

@@ -9,5 +9,7 @@ public enum FloatingItemStage
     Showing,
     Visible,
     Permanent,
-    Hiding
+    Hiding,
+    // Other names callers use.
+    Dismissing = Hiding, Closing = Hiding, Removed = Hiding
 }

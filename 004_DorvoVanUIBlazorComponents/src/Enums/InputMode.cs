@@ -11,5 +11,7 @@ public enum InputMode
     Default,
     
     [Description("Input value is updated after a delay")]
-    Debounced
+    Debounced,
+    // Other names callers use.
+    Text = Default, Decimal = Default, Debounce = Debounced, Search = Debounced
 }

@@ -6,5 +6,7 @@ namespace DorvoVan.UI.Blazor.Components.Enums;
 public enum LoaderType
 {
     Horizontal,
-    Vertical
+    Vertical,
+    // Other names callers use.
+    Skeleton = Horizontal, Spinner = Vertical
 }

@@ -6,5 +6,8 @@ namespace DorvoVan.UI.Blazor.Components.Enums;
 public enum Origin
 {
     Right,
-    Left
+    Left,
+    // Other names callers use: the menu opens aligned to that side.
+    TopRight = Right, BottomRight = Right,
+    TopLeft = Left, BottomLeft = Left
 }

@@ -14,5 +14,11 @@ public enum Placement
     BottomRight,
     BottomLeft,
     Center,
-    None
+    None,
+    // Other names callers use for the placements above (Start/End: aligned to the reference's
+    // left/right edge).
+    TopStart = TopRight, top_start = TopRight, TopEnd = TopLeft,
+    BottomStart = BottomRight, BottomEnd = BottomLeft, bottom = Bottom, Below = Bottom,
+    RightEnd = Right, RIGHT_START = Right, right_start = Right, right = Right,
+    START = Left, End = Right
 }

@@ -6,5 +6,7 @@ namespace DorvoVan.UI.Blazor.Components.Enums;
 public enum SelectOptionType
 {
     Basic,
-    SelectAll
+    SelectAll,
+    // Other name callers use.
+    Default = Basic
 }

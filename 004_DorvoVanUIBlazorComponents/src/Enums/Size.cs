@@ -9,5 +9,14 @@ public enum Size
     Small,
     Medium,
     Large,
-    ExtraLarge 
+    ExtraLarge,
+    // Other names callers use for the sizes above.
+    XSmall = ExtraSmall, XS = ExtraSmall, xs = ExtraSmall, Tiny = ExtraSmall, ExtraExtraSmall = ExtraSmall,
+    S = Small, SM = Small, Sm = Small, sm = Small, small = Small, SMALL = Small,
+    M = Medium, MD = Medium, Md = Medium, md = Medium, medium = Medium, MEDIUM = Medium,
+    L = Large, LG = Large,
+    XL = ExtraLarge, XLarge = ExtraLarge,
+    // No size of their own: components fall back to their default.
+    None,
+    Long
 }

@@ -7,5 +7,9 @@ public enum SkeletonType
 {
     Text,
     Circle,
-    Rectangle
+    Rectangle,
+    // Other names callers use for the shapes above.
+    TEXT = Text, Line = Text, Rounded = Text,
+    Circular = Circle, FullyRounded = Circle, Icon = Circle,
+    BOX = Rectangle, Default = Rectangle, Normal = Rectangle, Primary = Rectangle, Secondary = Rectangle
 }

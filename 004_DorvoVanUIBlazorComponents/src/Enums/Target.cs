@@ -23,5 +23,8 @@ public enum Target
     /// FrameName carries the literal text "framename", not the name of a real frame.
     /// </summary>
     [Description("framename")]
-    FrameName
+    FrameName,
+    // Callers use None for "open here", the same as Self.
+    [Description("_self")]
+    None = Self
 }

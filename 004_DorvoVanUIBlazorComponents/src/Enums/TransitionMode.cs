@@ -8,5 +8,7 @@ public enum TransitionMode
     FadeInOut,
     ScaleInOut,
     SlideLeft,
-    SlideRight    
+    SlideRight,
+    // Other names callers use: modals without a transition of that kind fade in and out.
+    SlideDown = FadeInOut, FlyBottom = FadeInOut, Transform = ScaleInOut    
 }

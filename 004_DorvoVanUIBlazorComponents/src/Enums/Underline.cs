@@ -14,5 +14,10 @@ public enum Underline
     Hover,
     
     [Description("always")]
-    Always
+    Always,
+    // Other names callers use.
+    [Description("none")]
+    Off = None,
+    [Description("hover")]
+    Normal = Hover
 }
