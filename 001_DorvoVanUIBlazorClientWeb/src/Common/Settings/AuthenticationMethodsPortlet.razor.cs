@@ -118,7 +118,7 @@ public partial class AuthenticationMethodsPortlet : StatefulComponent
         if (UserState.Value.AuthenticationMethods.Count == 0 && !UserState.Value.PasswordEnabled)
         {
             SnackbarService.Add("Please connect an authentication method before disabling password login.",
-                DisplayType.Warning, can_close: true);
+                DisplayType.Warning);
             return;
         }
 
@@ -178,8 +178,7 @@ public partial class AuthenticationMethodsPortlet : StatefulComponent
         Dispatcher.Dispatch(action);
         if (await action.Result.Task)
         {
-            SnackbarService.Add("Please check your email: " + UserEmail + " to confirm this change", DisplayType.Success,
-                can_close: true);
+            SnackbarService.Add("Please check your email: " + UserEmail + " to confirm this change", DisplayType.Success);
         }
     }
 

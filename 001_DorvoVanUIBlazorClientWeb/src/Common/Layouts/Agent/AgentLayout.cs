@@ -116,7 +116,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Agent
                 const string message1 = "Please check your email: ";
                 const string message2 = " to confirm this change";
 
-                SnackbarService.Add(message1 + UserEmail + message2, type: DisplayType.Success);
+                SnackbarService.Add(message1 + UserEmail + message2, displayType: DisplayType.Success);
             }
         }
 

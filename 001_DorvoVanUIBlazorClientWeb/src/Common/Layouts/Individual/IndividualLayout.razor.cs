@@ -130,7 +130,7 @@ public partial class IndividualLayout : StatefulLayout
         // A false result shows no message, so a failed resend is silent here.
         if (result)
         {
-            SnackbarService.Add("Please check your email " + UserEmail);
+            SnackbarService.Add("Please check your email " + UserEmail, DisplayType.Info);
         }
     }
     

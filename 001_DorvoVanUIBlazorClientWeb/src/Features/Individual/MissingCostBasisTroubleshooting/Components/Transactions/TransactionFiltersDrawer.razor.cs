@@ -56,7 +56,7 @@ public class TransactionFiltersDrawer : TransactionFiltersDrawerBase
         // The user only gets a snackbar prompt.
         if (TransactionWarningsState.Value.SelectedAssetId == null)
         {
-            SnackbarService.Add("Please select an Asset to see related transactions.");
+            SnackbarService.Add("Please select an Asset to see related transactions.", DisplayType.Info);
             return;
         }
 

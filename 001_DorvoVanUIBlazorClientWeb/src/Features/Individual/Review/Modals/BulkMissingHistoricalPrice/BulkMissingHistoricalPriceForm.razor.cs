@@ -178,7 +178,7 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
     {
         await base.OnInitializedAsync();
 
-        _windowMeasurements = await WindowService.GetWindowMeasurements(includeHorizontalScrollbarWidth: true);
+        _windowMeasurements = await WindowService.GetWindowMeasurements(useCache: true);
         WindowService.OnWindowResize += HandleWindowResize;
     }
 

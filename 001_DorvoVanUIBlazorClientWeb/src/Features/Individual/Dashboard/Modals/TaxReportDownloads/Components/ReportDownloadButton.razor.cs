@@ -180,8 +180,7 @@ public class ReportDownloadButton : StatefulComponent
             SnackbarService.Add(
                 "There was an error downloading your report. If this problem persists please contact support.",
                 DisplayType.Danger,
-                showCloseButton: true,
-                hideAfterDelay: false
+                autoRemove: false
             );
         }
     }
@@ -226,8 +225,7 @@ public class ReportDownloadButton : StatefulComponent
             SnackbarService.Add(
                 "There was an error generating your report. If this problem persists please contact support.",
                 DisplayType.Danger,
-                showCloseButton: true,
-                hideAfterDelay: false
+                autoRemove: false
             );
         }
     }

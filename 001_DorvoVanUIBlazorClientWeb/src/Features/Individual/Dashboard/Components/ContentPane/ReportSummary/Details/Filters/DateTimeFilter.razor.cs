@@ -52,7 +52,7 @@ public class DateTimeFilter : StatefulComponent
 
         // Cached measurements are read once at init, so resizing after that does not move the
         // calendar.
-        WindowMeasurements? measurements = await WindowService.GetWindowMeasurements(cached: true);
+        WindowMeasurements? measurements = await WindowService.GetWindowMeasurements(useCache: true);
 
         // A null measurement compares false and keeps the input's default calendar position; only
         // widths under 768 anchor the calendar below the input on the left.
