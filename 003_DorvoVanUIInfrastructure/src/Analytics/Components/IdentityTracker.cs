@@ -5,7 +5,7 @@ using DorvoVan.UI.Infrastructure.Analytics.Events;
 using DorvoVan.UI.Infrastructure.Analytics.Identities;
 using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using DorvoVan.UI.Infrastructure.Security.Clients;
-using DorvoVan.UI.Infrastructure.Security.Common.UserType;
+using static DorvoVan.UI.Infrastructure.Security.Common.UserType;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;

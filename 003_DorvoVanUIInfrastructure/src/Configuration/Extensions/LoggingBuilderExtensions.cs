@@ -6,8 +6,8 @@ namespace DorvoVan.UI.Infrastructure.Configuration.Extensions;
 public static class LoggingBuilderExtensions
 {
   /// <summary>
-  /// Adds Sentry as a logging provider only; InitializeSdk is false, so the SDK must be initialised
-  /// elsewhere or nothing is sent.
+  /// Adds Sentry as a logging provider only; the SDK is initialised by Monitor.Initialize, or nothing
+  /// is sent.
   /// </summary>
   public static ILoggingBuilder ConfigureSentry(
     this ILoggingBuilder builder)
@@ -15,7 +15,6 @@ public static class LoggingBuilderExtensions
     return builder
       .AddSentry(options =>
       {
-        options.InitializeSdk = false;
         // Debug and above become breadcrumbs, while only Error and above become Sentry events.
         options.MinimumBreadcrumbLevel = LogLevel.Debug;
         options.MinimumEventLevel = LogLevel.Error;

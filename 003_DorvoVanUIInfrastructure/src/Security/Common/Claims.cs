@@ -10,6 +10,7 @@ namespace DorvoVan.UI.Infrastructure.Security.Common
         public const string Email = "name";
         public const string LogoutUrl = "bff:logout_url";
         public const string EmailVerified = "email_verified";
+        public const string Role = "role";
 
         public static class Access
         {
