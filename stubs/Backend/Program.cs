@@ -1,8 +1,29 @@
 // Stand-in host: serves the built client and stands in for the sign-in server, the API services
 // and the realtime hub that the client talks to (see README).
+using DorvoVan.Stubs.Backend.Api;
+using DorvoVan.Stubs.Backend.Bff;
+using DorvoVan.Stubs.Backend.Realtime;
+
 var builder = WebApplication.CreateBuilder(args);
+builder.Services.AddBffStandIn();
+builder.Services.AddRealtimeStandIn();
+
 var app = builder.Build();
+
+// The client, from the referenced client project once it is there, and the third-party script
+// stand-ins from this project's wwwroot.
+app.UseBlazorFrameworkFiles();
 app.UseStaticFiles();
+app.UseRouting();
+app.UseAuthentication();
+app.UseAuthorization();
+app.UseBffAntiForgery();
+
+app.MapBffStandIn();
+app.MapApiStandIns();
+app.MapHub<EventsHub>("/events");
+app.MapFallbackToFile("index.html");
+
 app.Run();
 
 public partial class Program;
