@@ -1,6 +1,7 @@
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Components;
 
 using System.Reflection;
+using Fluxor.Blazor.Web.Components;
 using UI.API.Models.Abstractions.Oneof;
 using UI.State.Infrastructure.Loading.Abstractions;
 
@@ -8,7 +9,7 @@ using UI.State.Infrastructure.Loading.Abstractions;
 /// Base for components whose public IStateLoader properties should trigger a re-render whenever one
 /// of those loaders notifies.
 /// </summary>
-public class StatefulComponent : FluxorComponent
+public class StatefulComponent : FluxorComponent, IAsyncDisposable
 {
     [Inject]
     public ILogger<StatefulComponent> Logger { get; set; } = null!;
@@ -26,11 +27,18 @@ public class StatefulComponent : FluxorComponent
         _subscriptionManager.SubscribeToLoaders(this, () => InvokeAsync(StateHasChanged));
     }
 
-    protected override ValueTask DisposeAsyncCore(bool disposing)
+    public async ValueTask DisposeAsync()
+    {
+        await DisposeAsyncCore(true);
+        Dispose();
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual ValueTask DisposeAsyncCore(bool disposing)
     {
         // Null-conditional because disposal can happen without OnInitialized having run.
         _subscriptionManager?.Dispose();
-        return base.DisposeAsyncCore(disposing);
+        return ValueTask.CompletedTask;
     }
 
     public class SubscriptionManager : IDisposable

@@ -1,12 +1,13 @@
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Components;
 
+using Fluxor.Blazor.Web.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 
 /// <summary>
 /// Layout version of StatefulComponent. It reuses the same SubscriptionManager so loader properties
 /// on the layout re-render it.
 /// </summary>
-public class StatefulLayout : FluxorLayout
+public class StatefulLayout : FluxorLayout, IAsyncDisposable
 {
     private StatefulComponent.SubscriptionManager _subscriptionManager = null!;
 
@@ -17,10 +18,17 @@ public class StatefulLayout : FluxorLayout
         _subscriptionManager.SubscribeToLoaders(this, () => InvokeAsync(StateHasChanged));
     }
 
-    protected override ValueTask DisposeAsyncCore(bool disposing)
+    public async ValueTask DisposeAsync()
+    {
+        await DisposeAsyncCore(true);
+        Dispose();
+        GC.SuppressFinalize(this);
+    }
+
+    protected virtual ValueTask DisposeAsyncCore(bool disposing)
     {
         _subscriptionManager?.Dispose();
-        return base.DisposeAsyncCore(disposing);
+        return ValueTask.CompletedTask;
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
