@@ -15,6 +15,7 @@ using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Sentry;
+using Monitor = DorvoVan.UI.Infrastructure.Monitoring.Monitor;
 
 namespace DorvoVan.UI.Blazor.Client.Web;
 
@@ -45,14 +46,15 @@ public static class Program
         builder.Services.AddScoped(_ => http);
 
         // The file name follows the host environment, for example "appsettings.Production.json"
-        // when the environment is Production. A failed response is not checked, so its body is
-        // what gets read as JSON below.
+        // when the environment is Production. A failed response is skipped, so a fallback page is
+        // never read as JSON below.
         using var response = await http.GetAsync($"appsettings.{builder.HostEnvironment.Environment}.json");
         await using var stream = await response.Content.ReadAsStreamAsync();
 
         // This must run before the values below are read, because AppConfig is filled from
         // configuration that includes this stream.
-        builder.Configuration.AddJsonStream(stream);
+        if (response.IsSuccessStatusCode)
+            builder.Configuration.AddJsonStream(stream);
 
         // Missing string settings become empty strings and missing flags become false. A missing
         // affiliate section becomes an empty dictionary, so consumers never see null.
@@ -67,7 +69,8 @@ public static class Program
             builder.Configuration.GetValue<bool>("UseReduxDevTools"),
             builder.Configuration.GetValue<bool>("EnableTaxConsultationMenuItem"),
             builder.Configuration.GetSection("ReportAffiliates").Get<Dictionary<ExportType, ReportAffiliate>>()
-            ?? new Dictionary<ExportType, ReportAffiliate>()
+            ?? new Dictionary<ExportType, ReportAffiliate>(),
+            builder.Configuration.GetValue<int>("SafeHarborReportYear")
         );
 
         // Only Major.Minor.Build of the assembly version is passed on as the release, so the
@@ -231,6 +234,15 @@ public static class Program
 
         services.AddScoped<State.Features.Individual.Report.Realtime.IExportChangedHandler,
             Features.Individual.Dashboard.Realtime.Handlers.ExportChangedHandler>();
+
+        services.AddScoped<State.Features.Individual.Report.Realtime.IReportUpdatedHandler,
+            Features.Individual.Dashboard.Realtime.Handlers.ReportCreatedHandler>();
+
+        services.AddScoped<State.Features.Individual.Report.Realtime.IReportUpdatedHandler,
+            Features.Individual.Dashboard.Realtime.Handlers.ReportDeletedHandler>();
+
+        services.AddScoped<State.Features.Individual.Report.Realtime.IReportUpdatedHandler,
+            Features.Individual.Dashboard.Realtime.Handlers.ReportUpdatedHandler>();
 
         services
             .AddScoped<State.Features.Individual.Report.Realtime.ILedgerUpdatedSuccessHandler,

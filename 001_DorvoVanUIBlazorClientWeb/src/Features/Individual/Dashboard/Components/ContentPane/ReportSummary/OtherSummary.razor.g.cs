@@ -6,35 +6,30 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components
     using System.Collections.Generic;
     using Microsoft.AspNetCore.Components;
 #nullable restore
-#line 1 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 using DorvoVan.TransactionModel;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 2 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 using DorvoVan.UI.State.Features.Individual.Report;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 3 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 using DorvoVan.UI.Blazor.Components.Enums;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 4 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 5 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 
 #line default
@@ -50,7 +45,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(2, "div");
             __builder.AddAttribute(3, "class", 
 #nullable restore
-#line 16 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
         SectionHeaderWrapperClass
 
 #line default
@@ -60,7 +54,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(4, "div");
             __builder.AddAttribute(5, "class", 
 #nullable restore
-#line 17 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  SectionHeaderClass
 
 #line default
@@ -74,7 +67,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(8, "div");
             __builder.AddAttribute(9, "class", 
 #nullable restore
-#line 26 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
         SectionBillingOverlayWrapper
 
 #line default
@@ -84,7 +76,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.ContentPane.ReportSummary.ReportSummaryBillingOverlay>(10);
             __builder.AddComponentParameter(11, "Visible", 
 #nullable restore
-#line 28 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                              BillingOverlayVisible
 
 #line default
@@ -93,7 +84,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(12, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 29 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                            OpenCheckoutModal
 
 #line default
@@ -103,7 +93,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.CloseComponent();
             __builder.AddMarkupContent(13, "\n        ");
 #nullable restore
-#line 31 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
           
 
     var selectedReportYear = ReportState.Value.SelectedReport?.Year;
@@ -113,7 +102,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 #line hidden
 #nullable disable
 #nullable restore
-#line 36 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
      if (selectedReportYear == currentYear)
     {
 
@@ -124,7 +112,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(15, "div");
             __builder.AddAttribute(16, "class", 
 #nullable restore
-#line 38 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(null)
 
 #line default
@@ -133,7 +120,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(17, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 39 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("TaxLossHarvesting", "Tax Loss Harvesting"))
 
 #line default
@@ -144,7 +130,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(19, "div");
             __builder.AddAttribute(20, "class", 
 #nullable restore
-#line 40 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(null)
 
 #line default
@@ -155,7 +140,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(22, "div");
             __builder.AddAttribute(23, "class", 
 #nullable restore
-#line 41 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -166,7 +150,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(25, "span");
             __builder.AddAttribute(26, "class", 
 #nullable restore
-#line 42 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -180,7 +163,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(30, "Content", "View which assets have tax savings opportunities within your portfolio.");
             __builder.AddComponentParameter(31, "Placement", 
 #nullable restore
-#line 43 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                            Placement.RightEnd
 
 #line default
@@ -189,7 +171,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(32, "WrapperClass", 
 #nullable restore
-#line 43 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                SectionBodyTooltipWrapperClass
 
 #line default
@@ -211,7 +192,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(40, "div");
             __builder.AddAttribute(41, "class", 
 #nullable restore
-#line 46 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(null)
 
 #line default
@@ -222,7 +202,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(43);
             __builder.AddComponentParameter(44, "Class", 
 #nullable restore
-#line 47 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(null)
 
 #line default
@@ -239,14 +218,12 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(49, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 52 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     }
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 54 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
      if (!OverviewValues.Airdrop.IsTaxable && OverviewValues.Airdrop.Value > 0)
     {
 
@@ -257,7 +234,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(51, "div");
             __builder.AddAttribute(52, "class", 
 #nullable restore
-#line 56 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Airdrop.Value)
 
 #line default
@@ -266,7 +242,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(53, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 57 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Airdrop", $"Airdrop:", OverviewValues.Airdrop.Value, new List<Classification>(){ Classifications.AirdropIncome }))
 
 #line default
@@ -277,7 +252,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(55, "div");
             __builder.AddAttribute(56, "class", 
 #nullable restore
-#line 58 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Airdrop.Value)
 
 #line default
@@ -288,7 +262,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(58, "div");
             __builder.AddAttribute(59, "class", 
 #nullable restore
-#line 59 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -300,7 +273,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(62, "Content", "Total income from airdrops.");
             __builder.AddComponentParameter(63, "Placement", 
 #nullable restore
-#line 61 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -309,7 +281,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(64, "WrapperClass", 
 #nullable restore
-#line 61 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -331,7 +302,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(72, "div");
             __builder.AddAttribute(73, "class", 
 #nullable restore
-#line 64 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Airdrop.Value)
 
 #line default
@@ -340,7 +310,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(74, 
 #nullable restore
-#line 64 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Airdrop.Value)
 
 #line default
@@ -351,7 +320,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(76);
             __builder.AddComponentParameter(77, "Class", 
 #nullable restore
-#line 65 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Airdrop.Value)
 
 #line default
@@ -368,14 +336,12 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(82, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 68 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     }
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 69 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
      // end airdrop
 
     if (!OverviewValues.Interest.IsTaxable && OverviewValues.Interest.Value > 0)
@@ -388,7 +354,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(84, "div");
             __builder.AddAttribute(85, "class", 
 #nullable restore
-#line 72 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Interest.Value)
 
 #line default
@@ -397,7 +362,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(86, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 73 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Interest", $"Interest:", OverviewValues.Interest.Value, new List<Classification>(){ Classifications.InterestIncome }))
 
 #line default
@@ -408,7 +372,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(88, "div");
             __builder.AddAttribute(89, "class", 
 #nullable restore
-#line 74 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Interest.Value)
 
 #line default
@@ -419,7 +382,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(91, "div");
             __builder.AddAttribute(92, "class", 
 #nullable restore
-#line 75 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -431,7 +393,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(95, "Content", "Total income from interest.");
             __builder.AddComponentParameter(96, "Placement", 
 #nullable restore
-#line 77 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -440,7 +401,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(97, "WrapperClass", 
 #nullable restore
-#line 77 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -462,7 +422,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(105, "div");
             __builder.AddAttribute(106, "class", 
 #nullable restore
-#line 80 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Interest.Value)
 
 #line default
@@ -471,7 +430,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(107, 
 #nullable restore
-#line 80 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Interest.Value)
 
 #line default
@@ -482,7 +440,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(109);
             __builder.AddComponentParameter(110, "Class", 
 #nullable restore
-#line 81 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Interest.Value)
 
 #line default
@@ -499,7 +456,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(115, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 84 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end interest
 
     if (!OverviewValues.Mining.IsTaxable && OverviewValues.Mining.Value > 0)
@@ -512,7 +468,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(117, "div");
             __builder.AddAttribute(118, "class", 
 #nullable restore
-#line 87 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Mining.Value)
 
 #line default
@@ -521,7 +476,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(119, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 88 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Mining", $"Mining:", OverviewValues.Mining.Value, new List<Classification>(){ Classifications.MiningIncome }))
 
 #line default
@@ -532,7 +486,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(121, "div");
             __builder.AddAttribute(122, "class", 
 #nullable restore
-#line 89 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Mining.Value)
 
 #line default
@@ -543,7 +496,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(124, "div");
             __builder.AddAttribute(125, "class", 
 #nullable restore
-#line 90 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -555,7 +507,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(128, "Content", "Total income from mining.");
             __builder.AddComponentParameter(129, "Placement", 
 #nullable restore
-#line 92 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -564,7 +515,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(130, "WrapperClass", 
 #nullable restore
-#line 92 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -586,7 +536,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(138, "div");
             __builder.AddAttribute(139, "class", 
 #nullable restore
-#line 95 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Mining.Value)
 
 #line default
@@ -595,7 +544,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(140, 
 #nullable restore
-#line 95 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Mining.Value)
 
 #line default
@@ -606,7 +554,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(142);
             __builder.AddComponentParameter(143, "Class", 
 #nullable restore
-#line 96 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Mining.Value)
 
 #line default
@@ -623,7 +570,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(148, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 99 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end mining
 
     if (!OverviewValues.Staking.IsTaxable && OverviewValues.Staking.Value > 0)
@@ -636,7 +582,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(150, "div");
             __builder.AddAttribute(151, "class", 
 #nullable restore
-#line 102 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Staking.Value)
 
 #line default
@@ -645,7 +590,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(152, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 103 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Staking", $"Staking:", OverviewValues.Staking.Value, new List<Classification>(){ Classifications.StakingIncome }))
 
 #line default
@@ -656,7 +600,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(154, "div");
             __builder.AddAttribute(155, "class", 
 #nullable restore
-#line 104 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Staking.Value)
 
 #line default
@@ -667,7 +610,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(157, "div");
             __builder.AddAttribute(158, "class", 
 #nullable restore
-#line 105 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -679,7 +621,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(161, "Content", "Total income from staking.");
             __builder.AddComponentParameter(162, "Placement", 
 #nullable restore
-#line 107 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -688,7 +629,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(163, "WrapperClass", 
 #nullable restore
-#line 107 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -710,7 +650,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(171, "div");
             __builder.AddAttribute(172, "class", 
 #nullable restore
-#line 110 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Staking.Value)
 
 #line default
@@ -719,7 +658,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(173, 
 #nullable restore
-#line 110 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Staking.Value)
 
 #line default
@@ -730,7 +668,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(175);
             __builder.AddComponentParameter(176, "Class", 
 #nullable restore
-#line 111 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Staking.Value)
 
 #line default
@@ -747,7 +684,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(181, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 114 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end staking
 
     if (!OverviewValues.Income.IsTaxable && OverviewValues.Income.Value > 0)
@@ -760,7 +696,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(183, "div");
             __builder.AddAttribute(184, "class", 
 #nullable restore
-#line 117 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Income.Value)
 
 #line default
@@ -769,7 +704,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(185, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 118 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Income", $"Income:", OverviewValues.Income.Value, new List<Classification>() { Classifications.Income }))
 
 #line default
@@ -780,7 +714,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(187, "div");
             __builder.AddAttribute(188, "class", 
 #nullable restore
-#line 119 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Income.Value)
 
 #line default
@@ -791,7 +724,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(190, "div");
             __builder.AddAttribute(191, "class", 
 #nullable restore
-#line 120 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -803,7 +735,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(194, "Content", "Total income from being paid in crypto.");
             __builder.AddComponentParameter(195, "Placement", 
 #nullable restore
-#line 122 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -812,7 +743,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(196, "WrapperClass", 
 #nullable restore
-#line 122 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -834,7 +764,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(204, "div");
             __builder.AddAttribute(205, "class", 
 #nullable restore
-#line 125 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Income.Value)
 
 #line default
@@ -843,7 +772,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(206, 
 #nullable restore
-#line 125 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Income.Value)
 
 #line default
@@ -854,7 +782,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(208);
             __builder.AddComponentParameter(209, "Class", 
 #nullable restore
-#line 126 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Income.Value)
 
 #line default
@@ -871,7 +798,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(214, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 129 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end income
 
     if (!OverviewValues.IncomingGifts.IsTaxable && OverviewValues.IncomingGifts.Value > 0)
@@ -884,7 +810,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(216, "div");
             __builder.AddAttribute(217, "class", 
 #nullable restore
-#line 132 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.IncomingGifts.Value)
 
 #line default
@@ -893,7 +818,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(218, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 133 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("IncomingGifts", $"Gifts Received", null, new List<Classification>(){ Classifications.IncomingGift }))
 
 #line default
@@ -904,7 +828,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(220, "div");
             __builder.AddAttribute(221, "class", 
 #nullable restore
-#line 134 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.IncomingGifts.Value)
 
 #line default
@@ -915,7 +838,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(223, "div");
             __builder.AddAttribute(224, "class", 
 #nullable restore
-#line 135 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -926,7 +848,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(226, "span");
             __builder.AddAttribute(227, "class", 
 #nullable restore
-#line 136 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -940,7 +861,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(231, "Content", "Total income from received gifts.");
             __builder.AddComponentParameter(232, "Placement", 
 #nullable restore
-#line 138 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -949,7 +869,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(233, "WrapperClass", 
 #nullable restore
-#line 138 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -971,7 +890,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(241, "div");
             __builder.AddAttribute(242, "class", 
 #nullable restore
-#line 141 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.IncomingGifts.Value)
 
 #line default
@@ -982,7 +900,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(244);
             __builder.AddComponentParameter(245, "Class", 
 #nullable restore
-#line 142 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.IncomingGifts.Value)
 
 #line default
@@ -999,7 +916,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(250, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 145 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end gifts received
 
     if (!OverviewValues.Reward.IsTaxable && OverviewValues.Reward.Value > 0)
@@ -1012,7 +928,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(252, "div");
             __builder.AddAttribute(253, "class", 
 #nullable restore
-#line 148 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Reward.Value)
 
 #line default
@@ -1021,7 +936,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(254, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 149 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Reward", $"Rewards", null, new List<Classification>(){ Classifications.Reward }))
 
 #line default
@@ -1032,7 +946,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(256, "div");
             __builder.AddAttribute(257, "class", 
 #nullable restore
-#line 150 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Reward.Value)
 
 #line default
@@ -1043,7 +956,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(259, "div");
             __builder.AddAttribute(260, "class", 
 #nullable restore
-#line 151 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -1055,7 +967,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(263, "Content", "Total non-taxable income from cashback rewards.");
             __builder.AddComponentParameter(264, "Placement", 
 #nullable restore
-#line 153 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -1064,7 +975,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(265, "WrapperClass", 
 #nullable restore
-#line 153 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -1086,7 +996,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(273, "div");
             __builder.AddAttribute(274, "class", 
 #nullable restore
-#line 156 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Reward.Value)
 
 #line default
@@ -1097,7 +1006,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(276);
             __builder.AddComponentParameter(277, "Class", 
 #nullable restore
-#line 157 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Reward.Value)
 
 #line default
@@ -1114,14 +1022,12 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(282, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 160 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     }
 
 #line default
 #line hidden
 #nullable disable
 #nullable restore
-#line 162 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
      if (OverviewValues.OutgoingGifts.Value > 0)
     {
 
@@ -1132,7 +1038,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(284, "div");
             __builder.AddAttribute(285, "class", 
 #nullable restore
-#line 164 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.OutgoingGifts.Value)
 
 #line default
@@ -1141,7 +1046,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(286, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 165 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("OutgoingGifts", $"Gifts Sent", null, new List<Classification>(){ Classifications.OutgoingGift }))
 
 #line default
@@ -1152,7 +1056,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(288, "div");
             __builder.AddAttribute(289, "class", 
 #nullable restore
-#line 166 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.OutgoingGifts.Value)
 
 #line default
@@ -1163,7 +1066,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(291, "div");
             __builder.AddAttribute(292, "class", 
 #nullable restore
-#line 167 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -1174,7 +1076,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(294, "span");
             __builder.AddAttribute(295, "class", 
 #nullable restore
-#line 168 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -1187,7 +1088,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Tooltip.Tooltip>(298);
             __builder.AddComponentParameter(299, "Content", 
 #nullable restore
-#line 169 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                 $"Current tax settings treat sent crypto gifts as {(OverviewValues.OutgoingGifts.IsTaxable ? "taxable" : "non-taxable")}"
 
 #line default
@@ -1196,7 +1096,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(300, "Placement", 
 #nullable restore
-#line 170 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -1205,7 +1104,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(301, "WrapperClass", 
 #nullable restore
-#line 170 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -1227,7 +1125,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(309, "div");
             __builder.AddAttribute(310, "class", 
 #nullable restore
-#line 173 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.OutgoingGifts.Value)
 
 #line default
@@ -1238,7 +1135,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(312);
             __builder.AddComponentParameter(313, "Class", 
 #nullable restore
-#line 174 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.OutgoingGifts.Value)
 
 #line default
@@ -1255,7 +1151,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(318, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 177 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end gifts sent
 
     if (!OverviewValues.Forks.IsTaxable && OverviewValues.Forks.Value > 0)
@@ -1268,7 +1163,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(320, "div");
             __builder.AddAttribute(321, "class", 
 #nullable restore
-#line 180 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                  ReportSummaryBase.SectionBodyWrapperClass(OverviewValues.Forks.Value)
 
 #line default
@@ -1277,7 +1171,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(322, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 181 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("Forks", $"Forks", null, new List<Classification>(){ Classifications.HardForkIncome }))
 
 #line default
@@ -1288,7 +1181,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(324, "div");
             __builder.AddAttribute(325, "class", 
 #nullable restore
-#line 182 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Forks.Value)
 
 #line default
@@ -1299,7 +1191,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(327, "div");
             __builder.AddAttribute(328, "class", 
 #nullable restore
-#line 183 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -1310,7 +1201,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(330, "span");
             __builder.AddAttribute(331, "class", 
 #nullable restore
-#line 184 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -1324,7 +1214,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(335, "Content", "Total income from forks.");
             __builder.AddComponentParameter(336, "Placement", 
 #nullable restore
-#line 186 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -1333,7 +1222,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(337, "WrapperClass", 
 #nullable restore
-#line 186 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -1355,7 +1243,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(345, "div");
             __builder.AddAttribute(346, "class", 
 #nullable restore
-#line 189 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(OverviewValues.Forks.Value)
 
 #line default
@@ -1364,7 +1251,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddContent(347, 
 #nullable restore
-#line 189 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                                  GetCurrencyString(OverviewValues.Forks.Value)
 
 #line default
@@ -1375,7 +1261,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(349);
             __builder.AddComponentParameter(350, "Class", 
 #nullable restore
-#line 190 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(OverviewValues.Forks.Value)
 
 #line default
@@ -1392,7 +1277,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddMarkupContent(355, "\n        ");
             __builder.CloseElement();
 #nullable restore
-#line 193 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
     } // end forks
 
 #line default
@@ -1402,7 +1286,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(357, "div");
             __builder.AddAttribute(358, "class", 
 #nullable restore
-#line 195 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
      ReportSummaryBase.SectionBodyWrapperClass(null)
 
 #line default
@@ -1411,7 +1294,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(359, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 196 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("EndOfYearPosition", "End Of Year Position"))
 
 #line default
@@ -1422,7 +1304,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(361, "div");
             __builder.AddAttribute(362, "class", 
 #nullable restore
-#line 197 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
              ReportSummaryBase.SectionBodyContentWrapperClass(null)
 
 #line default
@@ -1433,7 +1314,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(364, "div");
             __builder.AddAttribute(365, "class", 
 #nullable restore
-#line 198 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -1444,7 +1324,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(367, "span");
             __builder.AddAttribute(368, "class", 
 #nullable restore
-#line 199 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -1458,7 +1337,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(372, "Content", "Your crypto holdings at year end.");
             __builder.AddComponentParameter(373, "Placement", 
 #nullable restore
-#line 200 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -1467,7 +1345,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(374, "WrapperClass", 
 #nullable restore
-#line 200 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -1489,7 +1366,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(382, "div");
             __builder.AddAttribute(383, "class", 
 #nullable restore
-#line 203 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(null)
 
 #line default
@@ -1500,7 +1376,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(385);
             __builder.AddComponentParameter(386, "Class", 
 #nullable restore
-#line 204 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(null)
 
 #line default
@@ -1520,7 +1395,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(393, "div");
             __builder.AddAttribute(394, "class", 
 #nullable restore
-#line 208 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
              ReportSummaryBase.SectionBodyWrapperClass(null)
 
 #line default
@@ -1529,7 +1403,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddAttribute(395, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 #nullable restore
-#line 209 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
 () => OnDetailsClick.InvokeAsync(new ReportSummaryDetails("MissingBasisReconciliation", "Missing Basis Reconciliation"))
 
 #line default
@@ -1540,7 +1413,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(397, "div");
             __builder.AddAttribute(398, "class", 
 #nullable restore
-#line 210 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      ReportSummaryBase.SectionBodyContentWrapperClass(null)
 
 #line default
@@ -1551,7 +1423,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(400, "div");
             __builder.AddAttribute(401, "class", 
 #nullable restore
-#line 211 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentKeyClass
 
 #line default
@@ -1562,7 +1433,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(403, "span");
             __builder.AddAttribute(404, "class", 
 #nullable restore
-#line 212 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                          SectionBodyContentKeyTextClass
 
 #line default
@@ -1576,7 +1446,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(408, "Content", "See how missing cost basis data is effecting your gains and losses.");
             __builder.AddComponentParameter(409, "Placement", 
 #nullable restore
-#line 213 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                            Placement.RightEnd
 
 #line default
@@ -1585,7 +1454,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(410, "WrapperClass", 
 #nullable restore
-#line 213 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                  SectionBodyTooltipWrapperClass
 
 #line default
@@ -1607,7 +1475,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(418, "div");
             __builder.AddAttribute(419, "class", 
 #nullable restore
-#line 216 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      SectionBodyContentValueClass(null)
 
 #line default
@@ -1616,7 +1483,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddMarkupContent(420, "\n                ");
 #nullable restore
-#line 217 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      if (MissingCostBasis)
                     {
 
@@ -1628,7 +1494,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.AddComponentParameter(423, "Content", "It looks like some of your transactions for this tax year have missing cost basis. This could be leading to inflated capital gains.");
             __builder.AddComponentParameter(424, "Placement", 
 #nullable restore
-#line 219 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                Placement.Bottom
 
 #line default
@@ -1637,7 +1502,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             );
             __builder.AddComponentParameter(425, "WrapperClass", 
 #nullable restore
-#line 219 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                                                                          SectionBodyWarningTooltipWrapperClass
 
 #line default
@@ -1655,7 +1519,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.CloseComponent();
             __builder.AddMarkupContent(431, "\n                    ");
 #nullable restore
-#line 220 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                      }
 
 #line default
@@ -1665,7 +1528,6 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Icon.Icon>(433);
             __builder.AddComponentParameter(434, "Class", 
 #nullable restore
-#line 221 "/WebCore/Web/Features/Individual/Dashboard/ReportSummary/OtherSummary.razor"
                                 SectionBodyContentValueIconClass(null)
 
 #line default
