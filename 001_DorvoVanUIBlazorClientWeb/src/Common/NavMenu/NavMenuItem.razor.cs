@@ -1,4 +1,3 @@
-using DorvoVan.UI.Blazor.Client.Web.Common.Utils;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Navigation;
 using DorvoVan.UI.Blazor.Components.Enums;

@@ -22,7 +22,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Onboarding.Pages;
 /// the starting step and the partner.
 /// </summary>
 [Route("/individual/onboarding")]
-[Layout(typeof(Common.Layouts.Individual.IndividualAuthLayout))]
+[Layout(typeof(global::DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Individual.IndividualAuthLayout))]
 public class Onboarding : StatefulComponent
 {
     private const StepType InitialStepType = StepType.Welcome;

@@ -1,8 +1,6 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Countries.RequestCountryIntegration;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Onboarding.Components;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Payment.Components.StripePaymentForm;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Payment.Models;
 using DorvoVan.UI.Blazor.Components.Common.ContentLoading;
 using DorvoVan.UI.Blazor.Components.Common.Dropdown;
 using DorvoVan.UI.Blazor.Components.Common.Heading;

@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Settings;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.CostBasisReallocationGuideModal;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Store;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Components;

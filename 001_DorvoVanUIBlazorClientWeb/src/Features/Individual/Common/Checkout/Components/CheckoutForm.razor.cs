@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using DorvoVan.Messaging.ReportService.ReportV1;
 using DorvoVan.UI.API.Clients;
-using DorvoVan.UI.Blazor.Client.Web.Common.Analytics.Utilities;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Models;
 using DorvoVan.UI.Blazor.Components.Common.ContentLoading;

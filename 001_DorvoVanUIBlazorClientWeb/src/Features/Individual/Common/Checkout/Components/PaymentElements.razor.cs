@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Modals.ConfirmationModal;
-using DorvoVan.UI.Blazor.Client.Web.Features.Common.Notifications.Store.ShowNotification;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Common.Typography;

@@ -2,7 +2,6 @@ using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;
 using DorvoVan.UI.Blazor.Components.Enums;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Accounts.Selectors.AccountPicker;
 using DorvoVan.UI.State.Infrastructure.Loading;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
@@ -11,7 +10,6 @@ using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Transactions.Modals.EditTransactionModal;
 using DorvoVan.UI.State.Features.Individual.Categories.Features.FindCategory.Store.Requests;
 
 using Microsoft.AspNetCore.Components;

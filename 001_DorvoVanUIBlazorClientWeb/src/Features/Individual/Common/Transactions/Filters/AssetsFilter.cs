@@ -2,7 +2,6 @@ using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;
 using DorvoVan.UI.Blazor.Components.Enums;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Accounts.Selectors.AccountPicker;
 using DorvoVan.UI.State.Infrastructure.Loading;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;

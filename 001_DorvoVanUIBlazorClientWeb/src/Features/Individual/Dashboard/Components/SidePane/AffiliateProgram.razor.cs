@@ -1,7 +1,6 @@
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Modals.AddExchange;
 using Microsoft.AspNetCore.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 

@@ -1,6 +1,5 @@
 using DorvoVan.UI.Blazor.Components.Control.ErrorBoundary.Extensions;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Onboarding.Common.Components;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Extensions;
 using Microsoft.AspNetCore.Components;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Common.Extensions;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Services;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Menu;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Extensions;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Services;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Loaders;

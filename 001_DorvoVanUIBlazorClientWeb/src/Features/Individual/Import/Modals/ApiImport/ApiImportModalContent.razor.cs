@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Common.Modals.Abstractions;
 using static DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.ImportModalSettings;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
 using DorvoVan.UI.State.Features.Global.Assets.Models;

@@ -4,8 +4,6 @@ using System.Linq.Expressions;
 
 using Blazored.FluentValidation;
 
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Modals.ConfirmRevokeAccess;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Modals.UpdateInvitation;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Common.Modal;

@@ -1,4 +1,3 @@
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Typography;
 using DorvoVan.UI.Common.Enums;

@@ -1,6 +1,5 @@
 using System.Collections.Immutable;
 using DorvoVan.TransactionModel;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Typography;
 using DorvoVan.UI.Blazor.Components.Enums;

@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdownTable;
 
-public class AssetAllocationGraphic : Common.Components.StatefulComponent
+public class AssetAllocationGraphic : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.StatefulComponent
 {
     #region Properties
 

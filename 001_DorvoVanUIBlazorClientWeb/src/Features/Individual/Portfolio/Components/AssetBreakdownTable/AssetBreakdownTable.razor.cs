@@ -1,7 +1,5 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Components.ValueDisplayers.CurrencyDisplayer;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown.AssetHoldingsEntryDetails.AssetAccountRow;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Modals.AssetBreakdownDetailsModal;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Tooltip.Constants;

@@ -27,7 +27,7 @@ using Microsoft.JSInterop;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.Chart;
 
-public class Chart : Common.Components.StatefulComponent
+public class Chart : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.StatefulComponent
 {
     #region Fields
 

@@ -2,7 +2,6 @@ using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown.Warnings;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdownTable;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Shared;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Progress;

@@ -5,7 +5,6 @@ using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.Common.Services.JSRuntime;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Shared;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdownTable;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;

@@ -8,8 +8,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.Web.Virtualization;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Extensions;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Shared.Assets;
 using DorvoVan.UI.Blazor.Components.Common;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;

@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Common.Extensions;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
 using DorvoVan.UI.Blazor.Components.Models;
 using DorvoVan.UI.Blazor.Components.Services.Snackbar;

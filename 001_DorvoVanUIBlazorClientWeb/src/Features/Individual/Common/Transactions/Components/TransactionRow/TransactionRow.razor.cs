@@ -8,7 +8,6 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
     using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;
     using DorvoVan.UI.Blazor.Client.Web.Common.Components;
     using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.TransactionDetailsModal;
-    using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Final.Modals.NotesModal;
     using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.MissingCostBasis;
     using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.MissingHistoricalPrice;
     using MissingCostBasis = DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.MissingCostBasis;

@@ -1,4 +1,3 @@
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal.Adapters;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Form;
 using DorvoVan.UI.Blazor.Components.Common.Icons;

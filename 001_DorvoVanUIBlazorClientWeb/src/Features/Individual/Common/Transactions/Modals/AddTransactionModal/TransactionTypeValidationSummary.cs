@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
-using DorvoVan.UI.Blazor.Client.Web.Common.Components.Form;
-using DorvoVan.UI.Blazor.Client.Web.Common.Runtime.Routing.Enums;
 using DorvoVan.UI.Blazor.Components.Common.Combobox;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Enums;

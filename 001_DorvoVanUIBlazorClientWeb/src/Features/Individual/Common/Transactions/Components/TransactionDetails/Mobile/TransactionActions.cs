@@ -1,7 +1,5 @@
-using DorvoVan.UI.Blazor.Client.Web.Features.AccountingMethods;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionClassifier;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Constants;
 using DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
 using DorvoVan.UI.Blazor.Components.Common.Popover;

@@ -1,9 +1,6 @@
 using System.Runtime.CompilerServices;
-using DorvoVan.UI.Blazor.Client.Web.Features.AccountingMethods;
-using DorvoVan.UI.Blazor.Client.Web.Features.AccountingMethods.Components.AccountingMethodName;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionClassifier;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Constants;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Enums;
 using DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Button;

@@ -8,7 +8,6 @@ using Microsoft.JSInterop;
 using DorvoVan.Numerics;
 using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Client.Web.Common.Services.Logger.Abstractions;
 using DorvoVan.UI.Blazor.Components.Abstractions;
 using DorvoVan.UI.Blazor.Components.Common.JSRuntime.Abstractions;
 using DorvoVan.UI.Blazor.Components.Common.PlacementReferenceRoot;

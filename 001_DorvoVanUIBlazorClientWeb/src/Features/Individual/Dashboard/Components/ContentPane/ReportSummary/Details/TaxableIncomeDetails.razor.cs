@@ -2,7 +2,6 @@ using DorvoVan.Numerics;
 using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.ReportService;
-using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.ContentPane.ReportSummary.Abstractions;
 using DorvoVan.UI.Blazor.Components.Common.Table;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;
