@@ -42,8 +42,8 @@ public partial class TaxReportDownloads : StatefulComponent
         // SortedCategories is passed as the deferred query, not a snapshot, so the modal sees
         // whatever the report state holds when it enumerates it.
         var parameters = new Parameters(
-            ReportTypeId: id,
-            SortedCategories: CategoryReports
+            SelectedReportCategoryId: id,
+            CategoryReports: CategoryReports
         );
 
         var options = new DorvoVan.UI.Blazor.Components.Services.Modal.Configuration.ModalOptions
