@@ -6,7 +6,6 @@ using DorvoVan.UI.State.Features.User.Invitations.Models;
 using Microsoft.AspNetCore.Components;
 using DorvoVan.UI.Common.Extensions;
 using Fluxor;
-using static DorvoVan.UI.Blazor.Client.Web.Features.Agent.Dashboard.Store.InviteManagementStore;
 
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Agent.Dashboard.Components;
