@@ -158,21 +158,21 @@ namespace DorvoVan.UI.API.Clients.ReportService
         }
     
         /// <summary>Gets the taxable flag from a transaction given an individualId and transactionId.</summary>
-        /// <param name="body">The query filter data to get the taxable flag from a transaction.</param>
+        /// <param name="getTransactionTaxable">The query filter data to get the taxable flag from a transaction.</param>
         /// <returns>Success</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery body)
+        public virtual System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery getTransactionTaxable)
         {
             // This overload uses the instance token source. A later CancelPendingRequests cancels
             // this call along with every other call that took the same token.
-            return GetTaxableAsync(individualId, body, _cancellationTokenSource.Token);
+            return GetTaxableAsync(individualId, getTransactionTaxable, _cancellationTokenSource.Token);
         }
     
         /// <summary>Gets the taxable flag from a transaction given an individualId and transactionId.</summary>
-        /// <param name="body">The query filter data to get the taxable flag from a transaction.</param>
+        /// <param name="getTransactionTaxable">The query filter data to get the taxable flag from a transaction.</param>
         /// <returns>Success</returns>
         /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery body, System.Threading.CancellationToken cancellationToken)
+        public virtual async System.Threading.Tasks.Task<bool> GetTaxableAsync(System.Guid individualId, GetTransactionTaxableQuery getTransactionTaxable, System.Threading.CancellationToken cancellationToken)
         {
             if (individualId == null)
                 throw new System.ArgumentNullException("individualId");
@@ -188,7 +188,7 @@ namespace DorvoVan.UI.API.Clients.ReportService
             {
                 using (var request_ = new System.Net.Http.HttpRequestMessage())
                 {
-                    var json_ = Newtonsoft.Json.JsonConvert.SerializeObject(body, _settings.Value);
+                    var json_ = Newtonsoft.Json.JsonConvert.SerializeObject(getTransactionTaxable, _settings.Value);
                     var content_ = new System.Net.Http.StringContent(json_);
                     content_.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
                     request_.Content = content_;
@@ -507,5 +507,75 @@ namespace DorvoVan.UI.API.Clients.ReportService
                 }
             }
         }   
+
+        protected struct ObjectResponseResult<T>
+        {
+            public ObjectResponseResult(T responseObject, string responseText)
+            {
+                this.Object = responseObject;
+                this.Text = responseText;
+            }
+
+            public T Object { get; }
+
+            public string Text { get; }
+        }
+
+        private string ConvertToString(object value, System.Globalization.CultureInfo cultureInfo)
+        {
+            if (value == null)
+            {
+                return "";
+            }
+
+            if (value is System.Enum)
+            {
+                var name = System.Enum.GetName(value.GetType(), value);
+                if (name != null)
+                {
+                    var field = System.Reflection.IntrospectionExtensions.GetTypeInfo(value.GetType()).GetDeclaredField(name);
+                    if (field != null)
+                    {
+                        var attribute = System.Reflection.CustomAttributeExtensions.GetCustomAttribute(field, typeof(System.Runtime.Serialization.EnumMemberAttribute)) as System.Runtime.Serialization.EnumMemberAttribute;
+                        if (attribute != null)
+                        {
+                            return attribute.Value != null ? attribute.Value : name;
+                        }
+                    }
+
+                    var converted = System.Convert.ToString(System.Convert.ChangeType(value, System.Enum.GetUnderlyingType(value.GetType()), cultureInfo));
+                    return converted == null ? string.Empty : converted;
+                }
+            }
+            else if (value is bool)
+            {
+                return System.Convert.ToString((bool)value, cultureInfo).ToLowerInvariant();
+            }
+            else if (value is byte[])
+            {
+                return System.Convert.ToBase64String((byte[])value);
+            }
+            else if (value is string[])
+            {
+                return string.Join(",", (string[])value);
+            }
+            else if (value.GetType().IsArray)
+            {
+                var valueArray = (System.Array)value;
+                var valueTextArray = new string[valueArray.Length];
+                for (var i = 0; i < valueArray.Length; i++)
+                {
+                    valueTextArray[i] = ConvertToString(valueArray.GetValue(i), cultureInfo);
+                }
+                return string.Join(",", valueTextArray);
+            }
+
+            var result = System.Convert.ToString(value, cultureInfo);
+            return result == null ? "" : result;
+        }
+
+        partial void PrepareRequest(System.Net.Http.HttpClient client, System.Net.Http.HttpRequestMessage request, string url);
+
+        partial void ProcessResponse(System.Net.Http.HttpClient client, System.Net.Http.HttpResponseMessage response);
     }
 }
