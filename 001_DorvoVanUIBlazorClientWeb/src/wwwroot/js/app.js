@@ -45,7 +45,7 @@
             if (typeof window.clarity === "function") return Promise.resolve();
             return new Promise(function (resolve, reject) {
                 var script = document.createElement("script");
-                script.src = "stubs/clarity.js";
+                script.src = "stand-ins/clarity.js";
                 script.async = true;
                 script.onload = function () { resolve(); };
                 script.onerror = function () { reject(new Error("Clarity script failed to load")); };
