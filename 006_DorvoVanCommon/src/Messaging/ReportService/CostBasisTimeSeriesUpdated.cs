@@ -1,0 +1,8 @@
+namespace DorvoVan.Messaging.ReportService;
+
+/// <summary>
+/// Sent when the cost basis time series has been recalculated.
+/// </summary>
+public class CostBasisTimeSeriesUpdated
+{
+}

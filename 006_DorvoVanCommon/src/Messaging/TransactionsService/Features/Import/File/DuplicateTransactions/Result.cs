@@ -1,0 +1,3 @@
+namespace DorvoVan.Messaging.TransactionsService.Features.Import.File.DuplicateTransactions;
+
+public record Result(DuplicateTransactionsResultAction Action);

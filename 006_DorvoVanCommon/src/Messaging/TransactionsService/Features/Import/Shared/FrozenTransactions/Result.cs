@@ -1,0 +1,3 @@
+namespace DorvoVan.Messaging.TransactionsService.Features.Import.Shared.FrozenTransactions;
+
+public record Result(FrozenTransactionsResultAction Action);

@@ -1,0 +1,7 @@
+namespace DorvoVan.Messaging.UserAccountsManager;
+
+public enum AuthenticationMethodUpdateType
+{
+    Linked = 0,
+    Unlinked = 1,
+}
