@@ -1,0 +1,4 @@
+// Imported by the web client; nothing in it is used, so the namespace only needs to exist.
+namespace DorvoVan.Common.Resources
+{
+}
