@@ -6,6 +6,7 @@ namespace DorvoVan.UI.Common.Enums;
 public enum DisplayType
 {
     Default,
+    Discrete,
     Alt,
     Balance,
     Blue,
