@@ -5,6 +5,9 @@ using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.Stubs.Backend.Realtime;
 
 var builder = WebApplication.CreateBuilder(args);
+// The client's files are served from the referenced project's build output in every environment,
+// not only in Development.
+builder.WebHost.UseStaticWebAssets();
 builder.Services.AddBffStandIn();
 builder.Services.AddRealtimeStandIn();
 
