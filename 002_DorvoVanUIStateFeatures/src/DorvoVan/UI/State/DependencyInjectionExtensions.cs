@@ -160,6 +160,7 @@ public static class DependencyInjectionExtensions
             options.RegisterEvent<AssetHoldingsGenerationFailed>();
             options.RegisterEvent<AssetHoldingsGenerationInProgress>();
             options.RegisterEvent<MarketValueTimeSeriesUpdated>();
+            options.RegisterEvent<CostBasisTimeSeriesUpdated>();
             options.RegisterEvent<GenerateAssetBalancesCompleted>();
             options.RegisterEvent<TransactionSettingsChanged>();
             options.RegisterEvent<CreateSharedSymbolSettingValidationError>();

@@ -1,12 +1,10 @@
 using System.Collections.Immutable;
 using Fluxor;
-using DorvoVan.UI.API.Clients.REST.Models.Internal.Lookups;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.State.Features.Global.Assets.Store;
 using DorvoVan.UI.State.Features.Individual.Classify.Services.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.TransactionModel;
-using DorvoVan.UI.State.Shared.Extensions;
 
 namespace DorvoVan.UI.State.Features.Individual.Classify.Services;
 

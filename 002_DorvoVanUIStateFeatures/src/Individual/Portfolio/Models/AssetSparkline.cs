@@ -13,7 +13,7 @@ public record AssetSparkline(string AssetId) : ILoadable
     /// Fetch only once: a sparkline that is loading, loaded or already holds an SVG is never
     /// requested again.
     /// </summary>
-    public bool ShouldFetch => LoadingValue == LoadingValue.NotLoaded && SvgString is null;
+    public bool ShouldFetch => LoadingValue == LoadingValue.Unloaded && SvgString is null;
 
     /// <summary>
     /// Used as an image source when no SVG is available.

@@ -8,5 +8,5 @@ public interface IAdapter<TLocal, TRemote>
 {
     public TLocal ToLocal(TRemote remote);
 
-    public TRemote ToRemote(TLocal local);
+    public TRemote ToRemote(TLocal local) => throw new NotSupportedException();
 }

@@ -85,7 +85,7 @@ public static class GrpcHelpers
     /// <summary>
     /// Converts <see cref="BigDecimal"/> to <see cref="ReportServiceDecimal"/> for Grpc.
     /// </summary>
-    public static ReportServiceDecimal ConvertToReportServiceGrpcDecimal(BigDecimal value)
+    public static ReportServiceDecimal ConvertToReportServiceGrpcDecimal(this BigDecimal value)
     {
         return new ReportServiceDecimal
         {
@@ -96,7 +96,7 @@ public static class GrpcHelpers
     /// <summary>
     /// Converts <see cref="ReportServiceDecimal"/> to <see cref="BigDecimal"/>.
     /// </summary>
-    public static BigDecimal ConvertFromReportServiceGrpcDecimal(ReportServiceDecimal value)
+    public static BigDecimal ConvertFromReportServiceGrpcDecimal(this ReportServiceDecimal value)
     {
         // Same precedence as ConvertFromGrpcDecimal, but for the report-service message type.
         if (!string.IsNullOrEmpty(value.ValueStr))
@@ -113,7 +113,7 @@ public static class GrpcHelpers
     /// <summary>
     /// Converts <see cref="DateTimeOffset"/> to <see cref="ReportServiceTimestamp"/> for Grpc.
     /// </summary>
-    public static ReportServiceTimestamp ConvertToReportServiceGrpcTimestamp(DateTimeOffset dateTimeOffset)
+    public static ReportServiceTimestamp ConvertToReportServiceGrpcTimestamp(this DateTimeOffset dateTimeOffset)
     {
         // Same millisecond-to-nanosecond step as ConvertToGrpcTimestamp, applied to the
         // report-service timestamp.
@@ -137,7 +137,7 @@ public static class GrpcHelpers
     /// Converts <see cref="ReportServiceTimestamp"/> to <see cref="DateTimeOffset"/>.
     /// Purposely does not support nanosecond conversion.
     /// </summary>
-    public static DateTimeOffset ConvertFromReportServiceGrpcTimestamp(ReportServiceTimestamp timestamp)
+    public static DateTimeOffset ConvertFromReportServiceGrpcTimestamp(this ReportServiceTimestamp timestamp)
     {
         // Whole seconds only, so any milliseconds carried in Nanos are lost.
         return DateTimeOffset.FromUnixTimeMilliseconds(timestamp.Seconds * 1_000);

@@ -2,7 +2,6 @@ using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.AssetService;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.State.Extensions;
-using DorvoVan.UI.State.Features.Agent.Core.Actions.CreateAgentSession;
 using DorvoVan.UI.State.Features.Global.Assets.Actions.LoadUserScopedAssets;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Infrastructure.Effects;
@@ -22,7 +21,6 @@ public class EditUserScopedAssetEffect : IApiEffect<EditUserScopedAssetActionReq
     
     private IApiRequestErrorHandler _apiRequestErrorHandler;
 
-    [EffectMethod(typeof(EditUserScopedAssetActionRequest))]
     public async Task HandleRequestAsync(EditUserScopedAssetActionRequest action, IDispatcher dispatcher)
     {
         var individualId = await _individualProvider.GetIndividualId();

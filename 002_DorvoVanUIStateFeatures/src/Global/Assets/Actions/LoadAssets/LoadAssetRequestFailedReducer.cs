@@ -16,7 +16,7 @@ public class LoadAssetRequestFailedReducer : Reducer<AssetsState, LoadAssetsActi
         
         return state with
         {
-            LoadingValue = count == 0 ? LoadingValue.Complete : LoadingValue.Loading,
+            LoadingValue = count == 0 ? LoadingValue.Loaded : LoadingValue.Loading,
             LoadingCount = count < 0 ? 0 : count
         };
     }

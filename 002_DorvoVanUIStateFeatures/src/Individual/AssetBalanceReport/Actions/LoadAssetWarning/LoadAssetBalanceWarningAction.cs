@@ -1,3 +1,4 @@
+using DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Models;
 using DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
@@ -7,6 +8,15 @@ namespace DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Actions.LoadA
 public record LoadAssetBalanceWarningAction(string AssetId, Guid? PlatformAccountId, long? TransactionId);
 
 /// <summary>
-/// This reducer overrides nothing, so dispatching the action leaves the state unchanged.
+/// Stores the warning transaction under its (asset, account) key and marks the warning loaded.
 /// </summary>
-public class LoadAssetBalanceWarningReducer : Reducer<AssetBalanceReportState, LoadAssetBalanceWarningAction>;
+public class LoadAssetBalanceWarningReducer : Reducer<AssetBalanceReportState, LoadAssetBalanceWarningAction>
+{
+    public override AssetBalanceReportState Reduce(AssetBalanceReportState state, LoadAssetBalanceWarningAction action) =>
+        state with
+        {
+            WarningForAssetAccount = state.WarningForAssetAccount.SetItem(
+                AssetBalanceReportKey.Create(action.AssetId, action.PlatformAccountId), action.TransactionId),
+            AssetBalanceWarningLoadingValue = LoadingValue.Loaded
+        };
+}

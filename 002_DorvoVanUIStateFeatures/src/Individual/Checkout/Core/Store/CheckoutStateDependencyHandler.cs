@@ -30,7 +30,7 @@ public class CheckoutStateDependencyHandler : IStateDependencyHandler<CheckoutSt
     /// The callback runs on every change to the report state, and disposing the group ends that
     /// subscription.
     /// </summary>
-    public IDisposable Subscribe(Action callback) => new DisposableGroup(new()
+    public IDisposable Subscribe(Action callback) => new DisposableGroup(new List<IDisposable>
         {
             _reportState.Subscribe(callback)
         });

@@ -1,5 +1,4 @@
 using System;
-using DorvoVan.UI.State.Features.Individual.Checkout.Core.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Checkout.ExpertReview.Actions.LoadExpertReviewCheckout;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;

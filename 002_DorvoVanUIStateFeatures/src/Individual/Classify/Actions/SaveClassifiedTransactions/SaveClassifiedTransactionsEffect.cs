@@ -1,6 +1,5 @@
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.TransactionsService;
-using DorvoVan.UI.State.Features.Individual.Classify.Models;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;

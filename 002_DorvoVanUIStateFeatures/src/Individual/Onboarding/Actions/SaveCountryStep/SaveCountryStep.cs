@@ -7,7 +7,6 @@ using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Core.Actions.LoadIndividual;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
-using DorvoVan.UI.State.Features.User.Core.Actions.LoadUserClaims;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;

@@ -11,7 +11,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Models;
 /// </summary>
 public record MetaMaskOnboardingState : ILoadable<MetaMaskOnboardingState>
 {
-    public LoadingValue LoadingValue { get; init; } = LoadingValue.Empty;
+    public LoadingValue LoadingValue { get; init; } = LoadingValue.Unloaded;
     public IImmutableList<PartnerSyncResult> SyncResults { get; init; }
         = ImmutableList<PartnerSyncResult>.Empty;
 

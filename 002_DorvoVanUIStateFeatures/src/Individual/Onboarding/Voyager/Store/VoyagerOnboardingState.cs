@@ -11,8 +11,8 @@ public record VoyagerOnboardingState : ILoadable<VoyagerOnboardingState>
     public bool VoyagerOnboardingComplete { get; init; } = false;
     public bool ShowErrorMessage { get; init; } = false;
     public Guid? CreatedVoyagerAccountId { get; init; } = null;
-    public LoadingValue LoadingValue { get; init; } = LoadingValue.None;
-    public LoadingValue ConsentStatusLoadingValue { get; init; } = LoadingValue.None;
+    public LoadingValue LoadingValue { get; init; } = LoadingValue.Unloaded;
+    public LoadingValue ConsentStatusLoadingValue { get; init; } = LoadingValue.Unloaded;
     public bool HasApprovedTermsAndConditions { get; init; } = false;
 
     /// <summary>

@@ -72,7 +72,7 @@ public class LoadAssetPercentChangeEffect : IApiEffect<LoadAssetPercentChangeReq
         }
         catch (ApiException ex)
         {
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, wasErrorCodeHandled, (LoadAssetPercentChangeRequestAction)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -83,18 +83,18 @@ public class LoadAssetPercentChangeEffect : IApiEffect<LoadAssetPercentChangeReq
             var apiException = new ApiException(
                 message: ex.Message,
                 isTimedOut ? 408 : 499,
-                inner: ex);
+                ex);
             
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetPercentChangeRequestAction)action, dispatcher);
         }
         catch (HttpRequestException ex)
         {
             // Transport failures carry no status code, so they are reported as 500.
-            var apiException = new ApiException(ex.Message, 500, inner: ex);
+            var apiException = new ApiException(ex.Message, 500, ex);
             
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetPercentChangeRequestAction)action, dispatcher);
         }

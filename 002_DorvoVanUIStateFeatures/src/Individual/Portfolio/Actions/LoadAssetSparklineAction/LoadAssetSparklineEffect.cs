@@ -2,7 +2,6 @@ using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.HistoricalService;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetSparkline;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Microsoft.Extensions.Logging;
@@ -92,7 +91,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
         }
         catch (ApiException ex)
         {
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -103,17 +102,17 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
             var apiException = new ApiException(
                 message: ex.Message,
                 isTimedOut ? 408 : 499,
-                inner: ex);
+                ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
 
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
         catch (HttpRequestException ex)
         {
             // Transport failures carry no status code, so they are reported as 500.
-            var apiException = new ApiException(ex.Message, 500, inner: ex);
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, isModalEnabled: false);
+            var apiException = new ApiException(ex.Message, 500, ex);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
     }

@@ -1,4 +1,3 @@
-using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetSparkline;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;

@@ -8,4 +8,4 @@ namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadPortfolioS
 /// The individual id is marked as depending on PortfolioState.IndividualId through the DependsOn
 /// attribute.
 /// </summary>
-public record LoadPortfolioStateRequestAction([DependsOn(nameof(PortfolioState.IndividualId))] Guid IndividualId):ILoadAction<PortfolioState>;
+public record LoadPortfolioStateRequestAction([DependsOn("IndividualId")] Guid IndividualId):ILoadAction<PortfolioState>;

@@ -6,7 +6,6 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
-using DorvoVan.UI.State.Interfaces;
 using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.RefreshPortfolioData;

@@ -1,9 +1,6 @@
-using DorvoVan.UI.State.Features.Individual.Latent;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetHoldings;
-using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetTypePools;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
-using DorvoVan.UI.State.Infrastructure.Abstractions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Microsoft.Extensions.Logging;

@@ -1,7 +1,6 @@
 using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetHoldings;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
-using DorvoVan.UI.State.Infrastructure.Abstractions.Models;
 using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.SelectAsset;

@@ -1,6 +1,5 @@
 using DorvoVan.UI.State.Features.Individual.Portfolio.Enums;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
-using DorvoVan.UI.State.Infrastructure.Abstractions.Models;
 using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.SetPortfolioProjectionStatus;

@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Models;
+using TimeZone = DorvoVan.UI.State.Features.Individual.Settings.Core.Models.TimeZone;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 

@@ -1,4 +1,3 @@
-using DorvoVan.UI.State.Features.Individual.Reports.Actions.RefreshReportState;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.BulkUpdateTransactionsHistoricalPrices;
 

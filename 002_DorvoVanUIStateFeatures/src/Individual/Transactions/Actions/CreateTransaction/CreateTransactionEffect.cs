@@ -35,7 +35,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.CreateTrans
             // Result is set only after the service call returns, so a thrown exception skips the
             // success message.
             await _client.CreateTransactionAsync(individualId, action.AccountId, createTransaction);
-            action.Result.TrySetResult(new Models.ActionResult(true, result));
+            action.Result.TrySetResult(new DorvoVan.UI.State.Models.ActionResult(true, result));
         }
 
         public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, CreateTransactionRequestAction action, IDispatcher dispatcher)
@@ -49,7 +49,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.CreateTrans
                 ? result + ". Please reload the page to try again."
                 : result;
 
-            action.Result.TrySetResult(new Models.ActionResult(false, result));
+            action.Result.TrySetResult(new DorvoVan.UI.State.Models.ActionResult(false, result));
 
             return ValueTask.CompletedTask;
         }

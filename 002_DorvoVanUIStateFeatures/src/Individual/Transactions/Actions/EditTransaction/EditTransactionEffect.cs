@@ -30,7 +30,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.EditTransac
             await _client.EditTransactionAsync(individualId, action.TransactionId, modifyTransaction);
             // TrySetResult is used instead of SetResult so that a Result already completed
             // elsewhere does not throw here.
-            action.Result.TrySetResult(new Models.ActionResult(true, "Transaction edited."));
+            action.Result.TrySetResult(new DorvoVan.UI.State.Models.ActionResult(true, "Transaction edited."));
         }
 
         public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, EditTransactionRequestAction action, IDispatcher dispatcher)
@@ -41,7 +41,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.EditTransac
                 ? "Unable to edit transaction. Please reload the page to try again."
                 : "Unable to edit transaction.";
 
-            action.Result.TrySetResult(new Models.ActionResult(false, result));
+            action.Result.TrySetResult(new DorvoVan.UI.State.Models.ActionResult(false, result));
 
             return ValueTask.CompletedTask;
         }

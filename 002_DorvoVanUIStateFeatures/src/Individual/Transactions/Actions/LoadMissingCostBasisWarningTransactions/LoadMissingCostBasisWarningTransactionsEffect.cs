@@ -4,7 +4,6 @@ using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.State.Abstractions;
-using DorvoVan.UI.State.Features.Global.Settings.Store;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransactionsVirtualScroll;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.SetMissingCostBasisWarningsQuery;

@@ -8,7 +8,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransac
 /// DependsOn ties this load to TransactionWarningsState.IndividualId.
 /// </summary>
 public record LoadTransactionWarningsActionRequest(
-        [DependsOn(nameof(TransactionWarningsState.IndividualId))]
+        [DependsOn("IndividualId")]
         Guid IndividualId) : ILoadAction<TransactionWarningsState>
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Abstractions;
-using DorvoVan.UI.State.Features.Assets;
 using DorvoVan.UI.State.Features.Global.Assets.Actions.LoadAssets;
 using DorvoVan.UI.State.Features.Individual.Transactions.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransactionsPortfolioData;

@@ -68,7 +68,7 @@ public class SplitImportTransactionEffect : IApiEffect<SplitTransactionActionReq
         catch (ApiException ex)
         {
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<SplitTransactionActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (SplitTransactionActionRequest)action, dispatcher);
         }
@@ -82,7 +82,7 @@ public class SplitImportTransactionEffect : IApiEffect<SplitTransactionActionReq
             var ex = new ApiException(exception.Message, wasTimeout ? 408 : 499, exception);
 
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<SplitTransactionActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (SplitTransactionActionRequest)action, dispatcher);
         }
@@ -91,7 +91,7 @@ public class SplitImportTransactionEffect : IApiEffect<SplitTransactionActionReq
             // Transport failures carry no status code, so they are reported as 500.
             var ex = new ApiException(exception.Message, 500, exception);
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<SplitTransactionActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (SplitTransactionActionRequest)action, dispatcher);
         }

@@ -119,7 +119,7 @@ public class UpdateTaxableEffect(
         catch (ApiException ex)
         {
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTaxableRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTaxableRequest)action, dispatcher);
         }
@@ -133,7 +133,7 @@ public class UpdateTaxableEffect(
             var ex = new ApiException(exception.Message, wasTimeout ? 408 : 499, exception);
 
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTaxableRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTaxableRequest)action, dispatcher);
         }
@@ -142,7 +142,7 @@ public class UpdateTaxableEffect(
             // Transport failures carry no status code, so they are reported as 500.
             var ex = new ApiException(exception.Message, 500, exception);
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTaxableRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTaxableRequest)action, dispatcher);
         }

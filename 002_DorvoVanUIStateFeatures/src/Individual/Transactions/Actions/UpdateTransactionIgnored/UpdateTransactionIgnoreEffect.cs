@@ -77,7 +77,7 @@ public class UpdateTransactionIgnoreEffect(
         catch (ApiException ex)
         {
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTransactionIgnoredActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTransactionIgnoredActionRequest)action, dispatcher);
         }
@@ -91,7 +91,7 @@ public class UpdateTransactionIgnoreEffect(
             var ex = new ApiException(exception.Message, wasTimeout ? 408 : 499, exception);
 
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTransactionIgnoredActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTransactionIgnoredActionRequest)action, dispatcher);
         }
@@ -100,7 +100,7 @@ public class UpdateTransactionIgnoreEffect(
             // Transport failures carry no status code, so they are reported as 500.
             var ex = new ApiException(exception.Message, 500, exception);
             var wasErrorCodeHandled =
-                await _apiRequestErrorHandler.TryHandleError(ex, wasCanceled: false);
+                await _apiRequestErrorHandler.TryHandleError(ex, false);
             await (this as IApiEffect<UpdateTransactionIgnoredActionRequest>).OnError(ex,
                 wasErrorCodeHandled, (UpdateTransactionIgnoredActionRequest)action, dispatcher);
         }

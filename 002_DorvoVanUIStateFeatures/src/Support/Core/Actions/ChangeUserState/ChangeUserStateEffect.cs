@@ -20,8 +20,8 @@ public class ChangeUserStateEffect(
 
     public async Task HandleRequestAsync(ChangeUserStateActionRequest action, IDispatcher dispatcher)
     {
-        // Only Disable takes this branch; every other UserStateAction value enables the user.
-        if (action.Action == Enums.UserStateAction.Disable)
+        // Only Lock takes this branch; every other UserStateAction value enables the user.
+        if (action.Action == Enums.UserStateAction.Lock)
         {
             await _client.DisableUserAsync(action.UserId);
         }
@@ -32,7 +32,7 @@ public class ChangeUserStateEffect(
 
         // The success message and the reselect run only after the client call has completed
         // without throwing.
-        action.OnSuccess.Invoke($"User successfully {(action.Action == Enums.UserStateAction.Disable ? "locked" : "unlocked")}.");
+        action.OnSuccess.Invoke($"User successfully {(action.Action == Enums.UserStateAction.Lock ? "locked" : "unlocked")}.");
         dispatcher.Dispatch(new SelectUserActionRequest
         {
             EmailAddress = action.Email
@@ -43,7 +43,7 @@ public class ChangeUserStateEffect(
     {
         // The caller is told first, then the failed action is dispatched so the loading flag
         // returns to Loaded.
-        action.OnFail.Invoke($"Failed to {(action.Action == Enums.UserStateAction.Disable ? "lock" : "unlock")} user.");
+        action.OnFail.Invoke($"Failed to {(action.Action == Enums.UserStateAction.Lock ? "lock" : "unlock")} user.");
         dispatcher.Dispatch(new ChangeUserStateActionRequestFailed
         {
         });

@@ -57,7 +57,7 @@ public class SelectAgentEffect : IApiEffect<SelectAgentActionRequest>
         }
         catch (ApiException ex)
         {
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, errorCodeHandled, (SelectAgentActionRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -66,14 +66,14 @@ public class SelectAgentEffect : IApiEffect<SelectAgentActionRequest>
             bool isTimeout = ex.InnerException is TimeoutException;
             var statusCode = isTimeout ? 408 : 499;
             var apiException = new ApiException(ex.Message, statusCode, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectAgentActionRequest)action, dispatcher);
         }
         catch (HttpRequestException ex)
         {
             // Network failures without a status are treated as 500.
             var apiException = new ApiException(ex.Message, 500, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectAgentActionRequest)action, dispatcher);
         }
     }

@@ -61,7 +61,7 @@ public class SelectIndividualRequestEffect : IApiEffect<SelectIndividualActionRe
         }
         catch (ApiException ex)
         {
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, errorCodeHandled, (SelectIndividualActionRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -70,14 +70,14 @@ public class SelectIndividualRequestEffect : IApiEffect<SelectIndividualActionRe
             bool isTimeout = ex.InnerException is TimeoutException;
             var statusCode = isTimeout ? 408 : 499;
             var apiException = new ApiException(ex.Message, statusCode, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectIndividualActionRequest)action, dispatcher);
         }
         catch (HttpRequestException ex)
         {
             // Network failures without a status are treated as 500.
             var apiException = new ApiException(ex.Message, 500, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectIndividualActionRequest)action, dispatcher);
         }
     }

@@ -63,7 +63,7 @@ public class SelectUserRequestEffect : IApiEffect<SelectUserActionRequest>
         {
             // The shared handler runs first so the error is reported before this feature reacts to
             // it.
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, errorCodeHandled, (SelectUserActionRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -73,14 +73,14 @@ public class SelectUserRequestEffect : IApiEffect<SelectUserActionRequest>
             bool isTimeout = ex.InnerException is TimeoutException;
             var statusCode = isTimeout ? 408 : 499;
             var apiException = new ApiException(ex.Message, statusCode, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectUserActionRequest)action, dispatcher);
         }
         catch (HttpRequestException ex)
         {
             // Network-level failures have no HTTP status, so they are reported as 500.
             var apiException = new ApiException(ex.Message, 500, ex);
-            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, wasHandled: false);
+            bool errorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, errorCodeHandled, (SelectUserActionRequest)action, dispatcher);
         }
     }

@@ -20,7 +20,7 @@ public class UpdateUserPurchaseEffect(
         });
     }
 
-    public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, SelectUserActionRequest action,
+    public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, UpdateUserPurchaseActionRequest action,
         IDispatcher dispatcher)
     {
         dispatcher.Dispatch(new UpdateUserPurchaseActionRequestFailed());

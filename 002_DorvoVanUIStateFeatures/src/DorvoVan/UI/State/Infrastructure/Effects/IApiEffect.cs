@@ -4,7 +4,7 @@ using Fluxor;
 
 namespace DorvoVan.UI.State.Infrastructure.Effects;
 
-public interface IApiEffect<in TAction>
+public interface IApiEffect<in TAction> : IEffect
 {
    Task HandleRequestAsync(TAction action, IDispatcher dispatcher);
 
@@ -14,4 +14,8 @@ public interface IApiEffect<in TAction>
    /// </summary>
    ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, TAction action, IDispatcher dispatcher) =>
       ValueTask.CompletedTask;
+
+   bool IEffect.ShouldReactToAction(object action) => action is TAction;
+
+   Task IEffect.HandleAsync(object action, IDispatcher dispatcher) => HandleRequestAsync((TAction)action, dispatcher);
 }

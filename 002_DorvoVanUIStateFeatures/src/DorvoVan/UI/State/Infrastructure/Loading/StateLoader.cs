@@ -47,12 +47,12 @@ public class StateLoader<TState> : IStateLoader<TState> where TState : ILoadable
             subscription.LoadingChangedCallback();
         
         // Re-checks after every change, so a load starts again once the state returns to
-        // NotLoaded.
+        // Unloaded.
         EnsureLoad();
     }
 
     private bool CanLoad() => 
-        !_isLoading && LoadingState == LoadingValue.NotLoaded && _subscriptions.Count > 0 && _dependencyHandler.CheckDependencies();
+        !_isLoading && LoadingState == LoadingValue.Unloaded && _subscriptions.Count > 0 && _dependencyHandler.CheckDependencies();
 
     /// <summary>
     /// Double-checked under the lock, so concurrent callers dispatch at most one load action.

@@ -62,9 +62,9 @@ public class HandleImportStatesEffect : IApiEffect<LoadImportTokensAction>, IEff
     {
         switch (importToken.ImportMethod)
         {
-            // Hybrid and API imports restart through the API importer; all other methods besides
+            // API imports restart through the API importer; all other methods besides
             // Blockchain are never restarted.
-            case ImportMethodType.Hybrid or ImportMethodType.Api:
+            case ImportMethodType.API:
                 await _apiClient.ImportAsync(individualId, importToken.Id, new ApiImporterService.InitializeImportCommand());
                 break;
             case ImportMethodType.Blockchain:

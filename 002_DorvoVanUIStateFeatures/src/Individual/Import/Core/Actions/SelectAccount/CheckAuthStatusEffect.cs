@@ -10,7 +10,7 @@ namespace DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccoun
 
 /// <summary>
 /// Runs on every SelectAccountAction and asks for the auth status only when the account's platform
-/// imports over an API, directly or as a hybrid.
+/// imports over an API.
 /// </summary>
 public class CheckAuthStatusEffect : Effect<SelectAccountAction>
 {
@@ -46,7 +46,7 @@ public class CheckAuthStatusEffect : Effect<SelectAccountAction>
         // Platforms that offer only other import methods have no API connection whose status could
         // be checked.
         var hasRelevantImportMethod = platform!.ImportMethodTypes.Any(o =>
-            o is ImportMethodType.Api or ImportMethodType.Hybrid);
+            o is ImportMethodType.API);
 
         if (!hasRelevantImportMethod)
         {

@@ -7,7 +7,6 @@ using DorvoVan.UI.State.Features.Individual.Report.Models;
 using DorvoVan.UI.State.Features.Individual.Report.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadReport;
-using DorvoVan.UI.State.Infrastructure.Actions;
 using Fluxor;
 using System.Collections.Immutable;
 using System.Net.Http;

@@ -7,7 +7,6 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadReport;
 using DorvoVan.UI.State.Features.Individual.Report.Models;
-using DorvoVan.UI.State.Infrastructure.Actions;
 using Fluxor;
 using System.Net.Http;
 

@@ -4,7 +4,6 @@ using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadReport;
-using DorvoVan.UI.State.Infrastructure.Actions;
 using Fluxor;
 using System.Net.Http;
 using DorvoVan.UI.Common.Extensions;

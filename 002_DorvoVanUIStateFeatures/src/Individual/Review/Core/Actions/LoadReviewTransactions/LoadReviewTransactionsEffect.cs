@@ -40,7 +40,7 @@ public class LoadReviewTransactionsEffect : LoadTransactionsVirtualScrollEffect,
     {
         // On the initial load a filters query from the navigation takes effect.
         string? dataFromNavigation = _navigationManager.ExtractQueryParam(nameof(TransactionFiltersQuery));
-        string? viewToNavigate = _navigationManager.ExtractQueryParam(nameof(ReviewState.Tab));
+        string? viewToNavigate = _navigationManager.ExtractQueryParam("Tab");
         // Both the query and the InitialLoad flag are required, so later reloads ignore a query
         // still left in the address.
         if (!string.IsNullOrEmpty(dataFromNavigation) && action.InitialLoad)
@@ -134,20 +134,20 @@ public class LoadReviewTransactionsEffect : LoadTransactionsVirtualScrollEffect,
         catch (ApiException ex)
         {
             bool handled = await _apiRequestErrorHandler.TryHandleError(ex);
-            await OnError(ex, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
+            await ((IApiEffect<LoadReviewTransactionsActionRequest>)this).OnError(ex, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
         {
             bool isTimeout = ex.InnerException is TimeoutException;
             var apiException = new ApiException(ex.Message, isTimeout ? 408 : 499, ex);
             bool handled = await _apiRequestErrorHandler.TryHandleError(apiException);
-            await OnError(apiException, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
+            await ((IApiEffect<LoadReviewTransactionsActionRequest>)this).OnError(apiException, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
         }
         catch (HttpRequestException ex) // Fallback for potential cases where HttpClientFactory is not used.
         {
             var apiException = new ApiException(ex.Message, 500, ex);
             bool handled = await _apiRequestErrorHandler.TryHandleError(apiException);
-            await OnError(apiException, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
+            await ((IApiEffect<LoadReviewTransactionsActionRequest>)this).OnError(apiException, handled, (LoadReviewTransactionsActionRequest)action, dispatcher);
         }
 
         catch (Exception ex) // Ensures that the promise is not waiting for ever on a result that will never come.

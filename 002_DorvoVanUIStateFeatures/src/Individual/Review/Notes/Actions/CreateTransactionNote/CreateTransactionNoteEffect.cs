@@ -50,7 +50,7 @@ public class CreateTransactionNoteEffect : IApiEffect<CreateTransactionNoteReque
         }
         catch (ApiException ex)
         {
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, wasErrorCodeHandled, (CreateTransactionNoteRequestAction)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -62,7 +62,7 @@ public class CreateTransactionNoteEffect : IApiEffect<CreateTransactionNoteReque
                 wasTaskTimeOut ? 408 : 499,
                 ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, false);
 
             await OnError(apiEx, wasErrorCodeHandled, (CreateTransactionNoteRequestAction)action, dispatcher);
         }
@@ -73,7 +73,7 @@ public class CreateTransactionNoteEffect : IApiEffect<CreateTransactionNoteReque
                 500,
                 ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, false);
 
             await OnError(apiEx, wasErrorCodeHandled, (CreateTransactionNoteRequestAction)action, dispatcher);
         }

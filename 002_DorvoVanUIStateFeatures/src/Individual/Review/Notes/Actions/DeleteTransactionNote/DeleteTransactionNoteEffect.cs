@@ -45,7 +45,7 @@ public class DeleteTransactionNoteEffect : IApiEffect<DeleteTransactionNoteReque
         }
         catch (ApiException ex)
         {
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(ex, false);
             await OnError(ex, wasErrorCodeHandled, (DeleteTransactionNoteRequest)action, dispatcher);
         }
         catch (TaskCanceledException ex)
@@ -57,7 +57,7 @@ public class DeleteTransactionNoteEffect : IApiEffect<DeleteTransactionNoteReque
                 wasTaskTimeOut ? 408 : 499,
                 ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, false);
 
             await OnError(apiEx, wasErrorCodeHandled, (DeleteTransactionNoteRequest)action, dispatcher);
         }
@@ -68,7 +68,7 @@ public class DeleteTransactionNoteEffect : IApiEffect<DeleteTransactionNoteReque
                 500,
                 ex);
 
-            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, isInteractive: false);
+            var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiEx, false);
 
             await OnError(apiEx, wasErrorCodeHandled, (DeleteTransactionNoteRequest)action, dispatcher);
         }

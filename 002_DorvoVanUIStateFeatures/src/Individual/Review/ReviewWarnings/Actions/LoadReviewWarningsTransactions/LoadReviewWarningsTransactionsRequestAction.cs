@@ -14,9 +14,9 @@ namespace DorvoVan.UI.State.Features.Individual.Review.ReviewWarnings.Actions.Lo
 /// Each DependsOn ties a parameter to the state property of that name.
 /// </summary>
 public record LoadReviewWarningsTransactionsRequestAction(
-    [DependsOn(nameof(ReviewWarningsState.IndividualId))] Guid IndividualId,
-    [DependsOn(nameof(ReviewWarningsState.Accounts))] IImmutableDictionary<Guid, Account> Accounts,
-    [DependsOn(nameof(ReviewWarningsState.DistinctIds))] IImmutableSet<long> DistinctIds
+    [DependsOn("IndividualId")] Guid IndividualId,
+    [DependsOn("Accounts")] IImmutableDictionary<Guid, Account> Accounts,
+    [DependsOn("DistinctIds")] IImmutableSet<long> DistinctIds
 ) : LoadTransactionsActionRequestBase, ILoadAction<ReviewWarningsState>
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using DorvoVan.Common.Enums;
 using DorvoVan.UI.API.Clients.Exceptions;
-using DorvoVan.UI.API.Clients.Extensions;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;

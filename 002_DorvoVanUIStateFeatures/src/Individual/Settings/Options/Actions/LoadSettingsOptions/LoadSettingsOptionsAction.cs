@@ -1,5 +1,6 @@
 using System.Collections.Immutable;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Models;
+using TimeZone = DorvoVan.UI.State.Features.Individual.Settings.Core.Models.TimeZone;
 
 namespace DorvoVan.UI.State.Features.Individual.Settings.Options.Actions.LoadSettingsOptions;
 

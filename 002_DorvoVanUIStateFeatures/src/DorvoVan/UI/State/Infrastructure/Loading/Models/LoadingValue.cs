@@ -7,5 +7,9 @@ public enum LoadingValue
     /// </summary>
     Unloaded,
     Loading,
-    Loaded
+    Loaded,
+    /// <summary>
+    /// Loading again while the earlier loaded values are kept.
+    /// </summary>
+    Reloading
 }
