@@ -83,7 +83,7 @@ public class LoadAssetPercentChangeEffect : IApiEffect<LoadAssetPercentChangeReq
             var apiException = new ApiException(
                 message: ex.Message,
                 isTimedOut ? 408 : 499,
-                inner: ex);
+                ex);
             
             var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             
@@ -92,7 +92,7 @@ public class LoadAssetPercentChangeEffect : IApiEffect<LoadAssetPercentChangeReq
         catch (HttpRequestException ex)
         {
             // Transport failures carry no status code, so they are reported as 500.
-            var apiException = new ApiException(ex.Message, 500, inner: ex);
+            var apiException = new ApiException(ex.Message, 500, ex);
             
             var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             

@@ -2,7 +2,6 @@ using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.HistoricalService;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetSparkline;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Microsoft.Extensions.Logging;
@@ -103,7 +102,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
             var apiException = new ApiException(
                 message: ex.Message,
                 isTimedOut ? 408 : 499,
-                inner: ex);
+                ex);
 
             var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
 
@@ -112,7 +111,7 @@ public class LoadAssetSparklineEffect : IApiEffect<LoadAssetSparklineRequest>
         catch (HttpRequestException ex)
         {
             // Transport failures carry no status code, so they are reported as 500.
-            var apiException = new ApiException(ex.Message, 500, inner: ex);
+            var apiException = new ApiException(ex.Message, 500, ex);
             var wasErrorCodeHandled = await _apiRequestErrorHandler.TryHandleError(apiException, false);
             await OnError(apiException, wasErrorCodeHandled, (LoadAssetSparklineRequest)action, dispatcher);
         }
