@@ -4,7 +4,7 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.Infrastructure.Monitoring.Abstractions;
 using DorvoVan.UI.Infrastructure.Security.Abstractions;
-using DorvoVan.UI.Infrastructure.Security.Common.UserType;
+using static DorvoVan.UI.Infrastructure.Security.Common.UserType;
 using DorvoVan.UI.Infrastructure.Security.Providers;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.User.Core.Store;

@@ -1,5 +1,5 @@
 using System.Linq.Expressions;
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;

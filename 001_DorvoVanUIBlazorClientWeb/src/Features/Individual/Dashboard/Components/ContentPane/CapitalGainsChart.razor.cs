@@ -2,7 +2,7 @@ using System.Globalization;
 using System.Text.Json;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
-using DorvoVan.UI.Blazor.Components.Common.Charts.ChartEnums;
+using static DorvoVan.UI.Blazor.Components.Common.Charts.ChartEnums;
 using DorvoVan.UI.Blazor.Components.Common.Charts.LegendItem;
 using DorvoVan.UI.Blazor.Components.Common.Charts.LineChart;
 using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Models;

@@ -1,4 +1,4 @@
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Progress;
 using DorvoVan.UI.Blazor.Components.Enums;

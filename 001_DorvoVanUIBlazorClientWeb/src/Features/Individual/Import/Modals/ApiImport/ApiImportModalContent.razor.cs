@@ -82,7 +82,7 @@ public partial class ApiImportModalContent : StatefulComponent
     }
     private bool Saving => AccountCredentialsResource?.Saving ?? false;
     private string ButtonText => Saving ? "Authorizing Credentials" : "Sync Transactions";
-    private IEnumerable<ImportHistory>? ApiImportHistory
+    private IEnumerable<global::DorvoVan.UI.State.Features.Individual.Import.Core.Models.ImportHistory>? ApiImportHistory
     {
         get
         {

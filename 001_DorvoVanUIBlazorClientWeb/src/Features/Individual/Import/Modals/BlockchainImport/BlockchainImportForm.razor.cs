@@ -134,7 +134,7 @@ public partial class BlockchainImportForm : StatefulComponent
     /// Null when there is no history entry for the account. The markup then shows the import
     /// settings, exactly as it does for an empty history.
     /// </summary>
-    private IEnumerable<ImportHistory> ImportHistory =>
+    private IEnumerable<global::DorvoVan.UI.State.Features.Individual.Import.Core.Models.ImportHistory> ImportHistory =>
         SelectedAccountId.HasValue && ImportState.Value.ImportHistory.TryGetValue(SelectedAccountId.Value, out var result)
         ? result.Value?
           .Where(o => o.ImportMethodType == ImportMethodType.Blockchain)

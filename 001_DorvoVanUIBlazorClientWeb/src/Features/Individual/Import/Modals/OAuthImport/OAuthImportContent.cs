@@ -44,7 +44,7 @@ public class OAuthImportContent : StatefulComponent
     /// Null when the account has no history entry or its value has not loaded; otherwise only the
     /// Voyager imports are kept.
     /// </summary>
-    private IEnumerable<ImportHistory>? OAuthImportHistory =>
+    private IEnumerable<global::DorvoVan.UI.State.Features.Individual.Import.Core.Models.ImportHistory>? OAuthImportHistory =>
         ImportState.Value.ImportHistory.TryGetValue(AccountId, out var importHistory) &&
         importHistory.Value is not null ? importHistory.Value.Where(o => o.ImportMethodType == ImportMethodType.Voyager) : null;
     /// <summary>

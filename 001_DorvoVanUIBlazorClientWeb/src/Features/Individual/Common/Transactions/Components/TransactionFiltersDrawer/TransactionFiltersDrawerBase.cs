@@ -92,7 +92,7 @@ public abstract class TransactionFiltersDrawerBase : StatefulComponent
     protected List<string> SelectedAssetIds => TransactionState.TransactionFilters?.Assets?.Values?.ToList() ?? new List<string>();
     protected bool? Inflows => TransactionState.TransactionFilters?.Inflows?.Value;
     protected bool? Outflows => TransactionState.TransactionFilters?.Outflows?.Value;
-    protected IImmutableSet<TransactionModel.Classification> SelectedClassifications => TransactionState.TransactionFilters?.Classifications?.Values;
+    protected IImmutableSet<DorvoVan.TransactionModel.Classification> SelectedClassifications => TransactionState.TransactionFilters?.Classifications?.Values;
     /// <summary>
     /// Both ends can be null, and are then passed to the DateRange as null.
     /// </summary>
@@ -214,18 +214,18 @@ public abstract class TransactionFiltersDrawerBase : StatefulComponent
         SetQueryAction(taxYearFilterItem);
     }
 
-    protected void HandleClassificationToggle(TransactionModel.Classification classification)
+    protected void HandleClassificationToggle(DorvoVan.TransactionModel.Classification classification)
     {
         var existContains = (SelectedClassifications is not null && SelectedClassifications.Contains(classification));
-        IImmutableSet<TransactionModel.Classification>? result;
+        IImmutableSet<DorvoVan.TransactionModel.Classification>? result;
         // Same add-or-remove toggle as tax years, applied to classifications.
         if (SelectedClassifications is null || SelectedClassifications.Count == 0)
-            result = new List<TransactionModel.Classification> { classification }.ToImmutableHashSet();
+            result = new List<DorvoVan.TransactionModel.Classification> { classification }.ToImmutableHashSet();
         else if (existContains)
             result = SelectedClassifications.Remove(classification);
         else result = SelectedClassifications.Add(classification);
 
-        var classificationFilterItem = new FilterItemMultiValue<TransactionModel.Classification>(result, "Classifications");
+        var classificationFilterItem = new FilterItemMultiValue<DorvoVan.TransactionModel.Classification>(result, "Classifications");
         SetQueryAction(classificationFilterItem);
     }
 
@@ -352,7 +352,7 @@ public abstract class TransactionFiltersDrawerBase : StatefulComponent
             nameof(current.Accounts) => current with { Accounts = filterValue as FilterItemMultiValue<Guid> },
             nameof(current.Addresses) => current with { Addresses = filterValue as FilterItemMultiValue<string> },
             nameof(current.TransactionIds) => current with { TransactionIds = filterValue as FilterItemMultiValue<long> },
-            nameof(current.Classifications) => current with { Classifications = filterValue as FilterItemMultiValue<TransactionModel.Classification> },
+            nameof(current.Classifications) => current with { Classifications = filterValue as FilterItemMultiValue<DorvoVan.TransactionModel.Classification> },
             _ => current
         });
         SetQueryAction(transactionFilters, SelectedSortDirection);

@@ -1,6 +1,6 @@
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow
 {
-    using DorvoVan.UI.Blazor.Components.Common.Attributes;
+    using static DorvoVan.UI.Blazor.Components.Common.Attributes;
     using DorvoVan.UI.Blazor.Components.Common.Tooltip;
     using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
     using DorvoVan.UI.Blazor.Components.Enums;

@@ -1,4 +1,4 @@
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Common.Enums;
 

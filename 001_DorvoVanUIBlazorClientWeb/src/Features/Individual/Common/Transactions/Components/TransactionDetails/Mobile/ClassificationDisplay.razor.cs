@@ -1,6 +1,6 @@
 using Microsoft.AspNetCore.Components.Rendering;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;

@@ -1,6 +1,6 @@
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionClassifier;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
 using DorvoVan.UI.Blazor.Components.Common.Popover;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;

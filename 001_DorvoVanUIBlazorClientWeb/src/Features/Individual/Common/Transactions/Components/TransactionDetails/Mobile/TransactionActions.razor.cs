@@ -2,7 +2,7 @@ using System.Runtime.CompilerServices;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionClassifier;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Enums;
-using DorvoVan.UI.Blazor.Components.Common.Attributes;
+using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Button;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
 using DorvoVan.UI.Blazor.Components.Common.Popover;
