@@ -2,6 +2,7 @@ global using System;
 global using System.Net.Http;
 global using System.Threading.Tasks;
 global using System.Collections.Generic;
+global using System.Linq;
 global using Microsoft.AspNetCore.Components.Forms;
 global using Microsoft.AspNetCore.Components.Routing;
 global using Microsoft.AspNetCore.Components.Web;
