@@ -2,6 +2,7 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Individual;
 using DorvoVan.UI.Blazor.Client.Web.Common.Modals;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Components;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Modals.InviteAgent;
 using DorvoVan.UI.Blazor.Components.Common.Alert;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Loaders;
@@ -16,6 +17,7 @@ using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Features.User.Invitations.Actions.ResolveInvitation;
+using DorvoVan.UI.State.Features.User.Invitations.Actions.SaveInvitation;
 using DorvoVan.UI.State.Features.User.Invitations.Models;
 using DorvoVan.UI.State.Features.User.Invitations.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
@@ -117,6 +119,42 @@ public partial class Invitations : StatefulComponent
 				InvitationId = args.invitation.Id,
 				Accepted = args.update
 			});
+		}
+	}
+
+	/// <summary>
+	///   Opens the invite modal, empty for a new invitation or filled from a sent one to send it
+	///   again, and saves the invitation unless the modal was canceled.
+	/// </summary>
+	private async Task InviteAgent(Invitation? invitation)
+	{
+		var modalParameters = new Parameters(
+			invitation?.SenderName ?? IndividualState.Value.FullName,
+			invitation?.RecipientName ?? string.Empty,
+			invitation?.RecipientEmail ?? string.Empty);
+		var modalOptions = new DorvoVan.UI.Blazor.Components.Services.Modal.Configuration.ModalOptions
+		{
+			Width = "w-2/3 lg:w-1/3 2xl:w-1/4"
+		};
+
+		var modalResult = await ModalService.Show<InviteAgentModal, Parameters, Result>(modalParameters, modalOptions);
+		if (modalResult.Canceled)
+			return;
+
+		var request = new SaveInvitationActionRequest
+		{
+			ExistingInvitation = invitation != null,
+			Id = invitation?.Id ?? Guid.NewGuid(),
+			RecipientEmail = modalResult.RecipientEmail,
+			RecipientName = modalResult.RecipientName,
+			SenderName = modalResult.SenderName,
+			SenderId = UserId
+		};
+		Dispatcher.Dispatch(request);
+
+		if (await request.Result.Task)
+		{
+			SnackbarService.Add("Invite successfully sent", DisplayType.Success);
 		}
 	}
 

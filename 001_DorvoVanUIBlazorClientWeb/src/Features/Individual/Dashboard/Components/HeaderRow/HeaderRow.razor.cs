@@ -85,7 +85,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components
         /// </summary>
         private async Task OpenInviteAgentModal()
         {
-            var modalParameters = new Parameters(IndividualState.Value.FullName);
+            var modalParameters = new Parameters(IndividualState.Value.FullName, string.Empty, string.Empty);
             var modalOptions = new Blazor.Components.Services.Modal.Configuration.ModalOptions
             {
                 Width = "w-2/3 lg:w-1/3 2xl:w-1/4"
