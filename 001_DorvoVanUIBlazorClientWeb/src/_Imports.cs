@@ -17,8 +17,9 @@ global using Microsoft.Extensions.Logging;
 namespace DorvoVan.UI.Blazor.Client.Web;
 
 /// <summary>
-/// Holds the project-wide global usings. The empty component class only anchors this namespace.
+/// Holds the project-wide global usings. The empty class only anchors this namespace; its other
+/// part is generated from _Imports.razor.
 /// </summary>
-public class _Imports : ComponentBase
+public partial class _Imports
 {
 }
