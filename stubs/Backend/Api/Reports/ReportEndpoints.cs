@@ -403,9 +403,10 @@ public class ReportEndpoints : IApiStandIn
         {
             var r = Compute(store, individualId);
             var holdings = Holdings(r, platformAccountId).Where(h => asset == null || string.Equals(h.AssetId, asset, StringComparison.OrdinalIgnoreCase));
-            var total = Holdings(r, platformAccountId).Sum(h => Parse(h.MarketValue));
+            // Allocation is each holding's share of the value held (negative balances hold none).
+            var total = Holdings(r, platformAccountId).Sum(h => Math.Max(Parse(h.MarketValue), 0));
             foreach (var h in holdings)
-                h.Allocation = Format(total == 0 ? 0 : Parse(h.MarketValue) / total);
+                h.Allocation = Format(total == 0 ? 0 : Math.Max(Parse(h.MarketValue), 0) / total);
             var ordered = ParseEnum<SortOrder>(sortByMarketValue) == SortOrder.Ascending
                 ? holdings.OrderBy(h => Parse(h.MarketValue))
                 : holdings.OrderByDescending(h => Parse(h.MarketValue));
