@@ -84,7 +84,7 @@ public class ReportEndpoints : IApiStandIn
         });
         individual.MapDelete("/report-configuration-overrides/{year:int}", (Guid individualId, int year, HttpContext context) =>
         {
-            WithSettings(individualId, s => s.Years.Remove(year) ? Results.NoContent() : Results.NoContent());
+            WithSettings(individualId, s => s.Years.Remove(year));
             ReportsUpdated(context, store, individualId, year);
             return Results.NoContent();
         });
@@ -116,12 +116,14 @@ public class ReportEndpoints : IApiStandIn
             var user = UserOf(context, individualId);
             var events = context.RequestServices.GetRequiredService<RealtimeEvents>();
             var sequenceId = store.Get(individualId).Version;
-            var reportIds = ReportYears(store, individualId).Select(y => WithSettings(individualId, s => s.ReportId(y))).ToList();
+            // A year whose report did not exist yet gets one (Created); the others are recomputed (Updated).
+            var reportIds = ReportYears(store, individualId).Select(y => WithSettings(individualId, s =>
+                (Change: s.ReportIds.ContainsKey(y) ? DataChangeType.Updated : DataChangeType.Created, Id: s.ReportId(y)))).ToList();
             if (user is { } userId)
                 Later.Run(async () =>
                 {
-                    foreach (var reportId in reportIds)
-                        await events.SendAsync(userId, new ReportUpdated { ReportId = reportId, ChangeType = DataChangeType.Updated });
+                    foreach (var (change, reportId) in reportIds)
+                        await events.SendAsync(userId, new ReportUpdated { ReportId = reportId, ChangeType = change });
                     await events.SendAsync(userId, new AssetHoldingsGenerated { SequenceId = sequenceId });
                     await events.SendAsync(userId, new ReportSyncCompleted());
                 });
@@ -227,7 +229,7 @@ public class ReportEndpoints : IApiStandIn
             ForReport(store, individualId, reportId, (r, year) =>
             {
                 var wanted = Wanted(classifications, classification);
-                var items = r.Calc.Receipts.Where(x => x.Time.Year == year && x.Taxable && (wanted == null || wanted.Contains(x.Classification)))
+                var items = r.Calc.Receipts.Where(x => x.Time.Year == year && (wanted == null || wanted.Contains(x.Classification)))
                     .Select((x, i) => new IncomingEntry
                     {
                         Id = i + 1, LedgerEntryId = x.TransactionId, Asset = x.AssetId, Amount = Format(x.Amount), Timestamp = x.Time,
