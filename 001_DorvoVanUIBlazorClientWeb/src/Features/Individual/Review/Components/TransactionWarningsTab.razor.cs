@@ -212,32 +212,31 @@ public partial class TransactionWarningsTab: StatefulComponent
         builder.OpenComponent<VirtualScroll<long, TransactionFilters>>(4);
         builder.AddComponentParameter(5, "Items", state.TransactionIds);
         // Before the first server response, page 1 is used so the scroll has a starting page.
-        builder.AddComponentParameter(6, "PageNumbers", pagination?.PageNumbers ?? new[] { 1 });
+        builder.AddComponentParameter(6, "PageNumbersInMemory", pagination?.PageNumbers ?? new[] { 1 });
         // Any state other than Loaded, including failure states, is shown as loading.
-        builder.AddComponentParameter(7, "IsLoading", state.LoadingValue != LoadingValue.Loaded);
+        builder.AddComponentParameter(7, "PagesLoading", state.LoadingValue != LoadingValue.Loaded);
         builder.AddComponentParameter(8, "DisplayMode", TransactionDisplayMode);
         // With no server pagination yet, the total is 0, so the scroll treats the list as empty.
-        builder.AddComponentParameter(9, "TotalItemCount", pagination?.TotalItemCount ?? 0);
+        builder.AddComponentParameter(9, "TotalCount", pagination?.TotalItemCount ?? 0);
         builder.AddComponentParameter(10, "PageSize", state.PageSize);
-        builder.AddComponentParameter(11, "Height", 600);
+        builder.AddComponentParameter(11, "BufferPxHeight", 600);
         builder.AddComponentParameter(12, "OnLoadPages", EventCallback.Factory.Create<int[]>(this, HandleLoadPages));
         builder.AddComponentParameter(13, "GroupHeaders", pagination != null
             ? pagination.GroupHeaders
             : ImmutableHashSet<ListGroupHeader>.Empty);
         builder.AddComponentParameter(14, "Filters", state.TransactionFilters);
         builder.AddComponentParameter(15, "SortDirection", state.SortDirection);
-        builder.AddComponentParameter(16, "ShowGroupHeaders", false);
         builder.AddComponentParameter(17, "OnResetCompleted", EventCallback.Factory.Create(this, HandleResetCompleted));
         builder.AddComponentParameter(18, "OnScroll", EventCallback.Factory.Create(this, OnScroll));
         // Sequence numbers 20 to 43 are used inside RenderTransactionRow, which is why the
         // numbering here jumps from 19 to 44.
-        builder.AddComponentParameter(19, "ItemTemplate", (RenderFragment<long>)(transactionId => rowBuilder => RenderTransactionRow(rowBuilder, transactionId)));
-        builder.AddComponentParameter(44, "PlaceholderTemplate", (RenderFragment)(placeholderBuilder =>
+        builder.AddComponentParameter(19, "Row", (RenderFragment<long>)(transactionId => rowBuilder => RenderTransactionRow(rowBuilder, transactionId)));
+        builder.AddComponentParameter(44, "Placeholder", (RenderFragment)(placeholderBuilder =>
         {
             placeholderBuilder.OpenComponent<TransactionRowPlaceholder>(45);
             placeholderBuilder.CloseComponent();
         }));
-        builder.AddComponentParameter(46, "EmptyTemplate", (RenderFragment)(emptyBuilder =>
+        builder.AddComponentParameter(46, "NoItemsWarning", (RenderFragment)(emptyBuilder =>
         {
             emptyBuilder.OpenComponent<EmptyReportStateComponent>(47);
             emptyBuilder.AddComponentParameter(48, "ActiveReviewTab", ReviewTab.Warnings);

@@ -146,20 +146,20 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.Im
                 listBuilder.OpenComponent<VirtualScroll<long, TransactionFilters>>(8);
                 listBuilder.AddComponentParameter(9, "Items", ImportState.Value.TransactionIds);
                 // Page 1 is the default until the server has returned pagination details.
-                listBuilder.AddComponentParameter(10, "PageNumbers", ImportState.Value.ServerPaginationDetails?.PageNumbers ?? new[] { 1 });
+                listBuilder.AddComponentParameter(10, "PageNumbersInMemory", ImportState.Value.ServerPaginationDetails?.PageNumbers ?? new[] { 1 });
                 // Any value other than Loaded, including NeverLoaded, shows the list as loading.
-                listBuilder.AddComponentParameter(11, "Loading", ImportState.Value.TransactionsListLoadingValue != LoadingValue.Loaded);
+                listBuilder.AddComponentParameter(11, "PagesLoading", ImportState.Value.TransactionsListLoadingValue != LoadingValue.Loaded);
                 listBuilder.AddComponentParameter(12, "DisplayMode", VirtualScrollDisplayMode.Default);
                 // A missing count is passed as 0 until the first server response.
-                listBuilder.AddComponentParameter(13, "TotalItemCount", ImportState.Value.ServerPaginationDetails?.TotalItemCount ?? 0);
+                listBuilder.AddComponentParameter(13, "TotalCount", ImportState.Value.ServerPaginationDetails?.TotalItemCount ?? 0);
                 listBuilder.AddComponentParameter(14, "PageSize", ImportState.Value.PageSize);
-                listBuilder.AddComponentParameter(15, "BufferHeight", 600);
+                listBuilder.AddComponentParameter(15, "BufferPxHeight", 600);
                 listBuilder.AddComponentParameter(16, "OnLoadPages", EventCallback.Factory.Create<int[]>(this, HandleLoadPages));
                 listBuilder.AddComponentParameter(17, "Filters", ImportState.Value.TransactionFilters);
                 listBuilder.AddComponentParameter(18, "SortDirection", ImportState.Value.SortDirection);
-                listBuilder.AddComponentParameter(19, "OverrideScrollToTop", _overrideScrollToListTop);
+                listBuilder.AddComponentParameter(19, "OverrideScrollToListTop", _overrideScrollToListTop);
                 listBuilder.AddComponentParameter(20, "OnScroll", EventCallback.Factory.Create<DomMeasurements>(this, HandleTransactionsListScroll));
-                listBuilder.AddComponentParameter(21, "ItemTemplate", (RenderFragment<long>)(transactionId => rowBuilder =>
+                listBuilder.AddComponentParameter(21, "Row", (RenderFragment<long>)(transactionId => rowBuilder =>
                 {
                     // The transaction is looked up by id on every row render, so rows reflect the
                     // latest TransactionDetailsState.
@@ -204,7 +204,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.Im
                     placeholderBuilder.OpenComponent<TransactionRowPlaceholder>(37);
                     placeholderBuilder.CloseComponent();
                 }));
-                listBuilder.AddComponentParameter(38, "EmptyTemplate", (RenderFragment)(emptyBuilder =>
+                listBuilder.AddComponentParameter(38, "NoItemsWarning", (RenderFragment)(emptyBuilder =>
                 {
                     // A caller-supplied EmptyState replaces the default upload prompt entirely.
                     if (EmptyState != null)
