@@ -4,6 +4,7 @@ using DorvoVan.UI.Infrastructure.Analytics.Abstractions;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
 using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using Microsoft.AspNetCore.Components;
+using Microsoft.JSInterop;
 using System.Security.Claims;
 
 namespace DorvoVan.UI.Infrastructure.Canny;
