@@ -33,20 +33,14 @@ internal static class Constants
     internal static readonly IReadOnlySet<AssetType> NftAssetTypes =
         new HashSet<AssetType>()
         {
-            AssetType.Erc721,
-            AssetType.Erc1155,
-            AssetType.Polygon721,
-            AssetType.Polygon1155,
-            AssetType.EthereumFair721
+            AssetType.ERC721,
+            AssetType.ERC1155
         };
     
     /// <summary>
     /// Standards kept apart from NFT handling; nothing here adds them to the NFT standards set.
+    /// The asset service's AssetType has none of them (no Stargate LP standards), so it is empty.
     /// </summary>
     internal static readonly IReadOnlySet<AssetType> UnsupportedNftAssetTypes =
-        new HashSet<AssetType>()
-        {
-            AssetType.StargateLPPool,
-            AssetType.StargateLPChain
-        };
+        new HashSet<AssetType>();
 }

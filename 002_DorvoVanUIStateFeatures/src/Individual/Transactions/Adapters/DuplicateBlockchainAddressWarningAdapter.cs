@@ -30,7 +30,7 @@ public class DuplicateBlockchainAddressWarningAdapter : IAdapter<DuplicateBlockc
         
         return new DuplicateBlockchainAddressWarning
                {
-                   Severity = remote.Severity,
+                   Severity = (Enums.WarningSeverity)remote.Severity,
                    DisplayType = _severityAdapter.ToLocal(remote.Severity),
                    DisplayName = displayName,
                    BlockchainAddress = remote.BlockchainAddress,

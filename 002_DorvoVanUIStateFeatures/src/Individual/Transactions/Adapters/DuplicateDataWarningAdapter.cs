@@ -25,7 +25,7 @@ public class DuplicateDataWarningAdapter : IAdapter<DuplicateDataWarning, ApiCli
     public DuplicateDataWarning ToLocal(ApiClient.DuplicateDataWarning remote)
         => new()
            {
-               Severity = remote.Severity,
+               Severity = (Enums.WarningSeverity)remote.Severity,
                DisplayType = _severityAdapter.ToLocal(remote.Severity),
                FileName = remote.DisplayName,
                DuplicateImports = remote.DuplicateImports.Where(o => o.PlatformAccountId != null)

@@ -21,7 +21,7 @@ public class EmptyPlatformAccountWarningAdapter : IAdapter<EmptyPlatformAccountW
     public EmptyPlatformAccountWarning ToLocal(ApiClient.EmptyPlatformAccountWarning remote)
         => new()
            {
-               Severity = remote.Severity,
+               Severity = (Enums.WarningSeverity)remote.Severity,
                DisplayType = _severityAdapter.ToLocal(remote.Severity),
                DisplayName = remote.DisplayName,
                PlatformAccountId = remote.PlatformAccountId,

@@ -17,7 +17,7 @@ public class ImportLimitationWarningAdapter : IAdapter<ImportLimitationWarning, 
     public ImportLimitationWarning ToLocal(ApiClient.ImportLimitationWarning remote)
         => new()
            {
-               Severity = remote.Severity,
+               Severity = (Enums.WarningSeverity)remote.Severity,
                DisplayType = _severityAdapter.ToLocal(remote.Severity),
                DisplayName = remote.DisplayName,
                Message = remote.Message,

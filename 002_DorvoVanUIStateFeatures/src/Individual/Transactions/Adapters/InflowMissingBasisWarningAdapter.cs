@@ -22,7 +22,7 @@ public class InflowMissingBasisWarningAdapter : IAdapter<InflowMissingBasisWarni
             return new InflowMissingBasisWarning();
         return new InflowMissingBasisWarning
                {
-                   Severity = remote.Severity,
+                   Severity = (Enums.WarningSeverity)remote.Severity,
                    DisplayType = _severityAdapter.ToLocal(remote.Severity),
                    DisplayName = remote.DisplayName,
                    PlatformAccountId = remote.PlatformAccountId,

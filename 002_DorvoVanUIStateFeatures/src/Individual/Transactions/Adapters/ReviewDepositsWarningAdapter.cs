@@ -21,7 +21,7 @@ public class ReviewDepositsWarningAdapter : IAdapter<ReviewDepositsWarning, ApiC
             return new ReviewDepositsWarning();
         return new ReviewDepositsWarning
                {
-                   Severity = remote.Severity,
+                   Severity = (Enums.WarningSeverity)remote.Severity,
                    DisplayType = _severityAdapter.ToLocal(remote.Severity),
                    DisplayName = remote.DisplayName,
                    DepositTxCount = remote.DepositTxCount,

@@ -25,7 +25,7 @@ public class UnmappedTransactionsWarningAdapter
     {
         return new UnmappedTransactionsWarning
         {
-            Severity = remote.Severity,
+            Severity = (Enums.WarningSeverity)remote.Severity,
             DisplayType = _severityAdapter.ToLocal(remote.Severity),
             DisplayName = remote.DisplayName,
             PlatformAccountId = remote.PlatformAccountId,

@@ -1,6 +1,7 @@
 using System.Collections.Immutable;
 using DorvoVan.UI.API.Clients.AssetService;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
+using Asset = DorvoVan.UI.State.Features.Global.Assets.Models.Asset;
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Actions.LoadAssets;
 

@@ -9,6 +9,7 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransaction
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Actions.LoadBalanceReportTransactions;
 

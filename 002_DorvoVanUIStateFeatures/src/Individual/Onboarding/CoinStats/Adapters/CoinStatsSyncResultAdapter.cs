@@ -14,7 +14,7 @@ public class CoinStatsSyncResultAdapter : IAdapter<PartnerSyncResult, CoinStatsS
         // Copies exactly these four fields; any other remote fields are dropped.
         return new PartnerSyncResult
         {
-            Status = remote.Status,
+            Status = (Enums.PartnerSyncStatus)remote.Status,
             PlatformId = remote.PlatformId,
             ImportTokenId = remote.ImportTokenId,
             PlatformAccountId = remote.PlatformAccountId,

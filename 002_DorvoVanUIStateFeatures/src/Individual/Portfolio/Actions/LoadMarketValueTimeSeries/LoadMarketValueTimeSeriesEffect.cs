@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Enums;
 using Fluxor;
 using DorvoVan.UI.State.Infrastructure.Effects;
+using TimePeriod = DorvoVan.UI.State.Features.Individual.Portfolio.Enums.TimePeriod;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadMarketValueTimeSeries;
 
@@ -35,7 +36,7 @@ public class LoadMarketValueTimeSeriesEffect: IApiEffect<LoadMarketValueTimeSeri
         // The individual id is resolved per request rather than cached in the constructor.
         var individualId = await _individualProvider.GetIndividualId();
 
-        var response = await _transactionsServiceClient.GetMarketValueTimeSeriesAsync(individualId, action.TimePeriod);
+        var response = await _transactionsServiceClient.GetMarketValueTimeSeriesAsync(individualId, (API.Clients.TransactionsService.TimePeriod)action.TimePeriod);
 
         var chartValues = GetChartValues(response, action.TimePeriod);
 
@@ -109,8 +110,8 @@ public class LoadMarketValueTimeSeriesEffect: IApiEffect<LoadMarketValueTimeSeri
             BorderColor = "#16B3FF",
             BackgroundColor = "gradient",
             Fill = "origin",
-            // If time period is 30 day or 90 day, enable tension to make a smooth chart
-            Tension = timePeriod is TimePeriod.Month30 or TimePeriod.Month90 ? 0.2 : 0.0,
+            // If time period is a month or a week, enable tension to make a smooth chart
+            Tension = timePeriod is TimePeriod.Month or TimePeriod.Week ? 0.2 : 0.0,
             Interpolate = true,
             ShowLine = true
         };

@@ -7,6 +7,13 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using UnmappedTransactionsWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.UnmappedTransactionsWarning;
+using InflowMissingBasisWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.InflowMissingBasisWarning;
+using EmptyPlatformAccountWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.EmptyPlatformAccountWarning;
+using DuplicateBlockchainAddressWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.DuplicateBlockchainAddressWarning;
+using DuplicateDataWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.DuplicateDataWarning;
+using ImportLimitationWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.ImportLimitationWarning;
+using ReviewDepositsWarning = DorvoVan.UI.State.Features.Individual.Transactions.Models.ReviewDepositsWarning;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissingBasisWarnings;
 

@@ -15,6 +15,7 @@ using Microsoft.AspNetCore.Components;
 using Action = System.Action;
 
 using static DorvoVan.UI.API.Clients.TransactionsService.TransactionsServiceClient;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissingCostBasisWarningTransactions;
 

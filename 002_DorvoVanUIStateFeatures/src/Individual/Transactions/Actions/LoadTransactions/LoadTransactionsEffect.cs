@@ -11,6 +11,7 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransactions;
 

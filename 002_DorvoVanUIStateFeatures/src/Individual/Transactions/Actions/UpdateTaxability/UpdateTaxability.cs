@@ -12,6 +12,7 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Fluxor;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.UpdateTaxability;
 

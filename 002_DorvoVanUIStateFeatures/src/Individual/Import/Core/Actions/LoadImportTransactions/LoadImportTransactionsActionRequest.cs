@@ -16,6 +16,7 @@ using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using System.Net.Http;
 using DorvoVan.UI.State.Infrastructure.Effects;
+using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
 
 namespace DorvoVan.UI.State.Features.Individual.Import.Core.Actions.LoadImportTransactions;
 

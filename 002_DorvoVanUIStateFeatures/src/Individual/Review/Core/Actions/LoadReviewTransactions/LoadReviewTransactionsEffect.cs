@@ -14,6 +14,7 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.Review.Core.Actions.LoadReviewTransactions;
 

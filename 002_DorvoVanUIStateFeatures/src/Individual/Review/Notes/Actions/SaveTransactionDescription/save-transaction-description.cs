@@ -9,6 +9,7 @@ using DorvoVan.UI.State.Features.Individual.Review.Notes.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.State.Features.Individual.Review.Notes.Actions.SaveTransactionDescription;
 
