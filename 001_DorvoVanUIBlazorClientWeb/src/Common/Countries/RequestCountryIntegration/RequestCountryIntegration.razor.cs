@@ -4,7 +4,6 @@ using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Enums;
-using DorvoVan.UI.Blazor.Components.Utilities;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Infrastructure.Analytics.Abstractions;
 using DorvoVan.UI.Infrastructure.Analytics.Events;

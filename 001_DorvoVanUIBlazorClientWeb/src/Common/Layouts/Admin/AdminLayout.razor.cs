@@ -11,12 +11,7 @@ using DorvoVan.UI.Common.Interactions;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Profile.Avatar;
 using DorvoVan.UI.State.Features.Agent.Core.Actions;
-using DorvoVan.UI.Blazor.Components.Exceptions;
-using DorvoVan.UI.Blazor.Components.Navigation.Link;
-using DorvoVan.UI.Blazor.Components.Navigation.Tabs;
 using DorvoVan.UI.Blazor.Extensions;
-using DorvoVan.UI.State.Features.Agent.Modals.Store;
-using DorvoVan.UI.State.Features.Notifications.Core.Store;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Admin;
 

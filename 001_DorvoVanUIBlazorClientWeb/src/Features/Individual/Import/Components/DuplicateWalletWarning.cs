@@ -1,5 +1,4 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Components.Classes;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 using DorvoVan.UI.Blazor.Components.Enums;

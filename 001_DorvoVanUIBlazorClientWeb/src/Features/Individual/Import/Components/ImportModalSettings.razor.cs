@@ -1,13 +1,10 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Components.Classes;
-using DorvoVan.UI.Blazor.Components.Common.DateTimeInput;
 using DorvoVan.UI.Blazor.Components.Common.ExpansionPanel;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Platforms.Models;
-using DorvoVan.UI.State.Features.Individual.Accounts.Transactions.Enums;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;

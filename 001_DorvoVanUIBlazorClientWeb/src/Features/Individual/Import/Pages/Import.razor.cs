@@ -2,7 +2,6 @@ using TransactionImportState = DorvoVan.Messaging.TransactionsService.Enums.Impo
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Individual;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
-using DorvoVan.UI.State.Features.Global.Platforms.Selectors;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.LoadImportTokens;

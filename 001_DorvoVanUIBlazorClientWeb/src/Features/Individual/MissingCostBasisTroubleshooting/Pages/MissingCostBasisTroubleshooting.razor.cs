@@ -3,8 +3,6 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Transactions;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.MissingCostBasisTroubleshooting.Components.Transactions;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
-using DorvoVan.UI.State.Features.Individual.Transactions.Actions.TransactionFilterData;
-using DorvoVan.UI.State.Features.Individual.Transactions.Actions.MissingCostBasisTransactions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -3,7 +3,6 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Badge;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
-using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Field;
 using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Models;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;

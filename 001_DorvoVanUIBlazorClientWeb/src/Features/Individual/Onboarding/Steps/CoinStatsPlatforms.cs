@@ -1,5 +1,4 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Components.Common.Heading;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;
 using DorvoVan.UI.Blazor.Components.Common.Typography;
 using DorvoVan.UI.Blazor.Components.Enums;
@@ -20,7 +19,6 @@ using Microsoft.AspNetCore.Components.Web.Virtualization;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
 using Microsoft.Extensions.Logging;
 using System.Collections.Immutable;
-using DorvoVan.UI.State.Features.Individual.Onboarding.Models.Abstractions;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Onboarding.Steps;
 

@@ -16,7 +16,6 @@ using DorvoVan.UI.State.Features.Individual.Onboarding.Store;
 using DorvoVan.UI.State.Features.Individual.Partner.Abstractions;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
-using DorvoVan.UI.State.Infrastructure.Loading.Extensions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Microsoft.AspNetCore.Components;

@@ -4,7 +4,6 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Onboarding.Actions.ToNextStep;
 using DorvoVan.UI.State.Features.Individual.Onboarding.Voyager.Actions.LinkVoyagerAccount;
-using DorvoVan.UI.State.Features.Individual.Onboarding.Voyager.Actions.NotifyVoyagerNeedsEmailVerification;
 using DorvoVan.UI.State.Features.Individual.Onboarding.Voyager.Store;
 using DorvoVan.UI.State.Features.Individual.Partner.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;

@@ -2,7 +2,6 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.AssetMapModal;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
-using DorvoVan.UI.Blazor.Components.Common.Type;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
 using DorvoVan.UI.Common.Enums;

@@ -3,7 +3,6 @@ using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.AssetMap
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.CustomAssetModal;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
-using DorvoVan.UI.Blazor.Components.Common.Type;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
 using DorvoVan.UI.Common.Enums;

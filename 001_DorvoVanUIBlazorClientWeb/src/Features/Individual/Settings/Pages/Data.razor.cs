@@ -9,7 +9,6 @@ using DorvoVan.UI.Blazor.Components.Common.Overlays;
 using DorvoVan.UI.Blazor.Components.Common.Portlet;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
-using DorvoVan.UI.Blazor.Components.Services.Modal.Models;
 using DorvoVan.UI.Blazor.Components.Services.Snackbar;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;

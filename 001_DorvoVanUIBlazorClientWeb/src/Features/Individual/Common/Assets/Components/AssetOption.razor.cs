@@ -1,7 +1,6 @@
 using DorvoVan.UI.Common.Services.JSRuntime;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
-using DorvoVan.UI.State.Features.Global.Assets.GetAssetSummary;
 using Fluxor;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.Blazor.Components.Base;

@@ -1,12 +1,8 @@
 using Fluxor;
-using DorvoVan.UI.State.Features.Global.Assets.FetchAssets;
-using DorvoVan.UI.State.Features.Global.Assets.FetchMyAssets;
-using DorvoVan.UI.API.Clients.DorvoVan.Services.Client;
 using FluentValidation;
 using Microsoft.AspNetCore.Components;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using System.Linq.Expressions;
-using DorvoVan.UI.Blazor.Components.Common.SearchSelect;
 using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Models;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
@@ -20,9 +16,6 @@ using DorvoVan.Messaging.ReportService.Enums;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Assets.Enums;
-using DorvoVan.UI.State.Features.Individual.Assets.CreateAsset;
-using DorvoVan.UI.State.Features.Individual.Assets.CreateAsset.Models;
-using DorvoVan.UI.State.Features.Individual.Assets.UpdateAsset;
 using LoadingValue = DorvoVan.UI.State.Infrastructure.Loading.Models.LoadingValue;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components;

@@ -9,7 +9,6 @@ using DorvoVan.UI.Blazor.Components.Common.Typography;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
-using DorvoVan.UI.State.Common.Models;
 using DorvoVan.UI.State.Features.Individual.Checkout.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Report.Models;

@@ -1,5 +1,4 @@
 using DorvoVan.UI.API.Clients.BillingService;
-using DorvoVan.UI.API.Clients.Commands.Individual.Checkout.GetCheckout;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Billing.Modals.PurchaseExpertReviewModal;
 using DorvoVan.UI.Blazor.Components.Common.Badge;

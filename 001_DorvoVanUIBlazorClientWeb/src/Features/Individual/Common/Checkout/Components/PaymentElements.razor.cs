@@ -11,7 +11,6 @@ using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;
 using DorvoVan.UI.Blazor.Components.Services.Snackbar;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
-using DorvoVan.UI.State.Features.Common.Notifications.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Checkout.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Checkout.Stripe.Actions.CompletePayment;
 using DorvoVan.UI.State.Features.Individual.Checkout.Stripe.Actions.SetStripeValidation;

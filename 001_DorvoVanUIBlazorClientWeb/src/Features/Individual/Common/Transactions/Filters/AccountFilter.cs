@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal;
-using DorvoVan.UI.State.Features.Individual.Categories.Features.FindCategory.Store.Requests;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web.Virtualization;

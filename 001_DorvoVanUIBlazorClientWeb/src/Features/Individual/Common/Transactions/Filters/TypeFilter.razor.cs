@@ -6,7 +6,6 @@ using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
-using DorvoVan.UI.Blazor.Components.Forms.Inputs;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;

@@ -1,10 +1,8 @@
 using DorvoVan.Common.Resources;
 using DorvoVan.Numerics;
-using DorvoVan.UI.API.Clients.V2.Resources.Individual;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Alert;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
-using DorvoVan.UI.Blazor.Components.Common.Charting;
 using DorvoVan.UI.Blazor.Components.Common.Loaders;
 using DorvoVan.UI.Blazor.Components.Common.Portlet;
 using DorvoVan.UI.Blazor.Components.Common.Typography;
@@ -16,7 +14,6 @@ using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadReportOptions;
 using DorvoVan.UI.State.Features.Individual.Report.Enums;
 using DorvoVan.UI.State.Features.Individual.Report.Models;
-using DorvoVan.UI.State.Features.Individual.Report.Selectors;
 using DorvoVan.UI.State.Features.Individual.Report.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;

@@ -1,4 +1,3 @@
-using DorvoVan.UI.Blazor.Components.Control.ErrorBoundary.Extensions;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Extensions;

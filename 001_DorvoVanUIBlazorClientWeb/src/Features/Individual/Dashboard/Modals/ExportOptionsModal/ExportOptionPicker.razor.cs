@@ -1,5 +1,4 @@
 using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Models;
-using DorvoVan.UI.Blazor.Components.Common.Inputs.Select.Select_;
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Modals.TaxReportDownloads.Components;

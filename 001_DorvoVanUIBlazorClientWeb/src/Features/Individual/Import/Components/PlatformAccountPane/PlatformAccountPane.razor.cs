@@ -18,7 +18,6 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.StartSyncAll;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Models;
-using DorvoVan.UI.State.Features.Individual.Import.Core.Selectors;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;

@@ -17,7 +17,6 @@ using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.CreateWalletSubAccounts;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Imports.Utils;
 using DorvoVan.UI.State.Features.Global.Platforms.Enums;
 using DorvoVan.UI.State.Features.Global.Platforms.Models;
 using DorvoVan.UI.State.Features.Global.Platforms.Store;

@@ -1,8 +1,6 @@
 using DorvoVan.Messaging.TransactionsService.Enums;
 using DorvoVan.Messaging.TransactionsService.Features.Ledger;
-using DorvoVan.UI.Blazor.Components.Extensions.Themes;
 using DorvoVan.UI.Blazor.Components.Services.Snackbar;
-using DorvoVan.UI.Blazor.Components.Services.Snackbar.Configuration;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Platforms.Store;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.DeleteAccountOperationCompleted;
@@ -10,7 +8,6 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Recommence.Core.Actions.UpdateRecommenceSteps;
 using DorvoVan.UI.State.Features.Individual.Report.Realtime;
 using Fluxor;
 

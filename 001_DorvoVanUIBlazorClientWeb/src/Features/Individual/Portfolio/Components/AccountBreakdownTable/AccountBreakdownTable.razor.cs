@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using System.Collections.Immutable;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdown;
-using DorvoVan.UI.Blazor.Components.Common.TableComponents;
 using DorvoVan.UI.Blazor.Components.Enums;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdownTable;

@@ -2,7 +2,6 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Modals.AssetBreakdownDetailsModal;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
-using DorvoVan.UI.Blazor.Components.Common.Tooltip.Constants;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;

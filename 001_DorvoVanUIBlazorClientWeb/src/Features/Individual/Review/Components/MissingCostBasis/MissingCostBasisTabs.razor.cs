@@ -1,6 +1,5 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.ContentLoading;
-using DorvoVan.UI.Blazor.Components.Common.ContentLoading.Models;
 using DorvoVan.UI.Blazor.Components.Common.Tabs;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Global.Assets.Models;

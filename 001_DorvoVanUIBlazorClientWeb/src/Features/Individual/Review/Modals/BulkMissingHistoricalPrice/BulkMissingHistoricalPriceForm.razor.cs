@@ -32,7 +32,6 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Extensions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
-using DorvoVan.UI.State.Infrastructure.Loading.Constants;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using FluentValidation;

@@ -4,7 +4,6 @@ using DorvoVan.UI.Blazor.Components.Base;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Tooltip;
 using DorvoVan.UI.Blazor.Components.Enums;
-using DorvoVan.UI.Blazor.Components.Input;
 using DorvoVan.UI.Common.Constants;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Assets;

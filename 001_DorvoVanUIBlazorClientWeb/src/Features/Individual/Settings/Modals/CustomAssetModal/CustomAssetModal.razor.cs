@@ -1,5 +1,3 @@
-using DorvoVan.UI.Blazor.Components.Common.Input;
-using DorvoVan.UI.Blazor.Components.Common.Label;
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;

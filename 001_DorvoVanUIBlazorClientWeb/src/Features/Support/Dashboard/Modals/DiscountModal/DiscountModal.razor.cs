@@ -2,7 +2,6 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
-using DorvoVan.UI.Blazor.Components.Services.DialogService;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Common.Enums;
 

@@ -12,7 +12,6 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
-using DorvoVan.UI.State.Features.Individual.Transactions.Models.Forms;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;

@@ -1,8 +1,4 @@
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
-using DorvoVan.UI.Blazor.Components.Common.Form;
-using DorvoVan.UI.Blazor.Components.Common.Icons;
-using DorvoVan.UI.Blazor.Components.Common.Input;
-using DorvoVan.UI.Blazor.Components.Common.Loader;
 using DorvoVan.UI.Blazor.Components.Common.Modal;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;
@@ -14,7 +10,6 @@ using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.CreateTransaction;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.EditTransaction;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
-using DorvoVan.UI.State.Infrastructure.Loading.Services;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;

@@ -1,13 +1,6 @@
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
 using DorvoVan.UI.Blazor.Components.Common.ExpansionPanel;
-using DorvoVan.UI.Blazor.Components.Common.Icons;
-using DorvoVan.UI.Blazor.Components.Common.Input;
 using DorvoVan.UI.Common.Enums;
-using DorvoVan.UI.State.Features.Pricing.Models;
-using DorvoVan.UI.State.Features.Transactions.Models;
-using DorvoVan.UI.State.Features.Transactions.Services.TransactionRecord;
-using DorvoVan.UI.State.Features.Transactions.Services.TransactionRecord.Models;
-using DorvoVan.UI.State.Infrastructure.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Report.Enums;
 using DorvoVan.UI.State.Features.Individual.Report.Store;
-using DorvoVan.UI.State.Features.Individual.Settings.Core.Enums;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Microsoft.AspNetCore.Components;

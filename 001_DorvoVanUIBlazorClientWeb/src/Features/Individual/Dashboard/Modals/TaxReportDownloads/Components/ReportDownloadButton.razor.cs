@@ -19,7 +19,6 @@ using DorvoVan.UI.State.Features.Individual.Report.Models;
 using DorvoVan.UI.State.Features.Individual.Report.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
-using DorvoVan.UI.State.Infrastructure.Utilities;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

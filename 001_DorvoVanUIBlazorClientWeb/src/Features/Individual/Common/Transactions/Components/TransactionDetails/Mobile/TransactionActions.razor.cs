@@ -3,7 +3,6 @@ using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Comp
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Enums;
 using static DorvoVan.UI.Blazor.Components.Common.Attributes;
-using DorvoVan.UI.Blazor.Components.Common.Button;
 using DorvoVan.UI.Blazor.Components.Common.Menu;
 using DorvoVan.UI.Blazor.Components.Common.Popover;
 using DorvoVan.UI.Blazor.Components.Common.Skeleton;
@@ -14,10 +13,8 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.State.Features.Individual.Review.Notes.Actions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions;
-using DorvoVan.UI.State.Features.Individual.Transactions.Components;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
-using DorvoVan.UI.State.Infrastructure.Navigation.Actions;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

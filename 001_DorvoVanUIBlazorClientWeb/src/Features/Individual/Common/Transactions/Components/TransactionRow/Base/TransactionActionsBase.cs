@@ -13,8 +13,6 @@ using DorvoVan.UI.Common.Services.JSRuntime;
 using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Classify.Services.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Reports.Actions.GetIndividualReportList;
-using DorvoVan.UI.State.Features.Individual.Reports.Models;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.UpdateTaxability;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.UpdateTransactionIgnored;

@@ -9,7 +9,6 @@ using DorvoVan.Numerics;
 using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Abstractions;
-using DorvoVan.UI.Blazor.Components.Common.JSRuntime.Abstractions;
 using DorvoVan.UI.Blazor.Components.Common.PlacementReferenceRoot;
 using DorvoVan.UI.Blazor.Components.Common.Table;
 using DorvoVan.UI.Blazor.Components.Common.Table.TableHeaderCell;

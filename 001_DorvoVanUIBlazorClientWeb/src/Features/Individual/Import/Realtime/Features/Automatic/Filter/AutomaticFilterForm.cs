@@ -3,7 +3,6 @@ using Blazored.FluentValidation;
 using DorvoVan.Messaging.TransactionsService.Features.Import.Automatic.Filter;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
-using DorvoVan.UI.Blazor.Components.Common.Form.Inputs;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
