@@ -11,6 +11,7 @@ using DorvoVan.UI.State.Features.User.Core.Store;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
+using Sentry;
 using Sentry.Extensibility;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Configuration;

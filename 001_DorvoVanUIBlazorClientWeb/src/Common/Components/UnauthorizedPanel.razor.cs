@@ -1,3 +1,4 @@
+using Fluxor;
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Components;
 
 using DorvoVan.UI.Blazor.Components.Common.Buttons;

@@ -1,3 +1,5 @@
+using Microsoft.AspNetCore.Components.Rendering;
+
 namespace DorvoVan.UI.Blazor.Client.Web.Common.GraphicBuilder.Items;
 
 /// <summary>

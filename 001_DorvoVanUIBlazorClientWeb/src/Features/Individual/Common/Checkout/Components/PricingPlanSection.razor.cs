@@ -1,3 +1,4 @@
+using Fluxor;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Components;
 
 public partial class PricingPlanSection : StatefulComponent

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Diagnostics.CodeAnalysis;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components;

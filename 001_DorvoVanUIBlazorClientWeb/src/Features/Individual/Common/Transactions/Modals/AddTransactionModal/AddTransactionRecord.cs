@@ -16,8 +16,8 @@ using System.Linq.Expressions;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal;
 
 public partial class AddTransactionRecord<TRecord, TPriceItem>
-    where TRecord : LedgerTransactionRecord, new()
-    where TPriceItem : PriceItem, new()
+    where TRecord : global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal.TRecord, new()
+    where TPriceItem : global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal.TPriceItem, new()
 {
     [Inject] public required IStateLoader<IndividualState> IndividualState { get; set; }
     [Parameter] public TRecord Row { get; set; } = new();
