@@ -33,14 +33,18 @@ public class ApiImporterEndpoints : IApiStandIn
             HttpContext context, RealtimeEvents events) =>
         {
             var carried = await CarriedTransactions(request);
-            return ImportRunner.Start(store, events, context, individualId, importTokenId, (nextId, _) => Number(carried, nextId));
+            return carried == null
+                ? Error(StatusCodes.Status400BadRequest, "The transactions in the request cannot be read.")
+                : ImportRunner.Start(store, events, context, individualId, importTokenId, (nextId, _) => Number(carried, nextId));
         });
 
         individual.MapPost("/import/{importTokenId:guid}/voyager", async (Guid individualId, Guid importTokenId, HttpRequest request,
             HttpContext context, RealtimeEvents events) =>
         {
             var carried = await CarriedTransactions(request);
-            return ImportRunner.Start(store, events, context, individualId, importTokenId, (nextId, _) => Number(carried, nextId));
+            return carried == null
+                ? Error(StatusCodes.Status400BadRequest, "The transactions in the request cannot be read.")
+                : ImportRunner.Start(store, events, context, individualId, importTokenId, (nextId, _) => Number(carried, nextId));
         });
 
         // The partner checks the last phone digits and the zip code it has on file; the stand-in
@@ -98,14 +102,21 @@ public class ApiImporterEndpoints : IApiStandIn
         });
     }
 
-    /// <summary>The transaction models in the request's "transactions" array, if it has one.</summary>
-    public static async Task<List<TransactionModel>> CarriedTransactions(HttpRequest request)
+    /// <summary>The transaction models in the request's "transactions" array, if it has one; null when they cannot be read.</summary>
+    public static async Task<List<TransactionModel>?> CarriedTransactions(HttpRequest request)
     {
         using var reader = new StreamReader(request.Body);
         var text = await reader.ReadToEndAsync();
-        if (string.IsNullOrWhiteSpace(text) || JToken.Parse(text) is not JObject body)
-            return [];
-        return body.GetValue("transactions", StringComparison.OrdinalIgnoreCase)?.ToObject<List<TransactionModel>>() ?? [];
+        try
+        {
+            if (string.IsNullOrWhiteSpace(text) || JToken.Parse(text) is not JObject body)
+                return [];
+            return body.GetValue("transactions", StringComparison.OrdinalIgnoreCase)?.ToObject<List<TransactionModel>>() ?? [];
+        }
+        catch (Newtonsoft.Json.JsonException)
+        {
+            return null;
+        }
     }
 
     public static List<Transaction> Number(List<TransactionModel> models, Func<long> nextId) =>

@@ -24,6 +24,8 @@ public class BlockchainImporterEndpoints : IApiStandIn
             if (!MayAccess(context, individualId))
                 return Error(StatusCodes.Status403Forbidden, "You have no access to this individual.");
             var carried = await ApiImporterEndpoints.CarriedTransactions(request);
+            if (carried == null)
+                return Error(StatusCodes.Status400BadRequest, "The transactions in the request cannot be read.");
             return ImportRunner.Start(store, events, context, individualId, importTokenId, (nextId, _) => ApiImporterEndpoints.Number(carried, nextId));
         });
 

@@ -442,7 +442,9 @@ public class TransactionsEndpoints : IApiStandIn
             lock (ledger.Lock)
             {
                 var balances = LedgerQueries.RunningBalances(ledger, query.PlatformAccountId);
-                var ids = query.TransactionIds is { Count: > 0 } ? query.TransactionIds : balances.Keys;
+                var ids = query.TransactionIds is { Count: > 0 }
+                    ? query.TransactionIds
+                    : ledger.Ordered.Where(t => t.Entries.Any(e => e.AssetId == query.AssetId)).Select(t => t.Id).ToList();
                 return Json(new GetAssetBalanceEntriesResult
                 {
                     Entries = ids.Where(balances.ContainsKey).ToDictionary(id => id.ToString(), id => new AssetBalanceReportEntry
