@@ -3,14 +3,16 @@
 //   date,type,asset,amount,price,fee,description
 //
 // One transaction a row, a header row first. date: ISO 8601 (without an offset it is read in the
-// time zone sent with the upload); type: a classification name (deposit, withdrawal, transfer,
-// buy, sell, trade, income, staking, airdrop, gift-in, gift-out, payment, fee, ...) or its number;
+// time zone sent with the upload); type: a classification's name ("Fiat Buy", "Staking Income"...),
+// a short name (deposit, withdrawal, transfer, buy, sell, trade, income, staking, airdrop, gift-in,
+// gift-out, payment, fee, ...) or the classification's number;
 // asset: the asset id; amount: the amount moved, received unless the type is an outgoing one or
 // the amount is negative; price: the price of one unit in the individual's currency (optional:
 // empty means missing price); fee: a fee paid in the same asset (optional); description: free text
 // (quote it when it holds commas).
 using System.Globalization;
 using System.Text;
+using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 
 namespace DorvoVan.Stubs.Backend.Api.Transactions;
@@ -19,16 +21,35 @@ public static class TransactionsCsv
 {
     public const string Header = "date,type,asset,amount,price,fee,description";
 
-    /// <summary>Classification numbers by the type names the CSV uses (the client's own numbering).</summary>
-    private static readonly Dictionary<string, int> Types = new(StringComparer.OrdinalIgnoreCase)
+    /// <summary>Short type names the CSV accepts beside the classifications' own names.</summary>
+    private static readonly Dictionary<string, Classification> Aliases = new(StringComparer.OrdinalIgnoreCase)
     {
-        ["unknown"] = 0, ["deposit"] = 1, ["withdrawal"] = 2, ["transfer"] = 3, ["trade"] = 5, ["buy"] = 6,
-        ["sell"] = 7, ["airdrop"] = 17, ["income"] = 19, ["gift-in"] = 20, ["interest"] = 21, ["mining"] = 22,
-        ["staking"] = 23, ["reward"] = 24, ["gift-out"] = 27, ["payment"] = 28, ["fee"] = 33,
+        ["deposit"] = Classifications.Deposit, ["withdrawal"] = Classifications.Withdrawal, ["transfer"] = Classifications.Transfer,
+        ["trade"] = Classifications.CoinToCoinTrade, ["buy"] = Classifications.FiatBuy, ["sell"] = Classifications.FiatSell,
+        ["airdrop"] = Classifications.AirdropIncome, ["income"] = Classifications.Income, ["gift-in"] = Classifications.IncomingGift,
+        ["interest"] = Classifications.InterestIncome, ["mining"] = Classifications.MiningIncome, ["staking"] = Classifications.StakingIncome,
+        ["reward"] = Classifications.Reward, ["gift-out"] = Classifications.OutgoingGift, ["payment"] = Classifications.Payment,
+        ["fee"] = Classifications.Fee,
     };
 
     /// <summary>Types whose amount leaves the account.</summary>
-    private static readonly HashSet<int> Outgoing = [2, 7, 27, 28, 33];
+    private static readonly HashSet<int> Outgoing = new[]
+    {
+        Classifications.Withdrawal, Classifications.FiatSell, Classifications.OutgoingTrade, Classifications.OutgoingGift,
+        Classifications.Payment, Classifications.CasualtyLoss, Classifications.Theft, Classifications.InvestmentLoss,
+        Classifications.InterestPayment, Classifications.Fee, Classifications.NetworkFee, Classifications.MiscellaneousFee,
+        Classifications.MarginInterestFee,
+    }.Select(c => c.Value).ToHashSet();
+
+    private static int? TypeNumber(string type) =>
+        Aliases.TryGetValue(type, out var alias) ? alias.Value
+        : Classifications.All.FirstOrDefault(c => string.Equals(c.Name, type, StringComparison.OrdinalIgnoreCase))?.Value
+        ?? (int.TryParse(type, out var number) ? number : null);
+
+    private static string TypeName(int classification) =>
+        Aliases.FirstOrDefault(a => a.Value.Value == classification).Key
+        ?? Classifications.All.FirstOrDefault(c => c.Value == classification)?.Name
+        ?? classification.ToString(CultureInfo.InvariantCulture);
 
     public sealed record Row(DateTimeOffset Date, int Classification, string Asset, decimal Amount, decimal? Price, decimal Fee, string Description);
 
@@ -46,9 +67,7 @@ public static class TransactionsCsv
 
             if (!TryDate(Cell(0), timeZone, out var date))
                 throw new FormatException($"Line {i + 1}: '{Cell(0)}' is not a date.");
-            var classification = Types.TryGetValue(Cell(1), out var known) ? known
-                : int.TryParse(Cell(1), out var number) ? number
-                : throw new FormatException($"Line {i + 1}: '{Cell(1)}' is not a transaction type.");
+            var classification = TypeNumber(Cell(1)) ?? throw new FormatException($"Line {i + 1}: '{Cell(1)}' is not a transaction type.");
             if (Cell(2).Length == 0)
                 throw new FormatException($"Line {i + 1}: the asset is missing.");
             if (!decimal.TryParse(Cell(3), NumberStyles.Float, CultureInfo.InvariantCulture, out var amount))
@@ -109,12 +128,11 @@ public static class TransactionsCsv
     /// <summary>Writes the transactions in the importer's columns: one row per asset a transaction moves.</summary>
     public static string Write(IEnumerable<StoredTransaction> transactions, bool utc)
     {
-        var names = Types.GroupBy(t => t.Value).ToDictionary(g => g.Key, g => g.First().Key);
         var csv = new StringBuilder(Header).Append('\n');
         foreach (var t in transactions)
         {
             var date = utc ? t.Timestamp.ToUniversalTime() : t.Timestamp;
-            var type = names.GetValueOrDefault(t.Classification) ?? t.Classification.ToString(CultureInfo.InvariantCulture);
+            var type = Quote(TypeName(t.Classification));
             var entries = t.Entries.ToList();
             foreach (var group in entries.GroupBy(e => e.AssetId))
             {
