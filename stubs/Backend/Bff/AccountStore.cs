@@ -68,6 +68,9 @@ public sealed class AccountStore
         }
     }
 
+    /// <summary>Removes the user (a closed account); it can sign up again with the same email.</summary>
+    public bool Remove(Guid userId) => _accounts.TryRemove(userId, out _);
+
     public void SetEmailVerified(Guid userId, bool verified)
     {
         if (Get(userId) is { } account)
