@@ -12,21 +12,14 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Common.Environment;
 using DorvoVan.UI.Common.Models;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
-using DorvoVan.UI.State.Features.Individual.Classify.Actions.ClassifyWithAI;
-using DorvoVan.UI.State.Features.Individual.Classify.Actions.EnterClassifyMode;
-using DorvoVan.UI.State.Features.Individual.Classify.Actions.SelectForBatchClassify;
 using DorvoVan.UI.State.Features.Individual.Classify.Actions.SelectForBulkClassify;
 using DorvoVan.UI.State.Features.Individual.Classify.Services.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Classify.Store;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Review.Enums;
 using DorvoVan.UI.State.Features.Individual.Review.ReviewWarnings.Actions.LoadReviewWarningsTransactions;
-using DorvoVan.UI.State.Features.Individual.Review.ReviewWarnings.Actions.PecuniaryValues.LoadPecuniaryValues;
-using DorvoVan.UI.State.Features.Individual.Review.ReviewWarnings.Actions.TransactionFilters.ChangeReviewWarningsTransactionFilters;
 using DorvoVan.UI.State.Features.Individual.Review.ReviewWarnings.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.CloseAllTransactions;
-using DorvoVan.UI.State.Features.Individual.Transactions.Actions.CloseAndReloadCurrentListing;
-using DorvoVan.UI.State.Features.Individual.Transactions.Actions.SortDirection.UpdateWarningsSortDirection;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
@@ -212,32 +205,31 @@ public partial class TransactionWarningsTab: StatefulComponent
         builder.OpenComponent<VirtualScroll<long, TransactionFilters>>(4);
         builder.AddComponentParameter(5, "Items", state.TransactionIds);
         // Before the first server response, page 1 is used so the scroll has a starting page.
-        builder.AddComponentParameter(6, "PageNumbers", pagination?.PageNumbers ?? new[] { 1 });
+        builder.AddComponentParameter(6, "PageNumbersInMemory", pagination?.PageNumbers ?? new[] { 1 });
         // Any state other than Loaded, including failure states, is shown as loading.
-        builder.AddComponentParameter(7, "IsLoading", state.LoadingValue != LoadingValue.Loaded);
+        builder.AddComponentParameter(7, "PagesLoading", state.LoadingValue != LoadingValue.Loaded);
         builder.AddComponentParameter(8, "DisplayMode", TransactionDisplayMode);
         // With no server pagination yet, the total is 0, so the scroll treats the list as empty.
-        builder.AddComponentParameter(9, "TotalItemCount", pagination?.TotalItemCount ?? 0);
+        builder.AddComponentParameter(9, "TotalCount", pagination?.TotalItemCount ?? 0);
         builder.AddComponentParameter(10, "PageSize", state.PageSize);
-        builder.AddComponentParameter(11, "Height", 600);
+        builder.AddComponentParameter(11, "BufferPxHeight", 600);
         builder.AddComponentParameter(12, "OnLoadPages", EventCallback.Factory.Create<int[]>(this, HandleLoadPages));
         builder.AddComponentParameter(13, "GroupHeaders", pagination != null
             ? pagination.GroupHeaders
             : ImmutableHashSet<ListGroupHeader>.Empty);
         builder.AddComponentParameter(14, "Filters", state.TransactionFilters);
         builder.AddComponentParameter(15, "SortDirection", state.SortDirection);
-        builder.AddComponentParameter(16, "ShowGroupHeaders", false);
         builder.AddComponentParameter(17, "OnResetCompleted", EventCallback.Factory.Create(this, HandleResetCompleted));
         builder.AddComponentParameter(18, "OnScroll", EventCallback.Factory.Create(this, OnScroll));
         // Sequence numbers 20 to 43 are used inside RenderTransactionRow, which is why the
         // numbering here jumps from 19 to 44.
-        builder.AddComponentParameter(19, "ItemTemplate", (RenderFragment<long>)(transactionId => rowBuilder => RenderTransactionRow(rowBuilder, transactionId)));
-        builder.AddComponentParameter(44, "PlaceholderTemplate", (RenderFragment)(placeholderBuilder =>
+        builder.AddComponentParameter(19, "Row", (RenderFragment<long>)(transactionId => rowBuilder => RenderTransactionRow(rowBuilder, transactionId)));
+        builder.AddComponentParameter(44, "Placeholder", (RenderFragment)(placeholderBuilder =>
         {
             placeholderBuilder.OpenComponent<TransactionRowPlaceholder>(45);
             placeholderBuilder.CloseComponent();
         }));
-        builder.AddComponentParameter(46, "EmptyTemplate", (RenderFragment)(emptyBuilder =>
+        builder.AddComponentParameter(46, "NoItemsWarning", (RenderFragment)(emptyBuilder =>
         {
             emptyBuilder.OpenComponent<EmptyReportStateComponent>(47);
             emptyBuilder.AddComponentParameter(48, "ActiveReviewTab", ReviewTab.Warnings);
