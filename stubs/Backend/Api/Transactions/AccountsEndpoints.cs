@@ -246,12 +246,21 @@ public class AccountsEndpoints : IApiStandIn
         // Asset maps.
         individual.MapGet("/shared-symbols", (Guid individualId) => Read(store, individualId, ledger => ledger.SharedSymbols.ToList()));
 
-        individual.MapPost("/shared-symbols", async (Guid individualId, HttpRequest request) =>
+        individual.MapPost("/shared-symbols", async (Guid individualId, HttpRequest request, HttpContext context, RealtimeEvents events) =>
         {
             var command = await ReadAsync<CreateSharedSymbolSettingsCommand>(request);
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
             {
+                // A ticker maps to one asset where the maps' platform filters overlap (an empty filter covers all).
+                if (ledger.SharedSymbols.FirstOrDefault(s => string.Equals(s.TickerSymbol, command.TickerSymbol, StringComparison.OrdinalIgnoreCase)
+                                                             && Overlap(s, command.SettingsFilter)) is { } taken)
+                {
+                    var message = $"{command.TickerSymbol} is already mapped to {taken.AssetId}.";
+                    if (UserOf(context, individualId) is { } userId)
+                        Later.Run(() => events.SendAsync(userId, new Messaging.TransactionsService.Events.CreateSharedSymbolSettingValidationError { ErrorMessage = message }), delayMs: 0);
+                    return Error(StatusCodes.Status400BadRequest, message);
+                }
                 var setting = new SharedSymbolSetting { Id = ledger.SharedSymbols.Select(s => s.Id).DefaultIfEmpty().Max() + 1 };
                 Apply(setting, command.AssetId, command.TickerSymbol, command.SettingsFilter);
                 ledger.SharedSymbols.Add(setting);
@@ -377,6 +386,15 @@ public class AccountsEndpoints : IApiStandIn
         setting.TickerSymbol = tickerSymbol;
         setting.PlatformIds = filter?.PlatformIds?.ToList() ?? [];
         setting.PlatformAccountIds = filter?.PlatformAccountIds?.ToList() ?? [];
+    }
+
+    private static bool Overlap(SharedSymbolSetting setting, SettingsFilter? filter)
+    {
+        bool Empty(int platforms, int accounts) => platforms == 0 && accounts == 0;
+        var platformIds = filter?.PlatformIds ?? [];
+        var accountIds = filter?.PlatformAccountIds ?? [];
+        return Empty(setting.PlatformIds.Count, setting.PlatformAccountIds.Count) || Empty(platformIds.Count, accountIds.Count)
+               || setting.PlatformIds.Intersect(platformIds).Any() || setting.PlatformAccountIds.Intersect(accountIds).Any();
     }
 
     private static IResult Read<T>(TransactionStore store, Guid individualId, Func<IndividualLedger, T> read)
