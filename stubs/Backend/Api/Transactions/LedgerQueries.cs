@@ -46,24 +46,38 @@ public static class LedgerQueries
                && (q.Classifications is not { Count: > 0 } classifications || classifications.Contains(t.Classification))
                && (q.TransactionsIds is not { Count: > 0 } ids || ids.Contains(t.Id))
                && (q.Addresses is not { Count: > 0 } addresses || (t.Model.Records?.Values ?? []).Any(r => r.OtherAddress != null && addresses.Contains(r.OtherAddress)))
-               && (q.TransactionExternalIdentifiers is not { Count: > 0 } external
-                   || external.Contains(t.Model.BlockchainTransactionId ?? "") || external.Contains(t.Model.PlatformTransactionId ?? "")
-                   || external.Contains(t.Model.ReferenceId ?? ""))
+               && (q.TransactionExternalIdentifiers is not { Count: > 0 } external || ExternalIds(t).Any(id => external.Contains(id, StringComparer.OrdinalIgnoreCase)))
                && (negative == null || negative.Contains(t.Id));
     }
+
+    /// <summary>The hashes and ids a transaction and its records are known by outside.</summary>
+    private static IEnumerable<string> ExternalIds(StoredTransaction t) =>
+        new[] { t.Model.BlockchainTransactionId, t.Model.PlatformTransactionId, t.Model.ReferenceId }
+            .Concat((t.Model.Records?.Values ?? []).SelectMany(r => new[] { r.BlockchainRecordId, r.PlatformRecordId }))
+            .Where(id => !string.IsNullOrEmpty(id))!;
 
     /// <summary>
     /// The running balance of every asset after each transaction, over the transactions that are
     /// not ignored (of one account when given), in ledger order.
     /// </summary>
-    public static Dictionary<long, Dictionary<string, decimal>> RunningBalances(IndividualLedger ledger, Guid? accountId = null)
+    public static Dictionary<long, Dictionary<string, decimal>> RunningBalances(IndividualLedger ledger, Guid? accountId = null) =>
+        Running(ledger, accountId, (balance, e) => balance + e.Amount);
+
+    /// <summary>
+    /// The cost-basis pool of every asset after each transaction: what was acquired with a known
+    /// price (an inflow without a price brings no basis), less what went out, never below zero.
+    /// </summary>
+    public static Dictionary<long, Dictionary<string, decimal>> PoolBalances(IndividualLedger ledger) =>
+        Running(ledger, null, (balance, e) => e.Amount > 0 && e.Price == null ? balance : Math.Max(0, balance + e.Amount));
+
+    private static Dictionary<long, Dictionary<string, decimal>> Running(IndividualLedger ledger, Guid? accountId, Func<decimal, LedgerEntry, decimal> add)
     {
         var balances = new Dictionary<string, decimal>();
         var after = new Dictionary<long, Dictionary<string, decimal>>();
         foreach (var t in ledger.Ordered.Where(t => !t.Ignored && (accountId == null || t.AccountId == accountId)))
         {
             foreach (var e in t.Entries)
-                balances[e.AssetId] = balances.GetValueOrDefault(e.AssetId) + e.Amount;
+                balances[e.AssetId] = add(balances.GetValueOrDefault(e.AssetId), e);
             after[t.Id] = new Dictionary<string, decimal>(balances);
         }
         return after;
@@ -117,7 +131,7 @@ public static class LedgerQueries
 
     /// <summary>The result row the search returns for a stored transaction.</summary>
     public static TxResult ToResult(IndividualLedger ledger, StoredTransaction t, MetadataOptions? options,
-        Dictionary<long, Dictionary<string, decimal>>? balances = null)
+        Dictionary<long, Dictionary<string, decimal>>? balances = null, Dictionary<long, Dictionary<string, decimal>>? pools = null)
     {
         var entries = t.Entries.ToList();
         var includeBalances = options?.IncludeAssetBalances == true;
@@ -144,7 +158,7 @@ public static class LedgerQueries
                 Frozen = false,
                 NoteCount = ledger.Notes.GetValueOrDefault(t.Id)?.Count ?? 0,
                 AssetBalances = includeBalances ? BalanceEntries(t, balances ?? RunningBalances(ledger)) : null,
-                AssetPoolBalances = includeBalances ? [] : null,
+                AssetPoolBalances = includeBalances ? BalanceEntries(t, pools ?? PoolBalances(ledger)) : null,
                 InflowAssetIds = includeFlows ? entries.Where(e => e.Amount > 0).Select(e => e.AssetId).Distinct().ToList() : null,
                 OutflowAssetIds = includeFlows ? entries.Where(e => e.Amount < 0).Select(e => e.AssetId).Distinct().ToList() : null,
                 PlatformAccountIds = t.MergedFrom.Select(m => m.AccountId).Append(t.AccountId).Distinct().Select(id => id.ToString()).ToList(),

@@ -34,11 +34,13 @@ public class TransactionsEndpoints : IApiStandIn
                 var size = query.PageSize > 0 ? query.PageSize : 50;
                 var start = Math.Max(query.PageStart, 1);
                 var end = Math.Max(query.PageEnd, start);
-                var balances = query.MetadataOptions?.IncludeAssetBalances == true ? LedgerQueries.RunningBalances(ledger) : null;
+                var withBalances = query.MetadataOptions?.IncludeAssetBalances == true;
+                var balances = withBalances ? LedgerQueries.RunningBalances(ledger) : null;
+                var pools = withBalances ? LedgerQueries.PoolBalances(ledger) : null;
                 return Json(new SearchTransactionsResult
                 {
                     TransactionsList = found.Skip((start - 1) * size).Take((end - start + 1) * size)
-                        .Select(t => LedgerQueries.ToResult(ledger, t, query.MetadataOptions, balances)).ToList(),
+                        .Select(t => LedgerQueries.ToResult(ledger, t, query.MetadataOptions, balances, pools)).ToList(),
                     TotalCount = found.Count,
                     LedgerVersion = ledger.LedgerVersion,
                 });
