@@ -25,7 +25,8 @@ namespace DorvoVan.Stubs.Backend.Api.Reports;
 /// </summary>
 public class ReportEndpoints : IApiStandIn
 {
-    private static readonly ReportSettingsStore Settings = new();
+    /// <summary>One store per host (each host maps its own instance), as the transactions store is.</summary>
+    private readonly ReportSettingsStore Settings = new();
 
     public void Map(RouteGroupBuilder api)
     {
@@ -525,7 +526,7 @@ public class ReportEndpoints : IApiStandIn
 
     private sealed record Computed(ReportCalculator Calc, IndividualReportSettings Settings);
 
-    private static Computed Compute(TransactionStore store, Guid individualId)
+    private Computed Compute(TransactionStore store, Guid individualId)
     {
         var settings = Settings.Get(individualId);
         var entries = store.Entries(individualId);
@@ -533,21 +534,21 @@ public class ReportEndpoints : IApiStandIn
             return new Computed(new ReportCalculator(entries, settings.RulesOf), settings);
     }
 
-    private static T WithSettings<T>(Guid individualId, Func<IndividualReportSettings, T> work)
+    private T WithSettings<T>(Guid individualId, Func<IndividualReportSettings, T> work)
     {
         var settings = Settings.Get(individualId);
         lock (settings.Lock)
             return work(settings);
     }
 
-    private static IResult ForReport(TransactionStore store, Guid individualId, Guid reportId, Func<Computed, int, IResult> read)
+    private IResult ForReport(TransactionStore store, Guid individualId, Guid reportId, Func<Computed, int, IResult> read)
     {
         var r = Compute(store, individualId);
         return WithSettings(individualId, s => s.YearOf(reportId)) is { } year ? read(r, year) : NotFound("The report");
     }
 
     /// <summary>A report for every tax year from the first transaction's to this one (or the last transaction's).</summary>
-    private static List<int> ReportYears(TransactionStore store, Guid individualId)
+    private List<int> ReportYears(TransactionStore store, Guid individualId)
     {
         var years = store.Entries(individualId).Where(e => !e.Ignored).Select(e => e.Timestamp.Year).ToList();
         if (years.Count == 0)
@@ -568,7 +569,7 @@ public class ReportEndpoints : IApiStandIn
     }
 
     /// <summary>Sends ReportUpdated for the reports a settings change touches (one year, or all).</summary>
-    private static void ReportsUpdated(HttpContext context, TransactionStore store, Guid individualId, int? year)
+    private void ReportsUpdated(HttpContext context, TransactionStore store, Guid individualId, int? year)
     {
         if (UserOf(context, individualId) is not { } userId)
             return;
