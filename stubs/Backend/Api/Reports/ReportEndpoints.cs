@@ -91,14 +91,14 @@ public class ReportEndpoints : IApiStandIn
         });
         individual.MapGet("/report-settings/safe-harbor", (Guid individualId) =>
         {
-            // Safe harbor applies to whoever held assets before the per-wallet rules began: an
-            // individual with transactions.
-            var enabled = store.Entries(individualId).Any(e => !e.Ignored);
+            // Safe harbor is a US rule for whoever held assets before the per-wallet rules began: an
+            // individual reporting in the USA with transactions.
+            var hasTransactions = store.Entries(individualId).Any(e => !e.Ignored);
             return WithSettings(individualId, s => Json(new SafeHarborGlobalAllocationModel
             {
                 Option = ReportSettingsStore.Options().SafeHarborGlobalAllocationOptions.FirstOrDefault(o => o.Value == s.SafeHarborOption)
                          ?? new SafeHarborGlobalAllocationOptionEnumObject { Value = s.SafeHarborOption },
-                Enabled = enabled,
+                Enabled = hasTransactions && s.Country == (int)DorvoVan.Common.Country.USA,
             }));
         });
         individual.MapPut("/report-settings/safe-harbor", async (Guid individualId, HttpRequest request) =>
