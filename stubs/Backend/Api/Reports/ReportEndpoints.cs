@@ -277,15 +277,16 @@ public class ReportEndpoints : IApiStandIn
         reports.MapGet("/{reportId:guid}/time-series-capital-gains", (Guid individualId, Guid reportId, string? chartTimeSpan) =>
             ForReport(store, individualId, reportId, (r, year) =>
             {
-                var end = new DateTimeOffset(Math.Min(year + 1, DateTimeOffset.UtcNow.Year + 1), 1, 1, 0, 0, 0, TimeSpan.Zero);
-                var end2 = end > DateTimeOffset.UtcNow ? DateTimeOffset.UtcNow : end;
+                // The chart ends with the tax year, or now while the year lasts.
+                var yearEnd = new DateTimeOffset(year + 1, 1, 1, 0, 0, 0, TimeSpan.Zero);
+                var end = yearEnd > DateTimeOffset.UtcNow ? DateTimeOffset.UtcNow : yearEnd;
                 var yearStart = new DateTimeOffset(year, 1, 1, 0, 0, 0, TimeSpan.Zero);
                 var start = ParseEnum<ChartTimeSpan>(chartTimeSpan) switch
                 {
-                    ChartTimeSpan.Week => end2.AddDays(-7),
-                    ChartTimeSpan.Month => end2.AddMonths(-1),
-                    ChartTimeSpan.ThreeMonths => end2.AddMonths(-3),
-                    ChartTimeSpan.SixMonths => end2.AddMonths(-6),
+                    ChartTimeSpan.Week => end.AddDays(-7),
+                    ChartTimeSpan.Month => end.AddMonths(-1),
+                    ChartTimeSpan.ThreeMonths => end.AddMonths(-3),
+                    ChartTimeSpan.SixMonths => end.AddMonths(-6),
                     _ => yearStart,
                 };
                 if (start < yearStart)
@@ -297,7 +298,7 @@ public class ReportEndpoints : IApiStandIn
                 };
                 foreach (var d in gains.Where(d => d.Sold >= start))
                     points[Ms(d.Sold)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Where(x => x.Sold <= d.Sold).Sum(x => x.Gain)) };
-                points[Ms(end2)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Sum(d => d.Gain)) };
+                points[Ms(end)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Sum(d => d.Gain)) };
                 return Json(points);
             }));
         reports.MapGet("/{reportId:guid}/capital-gains-with-warning-impact", (Guid individualId, Guid reportId) =>
