@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Reflection;
 using DorvoVan.Common;
-using DorvoVan.Stubs.Backend.Api.Historical;
+using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.AssetService;
 using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
@@ -145,7 +145,7 @@ public class AssetServiceStandIn : IApiStandIn
         }
 
         var used = individualId is { } individual
-            ? StoredLedger.Entries(services, individual)
+            ? TransactionStore.For(services).Entries(individual)
                 .Where(e => !known.Contains(e.AssetId))
                 .GroupBy(e => e.AssetId)
                 .Select(g => (AssetId: g.Key, Transactions: g.Select(e => e.TransactionId).Distinct().Count()))

@@ -1,7 +1,7 @@
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Security.Cryptography;
-using DorvoVan.Stubs.Backend.Api.Historical;
+using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.BillingService;
 using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
@@ -354,7 +354,7 @@ public class BillingServiceStandIn : IApiStandIn
 
     /// <summary>The individual's stored transactions (not ignored) dated in the year.</summary>
     private static int TransactionCount(IServiceProvider services, Guid individualId, int year) =>
-        StoredLedger.Entries(services, individualId)
+        TransactionStore.For(services).Entries(individualId)
             .Where(e => !e.Ignored && e.Timestamp.Year == year)
             .Select(e => e.TransactionId)
             .Distinct()

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Text;
+using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.HistoricalService;
 using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
@@ -41,7 +42,7 @@ public class HistoricalServiceStandIn : IApiStandIn
     private static Dictionary<string, List<(DateTimeOffset Time, decimal Price)>> Prices(IServiceProvider services, HttpContext context) =>
         context.User.GetIndividualId() is not { } individualId
             ? []
-            : StoredLedger.Entries(services, individualId)
+            : TransactionStore.For(services).Entries(individualId)
                 .Where(e => !e.Ignored && e.Price != null)
                 .GroupBy(e => e.AssetId)
                 .ToDictionary(g => g.Key, g => g.Select(e => (e.Timestamp, e.Price!.Value)).OrderBy(p => p.Timestamp).ToList());
