@@ -13,7 +13,8 @@ namespace DorvoVan.Stubs.Backend.Api.Assets;
 /// Stands in for the asset service (asset-manager/). The assets it knows are the fiat currencies
 /// (006 SupportedFiat; id made as the client makes it, e.g. EUR~EURO~MEMBER~COUNTRIES, rank 0),
 /// the assets of the signed-in individual's stored transactions (ranked by how many transactions
-/// use them) and the individual's own custom assets, which it keeps.
+/// use them; a bare currency code such as USD is that fiat currency) and the individual's own
+/// custom assets, which it keeps.
 /// </summary>
 public class AssetServiceStandIn : IApiStandIn
 {
@@ -150,14 +151,17 @@ public class AssetServiceStandIn : IApiStandIn
                 .GroupBy(e => e.AssetId)
                 .Select(g => (AssetId: g.Key, Transactions: g.Select(e => e.TransactionId).Distinct().Count()))
                 .OrderByDescending(a => a.Transactions).ThenBy(a => a.AssetId, StringComparer.OrdinalIgnoreCase)
-                .Select((a, index) => new Asset
-                {
-                    Id = a.AssetId,
-                    TickerSymbol = a.AssetId,
-                    DisplayName = a.AssetId,
-                    Standards = [],
-                    Rank = index + 1,
-                })
+                .Select((a, index) => Enum.TryParse<SupportedFiat>(a.AssetId, true, out var fiat) && !int.TryParse(a.AssetId, out _)
+                    // A bare currency code (as a CSV names it) is that fiat currency.
+                    ? new Asset { Id = a.AssetId, TickerSymbol = fiat.ToString(), DisplayName = Description(fiat), Standards = [], Verified = true, Rank = 0, IsFiat = true }
+                    : new Asset
+                    {
+                        Id = a.AssetId,
+                        TickerSymbol = a.AssetId,
+                        DisplayName = a.AssetId,
+                        Standards = [],
+                        Rank = index + 1,
+                    })
             : [];
         return FiatAssets.Concat(used).ToList();
     }
