@@ -22,6 +22,8 @@ app.UseAuthentication();
 app.UseAuthorization();
 app.UseBffAntiForgery();
 
+// Also answers the client's un-fingerprinted framework file names (e.g. _framework/blazor.webassembly.js).
+app.MapStaticAssets();
 app.MapBffStandIn();
 app.MapApiStandIns();
 app.MapHub<EventsHub>("/events");

@@ -65,7 +65,6 @@ public static class BffEndpoints
         bff.MapGet("/user", User);
         bff.MapGet("/logout", Logout);
         bff.MapGet("/connect-external-auth", ConnectExternalAuthentication);
-        bff.MapGet("/silent-login", SilentLogin);
         return endpoints;
     }
 
@@ -187,18 +186,6 @@ public static class BffEndpoints
 
         signedIn.ExternalProviders[provider] = DateTimeOffset.UtcNow;
         return Results.Redirect(LocalOrRoot(context.Request, returnUrl));
-    }
-
-    /// <summary>
-    /// The page the client loads in a hidden frame to learn whether a session exists; it posts the
-    /// answer to the parent page as the BFF silent-login callback does.
-    /// </summary>
-    private static IResult SilentLogin(HttpContext context, AccountStore store)
-    {
-        var isLoggedIn = context.User.GetSignedInUserId() is { } id && store.Get(id) != null;
-        var html = "<!DOCTYPE html><html><body><script>window.parent.postMessage({source:'bff-silent-login',isLoggedIn:"
-                   + (isLoggedIn ? "true" : "false") + "},window.location.origin);</script></body></html>";
-        return Results.Content(html, "text/html");
     }
 
     private static Task SignInAsync(HttpContext context, Account signedIn, string sessionId,
