@@ -2,11 +2,12 @@ using System.Collections.Immutable;
 using DorvoVan.UI.API.Clients.AssetService;
 using DorvoVan.UI.State.Abstractions;
 using DorvoVan.UI.State.Features.Global.Assets.Constants;
-using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 using LocalAsset = DorvoVan.UI.State.Features.Global.Assets.Models.Asset;
 using RemoteAsset = DorvoVan.UI.API.Clients.AssetService.Asset;
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Adapters;
+
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 
 /// <summary>
 /// Converts assets from the asset service into local models. It only runs one way.

@@ -5,6 +5,8 @@ using RemoteUserScopedAsset = DorvoVan.UI.API.Clients.AssetService.UserScopedAss
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Adapters;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Builds the person's own asset record, keeping the owner and the created, updated and version
 /// fields.

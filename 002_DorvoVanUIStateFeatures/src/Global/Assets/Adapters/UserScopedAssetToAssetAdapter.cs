@@ -5,6 +5,8 @@ using RemoteUserScopedAsset = DorvoVan.UI.API.Clients.AssetService.UserScopedAss
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Adapters;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Projects a person's own asset onto the shared asset model so it can sit in the assets
 /// dictionary. Fields the source lacks keep their defaults.

@@ -1,7 +1,8 @@
 using DorvoVan.UI.API.Clients.AssetService;
-using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Constants;
+
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 
 internal static class Constants
 {

@@ -2,6 +2,8 @@ using DorvoVan.UI.State.Features.Global.Assets.Enums;
 
 namespace DorvoVan.UI.State.Features.Global.Assets.Models;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Shared identity and chain fields for global and per-user assets.
 /// </summary>

@@ -39,8 +39,8 @@ public class PlatformAdapter : IAdapter<Platform, CryptoPlatformDTO>
 			Id = remote.Id,
 			Name = remote.Name,
 			IconUrl = remote.FaviconUrl,
-			Type = remote.PlatformType,
-			Status = remote.Status,
+			Type = (Enums.PlatformType)remote.PlatformType,
+			Status = (Enums.PlatformStatus)remote.Status,
 			IsNative = remote.IsNative,
 
 			CredentialSchemaTokens = credentialSchemaTokensRemote
@@ -71,7 +71,7 @@ public class PlatformAdapter : IAdapter<Platform, CryptoPlatformDTO>
 				.ToImmutableDictionary(
 					o =>
 					{
-						return o.Method;
+						return _importMethodAdapter.ToLocal(o.Method);
 					}, 
 					o =>
 					{

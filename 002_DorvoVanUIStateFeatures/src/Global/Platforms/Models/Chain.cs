@@ -3,6 +3,8 @@ using DorvoVan.UI.State.Features.Global.Assets.Enums;
 
 namespace DorvoVan.UI.State.Features.Global.Platforms.Models;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// One blockchain network as shown in wallet activity. Every field is optional except the two
 /// flags, which default to false.

@@ -12,6 +12,7 @@ using DorvoVan.UI.State.Features.Individual.Import.Core.Enums;
 
 namespace DorvoVan.UI.State.Features.Global.Platforms.Models
 {
+    using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
     /// <summary>
     /// Record equality compares every property, including the set and dictionary references, so two
     /// platforms with equal contents in separate collection instances are not equal. CompareTo only

@@ -52,7 +52,7 @@ public record ClassifyState
 
   public ClassifyState Unload() => Empty;
 
-  public Guid? BulkTransactionActionsActionBarId { get; init; }
+  public Guid? BulkTransactionActionsActionBarId { get; set; }
 
   public IImmutableSet<long> SelectedTransactionIds { get; init; } =
     ImmutableHashSet<long>.Empty;

@@ -33,7 +33,7 @@ public record IndividualState : ILoadable<IndividualState>
     public bool DeleteAllTransactionOperationInProgress { get; init; }
     public ImmutableDictionary<string, Experiment> Experiments { get; init; }
 
-    public LoadingValue LoadingValue { get; init; }
+    public LoadingValue LoadingValue { get; set; }
 
     /// <summary>
     /// Blank parts are skipped, so a missing first or last name leaves no stray space, and both

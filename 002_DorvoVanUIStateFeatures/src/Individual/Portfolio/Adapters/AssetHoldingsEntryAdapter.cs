@@ -24,7 +24,7 @@ public class AssetHoldingsEntryAdapter : IAdapter<AssetHoldingsEntry, ReportServ
             UnrealizedReturn = remote.UnrealizedReturn.ToDouble(),
             CurrentAssetPoolAmount = remote.AssetPoolAmount.ToDouble(),
             PlatformAccountId = remote.PlatformAccountId,
-            Currency = remote.Currency,
+            Currency = (DorvoVan.Common.SupportedFiat)remote.Currency,
             Warnings = remote.Warnings
         };
     }

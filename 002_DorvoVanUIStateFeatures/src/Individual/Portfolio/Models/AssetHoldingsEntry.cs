@@ -3,6 +3,7 @@ using System.Linq;
 using DorvoVan.Common;
 using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.Common.Interfaces;
+using SupportedFiat = DorvoVan.Common.SupportedFiat;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 

@@ -17,7 +17,7 @@ public class BasicReportInfoAdapter : IAdapter<ReportData, BasicReportInfoDTO>
         {
             Id = remote.ReportId,
             Year = remote.Year,
-            ReportStatus = remote.Status,
+            ReportStatus = (Enums.ReportStatus)remote.Status,
             LoadingValue = LoadingValue.Unloaded,
             TotalTxCount = remote.TotalTxCount,
             TradeCount = remote.TradeCount,

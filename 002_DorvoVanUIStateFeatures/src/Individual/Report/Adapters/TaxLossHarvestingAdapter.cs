@@ -25,7 +25,7 @@ public class
             CurrentMarketPrice = remote.CurrentMarketPrice.ToDouble(),
             CurrentHoldings = remote.CurrentBalance.ToDouble(),
             TickerSymbol = remote.TickerSymbol,
-            HomeCurrency = remote.HomeCurrency
+            HomeCurrency = (API.Clients.UserService.SupportedFiat)remote.HomeCurrency
         };
     }
 

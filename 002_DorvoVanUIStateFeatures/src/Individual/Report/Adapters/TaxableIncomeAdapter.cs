@@ -26,6 +26,8 @@ public class
             FairMarketValue = remote.FairMarketValue.ToDouble(),
             PriceAtDateAcquired = remote.HistoricalPrice.ToDouble(),
             AssetId = remote.Asset,
+            // An income entry carries no cost basis.
+            CostBasis = null,
         };
 
         return localEntry;

@@ -13,7 +13,7 @@ public record ChartValues : Infrastructure.Loading.Abstractions.ILoadable
 {
     public LoadingValue LoadingValue { get; init; }
 
-    public Data Data { get; init; }
+    public Data Data { get; set; }
 
     /// <summary>
     /// A fresh instance starts on the yearly window until the user picks another.

@@ -17,7 +17,7 @@ public class BlockchainAddressLabelAdapter : IAdapter<AddressLabel, ApiClient.Ad
         => new()
            {
                Id = remote.Id,
-               BlockchainId = remote.BlockchainId,
+               BlockchainId = (Global.Assets.Enums.Blockchain?)remote.BlockchainId,
                Address = remote.Address,
                Name = remote.Name,
                PlatformId = Enum.GetValues(typeof(DorvoVan.Common.SupportedPlatform)).Cast<DorvoVan.Common.SupportedPlatform>().FirstOrDefault(platform => string.Compare(platform.ToString(), remote.PlatformId.ToString(), StringComparison.OrdinalIgnoreCase) == 0)

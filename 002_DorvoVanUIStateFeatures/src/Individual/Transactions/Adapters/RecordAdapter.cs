@@ -17,7 +17,7 @@ public class RecordAdapter : IAdapter<TransactionRecord, ApiClient.Record>
                AmountValueStr = string.IsNullOrEmpty(remote.Amount.ValueStr)
                                     ? DecimalHelper.CreateDecimal(remote.Amount.Units, remote.Amount.Nanos).ToString(CultureInfo.InvariantCulture)
                                     : remote.Amount.ValueStr,
-               Tag = remote.Tag,
+               Tag = (UI.Common.Enums.Tag)remote.Tag,
                Tags = remote.Tags.Cast<Common.Enums.Tag>().ToHashSet(),
                Timestamp = Helpers.GrpcHelpers.ConvertFromGrpcTimestamp(remote.Timestamp),
                BlockchainRecordId = remote.BlockchainRecordId,
@@ -33,7 +33,7 @@ public class RecordAdapter : IAdapter<TransactionRecord, ApiClient.Record>
            {
                AssetId = local.Asset,
                Amount = new ApiClient.Decimal { ValueStr = local.AmountValueStr },
-               Tag = local.Tag,
+               Tag = (ApiClient.Tag)local.Tag,
                Tags = local.Tags.Cast<ApiClient.Tag>().ToList(),
                Timestamp = Helpers.GrpcHelpers.ConvertToGrpcTimestamp(local.Timestamp),
                BlockchainRecordId = local.BlockchainRecordId,

@@ -7,6 +7,8 @@ using SupportedPlatform = DorvoVan.Common.SupportedPlatform;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Adapters;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Maps wallet address labels from the transaction service into local state.
 /// </summary>

@@ -21,8 +21,8 @@ public static class TransactionFiltersExtensions
     {
         var dateRange = action.TransactionFilters?.TimeFilter;
         // Dates go out as Unix milliseconds; a missing start or end leaves that bound null.
-        var startingAtMs = dateRange?.Start?.ToUnixTimeMilliseconds();
-        var endingAtMs = dateRange?.End?.ToUnixTimeMilliseconds();
+        var startingAtMs = dateRange?.minDate?.ToUnixTimeMilliseconds();
+        var endingAtMs = dateRange?.maxDate?.ToUnixTimeMilliseconds();
 
         // Only Asc maps to SortOrder.Default; every other direction maps to SortOrder.Reconcile.
         var sortDirection = action.SortDirection == SortDirection.Ascending

@@ -3,6 +3,8 @@ using DorvoVan.UI.State.Features.Global.Assets.Enums;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Models;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// A user-assigned name for a blockchain address, optionally scoped to a chain, platform or
 /// account.

@@ -3,7 +3,6 @@ using DorvoVan.UI.State.Infrastructure.Pagination.Models;
 
 using DorvoVan.Numerics;
 using DorvoVan.TransactionModel;
-using DorvoVan.TransactionModel.Classifications;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Models;
 

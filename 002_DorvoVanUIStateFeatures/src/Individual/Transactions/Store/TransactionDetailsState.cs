@@ -4,6 +4,8 @@ using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Store;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Per-transaction lookups keyed by transaction id, plus address labels keyed by lower-cased
 /// address and chain.

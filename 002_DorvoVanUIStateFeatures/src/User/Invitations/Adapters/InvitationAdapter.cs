@@ -22,7 +22,7 @@ public class InvitationAdapter : IAdapter<Models.Invitation, API.Clients.UserSer
             RecipientName = remote.ToName,
             RecipientId = remote.ToUserId,
             IndividualId = remote.AccessToId,
-            Status = remote.Status,
+            Status = (Enums.InvitationStatusType?)remote.Status,
             Sent = remote.Created.DateTime
         };
     }

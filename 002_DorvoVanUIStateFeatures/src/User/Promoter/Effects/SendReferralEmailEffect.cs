@@ -8,6 +8,7 @@ using DorvoVan.UI.State.Features.User.Promoter.Actions.SendReferralEmail;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Microsoft.Extensions.Logging;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.Promoter.Effects;
 

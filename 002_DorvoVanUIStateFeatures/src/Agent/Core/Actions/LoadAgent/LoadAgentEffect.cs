@@ -6,6 +6,7 @@ using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using AgentUserType = DorvoVan.UI.Infrastructure.Security.Common.UserType.Agent;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.Agent.Core.Actions.LoadAgent;
 

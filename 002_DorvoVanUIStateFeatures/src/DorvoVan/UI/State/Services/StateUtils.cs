@@ -13,6 +13,8 @@ using Fluxor;
 // ReSharper disable once CheckNamespace
 namespace DorvoVan.UI.State.Services;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 public class StateUtils : IStateUtils
 {
     private IState<PlatformsState> _platformsState;

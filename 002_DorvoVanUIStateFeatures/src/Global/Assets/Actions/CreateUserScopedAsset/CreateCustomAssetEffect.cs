@@ -10,6 +10,8 @@ using Fluxor;
 // ReSharper disable once CheckNamespace
 namespace DorvoVan.UI.State.Features.Global.Assets.Actions.CreateUserScopedAsset;
 
+using Blockchain = DorvoVan.UI.API.Clients.AssetService.Blockchain;
+
 /// <summary>
 /// Sends a new user-scoped asset to the asset service and reports the outcome through the request's
 /// Result, so the caller can await it.

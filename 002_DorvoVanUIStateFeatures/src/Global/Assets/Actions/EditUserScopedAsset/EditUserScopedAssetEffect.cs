@@ -10,6 +10,8 @@ using Fluxor;
 // ReSharper disable once CheckNamespace
 namespace DorvoVan.UI.State.Features.Global.Assets.Actions.EditUserScopedAsset;
 
+using Blockchain = DorvoVan.UI.API.Clients.AssetService.Blockchain;
+
 /// <summary>
 /// Sends an edit of one user-scoped asset to the asset service and reports the outcome through the
 /// request's Result, so the caller can await it.

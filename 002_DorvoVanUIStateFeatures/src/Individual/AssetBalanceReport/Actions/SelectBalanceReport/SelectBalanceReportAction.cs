@@ -6,7 +6,7 @@ namespace DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Actions.Selec
 /// <summary>
 /// Filters and sort direction are optional; null leaves them unspecified for the selected report.
 /// </summary>
-public record SelectBalanceReportAction(string AssetId, Guid? AccountId)
+public record SelectBalanceReportAction(string AssetId, Guid? AccountId = null)
 {
     public TransactionFilters? TransactionFilters { get; init; }
     public SortDirection?      SortDirection      { get; init; }

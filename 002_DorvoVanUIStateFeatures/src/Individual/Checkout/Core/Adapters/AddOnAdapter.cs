@@ -10,8 +10,8 @@ public class AddOnAdapter : IAdapter<Models.AddOn, AddOnModel>
     public Models.AddOn ToLocal(AddOnModel remote)
     {
         // Maps fields one to one; the add-on comes only from billing responses.
-        var localAddOn = new Models.AddOn(id: remote.Id, name: remote.Name, priceInCents: remote.PriceInCents,
-            purchased: remote.Purchased);
+        var localAddOn = new Models.AddOn(Id: remote.Id, Name: remote.Name, PriceInCents: remote.PriceInCents,
+            Purchased: remote.Purchased);
         return localAddOn;
     }
 

@@ -17,7 +17,7 @@ public class LineItemAdapter : IAdapter<LineItem, LineItemModel>
         {
             AmountInCents = remote.Amount,
             Name = remote.Name,
-            LineItemType = remote.LineItemType,
+            LineItemType = (Enums.LineItemType?)remote.LineItemType,
             CurrentTierLimit = remote.CurrentTierLimit
         };
 

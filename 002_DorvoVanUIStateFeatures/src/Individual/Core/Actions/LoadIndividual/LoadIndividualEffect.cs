@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Core.Models;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.Individual.Core.Actions.LoadIndividual;
 

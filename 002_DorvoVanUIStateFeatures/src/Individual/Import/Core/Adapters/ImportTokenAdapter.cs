@@ -32,7 +32,7 @@ public class ImportTokenAdapter : IAdapter<ImportToken, API.Clients.Transactions
             Id = remote.Id,
             PlatformAccountId = remote.PlatformAccountId,
             ImportMethod = _importMethodAdapter.ToLocal(remote.Method),
-            State = remote.State,
+            State = (Messaging.TransactionsService.Enums.ImportState)remote.State,
             Version = remote.Version,
             LocalizedMessage = remote.LocalizedMessage,
             Updated = remote.Updated

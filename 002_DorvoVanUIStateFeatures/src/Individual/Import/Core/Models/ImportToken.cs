@@ -17,7 +17,7 @@ public record ImportToken
 
     public ImportState State { get; init; }
 
-    public Guid? ImportGroupId { get; init; }
+    public Guid? ImportGroupId { get; set; }
 
     public string? LocalizedMessage { get; init; }
 

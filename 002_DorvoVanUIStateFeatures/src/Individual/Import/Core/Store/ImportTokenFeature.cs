@@ -11,7 +11,7 @@ public record ImportTokenState
     /// <summary>
     /// An id listed here may have no entry in ImportTokens; lookups must tolerate that.
     /// </summary>
-    public IImmutableDictionary<Guid, IImmutableSet<Guid>> ImportTokensByAccount { get; init; } = ImmutableDictionary<Guid, IImmutableSet<Guid>>.Empty;
+    public IImmutableDictionary<Guid, IImmutableSet<Guid>> ImportTokensByAccount { get; set; } = ImmutableDictionary<Guid, IImmutableSet<Guid>>.Empty;
     public bool ImportOverviewPopupVisible { get; init; }
     public bool SyncAllInitiated { get; init; }
     public IImmutableStack<ImportGroup> ImportGroups { get; init; } = ImmutableStack<ImportGroup>.Empty;

@@ -19,6 +19,7 @@ using UI.API.Clients.Abstractions;
 using UI.API.Clients.Exceptions;
 
 using User.Core.Store;
+using UserState = User.Core.Store.UserState;
 
 /// <summary>
 /// Records onboarding as finished on the server, then sends the user to the import page.

@@ -11,6 +11,7 @@ using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.Individual.Onboarding.Actions.ResendEmailVerification;
 

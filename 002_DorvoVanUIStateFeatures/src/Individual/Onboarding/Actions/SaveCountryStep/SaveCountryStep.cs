@@ -10,6 +10,8 @@ using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
+using SupportedFiat = DorvoVan.UI.API.Clients.UserService.SupportedFiat;
 
 namespace DorvoVan.UI.State.Features.Individual.Onboarding.Actions.SaveCountryStep;
 

@@ -21,7 +21,7 @@ public class LoadCostBasisTimeSeriesEffect : IApiEffect<LoadCostBasisTimeSeriesR
         Guid individualId = await _individualProvider.GetIndividualId();
         
         IDictionary<string,CostBasisTimeSeriesModel>? response = await _reportServiceClient
-            .GetCostBasisTimeSeriesAsync(individualId, action.TimePeriod);
+            .GetCostBasisTimeSeriesAsync(individualId, (TimeSeriesWindow)action.TimePeriod);
 
         // The response is assumed non-null here; each key is parsed as a number for the X axis, so
         // every key must be a numeric string.

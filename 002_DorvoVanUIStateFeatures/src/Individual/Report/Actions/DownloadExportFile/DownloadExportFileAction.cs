@@ -12,6 +12,8 @@ using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
+using ExportStatusResult = DorvoVan.UI.State.Features.Individual.Report.Models.ExportStatusResult;
+using ExportType = DorvoVan.Common.ExportType;
 
 namespace DorvoVan.UI.State.Features.Individual.Report.Actions.DownloadExportFile;
 
@@ -21,7 +23,7 @@ public record DownloadExportFileAction
     public required ExportStatusResult ExportStatusResult { get; init; }
 }
 
-public record DownloadExportFileActionRequest : Abstractions.IActionResult<bool>
+public record DownloadExportFileActionRequest : DorvoVan.UI.State.Abstractions.IActionResult<bool>
 {
     public Guid ReportId { get; init; }
     public required ExportStatusResult ExportStatusResult { get; init; }

@@ -26,8 +26,8 @@ public class ReviewStateDependencyHandler : IStateDependencyHandler<ReviewState>
     public object CreateLoadStateAction()
     {
         return new LoadReviewTransactionsActionRequest(
-            individualId: _individualState.Value.IndividualId,
-            accounts: _accountsState.Value.Accounts)
+            IndividualId: _individualState.Value.IndividualId,
+            Accounts: _accountsState.Value.Accounts)
         {
             InitialLoad = true
         };

@@ -1,6 +1,7 @@
 using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.State.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Models;
+using CalculationMethod = DorvoVan.UI.State.Features.Individual.Settings.Core.Models.CalculationMethod;
 
 namespace DorvoVan.UI.State.Features.Individual.Settings.Core.Adapters;
 

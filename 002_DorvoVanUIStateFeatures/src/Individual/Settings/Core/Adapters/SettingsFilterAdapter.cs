@@ -13,10 +13,10 @@ public class SettingsFilterAdapter : IAdapter<SettingsFilter, API.Clients.Transa
         // filter" remain distinct.
         var platformIds = remote.PlatformIds == null
             ? null
-            : CastEnumList<SupportedPlatform, Common.SupportedPlatform>(remote.PlatformIds.ToList());
+            : CastEnumList<SupportedPlatform, DorvoVan.Common.SupportedPlatform>(remote.PlatformIds.ToList());
 
         // remove SupportedPlatform.Default
-        platformIds?.Remove(Common.SupportedPlatform.Default);
+        platformIds?.Remove(DorvoVan.Common.SupportedPlatform.Default);
 
         // Return the mapped local object
         var settingsFilter = new SettingsFilter
@@ -33,7 +33,7 @@ public class SettingsFilterAdapter : IAdapter<SettingsFilter, API.Clients.Transa
         {
             PlatformIds = local.PlatformIds == null
                 ? null
-                : CastEnumList<Common.SupportedPlatform, SupportedPlatform>(local.PlatformIds),
+                : CastEnumList<DorvoVan.Common.SupportedPlatform, SupportedPlatform>(local.PlatformIds),
             PlatformAccountIds = local.PlatformAccountIds
         };
 

@@ -4,6 +4,8 @@ using DorvoVan.UI.State.Models;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.CreateTransaction;
 
+using TransactionModel = DorvoVan.UI.API.Clients.TransactionsService.TransactionModel;
+
 /// <summary>
 /// Completes Result with an ActionResult whose message depends on whether the entry is a manual
 /// position or a transaction.

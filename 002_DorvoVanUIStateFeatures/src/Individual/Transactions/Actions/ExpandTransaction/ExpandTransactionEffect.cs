@@ -4,7 +4,6 @@ using System.Collections.Immutable;
 using System.Linq;
 using System.Threading.Tasks;
 using DorvoVan.TransactionModel;
-using DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.State.Features.Individual.Classify.Services.Abstractions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadCapitalGainsBreakdown;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadRecordLabel;
@@ -16,6 +15,8 @@ using DorvoVan.UI.State.Services;
 using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.ExpandTransaction;
+
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 
 /// <summary>
 /// Fans one expand into loads for details, taxability, gains breakdown and, for transfers, address

@@ -10,11 +10,12 @@ using Fluxor;
 using System.Collections.Immutable;
 using System.Net;
 using System.Net.Http;
-using TransactionModel = DorvoVan.UI.API.Clients.ReportService.TransactionModel;
 using AssetValue = DorvoVan.UI.State.Features.Individual.Transactions.Models.AssetValue;
 using AppliedFee = DorvoVan.UI.State.Features.Individual.Transactions.Models.AppliedFee;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadCapitalGainsBreakdown;
+
+using TransactionModel = DorvoVan.UI.API.Clients.ReportService.TransactionModel;
 
 /// <summary>
 /// Fluxor effect that loads one transaction's capital-gains breakdown and always ends in either a

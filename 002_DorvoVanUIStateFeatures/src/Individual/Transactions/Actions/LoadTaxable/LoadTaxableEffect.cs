@@ -9,6 +9,8 @@ using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTaxable;
 
+using TransactionModel = DorvoVan.UI.API.Clients.ReportService.TransactionModel;
+
 /// <summary>
 /// Sends the transaction, converted to its remote model, together with the individual's time zone
 /// and home currency, and dispatches the server's taxable answer.

@@ -9,6 +9,7 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using TransactionPortfolioData = DorvoVan.UI.State.Features.Individual.Transactions.Models.TransactionPortfolioData;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransactionsPortfolioData;
 

@@ -13,8 +13,11 @@ using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Fluxor;
 using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+using SupportedFiat = DorvoVan.UI.API.Clients.ReportService.SupportedFiat;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.UpdateTaxability;
+
+using TransactionModel = DorvoVan.UI.API.Clients.ReportService.TransactionModel;
 
 public record UpdateTaxableRequest(Transaction Transaction, bool Taxable)
     : IActionResult<bool>
@@ -82,7 +85,7 @@ public class UpdateTaxableEffect(
         await _txServiceClient.UpdateTransactionTaxabilityAsync(
             individualId: individualId,
             transactionId: action.Transaction.Id,
-            command: new UpdateTransactionTaxabilityCommand
+            body: new UpdateTransactionTaxabilityCommand
             {
                 IsTaxable = isTaxable
             }

@@ -10,7 +10,7 @@ public class AppliedFeeAdapter : IAdapter<AppliedFee, API.Clients.ReportService.
     {
         // The fee amount is parsed from its string form into a double, so precision beyond a
         // double is lost.
-        return new AppliedFee(assetId: remote.AssetId, amount: remote.Value.ToDouble(), destination: remote.Destination);
+        return new AppliedFee(AssetId: remote.AssetId, Value: remote.Value.ToDouble(), Destination: remote.Destination);
     }
 
     public API.Clients.ReportService.AppliedFee ToRemote(AppliedFee local)

@@ -18,7 +18,7 @@ public class RecordAdapter
         {
             Asset = remote.AssetId,
             Amount = remote.Amount.ConvertFromReportServiceGrpcDecimal(),
-            Tag = remote.Tag,
+            Tag = (UI.Common.Enums.Tag)remote.Tag,
             Tags = remote.Tags.Cast<DorvoVan.UI.Common.Enums.Tag>().ToHashSet(),
             Timestamp = remote.Timestamp.ConvertFromReportServiceGrpcTimestamp(),
             BlockchainRecordId = remote.BlockchainRecordId,
@@ -38,7 +38,7 @@ public class RecordAdapter
         {
             AssetId = local.Asset,
             Amount = local.Amount.ConvertToReportServiceGrpcDecimal(),
-            Tag = local.Tag,
+            Tag = (API.Clients.ReportService.Tag)local.Tag,
             Tags = local.Tags.Cast<API.Clients.ReportService.Tag>().ToList(),
             Timestamp = local.Timestamp.ConvertToReportServiceGrpcTimestamp(),
             BlockchainRecordId = local.BlockchainRecordId,

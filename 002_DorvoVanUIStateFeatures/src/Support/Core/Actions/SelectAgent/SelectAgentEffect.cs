@@ -11,6 +11,8 @@ using System.Threading.Tasks;
 
 namespace DorvoVan.UI.State.Features.Support.Core.Actions.SelectAgent;
 
+using Agent = DorvoVan.UI.API.Clients.UserService.Agent;
+
 /// <summary>
 /// Finds an agent by e-mail and navigates into that account; the state is only told when it fails.
 /// </summary>

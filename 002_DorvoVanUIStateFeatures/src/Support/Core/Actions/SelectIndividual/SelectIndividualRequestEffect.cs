@@ -11,6 +11,8 @@ using System.Threading.Tasks;
 
 namespace DorvoVan.UI.State.Features.Support.Core.Actions.SelectIndividual;
 
+using Individual = DorvoVan.UI.API.Clients.UserService.Individual;
+
 /// <summary>
 /// Finds an individual by e-mail and navigates into that account; the state is only told when it
 /// fails.

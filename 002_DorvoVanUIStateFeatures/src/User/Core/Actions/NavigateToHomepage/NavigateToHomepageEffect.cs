@@ -13,6 +13,7 @@ using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.UserService;
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.Core.Actions.NavigateToHomepage;
 

@@ -5,6 +5,7 @@ using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.Core.Actions.RemoveExternalAuthenticationMethod;
 

@@ -8,6 +8,7 @@ using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Logging;
 using DorvoVan.UI.API.Clients.Abstractions;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.Core.Actions.UpdateUserEmail;
 

@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Abstractions;
 using DorvoVan.UI.State.Features.User.Invitations.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using Invitation = DorvoVan.UI.State.Features.User.Invitations.Models.Invitation;
 
 namespace DorvoVan.UI.State.Features.User.Invitations.Actions.LoadInvitations
 {

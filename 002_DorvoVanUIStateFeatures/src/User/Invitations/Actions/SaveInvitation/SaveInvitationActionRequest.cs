@@ -11,6 +11,7 @@ using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Invitation = DorvoVan.UI.State.Features.User.Invitations.Models.Invitation;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.Invitations.Actions.SaveInvitation;
 

@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
 using Invitation = DorvoVan.UI.State.Features.User.Invitations.Models.Invitation;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.SingleInvitation.Actions.LoadInviteWithToken;
 

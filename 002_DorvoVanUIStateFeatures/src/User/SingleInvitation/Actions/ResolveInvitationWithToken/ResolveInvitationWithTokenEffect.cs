@@ -8,6 +8,7 @@ using DorvoVan.UI.State.Features.User.SingleInvitation.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.User.SingleInvitation.Actions.ResolveInvitationWithToken;
 

@@ -4,6 +4,8 @@ using ChainType = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
 
 namespace DorvoVan.UI.State.Infrastructure.Builders;
 
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 /// <summary>
 /// Builds an OpenSea NFT lookup URI routed through the proxy host. Start with WithBlockchain, then
 /// set the contract and identifier before calling Build.

@@ -13,6 +13,7 @@ using DorvoVan.UI.State.Features.Individual.Import.Core.Enums;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using DorvoVan.UI.State.Services;
 using Fluxor;
+using CredentialToken = DorvoVan.UI.State.Features.Global.Platforms.Models.CredentialToken;
 
 namespace DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.CreateWalletSubAccounts;
 

@@ -1,7 +1,6 @@
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.Base;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Infrastructure.Loading.Attributes;
-using DorvoVan.Numerics.Extensions;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Abstractions;

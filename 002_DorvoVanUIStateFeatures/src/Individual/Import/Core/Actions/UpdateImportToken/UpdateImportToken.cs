@@ -8,6 +8,7 @@ using DorvoVan.UI.State.Features.Individual.Core.Services.IndividualProvider;
 using DorvoVan.UI.State.Features.Global.Platforms.Store;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;
 using Fluxor;
+using ImportState = DorvoVan.Messaging.TransactionsService.Enums.ImportState;
 
 namespace DorvoVan.UI.State.Features.Individual.Import.Core.Actions.UpdateImportToken;
 

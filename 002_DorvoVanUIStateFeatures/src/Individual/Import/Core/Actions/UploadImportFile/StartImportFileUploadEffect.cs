@@ -39,7 +39,7 @@ public class StartImportFileUploadEffect : IApiEffect<UploadImportFileAction>
     {
         var command = new CreateImportTokenCommand
         {
-          ImportMethod = ImportMethod.FileUpload,
+          ImportMethod = ImportMethod.File,
           PlatformAccountId = action.AccountId,
           ImportStartDate = action.ImportStartDate,
         };

@@ -5,6 +5,7 @@ using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using DorvoVan.UI.State.Features.User.Core.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.State.Features.Individual.Onboarding.Voyager.Actions.AcceptVoyagerTerms;
 

@@ -6,6 +6,7 @@ using DorvoVan.UI.State.Features.Individual.Report.Enums;
 using DorvoVan.UI.State.Features.Individual.Report.Models;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using ExportStatus = DorvoVan.UI.State.Features.Individual.Report.Enums.ExportStatus;
 
 namespace DorvoVan.UI.State.Features.Individual.Report.Actions.Load.GetReportExportStatus;
 

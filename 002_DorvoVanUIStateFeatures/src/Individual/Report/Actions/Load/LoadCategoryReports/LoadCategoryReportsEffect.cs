@@ -10,6 +10,7 @@ using DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadReport;
 using Fluxor;
 using System.Collections.Immutable;
 using System.Net.Http;
+using ExportOption = DorvoVan.UI.API.Clients.ReportService.ExportOption;
 
 namespace DorvoVan.UI.State.Features.Individual.Report.Actions.Load.LoadCategoryReports;
 

@@ -5,12 +5,12 @@ namespace DorvoVan.UI.State.Features.Individual.Review.Core.Actions.SetMissingHi
 public record SetMissingHistoricalPriceAction;
 
 /// <summary>
-/// Callers await Result to learn the outcome. Each currency pairs with its price as a string value.
+/// Callers await Result to learn the outcome. Each asset id pairs with its price as a string value.
 /// </summary>
 public record SetMissingHistoricalPriceRequestAction : IActionResult<bool>
 {
     public long TransactionId { get; init; }
-    public ICollection<(string Currency, string Value)> HistoricalPrices { get; init; } = new List<(string Currency, string Value)>();
+    public ICollection<(string assetId, string historicalPrice)> HistoricalPrices { get; init; } = new List<(string assetId, string historicalPrice)>();
     public TaskCompletionSource<bool> Result { get; init; } = new();
 }
 

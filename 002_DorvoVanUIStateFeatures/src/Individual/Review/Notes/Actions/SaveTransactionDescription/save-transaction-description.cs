@@ -13,6 +13,8 @@ using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Tr
 
 namespace DorvoVan.UI.State.Features.Individual.Review.Notes.Actions.SaveTransactionDescription;
 
+using TransactionModel = DorvoVan.UI.API.Clients.TransactionsService.TransactionModel;
+
 /////////////
 /// Effect
 /////////////

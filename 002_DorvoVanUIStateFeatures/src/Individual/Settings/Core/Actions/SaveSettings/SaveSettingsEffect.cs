@@ -16,6 +16,8 @@ using EnumObject = DorvoVan.UI.API.Clients.Abstractions.EnumObject;
 using DorvoVan.UI.State.Extensions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.State.Features.Individual.Settings.Options.Store;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
+using SupportedFiat = DorvoVan.UI.API.Clients.UserService.SupportedFiat;
 
 namespace DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.SaveSettings;
 

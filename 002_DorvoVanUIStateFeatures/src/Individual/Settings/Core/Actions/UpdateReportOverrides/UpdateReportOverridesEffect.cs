@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Features.Individual.Settings.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Settings.Options.Store;
 using DorvoVan.UI.State.Infrastructure.Effects;
 using Fluxor;
+using CalculationMethod = DorvoVan.UI.State.Features.Individual.Settings.Core.Models.CalculationMethod;
 
 namespace DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.UpdateReportOverrides;
 

@@ -7,6 +7,7 @@ using Fluxor;
 using System.Collections.Immutable;
 using API = DorvoVan.UI.API.Clients;
 using TimeZone = DorvoVan.UI.API.Clients.ReportService.TimeZone;
+using CalculationMethod = DorvoVan.UI.State.Features.Individual.Settings.Core.Models.CalculationMethod;
 
 namespace DorvoVan.UI.State.Features.Individual.Settings.Options.Actions.LoadSettingsOptions;
 

@@ -5,8 +5,8 @@ namespace DorvoVan.UI.State.Infrastructure.Loading.Models;
 /// </summary>
 public record Resource<T>
 {
-    public T Value { get; init; }
-    public LoadingValue LoadingValue { get; init; }
+    public T Value { get; set; }
+    public LoadingValue LoadingValue { get; set; }
     public bool Deleting { get; init; }
     public bool Saving { get; init; }
 

@@ -11,6 +11,7 @@ using System.Net.Http.Json;
 
 namespace DorvoVan.UI.State.Infrastructure.Services.WalletActivity
 {
+    using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
     /// <summary>
     /// Service for fetching wallet activity data.
     /// </summary>
