@@ -2,7 +2,6 @@ namespace DorvoVan.UI.Blazor.Client.Web.Common.Components;
 
 using System.Reflection;
 using Fluxor.Blazor.Web.Components;
-using UI.API.Models.Abstractions.Oneof;
 using UI.State.Infrastructure.Loading.Abstractions;
 
 /// <summary>

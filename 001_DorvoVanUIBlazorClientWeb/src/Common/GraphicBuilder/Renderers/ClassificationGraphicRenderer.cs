@@ -1,4 +1,4 @@
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using Microsoft.AspNetCore.Components.Rendering;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Common.GraphicBuilder.Renderers;

@@ -9,9 +9,8 @@ using DorvoVan.UI.Infrastructure.Configuration.Abstractions;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.Common.Interactions;
 using DorvoVan.UI.Blazor.Components.Common.Buttons;
-using DorvoVan.UI.Blazor.Components.Common.Profile.Avatar;
+using DorvoVan.UI.Blazor.Components.Common.Profile;
 using DorvoVan.UI.State.Features.Agent.Core.Actions;
-using DorvoVan.UI.Blazor.Extensions;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Admin;
 

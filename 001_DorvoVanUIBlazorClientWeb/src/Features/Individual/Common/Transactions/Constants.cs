@@ -1,7 +1,7 @@
 using System.Collections.Immutable;
 using DorvoVan.Blockchain.Protocols;
 using DorvoVan.Messaging.ReportService;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Common.Extensions;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions;

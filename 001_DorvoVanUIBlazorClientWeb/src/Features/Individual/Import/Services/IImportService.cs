@@ -3,7 +3,6 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Services;
 using System.Collections.Immutable;
 using UI.State.Features.Individual.Accounts.Core.Models;
 using UI.State.Features.Global.Platforms.Models;
-using UI.API.Models.Responses.Orchestration.Exchanges;
 using UI.State.Features.Individual.Import.Core.Enums;
 
 /// <summary>

@@ -44,7 +44,7 @@ public partial class TroubleshootingSection : StatefulComponent
     public required Func<long, Task> HandleScrollToTransaction { get; set; }
 
     [Parameter]
-    public Enums.AnimationDuration AnimationDuration { get; set; } = Enums.AnimationDuration.ThreeHundred;
+    public AnimationDuration AnimationDuration { get; set; } = AnimationDuration.ThreeHundred;
 
     private readonly NegativeBalanceWarning _negativeBalanceWarning = new();
 

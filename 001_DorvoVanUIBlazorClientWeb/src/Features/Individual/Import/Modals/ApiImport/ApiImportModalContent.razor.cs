@@ -1,5 +1,5 @@
 using System.Collections.Immutable;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using static DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.ImportModalSettings;
 using DorvoVan.UI.Infrastructure.Configuration.Abstractions;

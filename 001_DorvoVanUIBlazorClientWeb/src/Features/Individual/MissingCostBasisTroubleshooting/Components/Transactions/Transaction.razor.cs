@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 using DorvoVan.UI.Blazor.Components.Common;

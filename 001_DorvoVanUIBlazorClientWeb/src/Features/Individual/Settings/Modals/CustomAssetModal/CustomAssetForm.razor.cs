@@ -26,6 +26,9 @@ using System.Linq.Expressions;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.CustomAssetModal;
 
+// Inside the namespace, so it wins over the DorvoVan.Blockchain namespace.
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 public class CustomAssetForm : StatefulComponent
 {
     [Inject] public required IDispatcher Dispatcher { get; set; }

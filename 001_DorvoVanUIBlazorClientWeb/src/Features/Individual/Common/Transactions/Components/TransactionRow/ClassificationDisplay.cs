@@ -2,7 +2,7 @@ using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 

@@ -1,6 +1,6 @@
 using System.Linq;
 using DorvoVan.TransactionModel;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Common.Enums;

@@ -1,5 +1,5 @@
 using System.Collections.Immutable;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Enums;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal;

@@ -1,6 +1,6 @@
 using DorvoVan.Numerics;
 using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
-using DorvoVan.TransactionModel.Classifications;
+using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Services.Window;
 using DorvoVan.UI.Common.Models;

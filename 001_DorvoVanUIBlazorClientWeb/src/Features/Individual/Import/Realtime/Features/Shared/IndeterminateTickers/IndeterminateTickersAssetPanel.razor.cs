@@ -15,6 +15,9 @@ using Microsoft.AspNetCore.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Features.Shared.IndeterminateTickers;
 
+// Inside the namespace, so it wins over the DorvoVan.Blockchain namespace.
+using Blockchain = DorvoVan.UI.State.Features.Global.Assets.Enums.Blockchain;
+
 public partial class IndeterminateTickersAssetPanel : ComponentBase
 {
     /// <summary>
