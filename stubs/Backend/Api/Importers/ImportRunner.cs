@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using DorvoVan.Messaging.TransactionsService.Events;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Realtime;
@@ -11,8 +12,10 @@ namespace DorvoVan.Stubs.Backend.Api.Importers;
 /// <summary>
 /// Runs an import for an import token the way the importers report it: the token goes to
 /// Importing, the transactions are stored under a new import detail (the import history entry),
-/// and the token ends Success; a file that cannot be read ends it Failed with the reason. Each
-/// change is sent as an ImportTokenUpdated event.
+/// and the token ends Success; a file that cannot be read ends it Failed with the reason. Where
+/// the importer has a question first (a duplicate file), the token waits in AwaitingResponse with
+/// an import feature until the client answers it. Each change is sent as an ImportTokenUpdated
+/// event.
 /// </summary>
 public static class ImportRunner
 {
@@ -20,56 +23,107 @@ public static class ImportRunner
     public static readonly ImportState[] EndStates =
         [ImportState.Abandoned, ImportState.Cancelled, ImportState.Failed, ImportState.Success, ImportState.NotChanged];
 
+    /// <summary>Imports waiting for the client's answer to a feature, by import token id.</summary>
+    private static readonly ConcurrentDictionary<Guid, Action> Waiting = new();
+
     /// <summary>
     /// Checks the token, answers 202 and runs the import after the answer; read gives the
     /// transactions to store (ids from the store), or throws FormatException with the reason the
-    /// import failed.
+    /// import failed. With a question (an import feature), the token first waits in
+    /// AwaitingResponse until the client answers it.
     /// </summary>
     public static IResult Start(TransactionStore store, RealtimeEvents events, HttpContext context, Guid individualId, Guid importTokenId,
-        Func<Func<long>, string, List<Transaction>> read)
+        Func<Func<long>, string, List<Transaction>> read, ImportFeature? question = null)
     {
         var ledger = store.Get(individualId);
-        ImportToken token;
-        int importingVersion;
+        var userId = UserOf(context, individualId);
         lock (ledger.Lock)
         {
-            if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId) is not { } found)
+            if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId) is not { } token)
                 return NotFound("The import token");
-            if (EndStates.Contains(found.State) || found.State == ImportState.Importing)
+            if (EndStates.Contains(token.State) || token.State is ImportState.Importing or ImportState.AwaitingResponse)
                 return Error(StatusCodes.Status409Conflict, "This import has already run.");
-            token = found;
-            importingVersion = Change(token, ImportState.Importing, null);
-        }
 
-        var userId = UserOf(context, individualId);
-        Later.Run(async () =>
-        {
-            await Notify(events, userId, token, ImportState.Importing, importingVersion, null);
-            ImportState end;
-            string? message = null;
-            int version;
-            lock (ledger.Lock)
+            void Resume()
             {
-                if (token.State != ImportState.Importing)
-                    return; // Ended meanwhile (cancelled).
-                var detailId = Guid.NewGuid();
-                try
-                {
-                    var transactions = read(store.NextTransactionId, detailId.ToString());
-                    Store(ledger, token, detailId, transactions);
-                    end = ImportState.Success;
-                }
-                catch (FormatException e)
-                {
-                    end = ImportState.Failed;
-                    message = e.Message;
-                }
-                version = Change(token, end, message);
+                var version = Change(token, ImportState.Importing, null);
+                Later.Run(() => Run(store, ledger, events, userId, token, version, read));
             }
-            await Notify(events, userId, token, end, version, message);
-        });
 
+            if (question == null)
+                Resume();
+            else
+            {
+                question.ImportTokenId = token.Id;
+                (token.Features ??= []).Add(question);
+                Waiting[token.Id] = Resume;
+                var version = Change(token, ImportState.AwaitingResponse, null);
+                Later.Run(() => Notify(events, userId, token, ImportState.AwaitingResponse, version, null));
+            }
+        }
         return Results.StatusCode(StatusCodes.Status202Accepted);
+    }
+
+    /// <summary>
+    /// Goes on with an import once every feature of its token is answered; call under the
+    /// ledger's lock. An answer of {"Continue": false} cancels the import.
+    /// </summary>
+    public static void FeatureAnswered(ImportToken token, RealtimeEvents events, Guid? userId)
+    {
+        if (token.State != ImportState.AwaitingResponse || token.Features?.Any(f => !f.IsComplete) == true
+            || !Waiting.TryRemove(token.Id, out var resume))
+            return;
+        if (token.Features?.Any(f => DeclinesToContinue(f.ResultPayload)) == true)
+        {
+            var version = Change(token, ImportState.Cancelled, null);
+            Later.Run(() => Notify(events, userId, token, ImportState.Cancelled, version, null), delayMs: 0);
+            return;
+        }
+        resume();
+    }
+
+    private static bool DeclinesToContinue(string? payload)
+    {
+        try
+        {
+            return payload != null && System.Text.Json.JsonDocument.Parse(payload).RootElement is { ValueKind: System.Text.Json.JsonValueKind.Object } root
+                   && root.TryGetProperty("Continue", out var answer) && answer.ValueKind == System.Text.Json.JsonValueKind.False;
+        }
+        catch (System.Text.Json.JsonException)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>Forgets a waiting import that was ended.</summary>
+    public static void Ended(ImportToken token) => Waiting.TryRemove(token.Id, out _);
+
+    private static async Task Run(TransactionStore store, IndividualLedger ledger, RealtimeEvents events, Guid? userId, ImportToken token,
+        int importingVersion, Func<Func<long>, string, List<Transaction>> read)
+    {
+        await Notify(events, userId, token, ImportState.Importing, importingVersion, null);
+        ImportState end;
+        string? message = null;
+        int version;
+        lock (ledger.Lock)
+        {
+            if (token.State != ImportState.Importing)
+                return; // Ended meanwhile (cancelled).
+            var detailId = Guid.NewGuid();
+            try
+            {
+                var transactions = read(store.NextTransactionId, detailId.ToString());
+                Store(ledger, token, detailId, transactions);
+                end = ImportState.Success;
+            }
+            catch (FormatException e)
+            {
+                end = ImportState.Failed;
+                message = e.Message;
+            }
+            version = Change(token, end, message);
+        }
+        await Notify(events, userId, token, end, version, message);
     }
 
     /// <summary>Stores the transactions of an import and its history entry with the counts.</summary>

@@ -184,6 +184,7 @@ public class AccountsEndpoints : IApiStandIn
                 token = found;
                 var state = reason == EndImportReason.Error ? ImportState.Failed : ImportState.Cancelled;
                 version = ImportRunner.Change(token, state, reason == EndImportReason.Error ? "The import was stopped after an error." : null);
+                ImportRunner.Ended(token);
             }
             var userId = UserOf(context, individualId);
             Later.Run(() => ImportRunner.Notify(events, userId, token, token.State, version, token.LocalizedMessage), delayMs: 0);
@@ -200,18 +201,22 @@ public class AccountsEndpoints : IApiStandIn
         });
 
         individual.MapPatch("/import-tokens/{importTokenId:guid}/features/{importFeatureId:guid}", async (Guid individualId, Guid importTokenId,
-            Guid importFeatureId, HttpRequest request) =>
+            Guid importFeatureId, HttpRequest request, HttpContext context, RealtimeEvents events) =>
         {
             var command = await ReadAsync<UpdateImportFeatureCommand>(request);
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
             {
-                if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId)?.Features?.FirstOrDefault(f => f.Id == importFeatureId) is not { } feature)
+                if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId) is not { } token
+                    || token.Features?.FirstOrDefault(f => f.Id == importFeatureId) is not { } feature)
                     return NotFound("The import feature");
+                if (command.ImportTokenVersion != token.Version)
+                    return Error(StatusCodes.Status409Conflict, "The import token has changed since it was read.");
                 feature.ResultPayload = command.Payload;
                 feature.IsComplete = true;
                 feature.Version++;
                 feature.Updated = DateTimeOffset.UtcNow;
+                ImportRunner.FeatureAnswered(token, events, UserOf(context, individualId));
                 return Json(feature);
             }
         });
