@@ -51,7 +51,7 @@ public class ErrorHandler : ITokenUpdatedHandler
         _adapter = adapter;
     }
 
-    public ImportState State => ImportState.ImportError;
+    public DorvoVan.Messaging.TransactionsService.Enums.ImportState State => DorvoVan.Messaging.TransactionsService.Enums.ImportState.ImportError;
 
     /// <summary>
     /// Not run while the user is on the onboarding route.
