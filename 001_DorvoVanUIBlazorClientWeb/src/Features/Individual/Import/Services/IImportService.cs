@@ -1,3 +1,6 @@
+using DorvoVan.UI.State.Features.Global.Platforms.Models;
+using DorvoVan.UI.State.Features.Individual.Accounts.Core.Models;
+using DorvoVan.UI.State.Features.Individual.Import.Core.Enums;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Services;
 
 using System.Collections.Immutable;

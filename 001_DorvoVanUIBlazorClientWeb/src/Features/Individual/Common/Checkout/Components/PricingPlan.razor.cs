@@ -1,4 +1,11 @@
 using Fluxor;
+using DorvoVan.UI.Blazor.Client.Web.Common.Components;
+using DorvoVan.UI.Blazor.Components.Abstractions;
+using DorvoVan.UI.State.Features.Individual.Checkout.Core.Models;
+using DorvoVan.UI.State.Features.Individual.Checkout.Core.Store;
+using DorvoVan.UI.State.Features.Individual.Core.Store;
+using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
+using DorvoVan.UI.State.Infrastructure.Loading.Models;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Components;
 
 public partial class PricingPlan : StatefulComponent, IDisabled

@@ -1,4 +1,10 @@
 using Fluxor;
+using DorvoVan.UI.Blazor.Client.Web.Common.Components;
+using DorvoVan.UI.Blazor.Components.Enums;
+using DorvoVan.UI.Blazor.Components.Services.Window;
+using DorvoVan.UI.Common.Enums;
+using DorvoVan.UI.State.Features.Individual.Checkout.Core.Models;
+using DorvoVan.UI.State.Features.Individual.Checkout.Core.Store;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Components;
 
 public partial class PricingPlanSection : StatefulComponent

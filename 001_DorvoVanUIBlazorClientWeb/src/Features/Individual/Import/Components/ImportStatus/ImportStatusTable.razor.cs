@@ -1,6 +1,7 @@
 using Fluxor;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;
+using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.ImportStatus;
 
