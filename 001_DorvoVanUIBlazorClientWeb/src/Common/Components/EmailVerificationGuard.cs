@@ -4,6 +4,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.Infrastructure.Security.Abstractions;
 using Microsoft.AspNetCore.Components;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Common.Components;
 

@@ -8,6 +8,7 @@ using DorvoVan.UI.State.Features.Global.Assets.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
+using Asset = DorvoVan.UI.State.Features.Global.Assets.Models.Asset;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components;
 

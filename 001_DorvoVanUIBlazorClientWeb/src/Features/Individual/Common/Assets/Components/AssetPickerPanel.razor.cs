@@ -12,7 +12,6 @@ using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.Common.Services.JSRuntime;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.Blazor.Client.Web.Common.Transactions;
-using DorvoVan.Messaging.ReportService.Enums;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Assets.Enums;

@@ -1,5 +1,4 @@
 using System.Collections.Immutable;
-using DorvoVan.Messaging.ReportService.ReportV1;
 using DorvoVan.UI.API.Clients;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Models;

@@ -1,4 +1,3 @@
-using DorvoVan.Common.Resources;
 using DorvoVan.Numerics;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Common.Alert;

@@ -3,7 +3,6 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Extensions;
 using Microsoft.AspNetCore.Components;
 using DorvoVan.UI.State.Features.Global.Platforms.Models;
-using DorvoVan.UI.State.Infrastructure.Loading.StateLoader;
 using DorvoVan.UI.State.Features.Individual.Onboarding.Models;
 using DorvoVan.UI.State.Features.Individual.Onboarding.CoinStats.Store;
 using DorvoVan.UI.State.Features.Global.Platforms.Store;

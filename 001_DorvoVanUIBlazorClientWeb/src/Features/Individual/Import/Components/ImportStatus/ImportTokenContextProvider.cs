@@ -1,3 +1,4 @@
+using Fluxor;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;

@@ -19,7 +19,6 @@ using System.Collections.Immutable;
 using System.Globalization;
 using System.Linq;
 using DorvoVan.Numerics;
-using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.MissingCostBasisTroubleshooting.Components.Transactions;
 

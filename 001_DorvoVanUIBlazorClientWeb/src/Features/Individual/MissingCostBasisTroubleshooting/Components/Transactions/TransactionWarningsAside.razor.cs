@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.Numerics;
-using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
 using DorvoVan.TransactionModel;
 using TransactionRecord = DorvoVan.UI.State.Features.Individual.Transactions.Models.TransactionRecord;
 

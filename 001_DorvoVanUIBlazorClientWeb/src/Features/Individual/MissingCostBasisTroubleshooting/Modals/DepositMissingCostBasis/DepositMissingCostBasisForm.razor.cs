@@ -1,5 +1,4 @@
 using DorvoVan.Numerics;
-using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Components.MissingCostBasis;
 using DorvoVan.UI.State.Features.Global.Assets.Models;

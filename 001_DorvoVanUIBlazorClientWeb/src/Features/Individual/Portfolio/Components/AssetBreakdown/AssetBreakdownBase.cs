@@ -6,6 +6,7 @@ using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Microsoft.AspNetCore.Components;
+using AssetHoldingsEntry = DorvoVan.UI.State.Features.Individual.Portfolio.Models.AssetHoldingsEntry;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
 

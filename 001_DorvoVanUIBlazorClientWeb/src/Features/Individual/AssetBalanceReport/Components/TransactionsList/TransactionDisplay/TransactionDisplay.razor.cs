@@ -1,7 +1,6 @@
 using System.Collections.Immutable;
 using System.Globalization;
 using DorvoVan.Numerics;
-using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 using DorvoVan.UI.Blazor.Components.Common.Badge;

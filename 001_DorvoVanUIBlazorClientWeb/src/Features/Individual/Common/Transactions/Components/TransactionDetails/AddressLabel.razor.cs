@@ -24,6 +24,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.State.Services;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionDetails;
 

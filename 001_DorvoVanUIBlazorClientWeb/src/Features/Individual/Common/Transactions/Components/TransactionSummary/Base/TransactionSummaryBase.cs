@@ -1,5 +1,4 @@
 using DorvoVan.Numerics;
-using DorvoVan.Numerics.Npgsql.EntityFrameworkCore.Query.Enumeration;
 using static DorvoVan.TransactionModel.Classifications;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Services.Window;

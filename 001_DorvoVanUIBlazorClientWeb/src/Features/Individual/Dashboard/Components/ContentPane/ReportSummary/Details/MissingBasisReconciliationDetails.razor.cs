@@ -19,6 +19,7 @@ using DorvoVan.UI.Common.Enums;
 using AssetsFilter = DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.ContentPane.ReportSummary.Details.Filters.AssetsFilter;
 using GroupByFilter = DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.ContentPane.ReportSummary.Details.Filters.GroupByFilter;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
+using CapitalGain = DorvoVan.UI.API.Clients.ReportService.CapitalGain;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Components.ContentPane.ReportSummary.Details;
 

@@ -11,6 +11,7 @@ using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Components.Abstractions;
 using DorvoVan.UI.Blazor.Components.Common.PlacementReferenceRoot;
 using DorvoVan.UI.Blazor.Components.Common.Table;
+using static DorvoVan.UI.Blazor.Components.Common.Table.TableHeaderCell;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Blazor.Components.Helpers;
 using DorvoVan.UI.Blazor.Components.Services.Window;

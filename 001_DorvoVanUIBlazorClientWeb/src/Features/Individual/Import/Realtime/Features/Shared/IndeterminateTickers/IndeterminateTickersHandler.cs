@@ -7,6 +7,7 @@ using DorvoVan.UI.Blazor.Components.Services.Modal.Configuration;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Enums;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Store;
 using Fluxor;
+using ImportFeature = DorvoVan.UI.API.Clients.TransactionsService.ImportFeature;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Features.Shared.IndeterminateTickers;
 
