@@ -1,14 +1,16 @@
 using System.Text.Json;
 using DorvoVan.Messaging.TransactionsService.Features.Import.File.DuplicateFile;
 using DorvoVan.TransactionModel;
+using DorvoVan.UI.API.Clients.ApiImporterService;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
+using ErrorModel = DorvoVan.UI.API.Clients.TransactionsService.ErrorModel;
 
 namespace DorvoVan.UI.Tests.Backend;
 
-/// <summary>The transactions and file importer stand-ins as the 005 clients meet them.</summary>
+/// <summary>The transactions and importer stand-ins as the 005 clients meet them.</summary>
 public class TransactionsBackendTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     private static readonly string[] Rows =
@@ -48,6 +50,28 @@ public class TransactionsBackendTests(BackendFactory backend) : IClassFixture<Ba
     }
 
     [Fact]
+    public async Task Search_filters_sorts_and_pages_as_the_transactions_page_asks()
+    {
+        var user = await backend.SignInAsync();
+        var individualId = user.IndividualId!.Value;
+        var client = new TransactionsServiceClient(user.Http);
+        await user.ImportCsvAsync([.. Rows, "2024-08-01T00:00:00Z,buy,BTC,0.1,50000,,Second purchase", "2024-09-01T00:00:00Z,buy,ETH,1,2000,,ETH purchase"]);
+
+        var query = new SearchTransactionsQuery
+        {
+            AssetIds = ["BTC"],
+            Classifications = [Classifications.FiatBuy.Value, Classifications.FiatSell.Value],
+            StartingAtMs = new DateTimeOffset(2024, 2, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds(),
+            SortOrder = SortOrder.Descending,
+            PageSize = 1, PageStart = 2, PageEnd = 2,
+        };
+        var page = await client.SearchTransactionsAsync(individualId, query);
+
+        Assert.Equal(2, page.TotalCount);
+        Assert.Equal("Took profit", Assert.Single(page.TransactionsList).Transaction.Description);
+    }
+
+    [Fact]
     public async Task Same_file_again_waits_for_the_duplicate_answer_and_continues_once_confirmed()
     {
         var user = await backend.SignInAsync();
@@ -81,6 +105,32 @@ public class TransactionsBackendTests(BackendFactory backend) : IClassFixture<Ba
         Assert.Equal(ImportState.Failed, token.State);
         Assert.Contains("Line 3", token.LocalizedMessage);
         Assert.Equal(0, (await SearchAsync(new TransactionsServiceClient(user.Http), user.IndividualId!.Value)).TotalCount);
+    }
+
+    [Fact]
+    public async Task Api_keys_authenticate_the_account_and_an_api_import_runs_to_success()
+    {
+        var user = await backend.SignInAsync();
+        var individualId = user.IndividualId!.Value;
+        var client = new TransactionsServiceClient(user.Http);
+        var importer = new ApiImporterServiceClient(user.Http);
+        var account = await client.CreateAccountAsync(individualId, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        Assert.False(await importer.GetAuthStatusAsync(individualId, account.Id));
+
+        await client.CreateCredentialTokensAsync(individualId, account.Id, new CreateCredentialTokensCommand
+        {
+            ImportMethod = ImportMethod.Api,
+            CredentialTokens = [new CredentialToken { Key = "api-key", Value = "k" }, new CredentialToken { Key = "api-secret", Value = "s" }],
+        });
+        Assert.True(await importer.GetAuthStatusAsync(individualId, account.Id));
+
+        var token = await client.CreateImportTokenAsync(individualId, new CreateImportTokenCommand { PlatformAccountId = account.Id, ImportMethod = ImportMethod.Api });
+        await importer.ImportAsync(individualId, token.Id, new InitializeImportCommand());
+
+        Assert.Equal(ImportState.Success, (await Imports.WaitAsync(client, individualId, token.Id)).State);
+        var listed = Assert.Single(await client.GetAccountsAsync(individualId));
+        Assert.Equal((token.Id, ImportState.Success), (listed.LastImportToken.Id, listed.LastImportToken.State));
+        Assert.Equal(["api-key", "api-secret"], listed.AccountCredentials.Select(c => c.Key).Order());
     }
 
     [Fact]
