@@ -95,8 +95,9 @@ public class ApiImporterEndpoints : IApiStandIn
             {
                 if (ledger.Account(state.PlatformAccountId) is not { } account)
                     return NotFound("The account");
-                account.Credentials.RemoveAll(c => c.Key == "oauth_code");
-                account.Credentials.Add(new CredentialToken { Key = "oauth_code", Value = command.Code });
+                // The code stands for the access token the platform would give for it.
+                account.Credentials.RemoveAll(c => c.Key == "oauth-access-token");
+                account.Credentials.Add(new CredentialToken { Key = "oauth-access-token", Value = command.Code });
             }
             return Json(state, StatusCodes.Status201Created);
         });

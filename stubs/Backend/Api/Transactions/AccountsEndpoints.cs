@@ -323,16 +323,19 @@ public class AccountsEndpoints : IApiStandIn
             .Select(t => new MetaMaskPortfolioSyncResult
             {
                 Status = MetaMaskPortfolioSyncStatus.Syncing,
-                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault()?.Value,
+                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault(c => c.Key == BlockchainAddressKey)?.Value,
                 PlatformId = ledger.Account(t.PlatformAccountId)?.Dto.PlatformId,
                 PlatformAccountId = t.PlatformAccountId,
                 ImportTokenId = t.Id,
             }).ToList()));
     }
 
-    /// <summary>The accounts holding a credential (a wallet address) equal to the address.</summary>
+    /// <summary>The credential key of a wallet's address, as the client names it.</summary>
+    public const string BlockchainAddressKey = "blockchain-address";
+
+    /// <summary>The wallet accounts with this address.</summary>
     public static IEnumerable<StoredAccount> WalletAccounts(IndividualLedger ledger, string address) =>
-        ledger.Accounts.Where(a => a.Credentials.Any(c => string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
+        ledger.Accounts.Where(a => a.Credentials.Any(c => c.Key == BlockchainAddressKey && string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
 
     private static StoredAccount AddAccount(IndividualLedger ledger, int platformId, Guid? parentAccountId)
     {

@@ -32,7 +32,7 @@ public static class StandInHttp
 
     /// <summary>
     /// The signed-in user may work on the individual in the URL: it is the individual the sign-in
-    /// operates, or the user is support staff or an admin.
+    /// operates, a client the agent was given access to, or the user is support staff or an admin.
     /// </summary>
     public static bool MayAccess(HttpContext context, Guid individualId)
     {
@@ -40,7 +40,8 @@ public static class StandInHttp
             return true;
         var store = context.RequestServices.GetRequiredService<AccountStore>();
         var role = context.User.GetSignedInUserId() is { } id ? store.Get(id)?.Role : null;
-        return role is "support" or "admin";
+        return role is "support" or "admin"
+               || (context.User.GetAgentId() is { } agentId && store.AgentHasAccess(agentId, individualId));
     }
 
     /// <summary>The user the individual belongs to, whom realtime events are sent to.</summary>
