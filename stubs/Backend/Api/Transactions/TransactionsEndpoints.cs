@@ -458,9 +458,10 @@ public class TransactionsEndpoints : IApiStandIn
             }
         });
 
-        individual.MapGet("/balances/summary", (Guid individualId, string assetId, Guid? platformAccountId) => Read(store, individualId, ledger =>
+        // Without an asset, over all assets.
+        individual.MapGet("/balances/summary", (Guid individualId, string? assetId, Guid? platformAccountId) => Read(store, individualId, ledger =>
         {
-            var entries = ledger.Transactions.Where(t => !t.Ignored).SelectMany(t => t.Entries).Where(e => e.AssetId == assetId).ToList();
+            var entries = ledger.Transactions.Where(t => !t.Ignored).SelectMany(t => t.Entries).Where(e => assetId == null || e.AssetId == assetId).ToList();
             return new AssetBalanceSummary
             {
                 GlobalBalance = Ledger.Format(entries.Sum(e => e.Amount)),
@@ -468,7 +469,7 @@ public class TransactionsEndpoints : IApiStandIn
             };
         }));
 
-        individual.MapGet("/balances/warnings", (Guid individualId, string assetId, Guid? platformAccountId) => Read(store, individualId, ledger =>
+        individual.MapGet("/balances/warnings", (Guid individualId, string? assetId, Guid? platformAccountId) => Read(store, individualId, ledger =>
         {
             var negative = LedgerQueries.NegativeBalanceTransactions(ledger, assetId, platformAccountId);
             var first = ledger.Ordered.FirstOrDefault(t => negative.Contains(t.Id));
