@@ -137,7 +137,7 @@ public class AccountsEndpoints : IApiStandIn
             {
                 if (ledger.Account(command.PlatformAccountId) is not { } account)
                     return NotFound("The account");
-                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State == ImportState.Importing))
+                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State is ImportState.Importing or ImportState.AwaitingResponse))
                     return Error(StatusCodes.Status409Conflict, "An import is already running for this account.");
                 token = new ImportToken
                 {
