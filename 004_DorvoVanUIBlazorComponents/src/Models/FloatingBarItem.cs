@@ -35,6 +35,7 @@ public class FloatingBarItem : IDisposable
   {
     // Waits 50 ms before Showing starts, so the item can first render in the Waiting stage.
     Timer = new Timer(50);
+    Timer.AutoReset = false;
     Timer.Elapsed += GoToNextStage;
     Timer.Start();
   }
@@ -53,6 +54,7 @@ public class FloatingBarItem : IDisposable
     // from any earlier stage.
     Stage = FloatingItemStage.Visible;
     Timer = new Timer(20);
+    Timer.AutoReset = false;
     Timer.Elapsed += GoToNextStage;
     Timer.Start();
     
@@ -100,6 +102,7 @@ public class FloatingBarItem : IDisposable
         return;
     }
     
+    Timer.AutoReset = false;
     Timer.Elapsed += GoToNextStage;
     Timer.Start();
     Updated?.Invoke();
