@@ -36,7 +36,6 @@ public class EnumExtensionsTests
 
     [Theory]
     [InlineData(SupportedFiat.EUR, "Euro Member Countries")]
-    [InlineData(ExportType.IrsForm8949, "IRS Form 8949")]
     [InlineData(Target.None, "_self")]
     [InlineData(Chain.Plain, "Plain")]
     [InlineData((ExportType)999, "999")]

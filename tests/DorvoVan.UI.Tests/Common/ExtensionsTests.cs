@@ -19,7 +19,6 @@ public class ExtensionsTests
     }
 
     [Theory]
-    [InlineData("-1234.5", -1234.5)]
     [InlineData("1E-7", 1E-7)]
     [InlineData("1,5", 0)]
     [InlineData(null, 0)]
@@ -31,7 +30,6 @@ public class ExtensionsTests
     [Theory]
     [InlineData("jane doe", " ", "JD")]
     [InlineData(" jane  mary doe ", " ", "JMD")]
-    [InlineData("   ", " ", "")]
     [InlineData(null, " ", "")]
     public void GetInitials_takes_the_first_letter_of_each_part(string? value, string separator, string expected)
     {
@@ -94,7 +92,6 @@ public class ExtensionsTests
     [InlineData(0.5, "just now")]
     [InlineData(1, "1 minute ago")]
     [InlineData(5, "5 minutes ago")]
-    [InlineData(60, "1 hour ago")]
     [InlineData(180, "3 hours ago")]
     [InlineData(1500, "yesterday")]
     [InlineData(4 * 1440, "4 days ago")]

@@ -27,7 +27,7 @@ public class SnackbarServiceTests
         Assert.True(condition());
     }
 
-    private static string?[] Messages(ISnackbarService service) => service.ReadableItems.Select(i => i.Message).ToArray();
+    private static string[] Messages(ISnackbarService service) => service.ReadableItems.Select(i => i.Message!).ToArray();
 
     [Fact]
     public async Task Oldest_notification_gives_way_when_more_than_max_visible_arrive()

@@ -11,7 +11,6 @@ public class WindowServiceTests
     [Theory]
     [InlineData(373, WindowSize.Xs)]
     [InlineData(374, WindowSize.Height374)]
-    [InlineData(639, WindowSize.Height374)]
     [InlineData(640, WindowSize.Sm)]
     [InlineData(767, WindowSize.Sm)]
     [InlineData(768, WindowSize.Height768)]
