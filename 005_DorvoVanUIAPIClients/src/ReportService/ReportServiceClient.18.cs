@@ -88,6 +88,9 @@ namespace DorvoVan.UI.API.Clients.ReportService
 
         [System.Runtime.Serialization.EnumMember(Value = "Year")]
         Year = 4,
+
+        [System.Runtime.Serialization.EnumMember(Value = "All")]
+        All = 5,
     }
 
     /// <summary>
