@@ -143,6 +143,6 @@ public abstract class AccountPickerBase<T> : StatefulComponent
         var credentials = account.Value;
 
         // Takes the first token whose key is the Address key; null when there is none.
-        return credentials?.CredentialTokens.FirstOrDefault(token => token.Key == CredentialTokenKeys.Address.ToDescriptionString())?.Value;
+        return credentials?.CredentialTokens.FirstOrDefault(token => token.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString())?.Value;
     }
 }

@@ -153,7 +153,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate
             // copy throws.
             await JsRuntime.CopyToClipboard(referralLink);
             SnackbarService.Add("Referral link copied", DisplayType.Success, true, false);
-            Analytics.Track(new AffiliateLinkCopiedEvent { Source = AffiliateLinkSource.AffiliateModal });
+            Analytics.Track(new AffiliateLinkCopiedEvent { Source = AffiliateLinkSource.TextCopy });
         }
 
         protected override void OnInitialized()

@@ -82,7 +82,7 @@ public class SocialButtons : ComponentBase
         {
             Analytics.Track(new AffiliateLinkCopiedEvent
             {
-                Source = AffiliateLinkSource.Other
+                Source = AffiliateLinkSource.ShareBrowserApi
             });
         }
     }

@@ -117,7 +117,7 @@ public class ImportService(IDispatcher dispatcher, IModalService modalService, I
 
         if (authorized)
         {
-            if (type == ImportMethodType.Api)
+            if (type == ImportMethodType.API)
             {
                 _importUtils.StartApiImport(accountId, default);
                 return;
@@ -283,7 +283,7 @@ public class ImportService(IDispatcher dispatcher, IModalService modalService, I
                 // changes which flow opens.
                 switch (platform.AutomaticImportMethodTypes.FirstOrDefault())
                 {
-                    case ImportMethodType.Api:
+                    case ImportMethodType.API:
                         await OpenApiImportModal(platform, accountId);
                         break;
                     case ImportMethodType.Partner:
@@ -318,7 +318,7 @@ public class ImportService(IDispatcher dispatcher, IModalService modalService, I
             case PlatformType.Exchange:
                 switch (platform.AutomaticImportMethodTypes.FirstOrDefault())
                 {
-                    case ImportMethodType.Api:
+                    case ImportMethodType.API:
                         _importUtils.StartApiImport(accountId, default);
                         break;
                     case ImportMethodType.Partner:

@@ -31,7 +31,7 @@ public class OnboardingHeaderNavigation : ComponentBase
     {
         // Next is suppressed on the last step and Previous on the first, so the slot stays empty
         // there. Any other Direction value draws nothing.
-        if (Direction == NavigationDirection.Next && CurrentStep.Type != StepType.LastStep)
+        if (Direction == NavigationDirection.Next && CurrentStep.Type != StepType.Final)
         {
             // A display type other than Icon or Text also leaves the slot empty, since neither
             // switch has a default.
@@ -49,7 +49,7 @@ public class OnboardingHeaderNavigation : ComponentBase
                     builder.CloseElement();
                     break;
 
-                case NavigationDisplayType.Text:
+                case NavigationDisplayType.Button:
                     builder.OpenComponent<Button>(5);
                     builder.AddComponentParameter(6, "DisplayType", DisplayType.Secondary);
                     builder.AddComponentParameter(7, "Size", Size.Large);
@@ -62,7 +62,7 @@ public class OnboardingHeaderNavigation : ComponentBase
                     break;
             }
         }
-        else if (Direction == NavigationDirection.Previous && CurrentStep.Type != StepType.FirstStep)
+        else if (Direction == NavigationDirection.Previous && CurrentStep.Type != StepType.Welcome)
         {
             switch (CurrentStep.PreviousStepDisplayType)
             {
@@ -76,7 +76,7 @@ public class OnboardingHeaderNavigation : ComponentBase
                     builder.CloseElement();
                     break;
 
-                case NavigationDisplayType.Text:
+                case NavigationDisplayType.Button:
                     builder.OpenComponent<Button>(17);
                     builder.AddComponentParameter(18, "DisplayType", DisplayType.Secondary);
                     builder.AddComponentParameter(19, "Size", Size.Large);

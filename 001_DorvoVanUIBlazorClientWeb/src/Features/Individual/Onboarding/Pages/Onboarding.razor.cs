@@ -128,7 +128,7 @@ public class Onboarding : StatefulComponent
                     content.OpenComponent<Country>(13);
                     content.CloseComponent();
                     break;
-                case StepType.Platforms:
+                case StepType.Accounts:
                     content.OpenComponent<Platforms>(14);
                     // Platform steps get the selections held in state, so going back to a step
                     // keeps what the user already chose.
@@ -146,12 +146,12 @@ public class Onboarding : StatefulComponent
                     content.AddComponentParameter(20, "PartnerProvider", PartnerProvider);
                     content.CloseComponent();
                     break;
-                case StepType.Voyager:
+                case StepType.LinkVoyagerAccount:
                     content.OpenComponent<Voyager>(21);
                     content.AddComponentParameter(22, "PartnerProvider", PartnerProvider);
                     content.CloseComponent();
                     break;
-                case StepType.CoinStatsPlatforms:
+                case StepType.CoinStatsAccounts:
                     content.OpenComponent<CoinStatsPlatforms>(23);
                     content.AddComponentParameter(24, "SelectedPlatforms", OnboardingState.Value.SelectedPlatforms);
                     content.AddComponentParameter(25, "PartnerProvider", PartnerProvider);
@@ -161,7 +161,7 @@ public class Onboarding : StatefulComponent
                     content.OpenComponent<VoyagerTermsAndConditions>(26);
                     content.CloseComponent();
                     break;
-                case StepType.MetaMaskPlatforms:
+                case StepType.MetaMaskAccounts:
                     content.OpenComponent<MetaMaskPlatforms>(27);
                     content.AddComponentParameter(28, "SelectedPlatforms", OnboardingState.Value.SelectedPlatforms);
                     content.AddComponentParameter(29, "PartnerProvider", PartnerProvider);

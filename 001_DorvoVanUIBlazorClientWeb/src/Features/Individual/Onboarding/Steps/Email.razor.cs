@@ -153,7 +153,7 @@ public class Email : StatefulComponent
 
         // While a resend is in flight, a loader replaces the link. This prevents more clicks and
         // more emails until the request finishes.
-        if (OnboardingState.Value.ResendEmailValidationLoading != LoadingValue.IsActive)
+        if (OnboardingState.Value.ResendEmailValidationLoading != LoadingValue.Loading)
         {
             // Sequence number 24 belongs to the child fragment's own builder, so it does not clash
             // with the numbers in this tree.

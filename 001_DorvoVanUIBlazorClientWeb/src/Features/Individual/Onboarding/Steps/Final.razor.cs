@@ -168,7 +168,7 @@ public class Final : StatefulComponent
         {
             // While a resend is loading, a loader takes the place of the link, so a second request
             // cannot start from here until the first one finishes.
-            if (OnboardingState.Value.ResendEmailValidationLoading != LoadingValue.IsActive)
+            if (OnboardingState.Value.ResendEmailValidationLoading != LoadingValue.Loading)
             {
                 RenderFragment linkText = content => content.AddContent(30, "resend email now");
 

@@ -46,7 +46,7 @@ public class Portfolio : StatefulComponent
     private bool RefreshButtonDisabled
         => PortfolioState.Value.SpinRefreshButtonIcon
         || PortfolioState.Value.RefreshPortfolioLoadingValue == LoadingValue.Loading
-        || PortfolioState.Value.PortfolioProjectionStatus == PortfolioProjectionStatus.Queued;
+        || PortfolioState.Value.PortfolioProjectionStatus == PortfolioProjectionStatus.InProgress;
 
     private void RefreshData()
     {
@@ -110,7 +110,7 @@ public class Portfolio : StatefulComponent
 
         // The notice is appended last and positioned absolutely at the bottom with z-20, so it
         // overlays the page content.
-        if (PortfolioState.Value.PortfolioProjectionStatus == PortfolioProjectionStatus.Queued)
+        if (PortfolioState.Value.PortfolioProjectionStatus == PortfolioProjectionStatus.InProgress)
         {
             BuildRecalculationNotice(builder);
         }

@@ -49,7 +49,7 @@ public partial class EmptyReportStateComponent : ComponentBase
     /// </summary>
     private void HandleClearAll()
     {
-        if (ActiveReviewTab == ReviewTab.Transactions)
+        if (ActiveReviewTab == ReviewTab.AllTransactions)
         {
             // Clearing still keeps NotIgnored set to true, so ignored transactions stay hidden
             // after clearing.

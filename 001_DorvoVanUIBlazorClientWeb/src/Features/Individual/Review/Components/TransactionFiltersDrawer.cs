@@ -57,7 +57,7 @@ public class TransactionFiltersDrawer : TransactionFiltersDrawerBase
     /// Every tab other than Review reads from the review warnings state. That tab decides which
     /// filters and sort order the drawer shows.
     /// </summary>
-    protected override ITransactionState TransactionState => ActiveReviewTab != ReviewTab.Review
+    protected override ITransactionState TransactionState => ActiveReviewTab != ReviewTab.AllTransactions
         ? ReviewWarningsState.Value
         : ReviewState.Value;
 

@@ -232,7 +232,7 @@ public partial class TransactionWarningsTab: StatefulComponent
         builder.AddComponentParameter(46, "NoItemsWarning", (RenderFragment)(emptyBuilder =>
         {
             emptyBuilder.OpenComponent<EmptyReportStateComponent>(47);
-            emptyBuilder.AddComponentParameter(48, "ActiveReviewTab", ReviewTab.Warnings);
+            emptyBuilder.AddComponentParameter(48, "ActiveReviewTab", ReviewTab.WarningTransactions);
             emptyBuilder.CloseComponent();
         }));
         builder.CloseComponent();

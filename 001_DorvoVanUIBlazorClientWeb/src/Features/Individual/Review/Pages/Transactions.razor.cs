@@ -125,7 +125,7 @@ public partial class Transactions : StatefulComponent
     /// Any tab other than All reads from the review warnings store, so a new tab value falls
     /// through to the warnings data unless this condition changes.
     /// </summary>
-    protected ITransactionState TransactionState => _activeTab != ReviewTab.All ? ReviewWarningsState.Value : ReviewState.Value;
+    protected ITransactionState TransactionState => _activeTab != ReviewTab.AllTransactions ? ReviewWarningsState.Value : ReviewState.Value;
 
     private const string DrawerWidth = "w-full sm:w-10/12 md:w-6/12 lg:w-4/12 xl:w-3/12";
     private const string TabTitleCheckboxClasses = "mr-2.5";

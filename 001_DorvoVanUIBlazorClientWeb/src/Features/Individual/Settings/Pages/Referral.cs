@@ -116,7 +116,7 @@ public class Referral : StatefulComponent
         SnackbarService.Add("Referral link copied", DisplayType.Success, true, false);
         Analytics.Track(new AffiliateLinkCopiedEvent()
         {
-            Source = AffiliateLinkSource.Settings,
+            Source = AffiliateLinkSource.TextCopy,
         });
     }
 

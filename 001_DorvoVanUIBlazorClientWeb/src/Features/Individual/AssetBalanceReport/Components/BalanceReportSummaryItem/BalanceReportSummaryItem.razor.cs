@@ -53,9 +53,9 @@ public class BalanceReportSummaryItem : ComponentBase
     private string Title =>
         SummaryValue.Type switch
         {
-            AssetBalanceOverviewType.All => $"Calculated {Asset?.TickerSymbol} Balance (Global)",
-            AssetBalanceOverviewType.Account => $"Calculated {Asset?.TickerSymbol} Balance ({SelectedPlatformAccount?.Name})",
-            AssetBalanceOverviewType.HasCostBasis => $"{Asset?.TickerSymbol} with known cost basis",
+            AssetBalanceOverviewType.GlobalBalance => $"Calculated {Asset?.TickerSymbol} Balance (Global)",
+            AssetBalanceOverviewType.PlatformBalance => $"Calculated {Asset?.TickerSymbol} Balance ({SelectedPlatformAccount?.Name})",
+            AssetBalanceOverviewType.CostBasisBalance => $"{Asset?.TickerSymbol} with known cost basis",
             _ => string.Empty
         };
 
@@ -65,16 +65,16 @@ public class BalanceReportSummaryItem : ComponentBase
     private string TooltipText =>
         SummaryValue.Type switch
         {
-            AssetBalanceOverviewType.All => $"Current balance of {Asset?.TickerSymbol} calculated from imported transactions across all wallets.",
-            AssetBalanceOverviewType.Account => $"Current balance of {Asset?.TickerSymbol} on ({SelectedPlatformAccount?.Name}) calculated from imported transactions.",
-            AssetBalanceOverviewType.HasCostBasis => $"Current balance of {Asset?.TickerSymbol} that has known cost basis information based on imported transactions across all wallets.",
+            AssetBalanceOverviewType.GlobalBalance => $"Current balance of {Asset?.TickerSymbol} calculated from imported transactions across all wallets.",
+            AssetBalanceOverviewType.PlatformBalance => $"Current balance of {Asset?.TickerSymbol} on ({SelectedPlatformAccount?.Name}) calculated from imported transactions.",
+            AssetBalanceOverviewType.CostBasisBalance => $"Current balance of {Asset?.TickerSymbol} that has known cost basis information based on imported transactions across all wallets.",
             _ => string.Empty
         };
 
     /// <summary>
     /// Every type except HasCostBasis uses the wallet icon, including any type added later.
     /// </summary>
-    private IconType Icon => SummaryValue.Type == AssetBalanceOverviewType.HasCostBasis
+    private IconType Icon => SummaryValue.Type == AssetBalanceOverviewType.CostBasisBalance
         ? IconType.Calculator
         : IconType.WalletBalance;
 
@@ -140,7 +140,7 @@ public class BalanceReportSummaryItem : ComponentBase
 
         // The skeleton shows only on the first load. During later reloads the previous value stays
         // on screen instead of flashing a placeholder.
-        if (SummaryValueLoading == LoadingValue.FirstLoad)
+        if (SummaryValueLoading == LoadingValue.Loading)
         {
             __builder.OpenComponent<Skeleton>(21);
 

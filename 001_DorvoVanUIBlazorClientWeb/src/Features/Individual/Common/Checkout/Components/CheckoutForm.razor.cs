@@ -94,8 +94,8 @@ public class CheckoutForm : StatefulComponent
     }
 
     private ImmutableSortedSet<LineItem> LineItems => CheckoutState.Value.LineItems;
-    private IEnumerable<LineItem> PendingPurchases => LineItems.Where(o => o.LineItemType == LineItemType.PendingPlan);
-    private IEnumerable<LineItem> PastPurchases => LineItems.Where(o => o.LineItemType == LineItemType.PastPlan);
+    private IEnumerable<LineItem> PendingPurchases => LineItems.Where(o => o.LineItemType == LineItemType.PendingPurchase);
+    private IEnumerable<LineItem> PastPurchases => LineItems.Where(o => o.LineItemType == LineItemType.PastPurchase);
     private IEnumerable<LineItem> AddOns => LineItems.Where(o => o.LineItemType == LineItemType.AddOn);
     private IEnumerable<LineItem> Discounts => LineItems.Where(o => o.LineItemType == LineItemType.Discount);
     /// <summary>
@@ -125,7 +125,7 @@ public class CheckoutForm : StatefulComponent
     /// <summary>
     /// The discount input is hidden once any past plan appears in the line items.
     /// </summary>
-    private bool ShouldHideDiscountInput => LineItems.Any(o => o.LineItemType == LineItemType.PastPlan);
+    private bool ShouldHideDiscountInput => LineItems.Any(o => o.LineItemType == LineItemType.PastPurchase);
 
     private async Task ApplyDiscountCode()
     {

@@ -146,17 +146,16 @@ public class ContentPane : StatefulComponent
                 // assistance card below is still added whenever reports are available.
                 switch (SelectedReport?.ReportStatus)
                 {
-                    case ReportStatus.Completed:
+                    case ReportStatus.Success:
                         RenderCompletedReport(builder);
                         break;
-                    case ReportStatus.Pending:
+                    case ReportStatus.NotStarted:
                     case ReportStatus.Queued:
-                    case ReportStatus.Processing:
+                    case ReportStatus.InProgress:
                         RenderReportInProgress(builder);
                         break;
                     case ReportStatus.Failed:
-                    case ReportStatus.Cancelled:
-                    case ReportStatus.TimedOut:
+                    case ReportStatus.Canceled:
                         RenderReportFailed(builder);
                         break;
                     case ReportStatus.Outdated:

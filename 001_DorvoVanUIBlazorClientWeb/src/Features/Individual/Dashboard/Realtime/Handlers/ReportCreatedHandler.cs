@@ -31,7 +31,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Realtime.H
         {
             // Options that have never been loaded are left alone, so this event does not trigger a
             // first load.
-            if (_reportState.Value.LoadingValue == LoadingValue.NeverLoaded)
+            if (_reportState.Value.LoadingValue == LoadingValue.Unloaded)
                 return;
             
             var individualId = await _individualProvider.GetIndividualId();

@@ -27,7 +27,7 @@ public class ReportDeletedHandler : IReportUpdatedHandler
     {
         // Nothing is loaded yet, so there is nothing to remove; a later load will already exclude
         // the report.
-        if (_reportState.Value.LoadingValue == LoadingValue.NotLoaded)
+        if (_reportState.Value.LoadingValue == LoadingValue.Unloaded)
         {
             return Task.CompletedTask;
         }

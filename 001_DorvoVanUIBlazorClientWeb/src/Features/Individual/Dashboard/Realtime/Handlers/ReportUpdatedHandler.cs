@@ -33,7 +33,7 @@ public class ReportUpdatedHandler : IReportUpdatedHandler
         // These three checks stop work for reports this client has not loaded. A report that is
         // not in the store, or whose own entry is NotLoaded, is fetched fresh when it is next
         // opened.
-        if (_reportState.Value.LoadingValue == LoadingValue.NotLoaded)
+        if (_reportState.Value.LoadingValue == LoadingValue.Unloaded)
         {
             return;
         }
@@ -43,7 +43,7 @@ public class ReportUpdatedHandler : IReportUpdatedHandler
             return;
         }
 
-        if (_reportState.Value.ReportData[reportUpdatedEvent.ReportId].LoadingValue == LoadingValue.NotLoaded)
+        if (_reportState.Value.ReportData[reportUpdatedEvent.ReportId].LoadingValue == LoadingValue.Unloaded)
         {
             return;
         }

@@ -59,17 +59,17 @@ public class ImportActionsButtonBar : StatefulComponent
         {
             switch (Platform.Type)
             {
-                case PlatformType.Api:
+                case PlatformType.Exchange:
                 {
                     return AccountsState.Value.GetAccountIsAuthorized(Account.Id);
                 }
 
-                case PlatformType.EVM:
+                case PlatformType.Blockchain:
                 {
                     return Address != null;
                 }
 
-                case PlatformType.MultiAddress:
+                case PlatformType.Wallet:
                 {
                     return Account.ChildAccountIds.Count > 0;
                 }
@@ -106,7 +106,7 @@ public class ImportActionsButtonBar : StatefulComponent
     private string? Address => AccountCredentialsResource
         ?.Value
         ?.CredentialTokens
-        .FirstOrDefault(c => c.Key == CredentialTokenKeys.WalletAddress.ToDescriptionString())
+        .FirstOrDefault(c => c.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString())
         ?.Value;
 
     /// <summary>
@@ -147,7 +147,7 @@ public class ImportActionsButtonBar : StatefulComponent
             return null;
 
         return value.Value?.CredentialTokens
-            .FirstOrDefault(token => token.Key == CredentialTokenKeys.WalletAddress.ToDescriptionString())?.Value;
+            .FirstOrDefault(token => token.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString())?.Value;
     }
 
     /// <summary>
@@ -156,9 +156,9 @@ public class ImportActionsButtonBar : StatefulComponent
     private string ButtonText =>
         Platform.Type switch
         {
-            PlatformType.Api => "Connect API",
-            PlatformType.MultiAddress => "Connect Wallet",
-            PlatformType.EVM => "Connect Wallet",
+            PlatformType.Exchange => "Connect API",
+            PlatformType.Wallet => "Connect Wallet",
+            PlatformType.Blockchain => "Connect Wallet",
             _ => string.Empty
         };
 
@@ -171,17 +171,17 @@ public class ImportActionsButtonBar : StatefulComponent
 
         Platform.Type switch
         {
-            PlatformType.Api =>
+            PlatformType.Exchange =>
                 "Manage API",
-            PlatformType.EVM =>
+            PlatformType.Blockchain =>
                 GetShortenedAddress(Address),
-            PlatformType.MultiAddress =>
+            PlatformType.Wallet =>
                 $"{Account.ChildAccountIds.Count} {(Account.ChildAccountIds.Count == 1 ? "address" : "addresses")} connected",
             _ => string.Empty
         };
 
     private string SyncItemText =>
-        Platform.Type == PlatformType.MultiAddress ?
+        Platform.Type == PlatformType.Wallet ?
             "Re-Sync / Add Address" :
             "Re-Sync";
 
@@ -330,7 +330,7 @@ public class ImportActionsButtonBar : StatefulComponent
                 }
                 // EVM accounts get no Disconnect item. Every other platform type that reaches the
                 // menu does.
-                if (Platform.Type != DorvoVan.UI.State.Features.Global.Platforms.Enums.PlatformType.EVM)
+                if (Platform.Type != DorvoVan.UI.State.Features.Global.Platforms.Enums.PlatformType.Blockchain)
                 {
                     __builder2.OpenComponent<DorvoVan.UI.Blazor.Components.Common.Menu.MenuItem>(45);
                     __builder2.AddComponentParameter(46, "Icon", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<DorvoVan.UI.Common.Enums.IconType>>(new System.Nullable<DorvoVan.UI.Common.Enums.IconType>(DorvoVan.UI.Common.Enums.IconType.Remove)));

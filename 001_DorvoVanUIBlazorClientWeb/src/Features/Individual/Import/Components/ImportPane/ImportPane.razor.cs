@@ -104,7 +104,7 @@ public class ImportPane : StatefulComponent
     /// treated the same as missing in the wallet-address branch.
     /// </summary>
     private string? Address => AccountCredentialsResource?
-        .Value?.CredentialTokens.FirstOrDefault(c => c.Key == CredentialTokenKeys.Address.ToDescriptionString())?.Value;
+        .Value?.CredentialTokens.FirstOrDefault(c => c.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString())?.Value;
     
     private class ImportAction
     {
@@ -130,7 +130,7 @@ public class ImportPane : StatefulComponent
 
             var autoImportApi = new ImportAction
             {
-                Type = ImportMethodType.XApiKeys,
+                Type = ImportMethodType.API,
                 Icon = IconType.PartnerIntegration,
                 Title = "Auto-Import",
                 Body = "Connect your account via read-only API.",
@@ -139,7 +139,7 @@ public class ImportPane : StatefulComponent
             
             var autoImportWalletAddress = new ImportAction
             {
-                Type = ImportMethodType.WalletAddress,
+                Type = ImportMethodType.Blockchain,
                 Icon = IconType.Wallet,
                 Title = "Auto-Import",
                 Body = $"Connect and import your history from {Platform?.Name} wallet.",
@@ -148,7 +148,7 @@ public class ImportPane : StatefulComponent
             
             var autoImportWallet = new ImportAction
             {
-                Type = ImportMethodType.XOAuth,
+                Type = ImportMethodType.OAuth,
                 Icon = IconType.Link,
                 Title = "Auto-Import",
                 Body = "Connect your account via read-only API.",
@@ -160,7 +160,7 @@ public class ImportPane : StatefulComponent
             var autoImportPartnershipApi = PartnerProvider.PartnerPlatformImportMethod() is {} method
                 ? new ImportAction
                 {
-                    Type = ImportMethodType.Partnership,
+                    Type = ImportMethodType.Partner,
                     Icon = IconType.PartnerIntegration,
                     Title = method.Name ?? $"{Platform?.Name} partnership",
                     Body = method.Description ?? "Connect your account via read-only API.",
@@ -189,13 +189,13 @@ public class ImportPane : StatefulComponent
             if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.File))
                 actions.Add(browseFile);
             
-            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.XApiKeys))
+            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.API))
                 actions.Add(autoImportApi);
 
-            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.WalletAddress))
+            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.Blockchain))
                 actions.Add(autoImportWalletAddress);
 
-            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.XOAuth))
+            if (availableImportTypes.Any(x => x.ImportMethodType == ImportMethodType.OAuth))
                 actions.Add(autoImportWallet);
             
             if (autoImportPartnershipApi is not null)
@@ -224,7 +224,7 @@ public class ImportPane : StatefulComponent
         
         switch (importMethodType)
         {
-            case ImportMethodType.XOAuth:
+            case ImportMethodType.OAuth:
                 // The flag is named as if true meant re-authorization is needed, but true here
                 // comes from GetAccountIsAuthorized and leads straight to StartOAuthImport; false
                 // opens the sign-in modal instead.
@@ -234,7 +234,7 @@ public class ImportPane : StatefulComponent
                 else
                     await ImportService.OpenOAuthImportModal(Platform, SelectedAccount.Id);
                 break;
-            case ImportMethodType.XApiKeys:
+            case ImportMethodType.API:
                 // Same flag use as the OAuth branch: an authorized account starts the API import
                 // directly, otherwise the key-entry modal opens, and only when a platform is
                 // known.
@@ -247,14 +247,14 @@ public class ImportPane : StatefulComponent
             case ImportMethodType.File:
                 await ImportService.OpenFileImportModal(Platform);
                 break;
-            case ImportMethodType.Partnership:
+            case ImportMethodType.Partner:
                 if (Platform is not null)
                     await ImportUtils.StartPartnerImport(Platform.Id);
                 break;
             case ImportMethodType.Manual:
                 await OpenAddTransactionModal();
                 break;
-            case ImportMethodType.WalletAddress:
+            case ImportMethodType.Blockchain:
                 // Wallet-address imports branch on the platform type. A blockchain account with a
                 // stored address starts importing at once; without one the address modal opens.
                 // Any other platform type, including a null platform, throws.

@@ -76,11 +76,11 @@ public class PlatformAccountTab : StatefulComponent
         }) is var credential && Platform?.AutomaticImportMethodTypes.FirstOrDefault() switch
         {
             ImportMethodType.Blockchain => credential.Any(x =>
-                x.Key == CredentialTokenKeys.Address.ToDescriptionString()),
-            ImportMethodType.Api => credential.Any(x =>
+                x.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString()),
+            ImportMethodType.API => credential.Any(x =>
                 x.Key == CredentialTokenKeys.ApiKey.ToDescriptionString()),
             ImportMethodType.OAuth => credential.Any(x =>
-                x.Key == CredentialTokenKeys.AccessToken.ToDescriptionString()),
+                x.Key == CredentialTokenKeys.OAuthAccessToken.ToDescriptionString()),
             ImportMethodType.Partner => true,
             _ => false
         };
@@ -161,7 +161,7 @@ public class PlatformAccountTab : StatefulComponent
         // cannot run.
         switch (Platform?.AutomaticImportMethodTypes.FirstOrDefault())
         {
-            case ImportMethodType.Api:
+            case ImportMethodType.API:
                 // An unauthorized API or OAuth account is sent to the authorization status check
                 // instead of importing straight away.
                 if (AccountsState.Value.GetAccountIsAuthorized(Account.Id))
@@ -170,7 +170,7 @@ public class PlatformAccountTab : StatefulComponent
                 }
                 else
                 {
-                    await ImportService.GetAuthorizationStatus(Account.Id, ImportMethodType.Api);
+                    await ImportService.GetAuthorizationStatus(Account.Id, ImportMethodType.API);
                 }
 
                 break;

@@ -258,7 +258,7 @@ public partial class BlockchainImportForm : StatefulComponent
             ImportStartDate = _form.ImportStartDate,
             CredentialTokens = ImmutableList.Create(new CredentialToken()
             {
-                Key = CredentialTokenKeys.WalletAddress.ToDescriptionString(),
+                Key = CredentialTokenKeys.BlockchainAddress.ToDescriptionString(),
                 Value = walletAddress
             }),
             Result = new TaskCompletionSource<bool>()

@@ -54,7 +54,7 @@ public class DeleteAccountModalFooter : StatefulComponent
     /// the spinner together.
     /// </summary>
     private bool DeletionInProgress => 
-        this.Account?.LoadingValue == LoadingValue.Value;
+        this.Account?.LoadingValue == LoadingValue.Loading;
 
     private void StartAccountDeletion() =>
         this.Dispatcher.Dispatch(

@@ -69,7 +69,7 @@ public class DeleteSubAccountsForm : ComponentBase
         if (AccountsState.Value.CredentialsByAccount.TryGetValue(accountId, out var walletStateResource) && walletStateResource is not null)
         {
             var walletKey = walletStateResource.Value?.CredentialTokens
-                .FirstOrDefault(token => token.Key == CredentialTokenKeys.WalletAddress.ToDescriptionString())?.Value;
+                .FirstOrDefault(token => token.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString())?.Value;
 
             label = $"{walletKey} ({platform?.Name})";
             iconUrl = platform?.IconUrl;

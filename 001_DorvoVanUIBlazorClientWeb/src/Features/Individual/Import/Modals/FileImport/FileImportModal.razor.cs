@@ -94,12 +94,12 @@ public class FileImportModal : ModalParametersBase<FileImportModal.Parameters, R
 
         // A platform-specific file import guide takes precedence. The generic manual import guide
         // is shown only for custom platforms without one.
-        if (Param.Platform?.HelpGuideUrls.ContainsKey(ImportMethodType.FileImport) == true)
+        if (Param.Platform?.HelpGuideUrls.ContainsKey(ImportMethodType.File) == true)
         {
             // Param.Platform is known non-null here because the condition above compared true.
-            builder.AddContent(22, GuideLink(Param.Platform.HelpGuideUrls[ImportMethodType.FileImport]));
+            builder.AddContent(22, GuideLink(Param.Platform.HelpGuideUrls[ImportMethodType.File]));
         }
-        else if (Param.Platform?.Type == PlatformType.Custom)
+        else if (Param.Platform?.Type == PlatformType.None)
         {
             builder.AddContent(23, GuideLink("https://help.example/articles/manual-transaction-import"));
         }

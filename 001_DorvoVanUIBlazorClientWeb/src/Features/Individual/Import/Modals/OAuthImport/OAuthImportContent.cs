@@ -46,7 +46,7 @@ public class OAuthImportContent : StatefulComponent
     /// </summary>
     private IEnumerable<global::DorvoVan.UI.State.Features.Individual.Import.Core.Models.ImportHistory>? OAuthImportHistory =>
         ImportState.Value.ImportHistory.TryGetValue(AccountId, out var importHistory) &&
-        importHistory.Value is not null ? importHistory.Value.Where(o => o.ImportMethodType == ImportMethodType.Voyager) : null;
+        importHistory.Value is not null ? importHistory.Value.Where(o => o.ImportMethodType == ImportMethodType.OAuth) : null;
     /// <summary>
     /// True only when the selected account exists in the accounts state and its auth URL has
     /// finished loading.
@@ -109,10 +109,10 @@ public class OAuthImportContent : StatefulComponent
             __builder2.CloseElement();
             // The guide link appears only when the platform is set and it has a guide for this
             // import method; a null Platform counts as false.
-            if (Platform?.HelpGuideUrls.ContainsKey(ImportMethodType.Voyager) ?? false)
+            if (Platform?.HelpGuideUrls.ContainsKey(ImportMethodType.OAuth) ?? false)
             {
                 __builder2.OpenElement(9, "a");
-                __builder2.AddAttribute(10, "href", Platform.HelpGuideUrls[ImportMethodType.Voyager]);
+                __builder2.AddAttribute(10, "href", Platform.HelpGuideUrls[ImportMethodType.OAuth]);
                 __builder2.AddAttribute(11, "target", "_blank");
                 __builder2.AddAttribute(12, "class", "flex items-center rounded-md bg-gray-50 text-base font-semibold py-3 px-4 mt-4 border hover:border-primary-300 focus-visible:outline-none focus:outline-none outline-none");
                 __builder2.OpenElement(13, "span");

@@ -176,7 +176,7 @@ public class WalletImportForm : StatefulComponent
         // UpdatedAt and Chains null, and the prompt stays hidden.
         wallet.Activity = wallet.Activity with
         {
-            LoadingValue = LoadingValue.Success,
+            LoadingValue = LoadingValue.Loaded,
             Address = walletActivity?.Address,
             UpdatedAt = walletActivity?.UpdatedAt,
             Chains = walletActivity?.Chains?
@@ -402,7 +402,7 @@ public class WalletImportForm : StatefulComponent
                     Address = credentials?.Value
                                          ?.CredentialTokens
                                          .FirstOrDefault(token => token.Key ==
-                                                                  CredentialTokenKeys.WalletAddress
+                                                                  CredentialTokenKeys.BlockchainAddress
                                                                       .ToDescriptionString())?.Value
                 };
             })
@@ -426,7 +426,7 @@ public class WalletImportForm : StatefulComponent
     private string GetImportNotificationClass(Wallet wallet)
     {
         if (string.IsNullOrEmpty(wallet.PublicAddress) ||
-            wallet.Activity.LoadingValue != LoadingValue.Success ||
+            wallet.Activity.LoadingValue != LoadingValue.Loaded ||
             wallet.Activity.AddressImportRequest.ContainsKey(wallet.PublicAddress) ||
             !GetMissingBlockchains(wallet).Any())
         {

@@ -310,7 +310,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components
 
             // The multi-platform warning appears in both the cost-basis and unrealized-return
             // cells. The column type tells the warning which figure it annotates.
-            if (AssetHoldingsEntry.Warnings.Contains(AssetHoldingsWarning.MultiplePlatforms))
+            if (AssetHoldingsEntry.Warnings.Contains(AssetHoldingsWarning.AssetHeldOnMultiplePlatforms))
             {
                 builder.OpenComponent<MultiPlatformWarning>(80);
                 builder.AddComponentParameter(81, "ColumType", column.Type);
@@ -460,7 +460,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components
             // hide market value. The warning icon appears only when a figure is shown.
             if (AssetHoldingsEntry.UnrealizedReturn.HasValue && !UnknownPrice && !NegativeEndingBalance)
             {
-                if (AssetHoldingsEntry.Warnings.Contains(AssetHoldingsWarning.MultiplePlatforms))
+                if (AssetHoldingsEntry.Warnings.Contains(AssetHoldingsWarning.AssetHeldOnMultiplePlatforms))
                 {
                     builder.OpenComponent<MultiPlatformWarning>(140);
                     builder.AddComponentParameter(141, "ColumType", column.Type);

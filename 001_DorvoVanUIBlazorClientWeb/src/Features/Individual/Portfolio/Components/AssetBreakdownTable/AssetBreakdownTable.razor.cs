@@ -178,7 +178,7 @@ public class AssetBreakdownTable : StatefulComponent
             !PortfolioState.Value.AssetHoldingsBreakdowns.TryGetValue(
                 assetBreakdownValue.AssetId!,
                 out var state
-            ) || state.LoadingValue == LoadingValue.Unset
+            ) || state.LoadingValue == LoadingValue.Unloaded
         )
         {
             Dispatcher.Dispatch(new LoadAssetHoldingsBreakdownRequestAction(assetBreakdownValue.AssetId!));

@@ -52,7 +52,7 @@ public class Chart : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.Sta
         TimePeriod.Week,
         TimePeriod.Month,
         TimePeriod.Year,
-        TimePeriod.All
+        TimePeriod.AllTime
     ];
 
     #endregion
@@ -85,7 +85,7 @@ public class Chart : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.Sta
             TimePeriod.Week => "1W",
             TimePeriod.Month => "1M",
             TimePeriod.Year => "1Y",
-            TimePeriod.All => "ALL",
+            TimePeriod.AllTime => "ALL",
             _ => throw new ArgumentOutOfRangeException(nameof(timePeriod), timePeriod, null)
         };
 
@@ -100,7 +100,7 @@ public class Chart : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.Sta
             TimePeriod.Week => "day",
             TimePeriod.Month => "week",
             TimePeriod.Year => "month",
-            TimePeriod.All => "year",
+            TimePeriod.AllTime => "year",
             _ => "year"
         };
 
@@ -268,7 +268,7 @@ public class Chart : global::DorvoVan.UI.Blazor.Client.Web.Common.Components.Sta
 
         // The percent change is hidden for the All period in the wide legend only; the narrow
         // legend below still shows it.
-        var firstLinePercentChange = PortfolioState.Value.ChartValues.SelectedTimePeriod == TimePeriod.All
+        var firstLinePercentChange = PortfolioState.Value.ChartValues.SelectedTimePeriod == TimePeriod.AllTime
             ? null
             : _firstLinePercentChange;
 

@@ -36,10 +36,10 @@ public partial class TransactionDescriptionForm : StatefulComponent
     /// an unchanged description is never sent.
     /// </summary>
     private bool SaveButtonDisabled =>
-        TransactionNotesState.Value.TransactionDescriptionLoadingValue == LoadingValue.Saving ||
+        TransactionNotesState.Value.TransactionDescriptionLoadingValue == LoadingValue.Loading ||
         _model.Description == TransactionDetailsState.Value.GetTransaction(TransactionId).Description;
 
-    private bool FormSaving => TransactionNotesState.Value.TransactionDescriptionLoadingValue == LoadingValue.Saving;
+    private bool FormSaving => TransactionNotesState.Value.TransactionDescriptionLoadingValue == LoadingValue.Loading;
 
     private TransactionDescriptionForm.FormModel _model = new();
 

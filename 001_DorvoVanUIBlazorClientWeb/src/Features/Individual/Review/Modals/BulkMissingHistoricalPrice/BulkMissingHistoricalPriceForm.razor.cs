@@ -458,7 +458,7 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
         // Acts only on a change into Success. Repeated notifications with the same loading value
         // do not rebuild the form and wipe entered prices.
         if (TransactionWarningsState.Value.MissingPricesAssetsLoadingValue == _missingPricesAssetsLoadingValue
-            || TransactionWarningsState.Value.MissingPricesAssetsLoadingValue is not LoadingValue.Success)
+            || TransactionWarningsState.Value.MissingPricesAssetsLoadingValue is not LoadingValue.Loaded)
         {
             return;
         }

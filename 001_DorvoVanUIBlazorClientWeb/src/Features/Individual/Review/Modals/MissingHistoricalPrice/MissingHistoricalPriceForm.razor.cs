@@ -63,7 +63,7 @@ public class MissingHistoricalPriceForm : StatefulComponent
 	[Parameter]
 	public required Action CloseModal { get; set; }
 
-	private bool IsLoading => ReviewState.Value.MissingHistoricalPriceSaving == LoadingValue.InProgress;
+	private bool IsLoading => ReviewState.Value.MissingHistoricalPriceSaving == LoadingValue.Loading;
 
 	/// <summary>
 	/// The Save button stays disabled while validation messages exist, a required field is empty,

@@ -18,8 +18,8 @@ public partial class CreateUserForm : ComponentBase
 	/// </summary>
 	private Dictionary<int, SelectOptionValue<string, SelectOptionData>> _userOptions = new()
 	{
-		{ 1, new SelectOptionValue<string, SelectOptionData> { DisplayValue = "Customer", Value = UserType.Customer.ToString() } },
-		{ 2, new SelectOptionValue<string, SelectOptionData> { DisplayValue = "Tax Professional", Value = UserType.TaxProfessional.ToString() } },
+		{ 1, new SelectOptionValue<string, SelectOptionData> { DisplayValue = "Customer", Value = UserType.Individual.ToString() } },
+		{ 2, new SelectOptionValue<string, SelectOptionData> { DisplayValue = "Tax Professional", Value = UserType.Agent.ToString() } },
 		{ 3, new SelectOptionValue<string, SelectOptionData> { DisplayValue = "Support", Value = UserType.Support.ToString() } }
 	};
 
@@ -44,7 +44,7 @@ public partial class CreateUserForm : ComponentBase
 		base.OnInitialized();
 
 		// Preselects Customer so SelectedUserType is never null when submitted unchanged.
-		_model = new FormModel { SelectedUserType = UserType.Customer.ToString() };
+		_model = new FormModel { SelectedUserType = UserType.Individual.ToString() };
 		// The context is bound to this model instance; replacing _model later would detach the
 		// form from it.
 		_context = new EditContext(_model);

@@ -138,7 +138,7 @@ public partial class AddressLabel : StatefulComponent
             var platformType = TransactionPlatforms.FirstOrDefault()?.Type;
             // Only a single-platform Ethereum transaction is checked; with several platforms or
             // any other type the label is never hidden by this check.
-            if (platformType is not PlatformType.Ethereum || TransactionPlatforms.Count() > 1)
+            if (platformType is not PlatformType.Blockchain || TransactionPlatforms.Count() > 1)
                 return false;
 
             // Accounts without an entry in CredentialsByAccount are skipped, so the indexer in the
@@ -151,7 +151,7 @@ public partial class AddressLabel : StatefulComponent
             foreach (var acc in accounts)
             {
                 var addresses = AccountsState.Value.CredentialsByAccount[acc.Id].Value?.CredentialTokens
-                    .Where(ct => ct.Key == CredentialTokenKeys.Address.ToDescriptionString() && ct.Value is not null)
+                    .Where(ct => ct.Key == CredentialTokenKeys.BlockchainAddress.ToDescriptionString() && ct.Value is not null)
                     .Select(ct => ct.Value).ToList();
 
                 // Credentials whose value is not yet available give a null list; treating it as

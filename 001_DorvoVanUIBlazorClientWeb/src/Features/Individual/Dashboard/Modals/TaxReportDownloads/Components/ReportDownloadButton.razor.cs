@@ -85,18 +85,18 @@ public class ReportDownloadButton : StatefulComponent
     private string ButtonText =>
         ExportStatusForOption?.Status switch
         {
-            ExportStatus.Ready =>
+            ExportStatus.Completed =>
                 ExportStatusForOption?.LoadingValue == LoadingValue.Loading
                     ? "Downloading"
                     : "Download",
-            ExportStatus.Generating => "Generating",
+            ExportStatus.InProgress => "Generating",
             _ => "Generate"
         };
 
     private DisplayType ButtonDisplayType =>
         ExportStatusForOption?.Status switch
         {
-            ExportStatus.Generating or ExportStatus.Ready => DisplayType.Primary,
+            ExportStatus.InProgress or ExportStatus.Completed => DisplayType.Primary,
             _ => DisplayType.Secondary
         };
 
@@ -106,12 +106,12 @@ public class ReportDownloadButton : StatefulComponent
     /// </summary>
     private bool ShowResetButton =>
         ReportDownloadOption.ExportOptions?.Any() == true
-        && ExportStatusForOption?.Status == ExportStatus.Ready
+        && ExportStatusForOption?.Status == ExportStatus.Completed
         && !ExportOptionValue.HasValue;
 
     private bool ShowSpinnerIcon =>
         ExportStatusForOption?.LoadingValue == LoadingValue.Loading
-        || ExportStatusForOption?.Status == ExportStatus.Generating;
+        || ExportStatusForOption?.Status == ExportStatus.InProgress;
 
     private async Task OpenZeroCapitalGainsHelpGuide()
     {
@@ -127,7 +127,7 @@ public class ReportDownloadButton : StatefulComponent
     /// </summary>
     private async Task TriggerExport()
     {
-        if (ExportStatusForOption?.Status == ExportStatus.Ready)
+        if (ExportStatusForOption?.Status == ExportStatus.Completed)
         {
             await HandleDownload();
         }
@@ -219,7 +219,7 @@ public class ReportDownloadButton : StatefulComponent
         var (exportStatus, isSuccess) = await generateFileRequest.Result.Task;
         // The error is shown only when generation failed and the status stayed Unprocessed; a
         // failure that still moved the status is not reported here.
-        if (exportStatus == ExportStatus.Unprocessed && !isSuccess)
+        if (exportStatus == ExportStatus.Failed && !isSuccess)
         {
             SnackbarService.Add(
                 "There was an error generating your report. If this problem persists please contact support.",
@@ -272,7 +272,7 @@ public class ReportDownloadButton : StatefulComponent
         }
 
         return ExportStatusForOption?.LoadingValue == LoadingValue.Loading
-            || ExportStatusForOption?.Status == ExportStatus.Generating;
+            || ExportStatusForOption?.Status == ExportStatus.InProgress;
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)

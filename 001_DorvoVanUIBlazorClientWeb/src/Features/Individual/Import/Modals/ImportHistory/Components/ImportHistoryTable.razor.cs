@@ -140,10 +140,10 @@ public partial class ImportHistoryTable : StatefulComponent
     private DorvoVan.UI.Common.Enums.IconType ImportIconType(ImportMethodType? importMethodType) =>
         importMethodType switch
         {
-            ImportMethodType.CsvFile => IconType.Csv,
+            ImportMethodType.File => IconType.Csv,
             ImportMethodType.Blockchain => IconType.API,
-            ImportMethodType.ExchangeApi => IconType.API,
-            ImportMethodType.ExchangeScraper => IconType.API,
+            ImportMethodType.API => IconType.API,
+            ImportMethodType.OAuth => IconType.API,
             _ => IconType.Csv,
         };
 }

@@ -27,13 +27,13 @@ public class NegativeBalanceWarning : AssetBreakdownWarningBase
     {
         switch (warning)
         {
-            case AssetHoldingsWarning.AccountNegativeBalance:
+            case AssetHoldingsWarning.PlatformNegativeBalance:
                 // The platform comes from the currently selected account, not from this row. If no
                 // platform is found, the name is left blank.
                 return
                     $"Based on your imported {StateUtils.GetPlatformForAccount(PortfolioState.Value.AssetHoldings.SelectedAccountId)?.Name} " +
                     $"transactions, you have a negative calculated {Context.Asset?.TickerSymbol} balance.";
-            case AssetHoldingsWarning.GlobalNegativeBalance:
+            case AssetHoldingsWarning.AssetNegativeBalance:
                 return $"Based on your imported transactions, you have a negative calculated " +
                        $"{Context.Asset?.TickerSymbol} balance.";
         }
@@ -53,7 +53,7 @@ public class NegativeBalanceWarning : AssetBreakdownWarningBase
             // The first negative-balance warning wins. If none is present, the enum default is
             // passed, and it produces text only if it is one of the two handled kinds.
             content.AddContent(6, NegativeBalanceWarningMessage(AssetHoldingsEntry.Warnings.FirstOrDefault(warning =>
-                warning is AssetHoldingsWarning.GlobalNegativeBalance or AssetHoldingsWarning.AccountNegativeBalance)));
+                warning is AssetHoldingsWarning.AssetNegativeBalance or AssetHoldingsWarning.PlatformNegativeBalance)));
             content.AddMarkupContent(7, "\n");
             content.OpenComponent<TextLink>(8);
             content.AddComponentParameter(9, "class", "mt-3.5 md:mt-0");

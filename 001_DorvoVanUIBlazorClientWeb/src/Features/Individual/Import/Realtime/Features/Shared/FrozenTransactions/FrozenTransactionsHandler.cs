@@ -15,7 +15,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Feat
             _modalService = modalService;
         }
 
-        public ImportFeatureType Type => ImportFeatureType.FrozenReportConflict;
+        public ImportFeatureType Type => ImportFeatureType.ImportFrozenData;
 
         /// <summary>
         /// Returns the user's choice as JSON for the import to continue with; cancelling surfaces

@@ -29,7 +29,7 @@ public class IndeterminateTickersHandler(
         // Skip is allowed only for realtime imports; when the token is missing from state,
         // skipping is not allowed.
         var allowSkip = _importTokensState.Value.ImportTokens.TryGetValue(feature.ImportTokenId, out var importToken) &&
-                        importToken.ImportMethod == ImportMethodType.Realtime;
+                        importToken.ImportMethod == ImportMethodType.API;
 
         var parameter = new IndeterminateTickersParameter
         {
