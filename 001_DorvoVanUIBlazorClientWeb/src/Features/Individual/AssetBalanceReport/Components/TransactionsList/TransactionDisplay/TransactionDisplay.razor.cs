@@ -146,7 +146,7 @@ public class TransactionDisplay : TransactionBase
     if (Transaction.Timestamp.HasValue)
     {
       var timestamp = Transaction.Timestamp.Value;
-      if (Props.DisplayMode == VirtualScrollDisplayMode.Default)
+      if (Props.DisplayMode == VirtualScrollDisplayMode.List)
       {
         builder.OpenElement(19, "div");
         builder.AddAttribute(20, "class", "mr-2 font-medium mr-2.5 truncate");

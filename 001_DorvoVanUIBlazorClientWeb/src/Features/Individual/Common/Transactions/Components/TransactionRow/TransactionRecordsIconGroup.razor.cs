@@ -83,8 +83,8 @@ public class TransactionRecordsIconGroup : StatefulComponent
     private string? IconModeClasses
         => TransactionDisplayMode switch
         {
-            VirtualScrollDisplayMode.Compact => "w-6 h-6",
-            VirtualScrollDisplayMode.Full => "w-6 h-6 md:w-7 md:h-7",
+            VirtualScrollDisplayMode.Table => "w-6 h-6",
+            VirtualScrollDisplayMode.List => "w-6 h-6 md:w-7 md:h-7",
             _ => null
         };
 

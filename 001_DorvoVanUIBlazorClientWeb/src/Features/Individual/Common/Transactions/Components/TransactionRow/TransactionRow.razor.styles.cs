@@ -53,8 +53,8 @@ public partial class TransactionRow
     /// </summary>
     private string? RowWrapperSpacingClasses => TransactionDisplayMode switch
     {
-        VirtualScrollDisplayMode.Standard => "p-2",
-        VirtualScrollDisplayMode.Condensed => "p-1",
+        VirtualScrollDisplayMode.List => "p-2",
+        VirtualScrollDisplayMode.Table => "p-1",
         _ => null
     };
 
@@ -83,8 +83,8 @@ public partial class TransactionRow
 
     private string? RowSpacingClasses => TransactionDisplayMode switch
     {
-        VirtualScrollDisplayMode.Standard => "px-4",
-        VirtualScrollDisplayMode.Condensed => "px-3",
+        VirtualScrollDisplayMode.List => "px-4",
+        VirtualScrollDisplayMode.Table => "px-3",
         _ => null
     };
 

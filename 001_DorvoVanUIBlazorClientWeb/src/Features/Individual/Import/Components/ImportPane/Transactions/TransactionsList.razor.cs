@@ -149,7 +149,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components.Im
                 listBuilder.AddComponentParameter(10, "PageNumbersInMemory", ImportState.Value.ServerPaginationDetails?.PageNumbers ?? new[] { 1 });
                 // Any value other than Loaded, including NeverLoaded, shows the list as loading.
                 listBuilder.AddComponentParameter(11, "PagesLoading", ImportState.Value.TransactionsListLoadingValue != LoadingValue.Loaded);
-                listBuilder.AddComponentParameter(12, "DisplayMode", VirtualScrollDisplayMode.Default);
+                listBuilder.AddComponentParameter(12, "DisplayMode", VirtualScrollDisplayMode.List);
                 // A missing count is passed as 0 until the first server response.
                 listBuilder.AddComponentParameter(13, "TotalCount", ImportState.Value.ServerPaginationDetails?.TotalItemCount ?? 0);
                 listBuilder.AddComponentParameter(14, "PageSize", ImportState.Value.PageSize);

@@ -194,15 +194,15 @@ public abstract class TransactionBase : StatefulComponent
 
     protected string? RowContentModeClass => Props.DisplayMode switch
     {
-        VirtualScrollDisplayMode.Compact => "font-medium text-[.7rem] tracking-normal leading-[1.088rem] xl:text-base",
-        VirtualScrollDisplayMode.Standard => "font-medium text-md xl:text-lg",
+        VirtualScrollDisplayMode.Table => "font-medium text-[.7rem] tracking-normal leading-[1.088rem] xl:text-base",
+        VirtualScrollDisplayMode.List => "font-medium text-md xl:text-lg",
         _ => null
     };
 
     protected string? TimeClass => Props.DisplayMode switch
     {
-        VirtualScrollDisplayMode.Standard => "mr-2",
-        VirtualScrollDisplayMode.Compact => "mr-2 font-medium text-gray-800",
+        VirtualScrollDisplayMode.List => "mr-2",
+        VirtualScrollDisplayMode.Table => "mr-2 font-medium text-gray-800",
         _ => null
     };
 
