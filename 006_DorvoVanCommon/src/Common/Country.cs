@@ -1,11 +1,10 @@
 namespace DorvoVan.Common;
 
 /// <summary>
-/// Country of a user's tax settings. The numbers are the ISO 3166-1 numeric codes, the same as
-/// <see cref="Enums.CCountry"/>; this is this code's own choice, as the server's ids are not known
-/// here.
+/// Country of a user's tax settings. The numbers are the server's country ids, as the settings
+/// CountryAdapter reads them when it picks a flag (1 = United States).
 /// </summary>
 public enum Country
 {
-    USA = 840,
+    USA = 1,
 }

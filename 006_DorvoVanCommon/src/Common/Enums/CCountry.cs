@@ -2,16 +2,16 @@ namespace DorvoVan.Common.Enums;
 
 /// <summary>
 /// Countries whose tax year or report header differs from the calendar-year default. The numbers
-/// are the ISO 3166-1 numeric codes, the same as <see cref="Country"/>; this is this code's own
-/// choice, as the server's ids are not known here.
+/// are the server's country ids, as the settings CountryAdapter reads them when it picks a flag;
+/// Israel is not among those, so its number is this code's own choice.
 /// </summary>
 public enum CCountry
 {
-    Australia = 36,
-    Canada = 124,
-    Germany = 276,
-    Israel = 376,
-    Norway = 578,
-    Sweden = 752,
-    United_Kingdom = 826,
+    Australia = 2,
+    Canada = 3,
+    Germany = 10,
+    Israel = 52,
+    Norway = 35,
+    Sweden = 27,
+    United_Kingdom = 12,
 }
