@@ -87,8 +87,8 @@ public class CLErrorBoundary : ErrorBoundaryBase
     {
         if (_sentryId != null && !string.IsNullOrWhiteSpace(_formModel.Message))
         {
-            // The name argument is passed empty, so only the typed message is sent as the comment.
-            SentrySdk.CaptureUserFeedback(_sentryId.Value, string.Empty, _formModel.Message);
+            // Only the typed message is sent, linked to the captured error event.
+            SentrySdk.CaptureFeedback(_formModel.Message, associatedEventId: _sentryId.Value);
             await SentrySdk.FlushAsync(TimeSpan.FromSeconds(5));
         }
 

@@ -99,12 +99,12 @@ public partial class AssetPickerPanel : AssetPickerBase<string>
 	    
         // A link is built only when the asset has a blockchain, an address and a known explorer
         // prefix for that blockchain; otherwise null hides the link.
-        if (blockchainId.HasValue == false || asset.BlockchainAddress == null || Constants.BlockchainAddressExplorerLinks.ContainsKey(blockchainId.Value) == false)
+        if (blockchainId.HasValue == false || asset.BlockchainAddress == null || Transactions.Constants.BlockchainAddressExplorerLinks.ContainsKey(blockchainId.Value) == false)
             return null;
         
         // The address is appended directly to the prefix, so each prefix must end where the
         // address belongs.
-        return Constants.BlockchainAddressExplorerLinks[blockchainId.Value] + asset.BlockchainAddress;
+        return Transactions.Constants.BlockchainAddressExplorerLinks[blockchainId.Value] + asset.BlockchainAddress;
     }
 
     private void OpenIntercom()

@@ -90,8 +90,8 @@ public class DateTimeFilter : DorvoVan.UI.Blazor.Client.Web.Common.Components.St
             formBuilder.AddComponentParameter(17, "TopOffsetClass", TopOffsetClass);
             // Picking is limited to the app-wide transaction date bounds, so a filter can never
             // select outside the range transactions may have.
-            formBuilder.AddComponentParameter(18, "MinDate", Constants.Dates.MinimumTransactionDate);
-            formBuilder.AddComponentParameter(19, "MaxDate", Constants.Dates.MaximumTransactionDate);
+            formBuilder.AddComponentParameter(18, "MinDate", global::DorvoVan.UI.Common.Constants.Constants.Dates.MinimumTransactionDate);
+            formBuilder.AddComponentParameter(19, "MaxDate", global::DorvoVan.UI.Common.Constants.Constants.Dates.MaximumTransactionDate);
             formBuilder.CloseComponent();
         }));
         builder.CloseComponent();

@@ -42,7 +42,7 @@ public partial class Voyager : StatefulComponent {
                 return accountGuid;
             }
             
-            return AccountsState.Value.Accounts.Values.FirstOrDefault(acc => acc.PlatformId == (long)Platforms.Voyager)?.Id;
+            return AccountsState.Value.Accounts.Values.FirstOrDefault(acc => acc.PlatformId == (long)DorvoVan.Common.SupportedPlatform.Voyager)?.Id;
         }
     }
 

@@ -249,9 +249,9 @@ public class AddTransactionForm {
     }
 
     public class AddTransactionFormValidator : CLValidatorBase<AddTransactionForm> {
-        public static DateTimeOffset MinDate => Constants.Dates.MinimumTransactionDate;
+        public static DateTimeOffset MinDate => global::DorvoVan.UI.Common.Constants.Constants.Dates.MinimumTransactionDate;
 
-        public static DateTimeOffset MaxDate => Constants.Dates.MaximumTransactionDate;
+        public static DateTimeOffset MaxDate => global::DorvoVan.UI.Common.Constants.Constants.Dates.MaximumTransactionDate;
 
         private readonly string _zero;
 

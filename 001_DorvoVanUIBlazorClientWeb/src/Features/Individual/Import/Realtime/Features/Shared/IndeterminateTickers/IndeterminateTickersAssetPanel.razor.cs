@@ -125,8 +125,8 @@ public partial class IndeterminateTickersAssetPanel : ComponentBase
         var blockchainId = (int?)asset.BlockchainId;
 
         return blockchainId.HasValue && asset.BlockchainAddress != null &&
-               Constants.BlockchainAddressExplorerLinks.ContainsKey(blockchainId.Value)
-            ? Constants.BlockchainAddressExplorerLinks[blockchainId.Value] + asset.BlockchainAddress
+               Common.Transactions.Constants.BlockchainAddressExplorerLinks.ContainsKey(blockchainId.Value)
+            ? Common.Transactions.Constants.BlockchainAddressExplorerLinks[blockchainId.Value] + asset.BlockchainAddress
             : null;
     }
 
