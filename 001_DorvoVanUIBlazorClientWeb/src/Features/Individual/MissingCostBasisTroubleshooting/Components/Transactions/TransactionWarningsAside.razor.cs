@@ -14,6 +14,7 @@ using TransactionRecord = DorvoVan.UI.State.Features.Individual.Transactions.Mod
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.MissingCostBasisTroubleshooting.Components.Transactions;
 
+
 /// <summary>
 /// Renders a row's warning markers for the asset picked in the troubleshooting state, inside one
 /// wrapper div whose classes depend on the layout and on whether any cost-basis warning is shown.

@@ -20,6 +20,9 @@ using DisplayType = DorvoVan.UI.Common.Enums.DisplayType;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.AssetBalanceReport.Components.TransactionsList.TransactionDisplay;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 /// <summary>
 /// A transaction row for the asset balance report, showing flow direction, time, type, platform,
 /// assets moved and balances for the selected asset.

@@ -6,6 +6,7 @@ using static DorvoVan.TransactionModel.Classifications;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 public partial class ClassificationDisplay : ClassificationDisplayBase
 {
     private VirtualScrollDisplayMode DisplayMode => Props.DisplayMode;

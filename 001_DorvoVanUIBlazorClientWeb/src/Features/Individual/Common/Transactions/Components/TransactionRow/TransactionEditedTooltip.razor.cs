@@ -6,10 +6,11 @@ using Microsoft.AspNetCore.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 public partial class TransactionEditedTooltip
 {
     [CascadingParameter(Name = "Transaction")]
-    public required Transaction Transaction { get; set; }
+    public required global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction Transaction { get; set; }
 
     [Parameter]
     public string WrapperClass { get; set; } = "flex items-center";

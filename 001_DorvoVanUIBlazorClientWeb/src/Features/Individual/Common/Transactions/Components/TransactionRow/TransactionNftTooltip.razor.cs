@@ -18,6 +18,7 @@ using NftPreviewAction = DorvoVan.UI.State.Features.Global.Assets.Actions.LoadNf
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 public partial class TransactionNftTooltip : StatefulComponent
 {
     private const int TooltipHeight = 220;
@@ -35,7 +36,7 @@ public partial class TransactionNftTooltip : StatefulComponent
     [Inject] public required IFixedService FixedService { get; set; }
     [Parameter] public IImmutableSet<string>? AssetIds { get; set; }
     [CascadingParameter(Name = "PlacementReferenceRoot")] public ElementReference? Wrapper { get; set; }
-    [CascadingParameter(Name = "Transaction")] public Transaction? Transaction { get; set; }
+    [CascadingParameter(Name = "Transaction")] public global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction? Transaction { get; set; }
 
     private bool TooltipDisabled => Transaction?.Ignored ?? false;
 

@@ -17,6 +17,7 @@ using DorvoVan.Blockchain.Protocols;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 public partial class TransactionPlatformDisplay : StatefulComponent
 {
     [CascadingParameter]
@@ -39,7 +40,7 @@ public partial class TransactionPlatformDisplay : StatefulComponent
     public IState<TransactionMetadataState> TransactionMetadataState { get; set; } = null!;
 
     [CascadingParameter(Name = "Transaction")]
-    public required Transaction Transaction { get; set; }
+    public required global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction Transaction { get; set; }
 
     [Parameter]
     public string? WrapperClass { get; set; }

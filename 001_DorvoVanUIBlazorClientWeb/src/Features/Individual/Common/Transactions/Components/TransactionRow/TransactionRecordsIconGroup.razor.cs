@@ -14,6 +14,7 @@ using System.Collections.Immutable;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 /// <summary>
 /// Shows up to three asset icons for a transaction, swapping the third for a "+N" badge when there
 /// are more.
@@ -27,7 +28,7 @@ public class TransactionRecordsIconGroup : StatefulComponent
     private IStateUtils? StateUtils { get; set; }
 
     [CascadingParameter(Name = "Transaction")]
-    public required Transaction Transaction { get; set; }
+    public required global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction Transaction { get; set; }
 
     [Parameter]
     public IReadOnlySet<string> AssetIds { get; set; } = new HashSet<string>();

@@ -97,7 +97,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
         public bool Ignored { get; set; }
 
         [Parameter]
-        public Transaction Transaction { get; set; } = default!;
+        public global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction Transaction { get; set; } = default!;
 
         [Parameter]
         public EventCallback<(long TransactionId, bool IsSelected)> OnSelect { get; set; }
@@ -257,7 +257,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
         {
             _actualParamChangeHappened = false;
 
-            if (parameters.TryGetValue<Transaction>(nameof(Transaction), out var transaction))
+            if (parameters.TryGetValue<global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction>(nameof(Transaction), out var transaction))
             {
                 // CorePropertyIsDifferent is called on the new value with the old one, so on the
                 // first call its argument is the default instance.

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Components.Web;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 public partial class TransactionRow
 {
     protected override void BuildRenderTree(RenderTreeBuilder builder)

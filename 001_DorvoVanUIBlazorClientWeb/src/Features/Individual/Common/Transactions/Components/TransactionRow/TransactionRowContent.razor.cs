@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 using TransactionDetails = TransactionDetails.TransactionDetails;
 using TransactionSummary = TransactionSummary.TransactionSummary;
 
@@ -14,7 +15,7 @@ using TransactionSummary = TransactionSummary.TransactionSummary;
 public class TransactionRowContent : ComponentBase
 {
     [CascadingParameter(Name = "Transaction")]
-    public required Transaction Transaction { get; set; }
+    public required global::DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction Transaction { get; set; }
 
     /// <summary>
     /// Manual positions show only the details. Every other classification also shows the summary

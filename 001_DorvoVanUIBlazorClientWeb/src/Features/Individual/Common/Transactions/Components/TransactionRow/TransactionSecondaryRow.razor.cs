@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow;
 
+
 /// <summary>
 /// Second row under a transaction, with the date and the sent and received assets. Only Desktop and
 /// Mobile produce output, so any other viewport size renders nothing here.

@@ -11,6 +11,9 @@ using Microsoft.AspNetCore.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 /// <summary>
 /// Base for the classification display: picks the icon and its colour from the transaction's
 /// classification and records.

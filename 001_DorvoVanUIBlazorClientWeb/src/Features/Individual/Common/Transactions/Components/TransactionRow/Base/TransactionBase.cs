@@ -13,6 +13,9 @@ using Microsoft.AspNetCore.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 public abstract class TransactionBase : StatefulComponent
 {
     protected const string MobileWrapperClass =

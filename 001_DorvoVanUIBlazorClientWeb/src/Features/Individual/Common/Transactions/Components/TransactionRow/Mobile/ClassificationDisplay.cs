@@ -9,6 +9,9 @@ using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Mobile;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 /// <summary>
 /// Mobile classification icon that doubles as a selection toggle, plus the classification name.
 /// </summary>

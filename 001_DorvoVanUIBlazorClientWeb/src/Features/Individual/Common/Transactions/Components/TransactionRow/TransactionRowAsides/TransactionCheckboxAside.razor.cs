@@ -10,6 +10,9 @@ using Microsoft.AspNetCore.Components.Web;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.TransactionRowAsides;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 public class TransactionCheckboxAside : ComponentBase
 {
     [Inject]

@@ -7,6 +7,9 @@ using Microsoft.AspNetCore.Components.Web;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.TransactionRowAsides.WarningAsides;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 /// <summary>
 /// Container for a row's warning and merge indicators, driven by the Fluxor warning state and the
 /// cascaded transaction.
