@@ -137,7 +137,7 @@ public class AccountsEndpoints : IApiStandIn
             {
                 if (ledger.Account(command.PlatformAccountId) is not { } account)
                     return NotFound("The account");
-                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State == ImportState.Importing))
+                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State is ImportState.Importing or ImportState.AwaitingResponse))
                     return Error(StatusCodes.Status409Conflict, "An import is already running for this account.");
                 token = new ImportToken
                 {
@@ -323,16 +323,19 @@ public class AccountsEndpoints : IApiStandIn
             .Select(t => new MetaMaskPortfolioSyncResult
             {
                 Status = MetaMaskPortfolioSyncStatus.Syncing,
-                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault()?.Value,
+                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault(c => c.Key == BlockchainAddressKey)?.Value,
                 PlatformId = ledger.Account(t.PlatformAccountId)?.Dto.PlatformId,
                 PlatformAccountId = t.PlatformAccountId,
                 ImportTokenId = t.Id,
             }).ToList()));
     }
 
-    /// <summary>The accounts holding a credential (a wallet address) equal to the address.</summary>
+    /// <summary>The credential key of a wallet's address, as the client names it.</summary>
+    public const string BlockchainAddressKey = "blockchain-address";
+
+    /// <summary>The wallet accounts with this address.</summary>
     public static IEnumerable<StoredAccount> WalletAccounts(IndividualLedger ledger, string address) =>
-        ledger.Accounts.Where(a => a.Credentials.Any(c => string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
+        ledger.Accounts.Where(a => a.Credentials.Any(c => c.Key == BlockchainAddressKey && string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
 
     private static StoredAccount AddAccount(IndividualLedger ledger, int platformId, Guid? parentAccountId)
     {
