@@ -26,6 +26,7 @@ using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using DorvoVan.UI.Blazor.Client.Web.Common.Modals.ConfirmationModal;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Pages;
 

@@ -21,6 +21,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using DorvoVan.UI.Blazor.Components.Common.Inputs.Select;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Components;
 

@@ -5,6 +5,8 @@ using DorvoVan.UI.Blazor.Components.Services.Window;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Individual.Checkout.Core.Models;
 using DorvoVan.UI.State.Features.Individual.Checkout.Core.Store;
+using DorvoVan.UI.API.Clients.BillingService;
+using DorvoVan.UI.State.Features.Individual.Checkout.Core.Actions.CalculateCheckout;
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Checkout.Components;
 
 public partial class PricingPlanSection : StatefulComponent

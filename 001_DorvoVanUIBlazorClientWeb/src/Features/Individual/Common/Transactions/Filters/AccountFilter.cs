@@ -33,6 +33,7 @@ using System.Dynamic;
 using System.IO;
 using System.Text.Encodings.Web;
 using System.Text.Unicode;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Accounts;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Filters;
 

@@ -31,6 +31,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using static DorvoVan.UI.Blazor.Components.Common.Attributes;
+using System.Threading;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Modals.WalletImport;
 

@@ -8,6 +8,7 @@ using System.Collections.Immutable;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdown;
 using DorvoVan.UI.Blazor.Components.Enums;
+using DorvoVan.UI.Blazor.Components.Common.Table;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdownTable;
 

@@ -23,6 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Size = DorvoVan.UI.Blazor.Components.Enums.Size;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetLink;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown
 {

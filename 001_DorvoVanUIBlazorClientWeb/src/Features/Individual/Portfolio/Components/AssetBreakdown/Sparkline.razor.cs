@@ -4,6 +4,7 @@ using DorvoVan.UI.State.Features.Individual.Portfolio.Models;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetSparklineAction;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
 

@@ -23,6 +23,7 @@ using System.Runtime.InteropServices;
 using Blazored.FluentValidation;
 using DorvoVan.UI.Blazor.Components.Common.BoundingClientRectProvider;
 using DorvoVan.UI.State.Features.Global.Platforms.Store;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.AssetMapModal;
 

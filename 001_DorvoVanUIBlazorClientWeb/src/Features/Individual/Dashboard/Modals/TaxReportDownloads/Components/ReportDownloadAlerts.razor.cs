@@ -10,6 +10,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using DorvoVan.Common;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Modals.TaxReportDownloads.Components;
 

@@ -26,6 +26,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.JSInterop;
+using DorvoVan.TransactionModel;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.Base;
 

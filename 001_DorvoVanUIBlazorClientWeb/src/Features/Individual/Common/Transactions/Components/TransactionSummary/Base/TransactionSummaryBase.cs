@@ -10,6 +10,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using Microsoft.AspNetCore.Components;
+using DorvoVan.TransactionModel;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionSummary.Base;
 public abstract class TransactionSummaryBase : StatefulComponent

@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.Common.Enums;
 using System.Globalization;
 using System.Linq.Expressions;
+using DorvoVan.UI.Blazor.Components.Common.Inputs;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Features.Automatic.Filter;
 
