@@ -31,6 +31,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using static DorvoVan.UI.Blazor.Components.Common.Attributes;
+using System.Threading;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Modals.WalletImport;
 
@@ -176,7 +177,7 @@ public class WalletImportForm : StatefulComponent
         // UpdatedAt and Chains null, and the prompt stays hidden.
         wallet.Activity = wallet.Activity with
         {
-            LoadingValue = LoadingValue.Success,
+            LoadingValue = LoadingValue.Loaded,
             Address = walletActivity?.Address,
             UpdatedAt = walletActivity?.UpdatedAt,
             Chains = walletActivity?.Chains?
@@ -402,7 +403,7 @@ public class WalletImportForm : StatefulComponent
                     Address = credentials?.Value
                                          ?.CredentialTokens
                                          .FirstOrDefault(token => token.Key ==
-                                                                  CredentialTokenKeys.WalletAddress
+                                                                  CredentialTokenKeys.BlockchainAddress
                                                                       .ToDescriptionString())?.Value
                 };
             })
@@ -426,7 +427,7 @@ public class WalletImportForm : StatefulComponent
     private string GetImportNotificationClass(Wallet wallet)
     {
         if (string.IsNullOrEmpty(wallet.PublicAddress) ||
-            wallet.Activity.LoadingValue != LoadingValue.Success ||
+            wallet.Activity.LoadingValue != LoadingValue.Loaded ||
             wallet.Activity.AddressImportRequest.ContainsKey(wallet.PublicAddress) ||
             !GetMissingBlockchains(wallet).Any())
         {
