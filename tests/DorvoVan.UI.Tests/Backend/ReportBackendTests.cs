@@ -23,29 +23,30 @@ public class ReportBackendTests(BackendFactory backend) : IClassFixture<BackendF
         await user.ImportCsvAsync(
             "2024-01-05T10:00:00Z,buy,BTC,1,20000,,",
             "2024-03-01T09:30:00Z,sell,BTC,0.5,30000,,",
+            "2024-04-01T09:30:00Z,sell,BTC,0.25,10000,,",
             "2024-06-01T00:00:00Z,staking,ETH,2,1000,,");
 
         var (client, individualId, report) = await ReportOf2024Async(user);
 
-        Assert.Equal(3, report.TotalTxCount);
-        Assert.Equal(2, report.IncomingTxCount);
-        Assert.Equal(1, report.OutgoingTxCount);
+        Assert.Equal((4, 2, 2), (report.TotalTxCount, report.IncomingTxCount, report.OutgoingTxCount));
 
         var summary = await client.GetReportSummaryAsync(individualId, report.ReportId);
-        Assert.Equal("5000", summary.ShortTermGain);
-        Assert.Equal("0", summary.LongTermGain);
-        Assert.Equal("5000", summary.TotalProfit);
-        Assert.Equal("0", summary.TotalLoss);
+        Assert.Equal(("2500", "0", "5000", "-2500"), (summary.ShortTermGain, summary.LongTermGain, summary.TotalProfit, summary.TotalLoss));
         Assert.True(summary.RequirePurchase);
         var staking = summary.TotalsPerTransactionType[Classifications.StakingIncome.Value.ToString()];
         Assert.Equal("2000", staking.Value);
         Assert.True(staking.IsTaxable);
 
-        var gains = await client.GetCapitalGainsAsync(individualId, report.ReportId, 0, 50, null, null, null, null, null);
-        var gain = Assert.Single(gains.Items);
-        Assert.Equal(1, gains.TotalItemCount);
-        Assert.Equal(("BTC", "0.5", "10000", "15000", "5000"), (gain.AssetId, gain.Amount, gain.CostBasis, gain.Proceeds, gain.GainLoss));
-        Assert.Equal(new DateTimeOffset(2024, 1, 5, 10, 0, 0, TimeSpan.Zero), gain.DateAcquired);
+        // As the capital gains table first asks: short term, newest sale first.
+        var gains = await client.GetCapitalGainsAsync(individualId, report.ReportId, 0, 50, nameof(CapitalGain.DateSold), SortOrder.Descending, Term.Short, null, null);
+        Assert.Equal(2, gains.TotalItemCount);
+        Assert.Equal(["-2500", "5000"], gains.Items.Select(g => g.GainLoss));
+        var march = gains.Items.Last();
+        Assert.Equal(("BTC", "0.5", "10000", "15000"), (march.AssetId, march.Amount, march.CostBasis, march.Proceeds));
+        Assert.Equal(new DateTimeOffset(2024, 1, 5, 10, 0, 0, TimeSpan.Zero), march.DateAcquired);
+
+        var losses = await client.GetCapitalGainsAsync(individualId, report.ReportId, 0, 50, null, null, null, null, null, returnType: ReturnType.Loss);
+        Assert.Equal("-2500", Assert.Single(losses.Items).GainLoss);
     }
 
     [Fact]

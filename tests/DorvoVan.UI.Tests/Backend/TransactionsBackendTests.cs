@@ -86,6 +86,8 @@ public class TransactionsBackendTests(BackendFactory backend) : IClassFixture<Ba
         Assert.Equal(ImportFeatureType.DuplicateFile, feature.FeatureType);
         Assert.Equal("transactions.csv", JsonSerializer.Deserialize<Context>(feature.ContextPayload)!.FileName);
         Assert.Equal(3, (await SearchAsync(client, individualId)).TotalCount);
+        var active = await client.GetImportTokensAsync(individualId, account.Id, [ImportState.Created, ImportState.Importing, ImportState.AwaitingResponse]);
+        Assert.Equal(again.Id, Assert.Single(active).Id);
 
         // The answer the client's DuplicateFileHandler gives when the user imports it again.
         await client.UpdateImportFeatureAsync(individualId, again.Id, feature.Id,
