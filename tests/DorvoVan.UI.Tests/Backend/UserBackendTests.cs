@@ -2,6 +2,9 @@ using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
+using HttpStatusCode = System.Net.HttpStatusCode;
+using SearchTransactionsQuery = DorvoVan.UI.API.Clients.TransactionsService.SearchTransactionsQuery;
+using TransactionsServiceClient = DorvoVan.UI.API.Clients.TransactionsService.TransactionsServiceClient;
 
 namespace DorvoVan.UI.Tests.Backend;
 
@@ -34,16 +37,20 @@ public class UserBackendTests(BackendFactory backend) : IClassFixture<BackendFac
     }
 
     [Fact]
-    public async Task Accepted_invitation_opens_the_individual_to_the_agent()
+    public async Task Accepted_invitation_opens_the_individual_and_its_ledger_to_the_agent()
     {
         var individual = await backend.SignInAsync();
+        await individual.ImportCsvAsync("2024-01-05T10:00:00Z,buy,BTC,1,20000,,Client purchase");
         var agent = await backend.SignInAsync("agent");
+        // The address the client's impersonation link (GetImpersonationUrl) leads an agent to.
+        var operate = $"/bff/login?returnUrl=/&userId={individual.UserId}&individualId={individual.IndividualId}";
         var asIndividual = new UserServiceClient(individual.Http);
         var asAgent = new UserServiceClient(agent.Http);
         var individualId = individual.IndividualId!.Value;
 
         var before = await Assert.ThrowsAsync<ApiException<ErrorModel>>(() => asAgent.GetIndividualAsync(individualId));
         Assert.Equal(403, before.StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await agent.Http.GetAsync(operate)).StatusCode);
 
         var sent = await asIndividual.CreateInvitationAsync(individual.UserId.ToString(),
             new CreateInvitationCommand { FromName = "Ada", ToEmail = agent.Email, ToName = "Agent" });
@@ -56,6 +63,11 @@ public class UserBackendTests(BackendFactory backend) : IClassFixture<BackendFac
         Assert.Equal(InvitationStatus.Accepted, accepted.Status);
         Assert.Equal(individual.Email, (await asAgent.GetIndividualAsync(individualId)).Email);
         Assert.Empty(await asAgent.GetInvitationsAllAsync(agent.UserId.ToString(), "Pending"));
+        Assert.Equal(HttpStatusCode.Redirect, (await agent.Http.GetAsync(operate)).StatusCode);
+        var ledger = await new TransactionsServiceClient(agent.Http).SearchTransactionsAsync(individualId,
+            new SearchTransactionsQuery { PageSize = 50, PageStart = 1, PageEnd = 1 });
+        Assert.Equal("Client purchase", Assert.Single(ledger.TransactionsList).Transaction.Description);
+
         var again = await Assert.ThrowsAsync<ApiException<ErrorModel>>(() => asAgent.UpdateInvitationAsync(agent.UserId.ToString(), sent.Id,
             new UpdateInvitationCommand { Status = InvitationStatus.Accepted }));
         Assert.Equal("The invitation was already answered.", again.Result.LocalizedMessage);
