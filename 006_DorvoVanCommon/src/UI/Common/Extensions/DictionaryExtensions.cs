@@ -1,3 +1,5 @@
+using System.Collections;
+
 namespace DorvoVan.UI.Common.Extensions;
 
 public static class DictionaryExtensions
@@ -23,5 +25,17 @@ public static class DictionaryExtensions
         {
             dictionary[key] = value;
         }
+    }
+
+    /// <summary>
+    /// Adds the entry to a non-generic dictionary (such as Exception.Data) unless the key is
+    /// already there; an existing value is kept.
+    /// </summary>
+    public static bool TryAdd(this IDictionary dictionary, object key, object? value)
+    {
+        if (dictionary.Contains(key)) return false;
+
+        dictionary.Add(key, value);
+        return true;
     }
 }
