@@ -74,7 +74,7 @@ public class WarningFeedback : StatefulComponent
     /// <summary>
     /// Only the chosen icon pulses, and only after a click here.
     /// </summary>
-    private string IconAnimationClass => _feedbackSubmitted ? PulseBorderAnimation[PulseBorderAnimationDuration.Medium2] : default!;
+    private string IconAnimationClass => _feedbackSubmitted ? PulseBorderAnimation[1] : default!;
 
     private string GetIconClass(bool feedback)
     {

@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using static DorvoVan.UI.Blazor.Components.Common.Attributes;
+using ImportState = DorvoVan.Messaging.TransactionsService.Enums.ImportState;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Components;
 

@@ -26,7 +26,6 @@ using Fluxor;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using DorvoVan.UI.Blazor.Client.Web.Common.Modals.ConfirmationModal;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Pages;
 

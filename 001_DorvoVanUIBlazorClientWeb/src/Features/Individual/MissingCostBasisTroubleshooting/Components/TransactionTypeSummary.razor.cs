@@ -24,14 +24,14 @@ public class TransactionTypeSummary : StatefulComponent
     
     private TransactionTypeCounts TransactionTypeCounts => TransactionMetadataState.Value.TransactionTypeCounts;
     
-    [Parameter] public LoadingValue LoadingValue { get; set; } = LoadingValue.Ready;
+    [Parameter] public LoadingValue LoadingValue { get; set; } = LoadingValue.Loaded;
     
     /// <summary>
     /// Both sources must be Ready. The parameter defaults to Ready, so loading state comes only
     /// from the store unless the parent passes another value.
     /// </summary>
-    private bool TransactionTypeCountsLoaded => TransactionMetadataState.Value.TransactionTypeCountsLoadingValue == LoadingValue.Ready && 
-                                                LoadingValue == LoadingValue.Ready;
+    private bool TransactionTypeCountsLoaded => TransactionMetadataState.Value.TransactionTypeCountsLoadingValue == LoadingValue.Loaded && 
+                                                LoadingValue == LoadingValue.Loaded;
 
     private const string ItemsCenterClass = "flex items-center";
     

@@ -1,3 +1,4 @@
+using FluentValidation;
 using DorvoVan.UI.Blazor.Components.Base;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Onboarding.Steps;

@@ -84,7 +84,7 @@ public class TransactionFiltersDrawer : TransactionFiltersDrawerBase
 
         // On the warnings tab the cleared view keeps the TransactionIds restriction built from the
         // warning state's distinct ids, so the list still shows only transactions with warnings.
-        if (ActiveReviewTab is ReviewTab.Warnings)
+        if (ActiveReviewTab is ReviewTab.WarningTransactions)
         {
             transactionFilters = transactionFilters with { TransactionIds = defaultTransactionIdsFilter };
         }
@@ -126,7 +126,7 @@ public class TransactionFiltersDrawer : TransactionFiltersDrawerBase
     protected override Task SetQueryAction(TransactionFilters transactionFilters,
         SortDirection sortDirection = SortDirection.Descending)
     {
-        if (ActiveReviewTab is ReviewTab.Review)
+        if (ActiveReviewTab is ReviewTab.AllTransactions)
         {
             Dispatcher.Dispatch(new SetReviewQueryAction
             {

@@ -71,7 +71,7 @@ public abstract class AssetPickerBase<T> : StatefulComponent
     /// <summary>
     /// The state of the asset picker.
     /// </summary>
-    public LoadingValue LoadingValue { get; private set; } = LoadingValue.Done;
+    public LoadingValue LoadingValue { get; private set; } = LoadingValue.Loaded;
     
     protected Dictionary<int, SelectOptionValue<string, Asset>> _assetOptions = new();
 
@@ -82,7 +82,7 @@ public abstract class AssetPickerBase<T> : StatefulComponent
     /// <param name="isFiat">Whether or not the asset is a fiat currency.</param>
     protected async Task LoadOptions(string searchTerm, bool? isFiat = null)
     {
-        LoadingValue = LoadingValue.Busy;
+        LoadingValue = LoadingValue.Loading;
 
         var request = new LoadAssetsActionRequest
         {
@@ -107,7 +107,7 @@ public abstract class AssetPickerBase<T> : StatefulComponent
         _assetOptions = assetOptions
             .Select((asset, i) => new { key = i, value = GetSelectOptionValue(asset) })
             .ToDictionary(y => y.key, y => y.value);
-        LoadingValue = LoadingValue.Done;
+        LoadingValue = LoadingValue.Loaded;
 
         AddSelectedAssetToOptions();
         // This rerenders through the component's dispatcher, since the code resumes after an

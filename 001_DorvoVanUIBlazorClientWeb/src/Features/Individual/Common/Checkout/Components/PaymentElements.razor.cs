@@ -224,10 +224,10 @@ public class PaymentElements : StatefulComponent
             const string message = "The payment was successful, however something went wrong. Please contact support if you encounter any issues with the purchased products.";
             const string confirmButtonLabel = "Accept";
             var parameters =
-                new ConfirmationModal.ConfirmationParameters(title, message, confirmButtonLabel, DisplayType.Success);
+                new ConfirmationParameters(title, message, confirmButtonLabel, DisplayType.Success);
             var options = new ModalOptions { HideCloseButton = true };
 
-            ModalService.Show<ConfirmationModal, ConfirmationModal.ConfirmationParameters, bool>(parameters, options);
+            ModalService.Show<ConfirmationModal, ConfirmationParameters, bool>(parameters, options);
         }
     }
 

@@ -44,7 +44,7 @@ public partial class PricingPlan : StatefulComponent, IDisabled
     {
         // Ignores clicks while disabled, while tiers are fetching, or on the tier already
         // selected, so no recalculation is dispatched for a no-op.
-        if (Disabled || LoadingValue == LoadingValue.Fetching || CheckoutState.Value.CheckoutInfo.SelectedReportTierId == reportTierId)
+        if (Disabled || LoadingValue == LoadingValue.Loading || CheckoutState.Value.CheckoutInfo.SelectedReportTierId == reportTierId)
         {
             return;
         }

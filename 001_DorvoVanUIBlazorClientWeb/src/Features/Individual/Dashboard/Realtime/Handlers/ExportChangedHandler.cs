@@ -28,7 +28,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Realtime.H
             {
                 ReportId = @event.ReportId,
                 ExportFileId = @event.ExportFileId,
-                Result = new TaskCompletionSource<(Enums.ExportStatus Status, bool Skipped)>()
+                Result = new TaskCompletionSource<(Enums.ExportStatus ExportStatus, bool WasErrorCodeHandled)>()
             };
             
             // The handler for this action must complete Result, or the await below never finishes.
@@ -36,12 +36,12 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Realtime.H
             
             var result = await statusRequestAction.Result.Task;
 
-            // Skipped results produce no notification.
-            if (result.Skipped)
+            // Results whose error was already handled produce no notification.
+            if (result.WasErrorCodeHandled)
                 return;
             
             // Statuses other than ready and internal error produce no snackbar.
-            switch (result.Status)
+            switch (result.ExportStatus)
             {
                 case Enums.ExportStatus.ExportReady:
                     _snackbarService.Add(

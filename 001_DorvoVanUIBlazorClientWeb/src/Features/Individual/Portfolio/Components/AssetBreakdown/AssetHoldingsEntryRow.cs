@@ -24,6 +24,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Size = DorvoVan.UI.Blazor.Components.Enums.Size;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetLink;
+using AssetHoldingsEntry = DorvoVan.UI.State.Features.Individual.Portfolio.Models.AssetHoldingsEntry;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown
 {

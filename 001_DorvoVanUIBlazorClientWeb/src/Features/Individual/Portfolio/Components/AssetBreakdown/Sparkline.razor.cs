@@ -26,7 +26,7 @@ public class Sparkline : StatefulComponent
         // renders never ask again, even if the SVG is still missing.
         if (firstRender && AssetSparkline.ShouldFetch)
         {
-            Dispatcher.Dispatch(new LoadAssetSparklineAction.LoadAssetSparklineRequest(AssetSparkline.AssetId));
+            Dispatcher.Dispatch(new LoadAssetSparklineRequest(AssetSparkline.AssetId));
         }
     }
 

@@ -20,6 +20,15 @@ public partial class AssetBreakdownDetailsModal : ModalParametersBase<AssetBreak
     [Inject]
     public required IJSRuntimeService JSRuntime { get; set; }
 
+    [Inject]
+    public required Fluxor.IState<DorvoVan.UI.State.Features.Global.Assets.Store.AssetsState> AssetsState { get; set; }
+
+    /// <summary>
+    /// The header shows the asset's display name, or its id while the asset is not loaded.
+    /// </summary>
+    private string AssetName =>
+        AssetsState.Value.GetAsset(Param.AssetHoldingsEntry.AssetId)?.DisplayName ?? Param.AssetHoldingsEntry.AssetId;
+
     [Parameter]
     public override AssetBreakdownDetailsModalParameters Param { get; set; }
 

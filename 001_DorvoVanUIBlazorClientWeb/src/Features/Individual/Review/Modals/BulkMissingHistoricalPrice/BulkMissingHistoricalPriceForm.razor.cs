@@ -35,6 +35,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Abstractions;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 using FluentValidation;
+using Constants = DorvoVan.UI.Common.Constants.Constants;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 

@@ -196,7 +196,7 @@ public class BulkTransactionActionsActionBar : StatefulComponent, IActionBarFrag
             $" If you wish to retain the ability" +
             $" to include a transaction in your tax report, we recommend ignoring it instead.";
 
-        var parameters = new ConfirmationModal.ConfirmationParameters($"Delete {SelectedTransactionCount} Transactions",
+        var parameters = new ConfirmationParameters($"Delete {SelectedTransactionCount} Transactions",
             text, "Delete", textAlign: "!text-left");
 
         var openAsyncOptions = new ModalOptions
@@ -207,7 +207,7 @@ public class BulkTransactionActionsActionBar : StatefulComponent, IActionBarFrag
 
         // The delete is dispatched only when the modal returns true. Closing or cancelling leaves
         // the selection untouched.
-        if (await ModalService.Show<ConfirmationModal, ConfirmationModal.ConfirmationParameters, bool>(parameters, openAsyncOptions))
+        if (await ModalService.Show<ConfirmationModal, ConfirmationParameters, bool>(parameters, openAsyncOptions))
         {
             // Excluded ids are sent alongside the selected ids, so a select-all delete can skip
             // the transactions the user unticked.

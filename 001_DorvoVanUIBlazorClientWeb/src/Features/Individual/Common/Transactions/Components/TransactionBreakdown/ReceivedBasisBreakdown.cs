@@ -7,6 +7,7 @@ using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using AssetValue = DorvoVan.UI.State.Features.Individual.Transactions.Models.AssetValue;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionBreakdown;
 

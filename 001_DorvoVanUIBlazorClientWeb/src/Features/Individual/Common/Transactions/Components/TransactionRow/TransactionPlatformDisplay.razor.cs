@@ -21,7 +21,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
 public partial class TransactionPlatformDisplay : StatefulComponent
 {
     [CascadingParameter]
-    public RowParams<long> Props { get; set; } = new();
+    public RowParams<long> Props { get; set; } = default!;
 
     /// <summary>
     /// The placement of the tooltip surrounding this component.

@@ -58,7 +58,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
         /// into the private fields below.
         /// </summary>
         [CascadingParameter]
-        public RowParams<long> Props { get; set; } = new();
+        public RowParams<long> Props { get; set; } = default!;
 
         [Parameter]
         public string Key { get; set; } = Guid.NewGuid().ToString();

@@ -20,7 +20,7 @@ public partial class TransactionRow
     /// </summary>
     private string? WrapperHighlightClasses => !ScrollTo
         ? null :
-        $"border-2 border-primary-300 rounded z-10 {PulseBorderAnimation.RuleName} {PulseBorderAnimation.RuleClasses}";
+        $"border-2 border-primary-300 rounded z-10 {PulseBorderAnimation[1]}";
 
     private string WrapperCursorClass => !HasContent
         ? "cursor-auto"

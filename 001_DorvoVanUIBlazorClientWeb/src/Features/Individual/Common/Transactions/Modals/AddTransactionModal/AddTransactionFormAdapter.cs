@@ -9,6 +9,7 @@ using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.Common.Extensions;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Helpers;
+using PriceItem = DorvoVan.UI.API.Clients.TransactionsService.PriceItem;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Modals.AddTransactionModal;
 

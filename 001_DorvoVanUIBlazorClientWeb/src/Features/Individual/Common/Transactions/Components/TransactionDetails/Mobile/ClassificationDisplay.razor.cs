@@ -4,6 +4,7 @@ using static DorvoVan.UI.Blazor.Components.Common.Attributes;
 using DorvoVan.UI.Blazor.Components.Common.Icon;
 using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.State.Features.Individual.Transactions.Models;
+using TransactionBase = DorvoVan.UI.State.Features.Individual.Transactions.Models.TransactionBase;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionDetails.Mobile;
 

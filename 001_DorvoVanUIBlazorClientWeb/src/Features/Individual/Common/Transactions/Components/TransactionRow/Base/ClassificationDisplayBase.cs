@@ -75,7 +75,7 @@ public abstract class ClassificationDisplayBase : StatefulComponent
         Transaction.Classification.Value == ManualPosition.Value;
 
     [CascadingParameter]
-    public RowParams<long> Props { get; set; } = new();
+    public RowParams<long> Props { get; set; } = default!;
 
     /// <summary>
     /// Derived from the icon, so the colour always matches it: green for plus, red for minus, gray

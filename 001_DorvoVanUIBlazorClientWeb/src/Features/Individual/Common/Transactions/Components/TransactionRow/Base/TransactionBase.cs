@@ -25,7 +25,7 @@ public abstract class TransactionBase : StatefulComponent
     protected const string MobileRowContentClass = "col-span-6 flex items-center justify-end";
     protected const string ItemsCenterClass = "flex items-center";
 
-    [CascadingParameter] public RowParams<long> Props { get; set; } = new();
+    [CascadingParameter] public RowParams<long> Props { get; set; } = default!;
 
     [Inject] public required IState<AssetsState> AssetsState { get; set; }
     [Inject] public required IState<IndividualState> IndividualState { get; set; }

@@ -28,7 +28,7 @@ public class TransactionCheckboxAside : ComponentBase
     public required Transaction Transaction { get; set; }
     
     [CascadingParameter]
-    public RowParams<long> Props { get; set; } = new();
+    public RowParams<long> Props { get; set; } = default!;
     
     [Parameter]
     public bool Hidden { get; set; }

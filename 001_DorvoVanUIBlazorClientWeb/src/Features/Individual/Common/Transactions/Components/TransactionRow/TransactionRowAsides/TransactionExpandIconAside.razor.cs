@@ -15,7 +15,7 @@ public class TransactionExpandIconAside : ComponentBase
     public IState<TransactionDetailsState> TransactionDetailsState { get; set; } = null!;
 
     [CascadingParameter]
-    public RowParams<long> Props { get; set; } = new();
+    public RowParams<long> Props { get; set; } = default!;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

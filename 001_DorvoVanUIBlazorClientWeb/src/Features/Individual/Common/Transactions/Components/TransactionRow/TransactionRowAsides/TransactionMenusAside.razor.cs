@@ -35,7 +35,7 @@ public class TransactionMenuAside : TransactionActionsBase
     /// above the row.
     /// </summary>
     private const int MenuItemHeight = 40;
-    private Menu _menuRef = new();
+    private Menu _menuRef = null!;
     private ElementReference _wrapperRef;
     private Placement _popoverPlacement = Placement.BottomEnd;
     private bool _menuOpenAbove;
