@@ -9,6 +9,8 @@ using UI.API.Clients.Abstractions;
 using Infrastructure.Analytics.Abstractions;
 using Infrastructure.Analytics.Events;
 using Infrastructure.Monitoring.Abstractions;
+using System.Net;
+using DorvoVan.UI.Infrastructure.Security.Extensions;
 
 /// <summary>
 /// Central handler for failed API calls. It returns true when the status was handled here and false
@@ -43,9 +45,9 @@ public class CommonErrorHandler(
 
         switch (ex.StatusCode)
         {
-            case StatusCodes.Status400BadRequest:
-            case StatusCodes.Status409Conflict:
-            case StatusCodes.Status429TooManyRequests:
+            case (int)HttpStatusCode.BadRequest:
+            case (int)HttpStatusCode.Conflict:
+            case (int)HttpStatusCode.TooManyRequests:
                 if (!silent)
                 {
                     await ShowExceptionNotification(ex, errorMessage, true);
@@ -53,12 +55,12 @@ public class CommonErrorHandler(
 
                 break;
 
-            case StatusCodes.Status401Unauthorized:
+            case (int)HttpStatusCode.Unauthorized:
                 // in this case, we force the user to the login page
                 navigationManager.Login();
                 break;
 
-            case StatusCodes.Status403Forbidden:
+            case (int)HttpStatusCode.Forbidden:
                 if (!silent)
                 {
                     await ShowExceptionNotification(ex, GenericNotAuthorizedMessage, true);
@@ -66,7 +68,7 @@ public class CommonErrorHandler(
 
                 break;
 
-            case StatusCodes.Status408RequestTimeout:
+            case (int)HttpStatusCode.RequestTimeout:
                 if (!silent)
                 {
                     await ShowExceptionNotification(ex, errorMessage);
@@ -75,8 +77,8 @@ public class CommonErrorHandler(
                 break;
 
             // These statuses count as handled but show nothing.
-            case StatusCodes.Status402PaymentRequired:
-            case StatusCodes.Status404NotFound:
+            case (int)HttpStatusCode.PaymentRequired:
+            case (int)HttpStatusCode.NotFound:
             // 499 => Client Closed Request
             // This is a nonstandard status code introduced by nginx for the case when a client closes the connection while nginx is processing the request.
             case 499:

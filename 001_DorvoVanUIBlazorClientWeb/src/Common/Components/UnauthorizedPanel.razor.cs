@@ -8,6 +8,7 @@ using DorvoVan.UI.Infrastructure.Security.Extensions;
 using DorvoVan.UI.State.Features.User.Core.Actions;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using DorvoVan.UI.State.Features.User.Core.Actions.NavigateToHomepage;
 
 /// <summary>
 /// Render tree shown when access is denied. It offers a login or a return to the homepage.
@@ -23,7 +24,7 @@ public class UnauthorizedPanel : ComponentBase
 
     private void Login() => Navigator.Login(true);
 
-    private void GoToApp() => Dispatcher.Dispatch(new NavigateToHomepage.NavigateToHomepageAction());
+    private void GoToApp() => Dispatcher.Dispatch(new NavigateToHomepageAction());
 
     /// <summary>
     /// Sequence numbers are fixed literals, unique within this method, so the renderer can match

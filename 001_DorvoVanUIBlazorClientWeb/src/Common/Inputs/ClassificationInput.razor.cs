@@ -182,32 +182,19 @@ public class ClassificationInput : ComponentBase
             __builder2.AddMarkupContent(3, "\n");
         } : null;
 
-        __Blazor.DorvoVan.UI.Blazor.Client.Web.Common.Inputs.ClassificationInput.TypeInference.CreateSelect_0<string, string, SelectOptionData>(
-            __builder,
-            4,
-            5,
-            ClassificationFieldIdentifier,
-            6,
-            "Classification",
-            7,
-            ClassificationOptions,
-            8,
-            Searchable,
-            9,
-            Placement.Left,
-            10,
-            OuterClass,
-            11,
-            false,
-            12,
-            "Select Classification...",
-            13,
-            helpText,
-            14,
-            _selectedClassification,
-            15,
-            EventCallback.Factory.CreateInferred<string>(this, __value => _selectedClassification = __value, _selectedClassification),
-            16,
-            () => _selectedClassification);
+        __builder.OpenComponent<Select<string, string, SelectOptionData>>(4);
+        __builder.AddComponentParameter(5, "CustomFieldIdentifier", ClassificationFieldIdentifier);
+        __builder.AddComponentParameter(6, "Label", "Classification");
+        __builder.AddComponentParameter(7, "Options", ClassificationOptions);
+        __builder.AddComponentParameter(8, "Searchable", Searchable);
+        __builder.AddComponentParameter(9, "LabelTooltipContentPlacement", Placement.Left);
+        __builder.AddComponentParameter(10, "OuterClass", OuterClass);
+        __builder.AddComponentParameter(11, "ShowClearButton", false);
+        __builder.AddComponentParameter(12, "Placeholder", "Select Classification...");
+        __builder.AddComponentParameter(13, "LabelTooltipContent", helpText);
+        __builder.AddComponentParameter(14, "Value", _selectedClassification);
+        __builder.AddComponentParameter(15, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => _selectedClassification = __value));
+        __builder.AddComponentParameter(16, "ValueExpression", (System.Linq.Expressions.Expression<Func<string>>)(() => _selectedClassification));
+        __builder.CloseComponent();
     }
 }

@@ -95,7 +95,7 @@ public partial class AuthenticationMethodsPortlet : StatefulComponent
             title,
             description,
             "Remove",
-            type: DisplayType.Warning
+            ConfirmButtonType: DisplayType.Warning
         );
 
         var result = await ModalService.Show<ConfirmationModal, ConfirmationParameters, bool>(

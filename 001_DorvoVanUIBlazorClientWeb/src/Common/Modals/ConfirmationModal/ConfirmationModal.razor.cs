@@ -92,6 +92,6 @@ public record ConfirmationParameters(
     string Header,
     string Body,
     string ConfirmButtonTitle,
-    DisplayType ConfirmButtonType,
+    DisplayType ConfirmButtonType = DisplayType.Primary,
     bool ShowCancelButton = true,
     string BodyClass = "");

@@ -40,6 +40,11 @@ public partial class PlatformFilteringForm : StatefulComponent
     private IEnumerable<PlatformType> SelectedPlatformTypes { get; set; } = new List<PlatformType>();
 
     /// <summary>
+    /// The platform types offered as filters; the first search covers all of them.
+    /// </summary>
+    private static readonly IEnumerable<PlatformType> PlatformTypes = [PlatformType.Exchange, PlatformType.Wallet, PlatformType.Blockchain];
+
+    /// <summary>
     /// An empty selection is the "All" state, which is what keeps the All toggle shown as toggled.
     /// </summary>
     private bool AllSelected => !SelectedPlatformTypes.Any();
@@ -51,7 +56,7 @@ public partial class PlatformFilteringForm : StatefulComponent
     /// emphasized ids, so each platform appears once.
     /// </summary>
     private IEnumerable<Platform> FilteredPlatforms =>
-        PlatformsToEmphasize.ToList().Append([.. SearchedPlatforms]);
+        PlatformsToEmphasize.ToList().Concat(SearchedPlatforms);
 
     /// <summary>
     /// Excluded ids are removed only from search results, so an emphasized platform is still shown

@@ -1,6 +1,7 @@
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Common.Layouts.Individual;
 using DorvoVan.UI.Blazor.Client.Web.Common.Modals;
+using DorvoVan.UI.Blazor.Client.Web.Common.Modals.ConfirmationModal;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Modals.InviteAgent;
 using DorvoVan.UI.Blazor.Components.Common.Alert;
@@ -90,12 +91,12 @@ public partial class Invitations : StatefulComponent
 		// restored only by sending a new one. Accept and deny dispatch straight away.
 		if (args.confirmRemove)
 		{
-			var parameters = new ConfirmationModal.ConfirmationParameters(
+			var parameters = new ConfirmationParameters(
 				"Removing invitation",
 				"Removing an invitation is permanent! To undo, a new invitation will be need to be sent. Are you sure you want to continue?",
 				"Remove");
 
-			var remove = await ModalService.Show<ConfirmationModal.ConfirmationModal, ConfirmationModal.ConfirmationParameters, bool>(
+			var remove = await ModalService.Show<ConfirmationModal, ConfirmationParameters, bool>(
 				parameters,
 				DefaultOptions.StandardHideCloseButton);
 

@@ -197,7 +197,7 @@ public class BulkTransactionActionsActionBar : StatefulComponent, IActionBarFrag
             $" to include a transaction in your tax report, we recommend ignoring it instead.";
 
         var parameters = new ConfirmationParameters($"Delete {SelectedTransactionCount} Transactions",
-            text, "Delete", textAlign: "!text-left");
+            text, "Delete", BodyClass: "!text-left");
 
         var openAsyncOptions = new ModalOptions
         {
