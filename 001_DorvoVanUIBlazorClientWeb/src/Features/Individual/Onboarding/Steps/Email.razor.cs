@@ -102,12 +102,12 @@ public class Email : StatefulComponent
         // Wrapping the result in a Uri and reading AbsoluteUri makes the redirect an absolute URL.
         // A relative result would throw here.
         return new Uri(NavigationManager.GetImpersonationUrl(
-            customizationType: "individual",
-            redirectPath: null,
-            appType: null,
+            role: "individual",
+            userId: null,
+            roleUserId: null,
             feature: Feature.UserManagement,
-            queryString: $"?{queryString}",
-            forceLoad: true
+            returnUrlQueryString: $"?{queryString}",
+            returnUrlEncode: true
         )).AbsoluteUri;
     }
 

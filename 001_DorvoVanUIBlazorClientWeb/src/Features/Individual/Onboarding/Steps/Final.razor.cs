@@ -113,12 +113,12 @@ public class Final : StatefulComponent
         var queryString = string.Join("&", queryParameters.Select(kvp => $"{kvp.Key}={kvp.Value}"));
         
         return new Uri(NavigationManager.GetImpersonationUrl(
-            customizationType: "individual",
-            redirectPath: null,
-            appType: null,
+            role: "individual",
+            userId: null,
+            roleUserId: null,
             feature: Feature.UserManagement,
-            queryString: $"?{queryString}",
-            forceLoad: true
+            returnUrlQueryString: $"?{queryString}",
+            returnUrlEncode: true
         )).AbsoluteUri;
     }
 

@@ -111,15 +111,14 @@ public partial class AllTransactionsTab : StatefulComponent
         // whole filtered set, not just loaded rows.
         ActionBarService.Add<
             BulkTransactionActionsActionBar,
-            BulkTransactionActionsActionBar.Parameters
+            global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.BulkTransactionActionsActionBar.Parameters
         >(
             actionBarId,
             new(
                 ReviewState.Value.TransactionFilters,
                 ReviewState.Value.ServerPaginationDetails?.TotalItemCount,
                 ReviewState.Value.SortDirection
-            ),
-            showIfBackdropExists: false
+            )
         );
     }
 
@@ -178,7 +177,7 @@ public partial class AllTransactionsTab : StatefulComponent
     {
         if (ClassifyState.Value.IsBulkClassifyMode)
         {
-            if (ActionBarIdExists && !ActionBarReadableItemsExist)
+            if (ActionBarId.HasValue && !ActionBarReadableItemsExist)
             {
                 AddActionBar(ActionBarId!.Value);
             }

@@ -158,7 +158,7 @@ public partial class TransactionWarningsTab: StatefulComponent
     {
         if (ClassifyState.Value.IsBulkClassifyMode)
         {
-            if (ActionBarIdExists && !ActionBarReadableItemsExist)
+            if (ActionBarId.HasValue && !ActionBarReadableItemsExist)
             {
                 AddActionBar(ActionBarId!.Value);
             }

@@ -28,7 +28,7 @@ public class DeleteImportFailureHandler(ISnackbarService snackbarService) : ILed
             _ => DisplayType.Danger
         };
 
-        _snackbarService.Add(@event.ErrorMessage, displayType, highlight: true);
+        _snackbarService.Add(@event.ErrorMessage, displayType);
 
         return Task.CompletedTask;
     }

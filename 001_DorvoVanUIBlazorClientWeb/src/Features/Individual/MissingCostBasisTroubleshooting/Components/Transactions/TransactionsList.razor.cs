@@ -179,9 +179,9 @@ public partial class TransactionsList : StatefulComponent
     {
 	    // Filters, total count and sort direction are captured when the bar is added, and later
 	    // changes to them do not reach it.
-	    ActionBarService.Add<BulkTransactionActionsActionBar.BulkTransactionActionsActionBar, BulkTransactionActionsActionBar.Parameters>(
+	    ActionBarService.Add<BulkTransactionActionsActionBar, global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.BulkTransactionActionsActionBar.Parameters>(
 		    actionBarId,
-		    new BulkTransactionActionsActionBar.Parameters(
+		    new global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.BulkTransactionActionsActionBar.Parameters(
 			    filters: TransactionWarningsState.Value.TransactionFilters,
 			    totalItemCount: TransactionWarningsState.Value.ServerPaginationDetails?.TotalItemCount,
 			    sortDirection: TransactionWarningsState.Value.SortDirection
@@ -201,7 +201,7 @@ public partial class TransactionsList : StatefulComponent
 	    {
 		    // Without the readable-items check, each state change in bulk mode would add another
 		    // bar.
-		    if (ActionBarIdExists && !ActionBarReadableItemsExist)
+		    if (ActionBarId.HasValue && !ActionBarReadableItemsExist)
 		    {
 			    AddActionBar(ActionBarId!.Value);
 		    }

@@ -87,13 +87,13 @@ public partial class TransactionNoteInput : StatefulComponent
         : new Uri(Navigator.GetImpersonationUrl(
             role: "individual",
             userId: IndividualState.Value.IndividualUserId,
-            targetId: IndividualState.Value.IndividualId.ToString(),
-            redirectUrl: HttpUtility.UrlEncode(Navigator.GetImpersonationUrl(
+            roleUserId: IndividualState.Value.IndividualId.ToString(),
+            returnUrl: HttpUtility.UrlEncode(Navigator.GetImpersonationUrl(
                 role: "individual",
                 userId: IndividualState.Value.IndividualUserId,
-                targetId: IndividualState.Value.IndividualId.ToString(),
+                roleUserId: IndividualState.Value.IndividualId.ToString(),
                 feature: Feature.TaxReport,
-                routeSuffix: $"?transactionId={TransactionId}&loadNotes={true}"))));
+                returnUrlQueryString: $"?transactionId={TransactionId}&loadNotes={true}"))));
 
     [JSInvokable]
     public void UpdateRow(int rows) => Rows = rows <= MaxRows ? rows : MaxRows;

@@ -36,7 +36,7 @@ public partial class TransactionFiltersDrawer : TransactionFiltersDrawerBase
         // current filters stay as they are.
         if (AssetBalanceReportState.Value.SelectedAssetId == null)
         {
-            SnackbarService.Add("Please select an Asset to see related transactions.");
+            SnackbarService.Add("Please select an Asset to see related transactions.", DisplayType.Info);
             return;
         }
 

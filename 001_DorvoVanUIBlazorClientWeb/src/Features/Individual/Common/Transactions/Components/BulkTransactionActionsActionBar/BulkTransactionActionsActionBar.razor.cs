@@ -278,7 +278,7 @@ public class BulkTransactionActionsActionBar : StatefulComponent, IActionBarFrag
             return;
         }
 
-        SnackbarService.Add(actionResult.Message);
+        SnackbarService.Add(actionResult.Message, DisplayType.Info);
     }
 
     private static string GetSuccessMessage(int selectedTransactionCount)

@@ -252,7 +252,7 @@ public abstract class TransactionFiltersDrawerBase : StatefulComponent
         SetQueryAction(filterItemAddress);
     }
 
-    protected async Task CopyUrl((string name, string value)[]? additionalParameters)
+    protected async Task CopyUrl(params (string name, string value)[]? additionalParameters)
     {
         var filter = new TransactionFiltersQuery
         {

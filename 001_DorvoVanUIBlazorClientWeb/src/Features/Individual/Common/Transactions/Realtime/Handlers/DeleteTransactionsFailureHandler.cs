@@ -44,8 +44,8 @@ public class DeleteTransactionsFailureHandler : ILedgerUpdatedFailureHandler
 
         dispatcher.Dispatch(new DeleteTransactionsRequestFailedAction(@event.OperationId, allOperationCompleted));
 
-        // Sticky and not dismissible, so the error stays on screen until code removes it.
-        _snackbarService.Add(@event.ErrorMessage, snackbarDisplayType, sticky: true, dismissible: false);
+        // Not removed automatically, so the error stays on screen until newer notifications push it out.
+        _snackbarService.Add(@event.ErrorMessage, snackbarDisplayType, autoRemove: false);
 
         return Task.CompletedTask;
     }

@@ -168,7 +168,7 @@ public abstract class TransactionDetailRecordsBase : StatefulComponent
     }
     
     protected ISet<Classification> TransactionPossibleClassifications =>
-        ClassificationProvider.GetClassifications(Transaction, includeCurrentClassification: true, includeNonSuggestedClassifications: false);
+        ClassificationProvider.GetClassifications(Transaction, includeGeneric: false, removeTransactionClassification: false);
     
     protected string AmountString => (Record.IsInflow() ? "+" : "-") + " " +
                                       RecordAmount.ToStringCustom(AmountDisplayFormat, IndividualState.Value.CultureInfo);

@@ -27,7 +27,7 @@ public abstract class TransactionDetailsBase : ComponentBase
     protected IImmutableList<TransactionRecord> MarginGains => Transaction.MarginGains;
 
     protected IReadOnlyCollection<Classification> TransactionPossibleClassifications =>
-        ClassificationProvider.GetClassifications(Transaction, includeCurrentClassification: true, includeNonSuggestedClassifications: false).ToList();
+        ClassificationProvider.GetClassifications(Transaction, includeGeneric: false, removeTransactionClassification: false).ToList();
 
     /// <summary>
     /// Margin records are not included, so the last record is taken from debits, then credits, then
