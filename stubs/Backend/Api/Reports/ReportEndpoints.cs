@@ -25,7 +25,8 @@ namespace DorvoVan.Stubs.Backend.Api.Reports;
 /// </summary>
 public class ReportEndpoints : IApiStandIn
 {
-    private static readonly ReportSettingsStore Settings = new();
+    /// <summary>One store per host (each host maps its own instance), as the transactions store is.</summary>
+    private readonly ReportSettingsStore Settings = new();
 
     public void Map(RouteGroupBuilder api)
     {
@@ -90,14 +91,14 @@ public class ReportEndpoints : IApiStandIn
         });
         individual.MapGet("/report-settings/safe-harbor", (Guid individualId) =>
         {
-            // Safe harbor applies to whoever held assets before the per-wallet rules began: an
-            // individual with transactions.
-            var enabled = store.Entries(individualId).Any(e => !e.Ignored);
+            // Safe harbor is a US rule for whoever held assets before the per-wallet rules began: an
+            // individual reporting in the USA with transactions.
+            var hasTransactions = store.Entries(individualId).Any(e => !e.Ignored);
             return WithSettings(individualId, s => Json(new SafeHarborGlobalAllocationModel
             {
                 Option = ReportSettingsStore.Options().SafeHarborGlobalAllocationOptions.FirstOrDefault(o => o.Value == s.SafeHarborOption)
                          ?? new SafeHarborGlobalAllocationOptionEnumObject { Value = s.SafeHarborOption },
-                Enabled = enabled,
+                Enabled = hasTransactions && s.Country == (int)DorvoVan.Common.Country.USA,
             }));
         });
         individual.MapPut("/report-settings/safe-harbor", async (Guid individualId, HttpRequest request) =>
@@ -276,15 +277,16 @@ public class ReportEndpoints : IApiStandIn
         reports.MapGet("/{reportId:guid}/time-series-capital-gains", (Guid individualId, Guid reportId, string? chartTimeSpan) =>
             ForReport(store, individualId, reportId, (r, year) =>
             {
-                var end = new DateTimeOffset(Math.Min(year + 1, DateTimeOffset.UtcNow.Year + 1), 1, 1, 0, 0, 0, TimeSpan.Zero);
-                var end2 = end > DateTimeOffset.UtcNow ? DateTimeOffset.UtcNow : end;
+                // The chart ends with the tax year, or now while the year lasts.
+                var yearEnd = new DateTimeOffset(year + 1, 1, 1, 0, 0, 0, TimeSpan.Zero);
+                var end = yearEnd > DateTimeOffset.UtcNow ? DateTimeOffset.UtcNow : yearEnd;
                 var yearStart = new DateTimeOffset(year, 1, 1, 0, 0, 0, TimeSpan.Zero);
                 var start = ParseEnum<ChartTimeSpan>(chartTimeSpan) switch
                 {
-                    ChartTimeSpan.Week => end2.AddDays(-7),
-                    ChartTimeSpan.Month => end2.AddMonths(-1),
-                    ChartTimeSpan.ThreeMonths => end2.AddMonths(-3),
-                    ChartTimeSpan.SixMonths => end2.AddMonths(-6),
+                    ChartTimeSpan.Week => end.AddDays(-7),
+                    ChartTimeSpan.Month => end.AddMonths(-1),
+                    ChartTimeSpan.ThreeMonths => end.AddMonths(-3),
+                    ChartTimeSpan.SixMonths => end.AddMonths(-6),
                     _ => yearStart,
                 };
                 if (start < yearStart)
@@ -296,7 +298,7 @@ public class ReportEndpoints : IApiStandIn
                 };
                 foreach (var d in gains.Where(d => d.Sold >= start))
                     points[Ms(d.Sold)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Where(x => x.Sold <= d.Sold).Sum(x => x.Gain)) };
-                points[Ms(end2)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Sum(d => d.Gain)) };
+                points[Ms(end)] = new CapitalGainDataPoint { CapitalGain = Format(gains.Sum(d => d.Gain)) };
                 return Json(points);
             }));
         reports.MapGet("/{reportId:guid}/capital-gains-with-warning-impact", (Guid individualId, Guid reportId) =>
@@ -525,7 +527,7 @@ public class ReportEndpoints : IApiStandIn
 
     private sealed record Computed(ReportCalculator Calc, IndividualReportSettings Settings);
 
-    private static Computed Compute(TransactionStore store, Guid individualId)
+    private Computed Compute(TransactionStore store, Guid individualId)
     {
         var settings = Settings.Get(individualId);
         var entries = store.Entries(individualId);
@@ -533,21 +535,21 @@ public class ReportEndpoints : IApiStandIn
             return new Computed(new ReportCalculator(entries, settings.RulesOf), settings);
     }
 
-    private static T WithSettings<T>(Guid individualId, Func<IndividualReportSettings, T> work)
+    private T WithSettings<T>(Guid individualId, Func<IndividualReportSettings, T> work)
     {
         var settings = Settings.Get(individualId);
         lock (settings.Lock)
             return work(settings);
     }
 
-    private static IResult ForReport(TransactionStore store, Guid individualId, Guid reportId, Func<Computed, int, IResult> read)
+    private IResult ForReport(TransactionStore store, Guid individualId, Guid reportId, Func<Computed, int, IResult> read)
     {
         var r = Compute(store, individualId);
         return WithSettings(individualId, s => s.YearOf(reportId)) is { } year ? read(r, year) : NotFound("The report");
     }
 
     /// <summary>A report for every tax year from the first transaction's to this one (or the last transaction's).</summary>
-    private static List<int> ReportYears(TransactionStore store, Guid individualId)
+    private List<int> ReportYears(TransactionStore store, Guid individualId)
     {
         var years = store.Entries(individualId).Where(e => !e.Ignored).Select(e => e.Timestamp.Year).ToList();
         if (years.Count == 0)
@@ -568,7 +570,7 @@ public class ReportEndpoints : IApiStandIn
     }
 
     /// <summary>Sends ReportUpdated for the reports a settings change touches (one year, or all).</summary>
-    private static void ReportsUpdated(HttpContext context, TransactionStore store, Guid individualId, int? year)
+    private void ReportsUpdated(HttpContext context, TransactionStore store, Guid individualId, int? year)
     {
         if (UserOf(context, individualId) is not { } userId)
             return;

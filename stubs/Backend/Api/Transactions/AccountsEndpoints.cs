@@ -137,7 +137,7 @@ public class AccountsEndpoints : IApiStandIn
             {
                 if (ledger.Account(command.PlatformAccountId) is not { } account)
                     return NotFound("The account");
-                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State == ImportState.Importing))
+                if (ledger.ImportTokens.Any(t => t.PlatformAccountId == command.PlatformAccountId && t.State is ImportState.Importing or ImportState.AwaitingResponse))
                     return Error(StatusCodes.Status409Conflict, "An import is already running for this account.");
                 token = new ImportToken
                 {
@@ -184,6 +184,7 @@ public class AccountsEndpoints : IApiStandIn
                 token = found;
                 var state = reason == EndImportReason.Error ? ImportState.Failed : ImportState.Cancelled;
                 version = ImportRunner.Change(token, state, reason == EndImportReason.Error ? "The import was stopped after an error." : null);
+                ImportRunner.Ended(token);
             }
             var userId = UserOf(context, individualId);
             Later.Run(() => ImportRunner.Notify(events, userId, token, token.State, version, token.LocalizedMessage), delayMs: 0);
@@ -200,18 +201,22 @@ public class AccountsEndpoints : IApiStandIn
         });
 
         individual.MapPatch("/import-tokens/{importTokenId:guid}/features/{importFeatureId:guid}", async (Guid individualId, Guid importTokenId,
-            Guid importFeatureId, HttpRequest request) =>
+            Guid importFeatureId, HttpRequest request, HttpContext context, RealtimeEvents events) =>
         {
             var command = await ReadAsync<UpdateImportFeatureCommand>(request);
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
             {
-                if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId)?.Features?.FirstOrDefault(f => f.Id == importFeatureId) is not { } feature)
+                if (ledger.ImportTokens.FirstOrDefault(t => t.Id == importTokenId) is not { } token
+                    || token.Features?.FirstOrDefault(f => f.Id == importFeatureId) is not { } feature)
                     return NotFound("The import feature");
+                if (command.ImportTokenVersion != token.Version)
+                    return Error(StatusCodes.Status409Conflict, "The import token has changed since it was read.");
                 feature.ResultPayload = command.Payload;
                 feature.IsComplete = true;
                 feature.Version++;
                 feature.Updated = DateTimeOffset.UtcNow;
+                ImportRunner.FeatureAnswered(token, events, UserOf(context, individualId));
                 return Json(feature);
             }
         });
@@ -318,16 +323,19 @@ public class AccountsEndpoints : IApiStandIn
             .Select(t => new MetaMaskPortfolioSyncResult
             {
                 Status = MetaMaskPortfolioSyncStatus.Syncing,
-                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault()?.Value,
+                BlockchainAddress = ledger.Account(t.PlatformAccountId)?.Credentials.FirstOrDefault(c => c.Key == BlockchainAddressKey)?.Value,
                 PlatformId = ledger.Account(t.PlatformAccountId)?.Dto.PlatformId,
                 PlatformAccountId = t.PlatformAccountId,
                 ImportTokenId = t.Id,
             }).ToList()));
     }
 
-    /// <summary>The accounts holding a credential (a wallet address) equal to the address.</summary>
+    /// <summary>The credential key of a wallet's address, as the client names it.</summary>
+    public const string BlockchainAddressKey = "blockchain-address";
+
+    /// <summary>The wallet accounts with this address.</summary>
     public static IEnumerable<StoredAccount> WalletAccounts(IndividualLedger ledger, string address) =>
-        ledger.Accounts.Where(a => a.Credentials.Any(c => string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
+        ledger.Accounts.Where(a => a.Credentials.Any(c => c.Key == BlockchainAddressKey && string.Equals(c.Value, address, StringComparison.OrdinalIgnoreCase)));
 
     private static StoredAccount AddAccount(IndividualLedger ledger, int platformId, Guid? parentAccountId)
     {
