@@ -28,7 +28,7 @@ public partial class TransactionPlatformDisplay : StatefulComponent
     /// If set to null, the tooltip will automatically choose the most fitting placement.
     /// </summary>
     [Parameter]
-    public Placement? Placement { get; set; } = Enums.Placement.bottom;
+    public Placement? Placement { get; set; } = DorvoVan.UI.Blazor.Components.Enums.Placement.Bottom;
 
     [Inject]
     private IStateUtils StateUtils { get; set; } = null!;

@@ -21,7 +21,7 @@ public class TransactionRowContent : ComponentBase
     /// Manual positions show only the details. Every other classification also shows the summary
     /// above them.
     /// </summary>
-    public bool ShowTransactionSummary => Transaction.Classification is not TransactionModel.Classifications.ManualPosition;
+    public bool ShowTransactionSummary => Transaction.Classification != TransactionModel.Classifications.ManualPosition;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {

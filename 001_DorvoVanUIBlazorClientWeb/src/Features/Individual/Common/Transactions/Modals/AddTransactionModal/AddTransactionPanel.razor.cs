@@ -50,14 +50,14 @@ public partial class AddTransactionPanel : ComponentBase
     /// A missing price item gets a fresh Unknown placeholder on each call. The placeholder is not
     /// added to PriceItems.
     /// </summary>
-    private TPriceItem PriceItemForRow(TRecord row) => GetPriceItem(row.Asset) ?? new() { Source = PriceSourceEnum.Unknown, Amount = null, Asset = row.Asset };
+    private TPriceItem PriceItemForRow(TRecord row) => GetPriceItem(row.Asset) ?? new() { Source = (int)PriceSourceEnum.Unknown, Amount = null, Asset = row.Asset };
 
     // Creates the PriceItem if it doesn't exist
     private void CheckPriceItems(string assetId)
     {
         // Adds to the parent's list in place, at most one item per asset.
         if (GetPriceItem(assetId) is null)
-            PriceItems.Add(new() { Source = PriceSourceEnum.Unknown, Amount = null, Asset = assetId });
+            PriceItems.Add(new() { Source = (int)PriceSourceEnum.Unknown, Amount = null, Asset = assetId });
     }
 
     private async Task EditRowAtIndex(TRecord row, int index)

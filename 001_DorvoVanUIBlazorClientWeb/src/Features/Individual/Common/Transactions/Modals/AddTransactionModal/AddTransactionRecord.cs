@@ -97,7 +97,7 @@ public partial class AddTransactionRecord<TRecord, TPriceItem>
         {
             Amount = null,
             Asset = Row.Asset,
-            Source = OffChainAssetQuoteSource.User
+            Source = (int)OffChainAssetQuoteSource.User
         });
         _priceOverrideVisible = true;
     }

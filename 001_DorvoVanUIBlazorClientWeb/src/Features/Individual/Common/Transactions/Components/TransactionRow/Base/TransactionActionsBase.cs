@@ -116,7 +116,7 @@ public abstract class TransactionActionsBase : StatefulComponent
     /// or from a metadata override. Without that value there is no current state for the toggle to
     /// start from.
     /// </summary>
-    private bool ChangeTaxabilityEnabled => Transaction.Classification is Classifications.CoinToCoinTrade or Classifications.Bridge or Classifications.CompositeSwap &&
+    private bool ChangeTaxabilityEnabled => (Transaction.Classification == Classifications.CoinToCoinTrade || Transaction.Classification == Classifications.Bridge || Transaction.Classification == Classifications.CompositeSwap) &&
         !Transaction.Ignored &&
         (TransactionDetailsState.Value.Taxable.ContainsKey(Transaction.Id) || TransactionTaxableOverriden.HasValue);
 

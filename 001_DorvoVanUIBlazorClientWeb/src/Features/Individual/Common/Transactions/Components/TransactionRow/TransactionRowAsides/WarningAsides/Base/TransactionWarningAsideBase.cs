@@ -4,6 +4,9 @@ using Microsoft.AspNetCore.Components;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.TransactionRowAsides.WarningAsides.Base;
 
+// Inside the namespace, so it wins over the Transaction components of the enclosing namespaces.
+using Transaction = DorvoVan.UI.State.Features.Individual.Transactions.Models.Transaction;
+
 /// <summary>
 /// Shared base for the warning asides: the cascaded transaction, the mobile flag and the common
 /// Tailwind classes.
