@@ -21,14 +21,14 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
 public partial class TransactionPlatformDisplay : StatefulComponent
 {
     [CascadingParameter]
-    public RowParams<long> Props { get; set; } = new();
+    public RowParams<long> Props { get; set; } = default!;
 
     /// <summary>
     /// The placement of the tooltip surrounding this component.
     /// If set to null, the tooltip will automatically choose the most fitting placement.
     /// </summary>
     [Parameter]
-    public Placement? Placement { get; set; } = Enums.Placement.bottom;
+    public Placement? Placement { get; set; } = DorvoVan.UI.Blazor.Components.Enums.Placement.Bottom;
 
     [Inject]
     private IStateUtils StateUtils { get; set; } = null!;
