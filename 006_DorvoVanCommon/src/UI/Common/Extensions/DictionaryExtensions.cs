@@ -1,5 +1,3 @@
-using System.Collections;
-
 namespace DorvoVan.UI.Common.Extensions;
 
 public static class DictionaryExtensions
@@ -27,15 +25,4 @@ public static class DictionaryExtensions
         }
     }
 
-    /// <summary>
-    /// Adds the entry to a non-generic dictionary (such as Exception.Data) unless the key is
-    /// already there; an existing value is kept.
-    /// </summary>
-    public static bool TryAdd(this IDictionary dictionary, object key, object? value)
-    {
-        if (dictionary.Contains(key)) return false;
-
-        dictionary.Add(key, value);
-        return true;
-    }
 }
