@@ -24,5 +24,4 @@ public static class DictionaryExtensions
             dictionary[key] = value;
         }
     }
-
 }
