@@ -98,9 +98,9 @@ public partial class TransactionWarningsTab: StatefulComponent
     private void HandleLoadPages(int[] pageNumbers)
     {
         Dispatcher.Dispatch(new LoadReviewWarningsTransactionsRequestAction(
-            individualId: IndividualState.Value.IndividualId,
-            accounts: AccountsState.Value.Accounts,
-            rangeIds: TransactionWarningsState.Value.DistinctIds)
+            IndividualId: IndividualState.Value.IndividualId,
+            Accounts: AccountsState.Value.Accounts,
+            DistinctIds: TransactionWarningsState.Value.DistinctIds)
         {
             ClientPaginationDetails = new()
             {

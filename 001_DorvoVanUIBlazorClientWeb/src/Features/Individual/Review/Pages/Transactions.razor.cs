@@ -197,7 +197,7 @@ public partial class Transactions : StatefulComponent
         // The warning modal is closed before the bulk price modal opens, so the two are never
         // stacked.
         await ModalService.Close();
-        await ModalService.Show<BulkMissingHistoricalPriceModal, Modals.BulkMissingHistoricalPrice.Parameters, Modals.BulkMissingHistoricalPrice.Result>(new Modals.BulkMissingHistoricalPrice.Parameters(), BulkMissingHistoricalPriceModal.DefaultOptions);
+        await ModalService.Show<BulkMissingHistoricalPriceModal, BulkMissingHistoricalPriceModal.Parameters, BulkMissingHistoricalPriceModal.Result>(new BulkMissingHistoricalPriceModal.Parameters(), BulkMissingHistoricalPriceModal.DefaultOptions);
     }
 
     private void OpenWarningModal(IconType iconType, DisplayType iconDisplayType, string title, RenderFragment content)

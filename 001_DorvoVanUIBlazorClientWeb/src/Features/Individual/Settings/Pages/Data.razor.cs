@@ -87,7 +87,7 @@ public class Data : StatefulComponent
             return;
         }
 
-        var action = new DeleteTransactionsRequestAction();
+        var action = new DeleteTransactionsRequestAction(null, deleteAll: true);
         Dispatcher.Dispatch(action);
 
         var success = await action.Result.Task;

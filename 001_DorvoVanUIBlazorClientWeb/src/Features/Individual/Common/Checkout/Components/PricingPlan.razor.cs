@@ -66,9 +66,9 @@ public partial class PricingPlan : StatefulComponent, IDisabled
     private string? ReportTierSuffix(ReportTier _)
         => BillingPlanType switch
         {
-            nameof(TransactionCountBillingPlan) => "Transactions",
-            nameof(TradeCountBillingPlan) => "Trades",
-            nameof(TransactionCountWithMicroTxRebatesBillingPlan) => "Transactions",
+            "TransactionCountBillingPlan" => "Transactions",
+            "TradeCountBillingPlan" => "Trades",
+            "TransactionCountWithMicroTxRebatesBillingPlan" => "Transactions",
             _ => null
         };
 

@@ -182,9 +182,9 @@ public partial class TransactionsList : StatefulComponent
 	    ActionBarService.Add<BulkTransactionActionsActionBar, global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.BulkTransactionActionsActionBar.Parameters>(
 		    actionBarId,
 		    new global::DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.BulkTransactionActionsActionBar.Parameters(
-			    filters: TransactionWarningsState.Value.TransactionFilters,
-			    totalItemCount: TransactionWarningsState.Value.ServerPaginationDetails?.TotalItemCount,
-			    sortDirection: TransactionWarningsState.Value.SortDirection
+			    TransactionFilters: TransactionWarningsState.Value.TransactionFilters,
+			    TotalItemCount: TransactionWarningsState.Value.ServerPaginationDetails?.TotalItemCount,
+			    SortDirection: TransactionWarningsState.Value.SortDirection
 		    )
 	    );
     }

@@ -1,3 +1,4 @@
+using DorvoVan.UI.Blazor.Components.Common.Table;
 using DorvoVan.UI.Blazor.Client.Web.Common.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdown;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Modals.AssetBreakdownDetailsModal;
@@ -362,7 +363,17 @@ public class AssetBreakdownTable : StatefulComponent
         // Show-all mode raises the page size from 10 to 25 and moves the pager to the top. Rows
         // become clickable through OpenBreakdownDetails, and the loader fragment covers the time
         // before holdings are Loaded.
-        __Blazor.DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components.AssetBreakdownTable.AssetBreakdownTable.TypeInference.CreateTable_0<AssetHoldingsEntry>(__builder, 46, 47, "table-auto mt-5", 48, PortfolioState.Value.AssetHoldings.Entries, 49, "border h-12 bg-white sticky -top-7 md:-top-9 z-10", 50, "h-12", 51, false, 52, PortfolioState.Value.ShowingAllAssets ? 25 : 10, 53, PortfolioState.Value.ShowingAllAssets ? Blazor.Components.Enums.Placement.Top : Blazor.Components.Enums.Placement.End, 54, PortfolioState.Value.AssetHoldings.LoadingValue == LoadingValue.Loaded, 55, EventCallback.Factory.Create<AssetHoldingsEntry>(this, OpenBreakdownDetails), 56, (RenderFragment)((__builder2) => {
+        __builder.OpenComponent<Table<AssetHoldingsEntry>>(46);
+        __builder.AddComponentParameter(47, "TableClass", "table-auto mt-5");
+        __builder.AddComponentParameter(48, "Items", PortfolioState.Value.AssetHoldings.Entries);
+        __builder.AddComponentParameter(49, "HeaderClass", "border h-12 bg-white sticky -top-7 md:-top-9 z-10");
+        __builder.AddComponentParameter(50, "BodyRowClass", "h-12");
+        __builder.AddComponentParameter(51, "Virtualize", false);
+        __builder.AddComponentParameter(52, "FirstPagePlaceholderCount", PortfolioState.Value.ShowingAllAssets ? 25 : 10);
+        __builder.AddComponentParameter(53, "PlaceholderPlacement", PortfolioState.Value.ShowingAllAssets ? Blazor.Components.Enums.Placement.Top : Blazor.Components.Enums.Placement.End);
+        __builder.AddComponentParameter(54, "ItemsLoaded", PortfolioState.Value.AssetHoldings.LoadingValue == LoadingValue.Loaded);
+        __builder.AddComponentParameter(55, "OnItemClicked", (EventCallback<AssetHoldingsEntry>?)EventCallback.Factory.Create<AssetHoldingsEntry>(this, OpenBreakdownDetails));
+        __builder.AddAttribute(56, "Header", (RenderFragment)((__builder2) => {
             foreach (var column in TableColumns)
             {
                 // The TradingView column is kept in the list so rows and the loader receive it,
@@ -400,21 +411,25 @@ public class AssetBreakdownTable : StatefulComponent
                 __builder2.CloseElement();
             }
 
-        }), 70, (RenderFragment<AssetHoldingsEntry>)((context) => (__builder2) => {
+        }));
+        __builder.AddAttribute(70, "RowTemplate", (RenderFragment<AssetHoldingsEntry>)((context) => (__builder2) => {
             __builder2.OpenComponent<AssetHoldingsEntryRow>(71);
             __builder2.AddComponentParameter(72, "AssetHoldingsEntry", context);
             __builder2.AddComponentParameter(73, "Columns", TableColumns);
             __builder2.CloseComponent();
-        }), 74, (RenderFragment<AssetHoldingsEntry>)((context) => (__builder2) => {
+        }));
+        __builder.AddAttribute(74, "ExpandTemplate", (RenderFragment<AssetHoldingsEntry>)((context) => (__builder2) => {
             __builder2.OpenComponent<Blazor.Client.Web.Features.Individual.Portfolio.Components.AccountBreakdownTable.AccountBreakdownTable>(75);
             __builder2.AddComponentParameter(76, "AssetId", context.AssetId);
             __builder2.AddComponentParameter(77, "Colspan", Colspan);
             __builder2.CloseComponent();
-        }), 78, (RenderFragment)((__builder2) => {
+        }));
+        __builder.AddAttribute(78, "Placeholder", (RenderFragment)((__builder2) => {
             __builder2.OpenComponent<AssetBreakdownLoader>(79);
             __builder2.AddComponentParameter(80, "Columns", TableColumns);
             __builder2.CloseComponent();
         }));
+        __builder.CloseComponent();
 
         // This requires both that more rows exist and that show-all mode is off. The condition
         // below requires show-all mode to be on, so the button and the observer never render

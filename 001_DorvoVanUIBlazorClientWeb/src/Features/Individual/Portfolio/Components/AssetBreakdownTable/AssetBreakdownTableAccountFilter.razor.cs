@@ -68,7 +68,7 @@ public partial class AssetBreakdownTableAccountFilter : StatefulComponent
 
     private async Task AddNewAccount()
     {
-        await ImportService.OpenAddAccountModal(showCancel: true);
+        await ImportService.OpenAddAccountModal(navigateToImportPage: true);
     }
 
     private SelectOptionValue<Guid, SelectOptionData> GetSelectOptionValue(Account account)

@@ -27,6 +27,11 @@ public partial class TransactionNotesDrawer : StatefulComponent
 	public required string Width { get; set; }
 
 	private long? SelectedTransactionId => TransactionNotesState.Value.SelectedTransactionId;
+
+	/// <summary>
+	/// The drawer is open while a transaction is selected; closing it clears the selection.
+	/// </summary>
+	private bool Open => SelectedTransactionId is not null;
 	private IImmutableList<TransactionNote> Notes => TransactionNotesState.Value.GetNotesForTransactionId(SelectedTransactionId);
 
 	private async Task HandleOpenChanged(bool isOpen)

@@ -9,6 +9,7 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Assets;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
 using FluentValidation;
+using Asset = DorvoVan.UI.State.Features.Global.Assets.Models.Asset;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.MissingHistoricalPrice;
 

@@ -229,7 +229,7 @@ public class AssetMapForm : ComponentBase
 
     private void RenderPickers(RenderTreeBuilder builder, DOMRect? boundingClientRect)
     {
-        builder.OpenComponent<AssetPicker>(17);
+        builder.OpenComponent<AssetPicker<string>>(17);
         builder.AddComponentParameter(18, "Label", "Asset");
         // The "all" asset option is offered only when editing an existing mapping, i.e. when an
         // initial asset id was supplied.
@@ -243,7 +243,6 @@ public class AssetMapForm : ComponentBase
         builder.CloseComponent();
 
         builder.OpenComponent<Select<List<int>, int, SelectOptionData>>(34);
-        builder.AddComponentParameter(35, "SelectionMode", SelectionMode.MultiSelect);
         builder.AddComponentParameter(36, "Value", _formModel.Platforms);
         builder.AddComponentParameter(37, "ValueChanged", EventCallback.Factory.Create<List<int>>(this, OnSelectionChanged));
         builder.AddComponentParameter(38, "ValueExpression", (Expression<Func<List<int>?>>)(() => _formModel.Platforms));

@@ -52,6 +52,23 @@ public partial class CustomAssetModal : ModalParametersBase<CustomAssetParameter
         builder.CloseComponent();
     }
 
+    /// <summary>
+    /// The subtitle above the form; cancel reports a cancel and submit a save, as closing does.
+    /// </summary>
+    private void BuildBody(RenderTreeBuilder body)
+    {
+        body.OpenElement(5, "div");
+        body.AddAttribute(6, "class", "text-lg font-normal text-gray-800 mb-4");
+        body.AddContent(7, Param.Subtitle);
+        body.CloseElement();
+
+        body.OpenComponent<CustomAssetForm>(8);
+        body.AddComponentParameter(9, "UserScopedAsset", Param.UserScopedAsset);
+        body.AddComponentParameter(10, "OnCancel", EventCallback.Factory.Create(this, OnClose));
+        body.AddComponentParameter(11, "OnSubmit", EventCallback.Factory.Create(this, OnSubmit));
+        body.CloseComponent();
+    }
+
 }
 
 /// <summary>

@@ -85,7 +85,7 @@ public partial class AddTransactionContent : StatefulComponent
                 FieldIdentifier.Create(() => _form.AllMarginGains),
             }
             .Aggregate(ImmutableList<string>.Empty,
-                (messages, field) => messages.AddRange(_context.GetValidationMessages(field))
+                (messages, fieldIdentifier) => messages.AddRange(_context.GetValidationMessages(fieldIdentifier))
             );
 
     private void Cancel() => OnCancel.InvokeAsync();
@@ -167,7 +167,7 @@ public partial class AddTransactionContent : StatefulComponent
         switch (formType)
         {
             case FormType.Transaction:
-                transaction = transaction with { Classification = Deposit };
+                transaction = transaction with { Classification = Classifications.Deposit };
                 break;
             case FormType.Position:
                 transaction = transaction with { Classification = ManualPosition };

@@ -143,7 +143,7 @@ public class AddTransactionForm {
 
         HistoricalPrices = historicalPrices
                 .Select(priceItem => new TPriceItem {
-                    Amount = priceItem.Price.ToStringCustom(cultureStringFormat, cultureInfo),
+                    Amount = priceItem.Price.ToStringCustom(cultureStringFormat, cultureInfo as System.Globalization.CultureInfo),
                     Asset = priceItem.AssetId,
                     Source = priceItem.PriceSource.GetValueOrDefault()
                 })

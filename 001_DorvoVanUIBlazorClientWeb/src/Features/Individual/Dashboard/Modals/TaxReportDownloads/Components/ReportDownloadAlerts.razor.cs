@@ -59,7 +59,7 @@ public class ReportDownloadAlerts : ComponentBase
     /// report the comparison is null, not false, so the alert stays hidden.
     /// </summary>
     private bool ShowIrsInfoAlert =>
-        SettingsState.Value.Country.Value == Country.USA
+        SettingsState.Value.Country.Value == (int)Country.USA
         && (
             ReportState.Value.SelectedReport?.CategoryReports.Keys.Any(o =>
                 o.Id == 10
