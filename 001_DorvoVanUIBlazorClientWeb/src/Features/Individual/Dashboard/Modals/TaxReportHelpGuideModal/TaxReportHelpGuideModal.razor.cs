@@ -19,16 +19,16 @@ public partial class TaxReportHelpGuideModal : ModalParametersBase<TaxReportHelp
     private ReportDownloadOption ReportDownloadOption => Param.ReportDownloadOption;
 
     /// <summary>
-    /// Known tax software providers get a display name, and TurboTax and its alternate id share one
+    /// Known tax software exports get a display name, and the two TurboTax exports share one
     /// name. Any other id falls back to the option's own Name.
     /// </summary>
     private string TaxSoftwareName =>
-        ReportDownloadOption.Id switch
+        ReportDownloadOption.ExportType switch
         {
-            (int)ProviderType.TaxAct => "Tax Act",
-            (int)ProviderType.TurboTax or (int)ProviderType.TurboTaxAlternate => "Turbo Tax",
-            (int)ProviderType.HRBlockV2 => "H&R Block",
-            (int)ProviderType.TaxSlayer => "TaxSlayer",
+            DorvoVan.Common.ExportType.FileImportTaxAct => "Tax Act",
+            DorvoVan.Common.ExportType.FileImportTurboTaxOnline or DorvoVan.Common.ExportType.FileImportTurboTaxDesktopTxf => "Turbo Tax",
+            DorvoVan.Common.ExportType.FileImportHrBlockDesktopTxf => "H&R Block",
+            DorvoVan.Common.ExportType.FileImportTaxSlayer => "TaxSlayer",
             _ => ReportDownloadOption.Name
         };
 

@@ -28,7 +28,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Realtime.H
             {
                 ReportId = @event.ReportId,
                 ExportFileId = @event.ExportFileId,
-                Result = new TaskCompletionSource<(Enums.ExportStatus ExportStatus, bool WasErrorCodeHandled)>()
+                Result = new TaskCompletionSource<(DorvoVan.UI.State.Features.Individual.Report.Enums.ExportStatus ExportStatus, bool WasErrorCodeHandled)>()
             };
             
             // The handler for this action must complete Result, or the await below never finishes.
@@ -43,14 +43,14 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Realtime.H
             // Statuses other than ready and internal error produce no snackbar.
             switch (result.ExportStatus)
             {
-                case Enums.ExportStatus.ExportReady:
+                case DorvoVan.UI.State.Features.Individual.Report.Enums.ExportStatus.Completed:
                     _snackbarService.Add(
                         "Your report is ready to download.",
                         DisplayType.Success,
                         true,
                         false);
                     break;
-                case Enums.ExportStatus.InternalError:
+                case DorvoVan.UI.State.Features.Individual.Report.Enums.ExportStatus.Failed:
                     _snackbarService.Add(
                         "There was an error generating your report. If this problem persists please contact support.",
                         DisplayType.Danger,

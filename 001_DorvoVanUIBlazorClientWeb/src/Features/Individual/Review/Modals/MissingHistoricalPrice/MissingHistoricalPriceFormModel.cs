@@ -46,7 +46,7 @@ public class MissingHistoricalPriceFormModel {
             .GroupBy(p => p.TickerSymbol)
             .Select(group => {
                 // The grouping is reused three times below, so it is materialised once.
-                var assetCollection = group as Asset[] ?? group.ToArray();
+                var assetCollection = group.ToArray();
                 var isIndividually = assetCollection.Length == 1;
 
                 return new MissingHistoricalPriceGroup() {

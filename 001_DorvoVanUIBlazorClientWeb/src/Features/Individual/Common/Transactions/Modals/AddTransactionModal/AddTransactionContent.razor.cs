@@ -167,7 +167,7 @@ public partial class AddTransactionContent : StatefulComponent
         switch (formType)
         {
             case FormType.Transaction:
-                transaction = transaction with { Classification = Classifications.Deposit };
+                transaction = transaction with { Classification = DorvoVan.TransactionModel.Classifications.Deposit };
                 break;
             case FormType.Position:
                 transaction = transaction with { Classification = ManualPosition };

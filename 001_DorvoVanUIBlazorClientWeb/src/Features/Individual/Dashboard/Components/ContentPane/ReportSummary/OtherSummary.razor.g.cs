@@ -130,7 +130,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(19, "div");
             __builder.AddAttribute(20, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(null)
+                     SectionBodyContentWrapperClass(null)
 
 #line default
 #line hidden
@@ -252,7 +252,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(55, "div");
             __builder.AddAttribute(56, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Airdrop.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Airdrop.Value)
 
 #line default
 #line hidden
@@ -372,7 +372,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(88, "div");
             __builder.AddAttribute(89, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Interest.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Interest.Value)
 
 #line default
 #line hidden
@@ -486,7 +486,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(121, "div");
             __builder.AddAttribute(122, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Mining.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Mining.Value)
 
 #line default
 #line hidden
@@ -600,7 +600,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(154, "div");
             __builder.AddAttribute(155, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Staking.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Staking.Value)
 
 #line default
 #line hidden
@@ -714,7 +714,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(187, "div");
             __builder.AddAttribute(188, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Income.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Income.Value)
 
 #line default
 #line hidden
@@ -828,7 +828,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(220, "div");
             __builder.AddAttribute(221, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.IncomingGifts.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.IncomingGifts.Value)
 
 #line default
 #line hidden
@@ -946,7 +946,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(256, "div");
             __builder.AddAttribute(257, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Reward.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Reward.Value)
 
 #line default
 #line hidden
@@ -1056,7 +1056,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(288, "div");
             __builder.AddAttribute(289, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.OutgoingGifts.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.OutgoingGifts.Value)
 
 #line default
 #line hidden
@@ -1181,7 +1181,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(324, "div");
             __builder.AddAttribute(325, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(OverviewValues.Forks.Value)
+                     SectionBodyContentWrapperClass(OverviewValues.Forks.Value)
 
 #line default
 #line hidden
@@ -1304,7 +1304,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(361, "div");
             __builder.AddAttribute(362, "class", 
 #nullable restore
-             ReportSummaryBase.SectionBodyContentWrapperClass(null)
+             SectionBodyContentWrapperClass(null)
 
 #line default
 #line hidden
@@ -1413,7 +1413,7 @@ using DorvoVan.UI.Blazor.Components.Common.Tooltip;
             __builder.OpenElement(397, "div");
             __builder.AddAttribute(398, "class", 
 #nullable restore
-                     ReportSummaryBase.SectionBodyContentWrapperClass(null)
+                     SectionBodyContentWrapperClass(null)
 
 #line default
 #line hidden
