@@ -9,6 +9,7 @@ using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.Global.Assets;
 using DorvoVan.UI.State.Features.Global.Assets.Models;
 using FluentValidation;
+using Asset = DorvoVan.UI.State.Features.Global.Assets.Models.Asset;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.MissingHistoricalPrice;
 
@@ -45,7 +46,7 @@ public class MissingHistoricalPriceFormModel {
             .GroupBy(p => p.TickerSymbol)
             .Select(group => {
                 // The grouping is reused three times below, so it is materialised once.
-                var assetCollection = group as Asset[] ?? group.ToArray();
+                var assetCollection = group.ToArray();
                 var isIndividually = assetCollection.Length == 1;
 
                 return new MissingHistoricalPriceGroup() {
