@@ -17,6 +17,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Sentry;
 using Monitor = DorvoVan.UI.Infrastructure.Monitoring.Monitor;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DorvoVan.UI.Tests")]
+
 namespace DorvoVan.UI.Blazor.Client.Web;
 
 /// <summary>
@@ -125,7 +127,7 @@ public static class Program
     /// Registers the configuration and all client services. It is called before Build, so every
     /// registration here must be in place by then.
     /// </summary>
-    private static void Configure(this IServiceCollection services, AppConfig config)
+    internal static void Configure(this IServiceCollection services, AppConfig config)
     {
         // The already-built config is returned as a single shared instance rather than being
         // constructed by the container.

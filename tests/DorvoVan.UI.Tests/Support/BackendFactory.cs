@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing.Handlers;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -13,10 +14,10 @@ public sealed record SignedInUser(HttpClient Http, string Email, Guid UserId, Gu
 /// </summary>
 public sealed class BackendFactory : WebApplicationFactory<Program>
 {
-    public async Task<SignedInUser> SignInAsync(string accountType = "individual", string? email = null)
+    public async Task<SignedInUser> SignInAsync(string accountType = "individual", string? email = null, CookieContainer? cookies = null)
     {
         email ??= $"{accountType}-{Guid.NewGuid():N}@example.com";
-        var http = new HttpClient(new CookieContainerHandler { InnerHandler = Server.CreateHandler() })
+        var http = new HttpClient(new CookieContainerHandler(cookies ?? new CookieContainer()) { InnerHandler = Server.CreateHandler() })
         {
             BaseAddress = new Uri("http://localhost/api/"),
         };

@@ -1,0 +1,34 @@
+using Bunit;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 1: start and sign in; job 22: unauthorized.</summary>
+public class StartTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Theory]
+    [InlineData("individual", "/individual/onboarding")]
+    [InlineData("agent", "/agent/dashboard")]
+    [InlineData("support", "/support/dashboard")]
+    [InlineData("admin", "/support/dashboard")]
+    public async Task Index_sends_each_signed_in_account_type_to_its_home(string accountType, string home)
+    {
+        await using var program = await ProgramContext.StartAsync(backend, accountType);
+
+        var app = program.RenderApp("/");
+
+        app.WaitForAssertion(() => Assert.Equal(ProgramContext.BaseAddress + home.TrimStart('/'), program.Navigation.Uri));
+    }
+
+    [Fact]
+    public async Task Unauthorized_page_tells_the_user_and_offers_login()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+
+        var app = program.RenderApp("/unauthorized");
+
+        app.WaitForAssertion(() => Assert.Contains("Access Denied", app.Markup));
+        Assert.Contains("not authorized to view this page", app.Markup);
+    }
+}
