@@ -358,7 +358,6 @@ public static class DependencyInjectionExtensions
     {
         services.AddScoped<IStateLoader<AgentState>, StateLoader<AgentState>>();
         services.AddScoped<IStateLoader<GlobalBillingState>, StateLoader<GlobalBillingState>>();
-        services.AddScoped<IStateLoader<PlatformSearchState>, StateLoader<PlatformSearchState>>();
         services.AddScoped<IStateLoader<PlatformsState>, StateLoader<PlatformsState>>();
         services.AddScoped<IStateLoader<AccountsState>, StateLoader<AccountsState>>();
         services.AddScoped<IStateLoader<AssetBalanceReportState>, StateLoader<AssetBalanceReportState>>();
@@ -368,8 +367,6 @@ public static class DependencyInjectionExtensions
         services.AddScoped<IStateLoader<IndividualState>, StateLoader<IndividualState>>();
         services.AddScoped<IStateLoader<CoinStatsOnboardingState>, StateLoader<CoinStatsOnboardingState>>();
         services.AddScoped<IStateLoader<MetaMaskOnboardingState>, StateLoader<MetaMaskOnboardingState>>();
-        services.AddScoped<IStateLoader<OnboardingState>, StateLoader<OnboardingState>>();
-        services.AddScoped<IStateLoader<VoyagerOnboardingState>, StateLoader<VoyagerOnboardingState>>();
         services.AddScoped<IStateLoader<PortfolioState>, StateLoader<PortfolioState>>();
         services.AddScoped<IStateLoader<ReportState>, StateLoader<ReportState>>();
         services.AddScoped<IStateLoader<ReviewState>, StateLoader<ReviewState>>();
@@ -378,17 +375,14 @@ public static class DependencyInjectionExtensions
         services.AddScoped<IStateLoader<OptionsState>, StateLoader<OptionsState>>();
         services.AddScoped<IStateLoader<TransactionsFilterDataState>, StateLoader<TransactionsFilterDataState>>();
         services.AddScoped<IStateLoader<TransactionWarningsState>, StateLoader<TransactionWarningsState>>();
-        services.AddScoped<IStateLoader<SupportState>, StateLoader<SupportState>>();
         services.AddScoped<IStateLoader<UserState>, StateLoader<UserState>>();
         services.AddScoped<IStateLoader<InvitationsState>, StateLoader<InvitationsState>>();
         services.AddScoped<IStateLoader<PromoterState>, StateLoader<PromoterState>>();
-        services.AddScoped<IStateLoader<SingleInvitationState>, StateLoader<SingleInvitationState>>();
     }
     /// <summary>
-    /// Not every state with a loader has a dependency handler. PlatformSearchState,
-    /// OnboardingState, VoyagerOnboardingState, SupportState and SingleInvitationState have none.
-    /// Resolving a handler for them returns null with GetService and throws with
-    /// GetRequiredService.
+    /// Every state with a loader has a dependency handler here, which its StateLoader needs.
+    /// PlatformSearchState, OnboardingState, VoyagerOnboardingState, SupportState and
+    /// SingleInvitationState have none, so they get no loader either.
     /// </summary>
     private static void AddDependencyHandlers(this IServiceCollection services)
     {
