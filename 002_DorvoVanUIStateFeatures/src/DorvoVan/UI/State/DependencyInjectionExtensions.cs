@@ -380,10 +380,9 @@ public static class DependencyInjectionExtensions
         services.AddScoped<IStateLoader<PromoterState>, StateLoader<PromoterState>>();
     }
     /// <summary>
-    /// Not every state with a loader has a dependency handler. PlatformSearchState,
-    /// OnboardingState, VoyagerOnboardingState, SupportState and SingleInvitationState have none.
-    /// Resolving a handler for them returns null with GetService and throws with
-    /// GetRequiredService.
+    /// Every state with a loader has a dependency handler here, which its StateLoader needs.
+    /// PlatformSearchState, OnboardingState, VoyagerOnboardingState, SupportState and
+    /// SingleInvitationState have none, so they get no loader either.
     /// </summary>
     private static void AddDependencyHandlers(this IServiceCollection services)
     {
