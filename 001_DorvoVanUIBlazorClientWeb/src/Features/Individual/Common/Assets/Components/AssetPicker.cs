@@ -58,6 +58,19 @@ public class AssetPicker<T> : AssetPickerBase<T>, IDisabled
     [Parameter] public bool? IsFiat { get; set; }
     [Parameter] public EventCallback<string?> OnSearchTermChange { get; set; }
 
+    /// <summary>
+    /// The callers bind the picker like an input (Value, ValueChanged, ValueExpression); these are
+    /// the selected asset and its change callback under those names.
+    /// </summary>
+    [Parameter] public T Value { get => SelectedAsset; set => SelectedAsset = value; }
+    [Parameter] public EventCallback<T> ValueChanged { get => SelectedAssetChanged; set => SelectedAssetChanged = value; }
+    [Parameter] public Expression<Func<T>>? ValueExpression { get; set; }
+
+    /// <summary>
+    /// Other settings callers pass that this picker does not use are accepted and ignored.
+    /// </summary>
+    [Parameter(CaptureUnmatchedValues = true)] public IDictionary<string, object>? AdditionalAttributes { get; set; }
+
     private string Description => _isMultiselect ? "Select Assets..." : "Select Asset...";
     private FieldIdentifier? AssetFieldIdentifier => For is null ? null : FieldIdentifier.Create(For);
 
