@@ -23,18 +23,17 @@ public static class DependencyInjectionExtensions
     public static IServiceCollection AddApiClients(this IServiceCollection services)
     {
         // Factory lambdas defer construction, so a missing ApiHttpClient only fails when a client
-        // is first requested, not at registration time. Responses are read as strings because the
-        // browser's response stream cannot be read synchronously, which the JSON reader does.
-        services.AddSingleton(sp => new ApiImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new AssetServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new BillingServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new BlockchainImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new FileImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new PlatformsServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new ReportServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new HistoricalServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new TransactionsServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
-        services.AddSingleton(sp => new UserServiceClient(sp.GetRequiredService<ApiHttpClient>()) { ReadResponseAsString = true });
+        // is first requested, not at registration time.
+        services.AddSingleton(sp => new ApiImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new AssetServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new BillingServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new BlockchainImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new FileImporterServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new PlatformsServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new ReportServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new HistoricalServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new TransactionsServiceClient(sp.GetRequiredService<ApiHttpClient>()));
+        services.AddSingleton(sp => new UserServiceClient(sp.GetRequiredService<ApiHttpClient>()));
         return services;
     }
 }
