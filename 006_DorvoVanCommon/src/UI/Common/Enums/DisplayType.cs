@@ -44,7 +44,6 @@ public enum DisplayType
     NotSet,
     Notice,
     Orange,
-    Outline,
     OutlineSecondary,
     Pending,
     Plain,
@@ -77,5 +76,7 @@ public enum DisplayType
     // Other spellings of the same types
     PRIMARY = Primary,
     DANGER = Danger,
+    // the bordered white style of Button and IconButton (IconButton throws for types it lacks)
+    Outline = Secondary,
     Outlined = Outline,
 }
