@@ -5,7 +5,6 @@ namespace DorvoVan.UI.Common.Enums;
 /// </summary>
 public enum DisplayType
 {
-    Default,
     Discrete,
     Alt,
     Balance,
@@ -38,7 +37,6 @@ public enum DisplayType
     Link,
     Modal,
     Negative,
-    Neutral,
     None,
     Normal,
     NotSet,
@@ -60,12 +58,9 @@ public enum DisplayType
     Silver,
     Stroked,
     Success,
-    TaskEmpty,
     TaxReports,
-    Tertiary,
     Text,
     Transactions,
-    Transparent,
     Unrestricted,
     Utility,
     Warning,
@@ -76,7 +71,12 @@ public enum DisplayType
     // Other spellings of the same types
     PRIMARY = Primary,
     DANGER = Danger,
-    // the bordered white style of Button and IconButton (IconButton throws for types it lacks)
+    // the icon-button styles that callers name otherwise (IconButton throws for types it lacks)
     Outline = Secondary,
+    Neutral = Secondary,
+    Default = Secondary,
+    Tertiary = Faint,
+    Transparent = Faint,
+    TaskEmpty = Faint,
     Outlined = Outline,
 }
