@@ -5,7 +5,6 @@ namespace DorvoVan.UI.Common.Enums;
 /// </summary>
 public enum DisplayType
 {
-    Default,
     Discrete,
     Alt,
     Balance,
@@ -38,13 +37,11 @@ public enum DisplayType
     Link,
     Modal,
     Negative,
-    Neutral,
     None,
     Normal,
     NotSet,
     Notice,
     Orange,
-    Outline,
     OutlineSecondary,
     Pending,
     Plain,
@@ -61,12 +58,9 @@ public enum DisplayType
     Silver,
     Stroked,
     Success,
-    TaskEmpty,
     TaxReports,
-    Tertiary,
     Text,
     Transactions,
-    Transparent,
     Unrestricted,
     Utility,
     Warning,
@@ -77,5 +71,12 @@ public enum DisplayType
     // Other spellings of the same types
     PRIMARY = Primary,
     DANGER = Danger,
+    // the icon-button styles that callers name otherwise (IconButton throws for types it lacks)
+    Outline = Secondary,
+    Neutral = Secondary,
+    Default = Secondary,
+    Tertiary = Faint,
+    Transparent = Faint,
+    TaskEmpty = Faint,
     Outlined = Outline,
 }
