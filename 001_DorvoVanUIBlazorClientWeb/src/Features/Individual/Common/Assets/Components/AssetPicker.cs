@@ -238,28 +238,28 @@ public class AssetPicker<T> : AssetPickerBase<T>, IDisabled
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<Select<T, string?, Asset>>(0);
-        __builder.AddComponentParameter(1, "FieldIdentifier", AssetFieldIdentifier);
+        __builder.AddComponentParameter(1, "CustomFieldIdentifier", AssetFieldIdentifier);
         __builder.AddComponentParameter(2, "Label", Label);
         __builder.AddComponentParameter(3, "Options", _assetOptions);
         __builder.AddComponentParameter(4, "Searchable", true);
-        __builder.AddComponentParameter(5, "Description", Description);
-        __builder.AddComponentParameter(6, "OptionsName", "Assets");
-        __builder.AddComponentParameter(7, "AllOptionsText", "All Assets");
+        __builder.AddComponentParameter(5, "Placeholder", Description);
+        __builder.AddComponentParameter(6, "MultiselectDisplayValue", "Assets");
+        __builder.AddComponentParameter(7, "MultiselectDisplayAllValue", "All Assets");
         __builder.AddComponentParameter(8, "OptionsOuterClass", OptionsOuterClass);
         __builder.AddComponentParameter(9, "OuterClass", OuterClass);
         __builder.AddComponentParameter(10, "Disabled", Disabled);
-        __builder.AddComponentParameter(11, "OnSearchChanged", EventCallback.Factory.Create<string?>(this, HandleSearchChanged));
+        __builder.AddComponentParameter(11, "OnSearchTermChange", EventCallback.Factory.Create<string?>(this, HandleSearchChanged));
         __builder.AddComponentParameter(12, "SearchTerm", _searchTerm);
         // Any loading value other than Loaded, including failures, shows the picker as loading.
-        __builder.AddComponentParameter(13, "Loading", LoadingValue != LoadingValue.Loaded);
-        __builder.AddComponentParameter(14, "ServerSideSearch", !UseCache);
+        __builder.AddComponentParameter(13, "ServerOptionsLoading", LoadingValue != LoadingValue.Loaded);
+        __builder.AddComponentParameter(14, "ServersideSearch", !UseCache);
         __builder.AddComponentParameter(15, "OpenInline", OpenInline);
         __builder.AddComponentParameter(16, "OpenFixed", OpenFixed);
         __builder.AddComponentParameter(17, "DynamicFixedWidth", DynamicFixedWidth);
         __builder.AddComponentParameter(18, "OpenFixedWidth", OpenFixedWidth);
         __builder.AddComponentParameter(19, "OpenFixedMinWidth", OpenFixedMinWidth);
         __builder.AddComponentParameter(20, "Virtualize", Virtualize);
-        __builder.AddComponentParameter(21, "OptionComponentType", typeof(AssetOption));
+        __builder.AddComponentParameter(21, "SelectOptionType", typeof(AssetOption));
         __builder.AddComponentParameter(22, "Actions", Actions);
         __builder.AddComponentParameter(23, "Value", _selectedAsset);
         __builder.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<T>(this, value => _selectedAsset = value));

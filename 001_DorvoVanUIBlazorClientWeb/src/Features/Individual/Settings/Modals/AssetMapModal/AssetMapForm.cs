@@ -234,12 +234,12 @@ public class AssetMapForm : ComponentBase
         // The "all" asset option is offered only when editing an existing mapping, i.e. when an
         // initial asset id was supplied.
         builder.AddComponentParameter(19, "AllowAllOption", InitialAssetId != null);
-        builder.AddComponentParameter(20, "OnlyMyAssets", OnlyMyAssets);
+        builder.AddComponentParameter(20, "UseCache", OnlyMyAssets);
         builder.AddComponentParameter(21, "ShowVirtualAssets", true);
         builder.AddComponentParameter(22, "MaxHeight", boundingClientRect?.Width);
         builder.AddComponentParameter(23, "Value", _formModel.Asset);
         builder.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _formModel.Asset = value));
-        builder.AddAttribute(25, "ExtraActionTemplate", (RenderFragment)RenderOnlyMyAssetsCheckbox);
+        builder.AddAttribute(25, "Actions", (RenderFragment)RenderOnlyMyAssetsCheckbox);
         builder.CloseComponent();
 
         builder.OpenComponent<Select<List<int>, int, SelectOptionData>>(34);
@@ -247,7 +247,7 @@ public class AssetMapForm : ComponentBase
         builder.AddComponentParameter(37, "ValueChanged", EventCallback.Factory.Create<List<int>>(this, OnSelectionChanged));
         builder.AddComponentParameter(38, "ValueExpression", (Expression<Func<List<int>?>>)(() => _formModel.Platforms));
         builder.AddComponentParameter(39, "Label", "Platform");
-        builder.AddComponentParameter(40, "SelectOptions", PlatformOptions);
+        builder.AddComponentParameter(40, "Options", PlatformOptions);
         builder.CloseComponent();
     }
 

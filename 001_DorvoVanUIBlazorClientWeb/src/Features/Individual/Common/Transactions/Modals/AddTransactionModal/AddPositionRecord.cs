@@ -145,11 +145,11 @@ public class AddPositionRecord : StatefulComponent
         builder.AddComponentParameter(14, "Searchable", true);
         builder.AddComponentParameter(15, "DropdownWidth", boundingClientRect?.Width);
         builder.AddComponentParameter(16, "OuterClass", AssetPickerOuterClass);
-        builder.AddComponentParameter(17, "OnlyMyAssets", _assetCheckboxModel.OnlyMyAssets);
+        builder.AddComponentParameter(17, "UseCache", _assetCheckboxModel.OnlyMyAssets);
         builder.AddComponentParameter(18, "SearchTerm", _searchTerm);
-        builder.AddComponentParameter(19, "SearchTermChanged", EventCallback.Factory.Create<string>(this, HandleSearchChanged));
+        builder.AddComponentParameter(19, "OnSearchTermChange", EventCallback.Factory.Create<string>(this, HandleSearchChanged));
         builder.AddComponentParameter(20, "IsFiat", IsFiat);
-        builder.AddComponentParameter(21, "ChildContent", (RenderFragment)RenderAssetFilter);
+        builder.AddComponentParameter(21, "Actions", (RenderFragment)RenderAssetFilter);
         builder.AddComponentReferenceCapture(32, value => _assetPicker = (AssetPicker<string?>)value);
         builder.CloseComponent();
     }
