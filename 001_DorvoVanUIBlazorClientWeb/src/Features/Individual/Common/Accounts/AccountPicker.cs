@@ -84,27 +84,27 @@ public class AccountPicker<T> : AccountPickerBase<T>, IDisabled
         // Select needs a ValueExpression; it points at SelectedAccount, not at the caller's own
         // field.
         builder.AddComponentParameter(3, "ValueExpression", (Expression<Func<T>>)(() => SelectedAccount));
-        builder.AddComponentParameter(4, "FieldIdentifier", AccountFieldIdentifier);
+        builder.AddComponentParameter(4, "CustomFieldIdentifier", AccountFieldIdentifier);
         builder.AddComponentParameter(5, "Label", Label);
         builder.AddComponentParameter(6, "Options", AccountOptions);
         builder.AddComponentParameter(7, "Searchable", true);
         builder.AddComponentParameter(8, "Placeholder", "Select Accounts...");
-        builder.AddComponentParameter(9, "PluralLabel", "Accounts");
-        builder.AddComponentParameter(10, "AllSelectedLabel", "All Accounts");
+        builder.AddComponentParameter(9, "MultiselectDisplayValue", "Accounts");
+        builder.AddComponentParameter(10, "MultiselectDisplayAllValue", "All Accounts");
         builder.AddComponentParameter(11, "OptionsOuterClass", OptionsOuterClass);
         builder.AddComponentParameter(12, "OuterClass", OuterClass);
         builder.AddComponentParameter(13, "Disabled", Disabled);
-        builder.AddComponentParameter(14, "SearchChanged", EventCallback.Factory.Create<string>(this, HandleSearchChanged));
-        builder.AddComponentParameter(15, "Clearable", false);
+        builder.AddComponentParameter(14, "OnSearchTermChange", EventCallback.Factory.Create<string>(this, HandleSearchChanged));
+        builder.AddComponentParameter(15, "ShowClearButton", false);
         builder.AddComponentParameter(16, "ShowSelectAll", false);
         builder.AddComponentParameter(17, "OpenInline", OpenInline);
         builder.AddComponentParameter(18, "OpenFixed", OpenFixed);
         builder.AddComponentParameter(19, "OpenFixedWidth", OpenFixedWidth);
         builder.AddComponentParameter(20, "Virtualize", Virtualize);
         // AccountOption renders each row, showing the images enabled by ShowImages.
-        builder.AddComponentParameter(21, "OptionComponent", typeof(AccountOption));
+        builder.AddComponentParameter(21, "SelectOptionType", typeof(AccountOption));
         builder.AddComponentParameter(22, "ShowImages", true);
-        builder.AddComponentParameter(23, "SearchFilter",
+        builder.AddComponentParameter(23, "CustomSearchFilter",
             (Func<IDictionary<int, SelectOptionValue<Guid, Account>>, string, ICollection<KeyValuePair<int, SelectOptionValue<Guid, Account>>>>)SearchIncludeChildAccountsFilter);
         builder.AddComponentParameter(24, "Actions", Actions);
         builder.CloseComponent();

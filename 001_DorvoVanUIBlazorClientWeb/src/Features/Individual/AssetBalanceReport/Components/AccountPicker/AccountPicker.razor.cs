@@ -121,8 +121,8 @@ public class AccountPicker : StatefulComponent
         builder.AddComponentParameter(9, "DefaultDisplayValue", string.Empty);
         builder.AddComponentParameter(10, "Class", "min-w-[16rem] max-w-[24rem] bg-white");
         builder.AddComponentParameter(11, "Size", (Size?)Size.Small);
-        builder.AddComponentParameter(12, "SelectClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[35rem]");
-        builder.AddComponentParameter(13, "OptionsClass", "!max-h-96");
+        builder.AddComponentParameter(12, "OptionsOuterClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[35rem]");
+        builder.AddComponentParameter(13, "OptionsInnerClass", "!max-h-96");
         builder.CloseComponent();
     }
 }

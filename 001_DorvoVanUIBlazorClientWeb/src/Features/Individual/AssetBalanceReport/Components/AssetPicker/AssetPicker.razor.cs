@@ -79,15 +79,15 @@ public class AssetPicker : StatefulComponent
         __builder.AddComponentParameter(2, "For", For);
         __builder.AddComponentParameter(3, "Searchable", Searchable);
         __builder.AddComponentParameter(4, "Placeholder", "Select asset");
-        __builder.AddComponentParameter(5, "Icon", IconType.ChevronDown);
-        __builder.AddComponentParameter(6, "SelectedIcon", IconType.ChevronDown);
+        __builder.AddComponentParameter(5, "CloseIconType", IconType.ChevronDown);
+        __builder.AddComponentParameter(6, "OpenIconType", IconType.ChevronDown);
         __builder.AddComponentParameter(7, "PlaceholderClass", "!text-gray-950");
         __builder.AddComponentParameter(8, "Label", string.Empty);
         __builder.AddComponentParameter(9, "Class", "min-w-[16rem] max-w-[24rem] bg-white");
-        __builder.AddComponentParameter(10, "OptionComponentType", typeof(AssetOption));
+        __builder.AddComponentParameter(10, "SelectOptionType", typeof(AssetOption));
         __builder.AddComponentParameter(11, "Size", (Size?) Size.md);
-        __builder.AddComponentParameter(12, "DropdownClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[30rem]");
-        __builder.AddComponentParameter(13, "OptionsClass", "!max-h-96");
+        __builder.AddComponentParameter(12, "OptionsOuterClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[30rem]");
+        __builder.AddComponentParameter(13, "OptionsInnerClass", "!max-h-96");
         // Value, ValueChanged and ValueExpression together form the select's two-way binding on
         // _selectedAsset, so a pick in the select runs the setter above.
         __builder.AddComponentParameter(14, "Value", _selectedAsset);

@@ -599,10 +599,10 @@ public class WalletImportForm : StatefulComponent
         builder.OpenComponent<Select<int, int, SelectOptionData>>(40);
         builder.AddComponentParameter(41, "Placeholder", "Select a blockchain");
         builder.AddComponentParameter(42, "Options", BlockchainOptions);
-        builder.AddComponentParameter(43, "DropdownClass", "!fixed");
+        builder.AddComponentParameter(43, "OptionsOuterClass", "!fixed");
         builder.AddComponentParameter(44, "For", (Expression<Func<int>>)(() => wallet.BlockchainPlatformId));
         builder.AddComponentParameter(45, "Searchable", true);
-        builder.AddComponentParameter(46, "Clearable", false);
+        builder.AddComponentParameter(46, "ShowClearButton", false);
         builder.AddComponentParameter(47, "ShowImages", true);
         builder.AddComponentParameter(48, "Required", true);
         builder.AddComponentParameter(49, "Value", wallet.BlockchainPlatformId);

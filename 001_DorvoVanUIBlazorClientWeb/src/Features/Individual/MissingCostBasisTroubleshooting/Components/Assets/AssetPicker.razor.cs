@@ -132,22 +132,22 @@ public class AssetPicker : StatefulComponent, IDisabled
     {
         __builder.OpenComponent<Select<string, string, AssetMissingBasisImpact>>(0);
         __builder.AddComponentParameter(1, "For", For);
-        __builder.AddComponentParameter(2, "FieldIdentifier", AssetFieldIdentifier);
+        __builder.AddComponentParameter(2, "CustomFieldIdentifier", AssetFieldIdentifier);
         __builder.AddComponentParameter(3, "Label", "Select asset");
-        __builder.AddComponentParameter(4, "Icon", IconType.Dropdown);
-        __builder.AddComponentParameter(5, "ActiveIcon", IconType.Dropdown);
-        __builder.AddComponentParameter(6, "SelectedValueClass", "!text-gray-950");
+        __builder.AddComponentParameter(4, "CloseIconType", IconType.Dropdown);
+        __builder.AddComponentParameter(5, "OpenIconType", IconType.Dropdown);
+        __builder.AddComponentParameter(6, "DisplayValueClass", "!text-gray-950");
         __builder.AddComponentParameter(7, "Options", AssetOptions);
         __builder.AddComponentParameter(8, "Placeholder", Placeholder);
         __builder.AddComponentParameter(9, "Disabled", Disabled);
         __builder.AddComponentParameter(10, "Searchable", true);
-        __builder.AddComponentParameter(11, "Loading", LoadingOptions);
+        __builder.AddComponentParameter(11, "ServerOptionsLoading", LoadingOptions);
         __builder.AddComponentParameter(12, "Class", string.Empty);
         __builder.AddComponentParameter(13, "WrapperClass", WrapperClass);
         __builder.AddComponentParameter(14, "ShowCheckCircle", false);
-        __builder.AddComponentParameter(15, "DropdownClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[35rem]");
-        __builder.AddComponentParameter(16, "OptionsListClass", "!max-h-96");
-        __builder.AddComponentParameter(17, "OptionComponent", typeof(AssetOption));
+        __builder.AddComponentParameter(15, "OptionsOuterClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[35rem]");
+        __builder.AddComponentParameter(16, "OptionsInnerClass", "!max-h-96");
+        __builder.AddComponentParameter(17, "SelectOptionType", typeof(AssetOption));
         __builder.AddComponentParameter(18, "Size", (Size?)Size.XL);
         __builder.AddComponentParameter(19, "Value", _selectedAsset);
         // Routing the change through _selectedAsset forwards it to SelectedAssetChanged, not to a

@@ -281,7 +281,7 @@ public class CustomAssetForm : StatefulComponent
         builder.AddComponentParameter(16, "For", blockchainIdExpression);
         builder.AddComponentParameter(17, "Options", BlockchainOptions);
         builder.AddComponentParameter(18, "Searchable", true);
-        builder.AddComponentParameter(19, "Clearable", true);
+        builder.AddComponentParameter(19, "ShowClearButton", true);
         builder.CloseComponent();
 
         AddTextInput(builder, 30, "Blockchain Address", "Address...", () => _formModel.BlockchainAddress, _formModel.BlockchainAddress,
