@@ -38,7 +38,7 @@ public class IconButton : CLButtonBase
     /// </summary>
     private string? FocusClasses => Disabled ? null : $"focus:ring {FocusColorClass}";
 
-    private string FocusColorClass => DisplayType switch
+    private string FocusColorClass => Style switch
     {
         UI.Common.Enums.DisplayType.Danger => "focus:ring-danger-200",
         UI.Common.Enums.DisplayType.Warning => "focus:ring-warning-300",
@@ -46,10 +46,23 @@ public class IconButton : CLButtonBase
     };
 
     /// <summary>
-    /// Only Primary, Warning, Danger, Secondary and Faint are supported; any other DisplayType
-    /// throws while rendering, unless DisableBackground skips this switch.
+    /// The style drawn for DisplayType: the types callers also pass are drawn as the nearest of the
+    /// five styles (the transparent Ghost, Link and grey Silver as Faint, the bordered
+    /// OutlineSecondary and Constrast as Secondary, the amber Caramel as Warning).
     /// </summary>
-    private string? WrapperColorClass => DisableBackground ? null : (DisplayType, Disabled) switch
+    private DisplayType? Style => DisplayType switch
+    {
+        UI.Common.Enums.DisplayType.Ghost or UI.Common.Enums.DisplayType.Link or UI.Common.Enums.DisplayType.Silver => UI.Common.Enums.DisplayType.Faint,
+        UI.Common.Enums.DisplayType.OutlineSecondary or UI.Common.Enums.DisplayType.Constrast => UI.Common.Enums.DisplayType.Secondary,
+        UI.Common.Enums.DisplayType.Caramel => UI.Common.Enums.DisplayType.Warning,
+        _ => DisplayType,
+    };
+
+    /// <summary>
+    /// Only Primary, Warning, Danger, Secondary and Faint are supported (after Style); any other
+    /// DisplayType throws while rendering, unless DisableBackground skips this switch.
+    /// </summary>
+    private string? WrapperColorClass => DisableBackground ? null : (Style, Disabled) switch
     {
         (UI.Common.Enums.DisplayType.Primary, false) => "bg-primary-100 hover:bg-primary-200",
         (UI.Common.Enums.DisplayType.Primary, true) => string.Empty,
@@ -107,7 +120,7 @@ public class IconButton : CLButtonBase
     /// Throws for display types outside the five listed, even when DisableBackground is set, since
     /// icon colour is always computed.
     /// </summary>
-    private string IconBaseColorClass => (DisplayType, Active) switch
+    private string IconBaseColorClass => (Style, Active) switch
     {
         (UI.Common.Enums.DisplayType.Primary, false) => "text-primary-400 hover:text-primary-500",
         (UI.Common.Enums.DisplayType.Primary, true) => "text-gray-700",
@@ -125,7 +138,7 @@ public class IconButton : CLButtonBase
     /// <summary>
     /// Disabled colour is chosen by DisplayType alone and replaces the Active variants entirely.
     /// </summary>
-    private string IconDisabledColorClass => DisplayType switch
+    private string IconDisabledColorClass => Style switch
     {
         UI.Common.Enums.DisplayType.Primary => "text-gray-700",
         UI.Common.Enums.DisplayType.Warning => "text-warning-300",
