@@ -84,7 +84,7 @@ public class DateTimeFilter : DorvoVan.UI.Blazor.Client.Web.Common.Components.St
             formBuilder.AddComponentParameter(11, "IsRange", true);
             formBuilder.AddComponentParameter(12, "Placeholder", "Select a date range");
             formBuilder.AddComponentParameter(13, "DateTimeFormatInfo", DateTimeFormatInfo);
-            formBuilder.AddComponentParameter(14, "ShowTime", false);
+            formBuilder.AddComponentParameter(14, "EnableTimeInput", false);
             formBuilder.AddComponentParameter(15, "Placement", Placement);
             formBuilder.AddComponentParameter(16, "Label", string.Empty);
             formBuilder.AddComponentParameter(17, "TopOffsetClass", TopOffsetClass);

@@ -789,7 +789,7 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
                 builder.AddComponentParameter(143, "ValueChanged",
                     EventCallback.Factory.Create<DateRange>(this, dateRange => HandleDateRangeValueChanged(dateRangeAssetPrice, dateRange)));
                 builder.AddComponentParameter(144, "Title", "Select a date range");
-                builder.AddComponentParameter(145, "CultureFormatInfo", IndividualState.Value.CultureInfo.DateTimeFormat);
+                builder.AddComponentParameter(145, "DateTimeFormatInfo", IndividualState.Value.CultureInfo.DateTimeFormat);
                 builder.AddComponentParameter(146, "AllowRangeSelection", true);
                 builder.AddComponentParameter(147, "ShowDates", true);
                 builder.AddComponentParameter(148, "Position", "fixed");
@@ -798,8 +798,8 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
                 builder.AddComponentParameter(151, "MaxDate", DateRangeBounds.MaxDate);
                 // Opens the picker on the day before MaxDate, which is the latest transaction's
                 // day.
-                builder.AddComponentParameter(152, "DefaultSelectedDate", DateRangeBounds.MaxDate.AddDays(-1));
-                builder.AddComponentParameter(153, "ShowTime", false);
+                builder.AddComponentParameter(152, "DefaultDate", DateRangeBounds.MaxDate.AddDays(-1));
+                builder.AddComponentParameter(153, "EnableTimeInput", false);
                 builder.CloseComponent();
 
                 builder.OpenComponent<Input>(155);

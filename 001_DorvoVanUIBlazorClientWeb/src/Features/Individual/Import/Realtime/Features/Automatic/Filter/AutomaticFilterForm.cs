@@ -78,7 +78,7 @@ public class AutomaticFilterForm : StatefulComponent
             form.AddComponentParameter(6, "For", startingAfterExpression);
             form.AddComponentParameter(7, "Label", "Start date");
             form.AddComponentParameter(8, "Placeholder", "Select a date");
-            form.AddComponentParameter(9, "IncludeTime", false);
+            form.AddComponentParameter(9, "EnableTimeInput", false);
             form.AddComponentParameter(10, "DateTimeFormatInfo", DateTimeFormatInfo);
             // The input exchanges Unix milliseconds as a string, matching StartingAfterValue.
             form.AddComponentParameter(11, "UseUnixTimestamp", true);

@@ -76,7 +76,7 @@ public class DateTimeFilter : StatefulComponent
             formBuilder.AddComponentParameter(7, "IsRange", true);
             formBuilder.AddComponentParameter(8, "Placeholder", "Select a date range");
             formBuilder.AddComponentParameter(9, "DateTimeFormatInfo", DateTimeFormatInfo);
-            formBuilder.AddComponentParameter(10, "ShowTime", false);
+            formBuilder.AddComponentParameter(10, "EnableTimeInput", false);
             formBuilder.AddComponentParameter(11, "Label", string.Empty);
             formBuilder.AddComponentParameter(12, "CalendarPositionClass", _calendarPositionClass);
             formBuilder.AddComponentParameter(13, "TopOffsetClass", TopOffsetClass);
