@@ -70,11 +70,20 @@ public static class BffEndpoints
 
     /// <summary>
     /// Shows the sign-in form; with userId (and individualId or agentId) switches the signed-in
-    /// user to that account instead.
+    /// user to that account instead. With prompt=none (the client's silent login) no form is shown:
+    /// a signed-in session goes straight back, else back with error=login_required, as OIDC answers.
     /// </summary>
     private static async Task<IResult> Login(HttpContext context, AccountStore store,
-        string? returnUrl, string? idp, string? userId, string? individualId, string? agentId)
+        string? returnUrl, string? idp, string? userId, string? individualId, string? agentId, string? prompt)
     {
+        if (userId == null && prompt == "none")
+        {
+            var back = LocalOrRoot(context.Request, returnUrl);
+            if (context.User.GetSignedInUserId() is not { } signedInId || store.Get(signedInId) == null)
+                back += (back.Contains('?') ? "&" : "?") + "error=login_required";
+            return Results.Redirect(back);
+        }
+
         if (userId == null)
             return LoginForm(returnUrl, idp, error: null);
 

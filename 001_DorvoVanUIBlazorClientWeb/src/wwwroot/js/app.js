@@ -84,6 +84,8 @@
     // After the e-mail is verified the session is renewed in a hidden frame, so the claims read from
     // bff/user are fresh. The frame loads the app at "/?silentLogin=true"; there SilentLoginComponent
     // calls SilentLogin.notifyParent, and the parent calls SilentLoginService.SilentLoginSuccess.
+    // Without a session the BFF sends the frame there with "&error=login_required"; the parent then
+    // fetches no claims and SilentLoginSuccess stops.
     var silentLoginFrameId = "silent-login-frame";
     var silentLoginMessage = "silent-login-success";
 
