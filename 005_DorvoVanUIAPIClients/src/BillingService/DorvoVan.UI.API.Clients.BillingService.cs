@@ -153,7 +153,7 @@ namespace DorvoVan.UI.API.Clients.BillingService
 	    ///     Delete a promoter by ID.
 	    /// </summary>
 	    /// <returns>
-	    ///     The promoter that was deleted.
+	    ///     The promoter that was deleted; null, as a 204 carries no body.
 	    /// </returns>
 	    /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
 	    public virtual System.Threading.Tasks.Task<Promoter> DeletePromoterAsync(string userId)
@@ -167,7 +167,7 @@ namespace DorvoVan.UI.API.Clients.BillingService
 	    ///     Delete a promoter by ID.
 	    /// </summary>
 	    /// <returns>
-	    ///     The promoter that was deleted.
+	    ///     The promoter that was deleted; null, as a 204 carries no body.
 	    /// </returns>
 	    /// <exception cref="DorvoVan.UI.API.Clients.Exceptions.ApiException">A server side error occurred.</exception>
 	    public virtual async System.Threading.Tasks.Task<Promoter> DeletePromoterAsync(string userId, System.Threading.CancellationToken cancellationToken)
@@ -214,13 +214,8 @@ namespace DorvoVan.UI.API.Clients.BillingService
 	                    // the unexpected-status branch.
 	                    if (status_ == 204)
 	                    {
-	                        // A 204 is still read as a Promoter, and a body that deserializes to
-	                        // null makes this branch throw instead of returning.
+	                        // A 204 has no body, so the promoter read from it is null.
 	                        var objectResponse_ = await ReadObjectResponseAsync<Promoter>(response_, headers_, cancellationToken).ConfigureAwait(false);
-	                        if (objectResponse_.Object == null)
-	                        {
-	                            throw new DorvoVan.UI.API.Clients.Exceptions.ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null, request_.RequestUri, request_.Headers, request_.Content is System.Net.Http.StringContent ? await request_.Content.ReadAsStringAsync().ConfigureAwait(false) : null);
-	                        }
 	                        return objectResponse_.Object;
 	                    }
 	                    else
