@@ -151,7 +151,7 @@ public class AssetServiceStandIn : IApiStandIn
                 .GroupBy(e => e.AssetId)
                 .Select(g => (AssetId: g.Key, Transactions: g.Select(e => e.TransactionId).Distinct().Count()))
                 .OrderByDescending(a => a.Transactions).ThenBy(a => a.AssetId, StringComparer.OrdinalIgnoreCase)
-                .Select((a, index) => Enum.TryParse<SupportedFiat>(a.AssetId, true, out var fiat) && !int.TryParse(a.AssetId, out _)
+                .Select((a, index) => TryParseFiat(a.AssetId, out var fiat)
                     // A bare currency code (as a CSV names it) is that fiat currency.
                     ? new Asset { Id = a.AssetId, TickerSymbol = fiat.ToString(), DisplayName = Description(fiat), Standards = [], Verified = true, Rank = 0, IsFiat = true }
                     : new Asset
@@ -164,6 +164,16 @@ public class AssetServiceStandIn : IApiStandIn
                     })
             : [];
         return FiatAssets.Concat(used).ToList();
+    }
+
+    /// <summary>
+    /// The fiat currency an asset id names: a fiat asset's id (USD~UNITED~STATES~DOLLAR, as the
+    /// client's asset picker sends it) or a bare currency code (USD); a number names none.
+    /// </summary>
+    public static bool TryParseFiat(string assetId, out SupportedFiat fiat)
+    {
+        var code = FiatAssets.FirstOrDefault(a => string.Equals(a.Id, assetId, StringComparison.OrdinalIgnoreCase))?.TickerSymbol ?? assetId;
+        return Enum.TryParse(code, true, out fiat) && !int.TryParse(code, out _);
     }
 
     private static string Description(SupportedFiat fiat) =>

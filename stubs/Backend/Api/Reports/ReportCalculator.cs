@@ -96,7 +96,7 @@ public sealed class ReportCalculator
     }
 
     /// <summary>Fiat currencies (the client's list of currencies) are money, not holdings with a basis.</summary>
-    public static bool IsFiat(string assetId) => Enum.TryParse<SupportedFiat>(assetId, true, out _);
+    public static bool IsFiat(string assetId) => Assets.AssetServiceStandIn.TryParseFiat(assetId, out _);
 
     public static bool IsIncome(int classification) => Classifications.KnownIncomingTransactions.ContainsKey(classification);
 
