@@ -5,7 +5,7 @@ using DorvoVan.Common;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.AssetService;
-using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
+using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
 
 namespace DorvoVan.Stubs.Backend.Api.Assets;
 
@@ -56,7 +56,7 @@ public class AssetServiceStandIn : IApiStandIn
 
         service.MapGet("/individuals/{individualId:guid}/assets", (HttpContext context, Guid individualId, string[]? assetIds) =>
         {
-            if (!MayAccessIndividual(context, individualId))
+            if (!MayAccess(context, individualId))
                 return Forbidden();
             var ids = (assetIds ?? []).ToHashSet();
             var custom = Custom(individualId);
@@ -70,7 +70,7 @@ public class AssetServiceStandIn : IApiStandIn
 
         service.MapGet("/individuals/{individualId:guid}/user-scoped-assets", (HttpContext context, Guid individualId) =>
         {
-            if (!MayAccessIndividual(context, individualId))
+            if (!MayAccess(context, individualId))
                 return Forbidden();
             var custom = Custom(individualId);
             lock (custom)
@@ -79,7 +79,7 @@ public class AssetServiceStandIn : IApiStandIn
 
         service.MapPost("/individuals/{individualId:guid}/user-scoped-assets", async (HttpContext context, Guid individualId) =>
         {
-            if (!MayAccessIndividual(context, individualId))
+            if (!MayAccess(context, individualId))
                 return Forbidden();
             var command = await ReadAsync<AddUserScopedAssetCommand>(context.Request);
             if (string.IsNullOrWhiteSpace(command.TickerSymbol) || string.IsNullOrWhiteSpace(command.DisplayName))
@@ -107,7 +107,7 @@ public class AssetServiceStandIn : IApiStandIn
 
         service.MapPut("/individuals/{individualId:guid}/user-scoped-assets/{assetId}", async (HttpContext context, Guid individualId, string assetId) =>
         {
-            if (!MayAccessIndividual(context, individualId))
+            if (!MayAccess(context, individualId))
                 return Forbidden();
             var command = await ReadAsync<EditUserScopedAssetCommand>(context.Request);
             var custom = Custom(individualId);

@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.BillingService;
-using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
+using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
 
 namespace DorvoVan.Stubs.Backend.Api.Billing;
 
@@ -140,7 +140,7 @@ public class BillingServiceStandIn : IApiStandIn
 
         billing.MapGet("/individuals/{individualId:guid}/billing-tier-progress", (HttpContext context, Guid individualId, int? year) =>
         {
-            if (!MayAccessIndividual(context, individualId))
+            if (!MayAccess(context, individualId))
                 return Forbidden();
             var count = TransactionCount(services, individualId, year ?? DateTime.UtcNow.Year);
             var tier = TierFor(count);

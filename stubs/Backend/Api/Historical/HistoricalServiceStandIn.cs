@@ -3,7 +3,7 @@ using System.Text;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.UI.API.Clients.HistoricalService;
-using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
+using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
 
 namespace DorvoVan.Stubs.Backend.Api.Historical;
 

@@ -2,7 +2,7 @@ using System.Security.Cryptography;
 using System.Text;
 using DorvoVan.Common;
 using DorvoVan.UI.API.Clients.PlatformsService;
-using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
+using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
 using AssetBlockchain = DorvoVan.UI.API.Clients.AssetService.Blockchain;
 
 namespace DorvoVan.Stubs.Backend.Api.Platforms;

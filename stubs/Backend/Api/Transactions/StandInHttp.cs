@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 namespace DorvoVan.Stubs.Backend.Api.Transactions;
 
 /// <summary>
-/// Request and response helpers shared by the transactions and importer stand-ins: bodies are
+/// Request and response helpers shared by the stand-ins: bodies are
 /// read and written with Newtonsoft.Json, as the generated clients do, so the DTOs' JsonProperty
 /// names and enum converters apply on both sides.
 /// </summary>
@@ -43,6 +43,21 @@ public static class StandInHttp
         return role is "support" or "admin"
                || (context.User.GetAgentId() is { } agentId && store.AgentHasAccess(agentId, individualId));
     }
+
+    public static AccountStore Accounts(HttpContext context) => context.RequestServices.GetRequiredService<AccountStore>();
+
+    /// <summary>The account of the user who signed in (not the one operated while impersonating).</summary>
+    public static Account? SignedIn(HttpContext context) =>
+        context.User.GetSignedInUserId() is { } id ? Accounts(context).Get(id) : null;
+
+    /// <summary>Support staff and admins may work on any user's data.</summary>
+    public static bool IsStaff(HttpContext context) => SignedIn(context)?.Role is "support" or "admin";
+
+    /// <summary>The user in the URL is the signed-in or the operated user, or the caller is staff.</summary>
+    public static bool MayAccessUser(HttpContext context, string userId) =>
+        IsStaff(context)
+        || string.Equals(context.User.GetUserId()?.ToString(), userId, StringComparison.OrdinalIgnoreCase)
+        || string.Equals(context.User.GetSignedInUserId()?.ToString(), userId, StringComparison.OrdinalIgnoreCase);
 
     /// <summary>The user the individual belongs to, whom realtime events are sent to.</summary>
     public static Guid? UserOf(HttpContext context, Guid individualId) =>

@@ -6,7 +6,7 @@ using DorvoVan.Messaging.UserAccountsManager;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.Stubs.Backend.Realtime;
 using DorvoVan.UI.API.Clients.UserService;
-using static DorvoVan.Stubs.Backend.Api.Users.ServiceHttp;
+using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
 
 namespace DorvoVan.Stubs.Backend.Api.Users;
 
@@ -111,14 +111,14 @@ public class UserServiceStandIn : IApiStandIn
 
     private IResult GetIndividual(HttpContext context, Guid individualId)
     {
-        if (!MayAccessIndividual(context, individualId))
+        if (!MayAccess(context, individualId))
             return Forbidden();
         return Accounts(context).FindByIndividualId(individualId) is { } account ? Json(ToIndividual(account)) : NotFound("The individual");
     }
 
     private async Task<IResult> EditIndividual(HttpContext context, Guid individualId)
     {
-        if (!MayAccessIndividual(context, individualId))
+        if (!MayAccess(context, individualId))
             return Forbidden();
         if (Accounts(context).FindByIndividualId(individualId) is not { } account)
             return NotFound("The individual");
@@ -145,7 +145,7 @@ public class UserServiceStandIn : IApiStandIn
     /// <summary>No experiment is running in the stand-in, so no individual takes part in one.</summary>
     private IResult GetExperiments(HttpContext context, Guid individualId)
     {
-        if (!MayAccessIndividual(context, individualId))
+        if (!MayAccess(context, individualId))
             return Forbidden();
         return Accounts(context).FindByIndividualId(individualId) != null ? Json(Array.Empty<ExperimentEntry>()) : NotFound("The individual");
     }
