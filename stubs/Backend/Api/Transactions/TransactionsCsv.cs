@@ -111,7 +111,7 @@ public static class TransactionsCsv
 
         var prices = new Dictionary<string, PriceItem>();
         if (row.Price is { } price)
-            prices["0"] = new PriceItem { AssetId = row.Asset, QuoteAssetId = string.Empty, Price = Ledger.ToApiDecimal(price), Timestamp = time };
+            prices["0"] = new PriceItem { AssetId = row.Asset, QuoteAssetId = string.Empty, Price = Ledger.ToApiDecimal(price), Timestamp = time, PriceSource = new PriceSourceReference { Identifier = 0 } };
 
         return LedgerQueries.Complete(new Transaction
         {

@@ -89,13 +89,11 @@ public class AssetsFilter : DorvoVan.UI.Blazor.Client.Web.Common.Components.Stat
             builder.AddAttribute(10, "ChildContent", (RenderFragment<EditContext>)(context => formBuilder =>
             {
                 formBuilder.OpenComponent<AssetPicker<List<string>>>(11);
-                formBuilder.AddComponentParameter(12, "Value", SelectedAssetIds);
+                formBuilder.AddComponentParameter(12, "SelectedAsset", SelectedAssetIds);
                 // The selection is not stored locally. The parent must feed the new list back
                 // through SelectedAssetIds for the picker to reflect it.
-                formBuilder.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<List<string>>(this, OnSelectionChanged));
+                formBuilder.AddComponentParameter(13, "SelectedAssetChanged", EventCallback.Factory.Create<List<string>>(this, OnSelectionChanged));
                 formBuilder.AddComponentParameter(14, "Label", string.Empty);
-                formBuilder.AddComponentParameter(15, "Multiple", true);
-                formBuilder.AddComponentParameter(16, "Searchable", true);
                 formBuilder.CloseComponent();
             }));
             builder.CloseComponent();

@@ -95,7 +95,7 @@ public class AccountBreakdownTable : StatefulComponent
         builder.AddComponentParameter(7, "Items", DisplayBreakdownValues);
         builder.AddComponentParameter(8, "HeaderClass", "border-b h-12 bg-white sticky -top-7 md:-top-9 z-10");
         builder.AddComponentParameter(9, "BodyClass", "!border-t-0");
-        builder.AddComponentParameter(10, "RowClass", "h-12");
+        builder.AddComponentParameter(10, "BodyRowClass", "h-12");
         builder.AddComponentParameter(11, "Hoverable", true);
         builder.AddComponentParameter(12, "LoaderRowCount", 3);
         builder.AddComponentParameter(13, "PaginationPlacement", Placement.Bottom);

@@ -129,7 +129,7 @@ public class TaxActivityTable : StatefulComponent
 
         builder.OpenComponent<Table<TaxActivityValue>>(5);
         builder.AddComponentParameter(6, "Items", portfolio.TaxActivityValues);
-        builder.AddComponentParameter(7, "RowClass", "border-t-0 h-12");
+        builder.AddComponentParameter(7, "BodyRowClass", "border-t-0 h-12");
         builder.AddComponentParameter(8, "HeaderClass", "h-12");
         // The number of placeholder rows shown while not loaded.
         builder.AddComponentParameter(9, "LoadingRowCount", 5);

@@ -261,7 +261,7 @@ public class MissingBasisReconciliationDetails : ReportSummaryDetailsBase<Missin
             builder.AddComponentParameter(28, "OverscanCount", 20);
             builder.AddComponentParameter(29, "ItemsProvider",
                 new Func<ItemsProviderRequest, Task<ItemsProviderResult<MissingBasisReconciliation>>>(LoadMissingBasisReconciliation));
-            builder.AddComponentParameter(30, "RowClass", TableBodyRowClass);
+            builder.AddComponentParameter(30, "BodyRowClass", TableBodyRowClass);
             builder.AddComponentParameter(31, "HeaderRowClass", TableHeaderRowClass);
             builder.AddComponentParameter(32, "HeaderClass", TableHeaderClass);
             builder.AddComponentParameter(33, "BodyClass", TableBodyClass);
