@@ -159,7 +159,7 @@ public class Billing : StatefulComponent
     {
         builder.OpenComponent<Table<Purchase>>(23);
         builder.AddComponentParameter(24, "Items", BillingState.Value.Purchases);
-        builder.AddAttribute(25, "TableHeader", (RenderFragment)BuildTableHeader);
+        builder.AddAttribute(25, "Header", (RenderFragment)BuildTableHeader);
         builder.AddAttribute(31, "RowTemplate",
             (RenderFragment<Purchase>)(purchase => row => BuildPurchaseRow(row, purchase)));
         builder.CloseComponent();

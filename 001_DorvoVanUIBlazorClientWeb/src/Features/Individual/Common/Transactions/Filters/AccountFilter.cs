@@ -90,13 +90,12 @@ public class AccountFilter : DorvoVan.UI.Blazor.Client.Web.Common.Components.Sta
             builder.AddAttribute(10, "ChildContent", (RenderFragment<EditContext>)(context => formBuilder =>
             {
                 formBuilder.OpenComponent<AccountPicker<List<Guid>>>(11);
-                formBuilder.AddComponentParameter(12, "Value", SelectedAccountIds);
+                formBuilder.AddComponentParameter(12, "SelectedAccount", SelectedAccountIds);
                 // The picker's change goes straight to the parent. This component never updates
                 // SelectedAccountIds itself, so the picker shows the new selection only after the
                 // parent passes the list back in.
-                formBuilder.AddComponentParameter(13, "ValueChanged", EventCallback.Factory.Create<List<Guid>>(this, OnSelectionChanged));
+                formBuilder.AddComponentParameter(13, "SelectedAccountChanged", EventCallback.Factory.Create<List<Guid>>(this, OnSelectionChanged));
                 formBuilder.AddComponentParameter(14, "Label", string.Empty);
-                formBuilder.AddComponentParameter(15, "Multiple", true);
                 formBuilder.CloseComponent();
             }));
             builder.CloseComponent();

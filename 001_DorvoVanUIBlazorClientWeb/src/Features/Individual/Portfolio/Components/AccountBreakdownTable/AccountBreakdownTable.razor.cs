@@ -96,11 +96,10 @@ public class AccountBreakdownTable : StatefulComponent
         builder.AddComponentParameter(8, "HeaderClass", "border-b h-12 bg-white sticky -top-7 md:-top-9 z-10");
         builder.AddComponentParameter(9, "BodyClass", "!border-t-0");
         builder.AddComponentParameter(10, "BodyRowClass", "h-12");
-        builder.AddComponentParameter(11, "Hoverable", true);
-        builder.AddComponentParameter(12, "LoaderRowCount", 3);
-        builder.AddComponentParameter(13, "PaginationPlacement", Placement.Bottom);
+        builder.AddComponentParameter(12, "FirstPagePlaceholderCount", 3);
+        builder.AddComponentParameter(13, "PlaceholderPlacement", Placement.Bottom);
         builder.AddComponentParameter(14, "ItemsLoaded", ItemsLoaded);
-        builder.AddComponentParameter(15, "HeaderTemplate", (RenderFragment)(header =>
+        builder.AddComponentParameter(15, "Header", (RenderFragment)(header =>
         {
             foreach (var column in TableColumns)
             {
@@ -139,7 +138,7 @@ public class AccountBreakdownTable : StatefulComponent
         }));
         // Loader rows use the same columns and Colspan as real rows so the layout does not shift
         // when the data arrives.
-        builder.AddComponentParameter(30, "LoaderTemplate", (RenderFragment)(loader =>
+        builder.AddComponentParameter(30, "Placeholder", (RenderFragment)(loader =>
         {
             loader.OpenComponent<AccountBreakdownLoader>(31);
             loader.AddComponentParameter(32, "Columns", TableColumns);

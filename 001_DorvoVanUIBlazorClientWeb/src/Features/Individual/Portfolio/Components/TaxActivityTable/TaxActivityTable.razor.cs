@@ -132,16 +132,16 @@ public class TaxActivityTable : StatefulComponent
         builder.AddComponentParameter(7, "BodyRowClass", "border-t-0 h-12");
         builder.AddComponentParameter(8, "HeaderClass", "h-12");
         // The number of placeholder rows shown while not loaded.
-        builder.AddComponentParameter(9, "LoadingRowCount", 5);
-        builder.AddComponentParameter(10, "IsLoaded", isLoaded);
-        builder.AddComponentParameter(11, "OnRowClick", (EventCallback<TaxActivityValue>?)EventCallback.Factory.Create<TaxActivityValue>(this, SelectTaxReport));
-        builder.AddComponentParameter(12, "HeaderTemplate", (RenderFragment)RenderHeader);
+        builder.AddComponentParameter(9, "FirstPagePlaceholderCount", 5);
+        builder.AddComponentParameter(10, "ItemsLoaded", isLoaded);
+        builder.AddComponentParameter(11, "OnItemClicked", (EventCallback<TaxActivityValue>?)EventCallback.Factory.Create<TaxActivityValue>(this, SelectTaxReport));
+        builder.AddComponentParameter(12, "Header", (RenderFragment)RenderHeader);
         // Each fragment writes with its own builder and its own sequence numbers: header 13–23,
         // rows 25–35, loading 37–58. The parameter sequences jump to 24, 36 and then 59 so no
         // number is reused. Keep these ranges separate and fixed, because Blazor matches frames
         // across renders by sequence number.
         builder.AddComponentParameter(24, "RowTemplate", (RenderFragment<TaxActivityValue>)(item => rowBuilder => RenderRow(rowBuilder, item)));
-        builder.AddComponentParameter(36, "LoadingTemplate", (RenderFragment)RenderLoadingRow);
+        builder.AddComponentParameter(36, "Placeholder", (RenderFragment)RenderLoadingRow);
         builder.CloseComponent();
 
         // The empty message needs the Loaded check. Without it, the message would appear next to

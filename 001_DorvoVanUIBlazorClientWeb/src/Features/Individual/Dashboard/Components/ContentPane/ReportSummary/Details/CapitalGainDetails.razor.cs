@@ -289,7 +289,7 @@ public class CapitalGainDetails : ReportSummaryDetailsBase<CapitalGain>
             builder.AddComponentParameter(14, "ItemSize", 44);
             // 20 extra rows above and below the visible window are rendered and fetched.
             builder.AddComponentParameter(15, "OverscanCount", 20);
-            builder.AddComponentParameter(16, "ItemsProvider",
+            builder.AddComponentParameter(16, "GetItems",
                 new Func<ItemsProviderRequest, Task<ItemsProviderResult<CapitalGain>>>(LoadCapitalGains));
             builder.AddComponentParameter(17, "BodyRowClass", TableBodyRowClass);
             builder.AddComponentParameter(18, "BodyRowHeightClass", "h-60 sm:h-11");
@@ -297,7 +297,7 @@ public class CapitalGainDetails : ReportSummaryDetailsBase<CapitalGain>
             builder.AddComponentParameter(20, "HeaderClass", TableHeaderClass);
             builder.AddComponentParameter(21, "BodyClass", TableBodyClass);
             // A single placeholder row stands in while a page is loading.
-            builder.AddComponentParameter(22, "PlaceholderRowCount", 1);
+            builder.AddComponentParameter(22, "FirstPagePlaceholderCount", 1);
             builder.AddComponentParameter(23, "Header", (RenderFragment)RenderTableHeader);
             builder.AddComponentParameter(24, "RowTemplate", (RenderFragment<CapitalGain>)RenderCapitalGainRow);
             builder.AddComponentParameter(25, "Placeholder", (RenderFragment)RenderPlaceholder);

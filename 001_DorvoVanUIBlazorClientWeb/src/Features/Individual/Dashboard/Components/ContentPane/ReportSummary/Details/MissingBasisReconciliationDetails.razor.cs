@@ -259,14 +259,14 @@ public class MissingBasisReconciliationDetails : ReportSummaryDetailsBase<Missin
             // occur.
             builder.AddComponentParameter(27, "ItemSize", 44);
             builder.AddComponentParameter(28, "OverscanCount", 20);
-            builder.AddComponentParameter(29, "ItemsProvider",
+            builder.AddComponentParameter(29, "GetItems",
                 new Func<ItemsProviderRequest, Task<ItemsProviderResult<MissingBasisReconciliation>>>(LoadMissingBasisReconciliation));
             builder.AddComponentParameter(30, "BodyRowClass", TableBodyRowClass);
             builder.AddComponentParameter(31, "HeaderRowClass", TableHeaderRowClass);
             builder.AddComponentParameter(32, "HeaderClass", TableHeaderClass);
             builder.AddComponentParameter(33, "BodyClass", TableBodyClass);
-            builder.AddComponentParameter(34, "SkeletonRowCount", 2);
-            builder.AddComponentParameter(35, "TableHeader", (RenderFragment)RenderTableHeader);
+            builder.AddComponentParameter(34, "FirstPagePlaceholderCount", 2);
+            builder.AddComponentParameter(35, "Header", (RenderFragment)RenderTableHeader);
             // Sequences 85 through 148 are reserved for RenderRow, and 149 onward for the
             // placeholder and captures.
             builder.AddComponentParameter(85, "RowTemplate",

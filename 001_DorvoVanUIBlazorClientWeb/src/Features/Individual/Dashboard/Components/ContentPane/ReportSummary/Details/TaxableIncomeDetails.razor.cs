@@ -123,25 +123,21 @@ public class TaxableIncomeDetails : ReportSummaryDetailsBase<ReportEntryValues>
         builder.AddElementReferenceCapture(11, element => _tableWrapper = element);
 
         builder.OpenComponent<Table<ReportEntryValues>>(12);
-        builder.AddComponentParameter(13, "SelectionEnabled", true);
         // ItemSize (44) and OverscanCount (20) drive the virtualization window. With these values,
         // about 20 extra rows are kept beyond the visible ones while scrolling.
         builder.AddComponentParameter(14, "ItemSize", 44);
         builder.AddComponentParameter(15, "OverscanCount", 20);
-        builder.AddComponentParameter(16, "ItemsProvider",
+        builder.AddComponentParameter(16, "GetItems",
             (Func<ItemsProviderRequest, Task<ItemsProviderResult<ReportEntryValues>>>)LoadTaxableIncome);
-        builder.AddComponentParameter(17, "TableBodyRowClass", TableBodyRowClass);
-        builder.AddComponentParameter(18, "TableHeaderRowClass", TableHeaderRowClass);
-        builder.AddComponentParameter(19, "TableHeaderClass", TableHeaderClass);
-        builder.AddComponentParameter(20, "TableBodyClass", TableBodyClass);
-        // TableColumnCount is given as 2, but the row template emits five desktop cells plus the
-        // mobile block.
-        builder.AddComponentParameter(21, "TableColumnCount", 2);
-        builder.AddComponentParameter(22, "TableHeaderContent", (RenderFragment)BuildTableHeader);
+        builder.AddComponentParameter(17, "BodyRowClass", TableBodyRowClass);
+        builder.AddComponentParameter(18, "HeaderRowClass", TableHeaderRowClass);
+        builder.AddComponentParameter(19, "HeaderClass", TableHeaderClass);
+        builder.AddComponentParameter(20, "BodyClass", TableBodyClass);
+        builder.AddComponentParameter(22, "Header", (RenderFragment)BuildTableHeader);
         // Row sequences jump to 56 and the loading row starts at 134, so each fragment keeps its
         // own numbers and the sequences stay strictly increasing and never collide when diffing.
         builder.AddComponentParameter(56, "RowTemplate", (RenderFragment<ReportEntryValues>)BuildRow);
-        builder.AddComponentParameter(134, "LoadingTemplate", LoadingRow);
+        builder.AddComponentParameter(134, "Placeholder", LoadingRow);
         builder.AddComponentReferenceCapture(150, table => _table = (Table<ReportEntryValues>)table);
         builder.CloseComponent();
 
