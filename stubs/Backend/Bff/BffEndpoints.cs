@@ -73,8 +73,11 @@ public static class BffEndpoints
     /// user to that account instead.
     /// </summary>
     private static async Task<IResult> Login(HttpContext context, AccountStore store,
-        string? returnUrl, string? idp, string? userId, string? individualId, string? agentId)
+        string? returnUrl, string? idp, string? userId, string? individualId, string? agentId, string? prompt)
     {
+        // A silent sign-in (prompt=none) of a signed-in user renews the session without the form.
+        if (userId == null && prompt == "none" && context.User.GetSignedInUserId() != null)
+            return Results.Redirect(LocalOrRoot(context.Request, returnUrl));
         if (userId == null)
             return LoginForm(returnUrl, idp, error: null);
 
