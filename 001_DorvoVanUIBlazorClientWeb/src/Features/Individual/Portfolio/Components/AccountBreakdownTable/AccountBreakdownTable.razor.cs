@@ -96,7 +96,6 @@ public class AccountBreakdownTable : StatefulComponent
         builder.AddComponentParameter(8, "HeaderClass", "border-b h-12 bg-white sticky -top-7 md:-top-9 z-10");
         builder.AddComponentParameter(9, "BodyClass", "!border-t-0");
         builder.AddComponentParameter(10, "BodyRowClass", "h-12");
-        builder.AddComponentParameter(11, "Hoverable", true);
         builder.AddComponentParameter(12, "FirstPagePlaceholderCount", 3);
         builder.AddComponentParameter(13, "PlaceholderPlacement", Placement.Bottom);
         builder.AddComponentParameter(14, "ItemsLoaded", ItemsLoaded);
