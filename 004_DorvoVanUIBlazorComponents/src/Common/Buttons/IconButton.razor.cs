@@ -46,14 +46,14 @@ public class IconButton : CLButtonBase
     };
 
     /// <summary>
-    /// The style drawn for DisplayType: the types callers also pass are drawn as the nearest of the
-    /// five styles (the transparent Ghost, Link and grey Silver as Faint, the bordered
-    /// OutlineSecondary and Constrast as Secondary, the amber Caramel as Warning).
+    /// The style drawn for DisplayType: the colour types the warning asides pass are drawn as the
+    /// nearest of the five styles (the grey Silver as Faint, Constrast as the bordered Secondary,
+    /// the amber Caramel as Warning).
     /// </summary>
     private DisplayType? Style => DisplayType switch
     {
-        UI.Common.Enums.DisplayType.Ghost or UI.Common.Enums.DisplayType.Link or UI.Common.Enums.DisplayType.Silver => UI.Common.Enums.DisplayType.Faint,
-        UI.Common.Enums.DisplayType.OutlineSecondary or UI.Common.Enums.DisplayType.Constrast => UI.Common.Enums.DisplayType.Secondary,
+        UI.Common.Enums.DisplayType.Silver => UI.Common.Enums.DisplayType.Faint,
+        UI.Common.Enums.DisplayType.Constrast => UI.Common.Enums.DisplayType.Secondary,
         UI.Common.Enums.DisplayType.Caramel => UI.Common.Enums.DisplayType.Warning,
         _ => DisplayType,
     };
