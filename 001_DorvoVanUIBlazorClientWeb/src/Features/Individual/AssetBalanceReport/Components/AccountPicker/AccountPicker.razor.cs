@@ -118,7 +118,7 @@ public class AccountPicker : StatefulComponent
         builder.AddComponentParameter(6, "LabelIcon", IconType.None);
         builder.AddComponentParameter(7, "Icon", IconType.None);
         builder.AddComponentParameter(8, "LabelClass", "!text-gray-950");
-        builder.AddComponentParameter(9, "DefaultDisplayValue", string.Empty);
+        builder.AddComponentParameter(9, "Placeholder", string.Empty);
         builder.AddComponentParameter(10, "Class", "min-w-[16rem] max-w-[24rem] bg-white");
         builder.AddComponentParameter(11, "Size", (Size?)Size.Small);
         builder.AddComponentParameter(12, "OptionsOuterClass", "min-w-[17rem] !w-fit max-w-full md:max-w-[35rem]");
