@@ -10,9 +10,7 @@ public enum DisplayType
     Balance,
     Blue,
     BulletedList,
-    Caramel,
     Caution,
-    Constrast,
     Critical,
     Cta,
     Custom,
@@ -52,7 +50,6 @@ public enum DisplayType
     Regular,
     Secondary,
     SecondaryButton,
-    Silver,
     Stroked,
     Success,
     TaxReports,
@@ -78,5 +75,9 @@ public enum DisplayType
     Ghost = Faint,
     Link = Faint,
     OutlineSecondary = Secondary,
+    // the warning-triangle asides of a transaction row
+    Silver = Warning,
+    Caramel = Warning,
+    Constrast = Warning,
     Outlined = Outline,
 }
