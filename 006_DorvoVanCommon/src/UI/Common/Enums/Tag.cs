@@ -24,7 +24,7 @@ public enum Tag
     BasicCredit = Credit,
     AcquisitionOfCoins = Credit,
     Receive = Credit,
-    TOKEN_TRANSFER_TO = Credit,
+    TOKEN_TRANSFER_FROM = Credit,
     Income = Credit,
     Disperse = Credit,
     Staking = Credit,
@@ -33,7 +33,7 @@ public enum Tag
     BasicDebit = Debit,
     DisposalOrLossOfCoins = Debit,
     Send = Debit,
-    TOKEN_TRANSFER_FROM = Debit,
+    TOKEN_TRANSFER_TO = Debit,
     StakingDeposit = Debit,
 
     PlatformFees = PlatformFee,
