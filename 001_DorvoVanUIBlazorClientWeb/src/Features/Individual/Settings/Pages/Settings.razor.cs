@@ -75,6 +75,7 @@ public class Settings : StatefulComponent
            Id = IndividualState.Value.IndividualId,
            FirstName = result.FirstName,
            LastName = result.LastName,
+           Result = new(),
        };
 
        Dispatcher.Dispatch(request);
