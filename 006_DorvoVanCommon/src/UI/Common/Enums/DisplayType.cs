@@ -10,7 +10,9 @@ public enum DisplayType
     Balance,
     Blue,
     BulletedList,
+    Caramel,
     Caution,
+    Constrast,
     Critical,
     Cta,
     Custom,
@@ -50,6 +52,7 @@ public enum DisplayType
     Regular,
     Secondary,
     SecondaryButton,
+    Silver,
     Stroked,
     Success,
     TaxReports,
@@ -75,9 +78,5 @@ public enum DisplayType
     Ghost = Faint,
     Link = Faint,
     OutlineSecondary = Secondary,
-    // the warning-triangle asides of a transaction row
-    Silver = Warning,
-    Caramel = Warning,
-    Constrast = Warning,
     Outlined = Outline,
 }
