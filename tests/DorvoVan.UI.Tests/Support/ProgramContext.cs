@@ -5,6 +5,7 @@ using Bunit.TestDoubles;
 using DorvoVan.Common;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Client.Web;
+using DorvoVan.UI.Blazor.Client.Web.Common.SilentLogin;
 using DorvoVan.UI.Infrastructure.Configuration;
 using DorvoVan.UI.Infrastructure.Security.Providers;
 using DorvoVan.UI.State.Infrastructure.Realtime.Options;
@@ -21,6 +22,7 @@ using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Http;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
+using Microsoft.JSInterop;
 
 namespace DorvoVan.UI.Tests.Support;
 
@@ -69,6 +71,7 @@ public sealed class ProgramContext : BunitContext
     private void Configure(string environment)
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
+        JSInterop.AddInvocationHandler(new SilentLoginFrame(this));
 
         // The settings file Main fetches from the client's wwwroot, read as Main reads it.
         var settings = new ConfigurationBuilder()
@@ -134,11 +137,35 @@ public sealed class ProgramContext : BunitContext
                 o.HttpMessageHandlerFactory = _ => Browser();
             })
             .Build();
-        await _hub.StartAsync();
+        using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(10));
+        await _hub.StartAsync(timeout.Token);
         var subscriptions = (System.Collections.IEnumerable)typeof(SignalrOptions)
             .GetProperty("Subscriptions", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(options)!;
         foreach (Delegate subscribe in subscriptions)
             subscribe.DynamicInvoke(_hub, Dispatcher);
+    }
+
+    /// <summary>
+    /// Plays the browser side of the program's SilentLogin.initializeSilentLogin glue (wwwroot/js/app.js):
+    /// the hidden frame loads bff/login?prompt=none with the session cookie, then the parent calls
+    /// SilentLoginService.SilentLoginSuccess.
+    /// </summary>
+    private sealed class SilentLoginFrame(ProgramContext program) : JSRuntimeInvocationHandlerBase<object>(
+        new InvocationMatcher(i => i.Identifier == "SilentLogin.initializeSilentLogin"), isCatchAllHandler: false)
+    {
+        public override bool IsVoidResultHandler => true;
+
+        protected override Task<object> HandleAsync(JSRuntimeInvocation invocation)
+        {
+            var service = ((DotNetObjectReference<SilentLoginService>)invocation.Arguments[0]!).Value;
+            _ = Task.Run(async () =>
+            {
+                using var frame = new HttpClient(program.Browser()) { BaseAddress = new Uri(BaseAddress) };
+                (await frame.GetAsync("bff/login?prompt=none&returnUrl=%2F%3FsilentLogin%3Dtrue")).Dispose();
+                await service.SilentLoginSuccess();
+            });
+            return Task.FromResult<object>(null!);
+        }
     }
 
     protected override async ValueTask DisposeAsyncCore()

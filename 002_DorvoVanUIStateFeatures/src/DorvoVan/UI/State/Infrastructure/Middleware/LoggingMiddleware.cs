@@ -88,8 +88,10 @@ public class LoggingMiddleware : Fluxor.Middleware
         protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
         {
             var properties = base.CreateProperties(type, memberSerialization);
-            // Delegate-typed properties such as callbacks are left out of the JSON.
-            return properties.Where(p => !typeof(Delegate).IsAssignableFrom(p.PropertyType)).ToList();
+            // Delegate-typed properties such as callbacks are left out of the JSON, and so are tasks
+            // (an action's result source): reading a pending task's Result blocks the dispatch.
+            return properties.Where(p => !typeof(Delegate).IsAssignableFrom(p.PropertyType)
+                && !typeof(System.Threading.Tasks.Task).IsAssignableFrom(p.PropertyType)).ToList();
         }
     }
 }

@@ -1,0 +1,38 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Support;
+
+/// <summary>What a user does on a rendered page: read its text, click what shows a text.</summary>
+public static class Ui
+{
+    public static readonly TimeSpan Patience = TimeSpan.FromSeconds(10);
+
+    /// <summary>The text the page shows.</summary>
+    public static string Text<T>(this IRenderedComponent<T> page) where T : IComponent =>
+        string.Concat(page.Nodes.Select(n => n.TextContent));
+
+    /// <summary>Waits until the page shows the text.</summary>
+    public static void WaitForText<T>(this IRenderedComponent<T> page, string text) where T : IComponent =>
+        page.WaitForAssertion(() => Assert.Contains(text, page.Text()), Patience);
+
+    /// <summary>
+    /// Clicks the element showing this text (or its nearest ancestor listening to clicks), once it shows.
+    /// Like a browser, it does not wait for the click handler to finish.
+    /// </summary>
+    public static void Click<T>(this IRenderedComponent<T> page, string text) where T : IComponent
+    {
+        IElement? element = null;
+        page.WaitForAssertion(() =>
+        {
+            element = page.FindAll("*").LastOrDefault(e => e.TextContent.Trim() == text);
+            while (element is not null && !element.HasAttribute("blazor:onclick"))
+                element = element.ParentElement;
+            Assert.True(element is not null, $"Nothing clickable shows '{text}'.");
+        }, Patience);
+        _ = element!.ClickAsync(new MouseEventArgs());
+    }
+}
