@@ -19,7 +19,7 @@ public class PriceItemAdapter : IAdapter<PriceItem, ApiClient.PriceItem>
                Timestamp = Helpers.GrpcHelpers.ConvertFromGrpcTimestamp(remote.Timestamp),
                AssetId = remote.AssetId,
                QuoteAssetId = remote.QuoteAssetId,
-               PriceSource = remote.PriceSource.Identifier
+               PriceSource = remote.PriceSource?.Identifier
            };
 
     public ApiClient.PriceItem ToRemote(PriceItem local)

@@ -37,7 +37,7 @@ public class LoadBalanceReportTransactionsEffect(
 
             // The current report state is passed in so the shared loader can read filters, paging
             // and request id saved by the request reducer.
-            await LoadTransactions<LoadBalanceReportTransactionsAction>(action, _assetBalanceReportState.Value, individualId, _transactionAdapter, dispatcher, _client);
+            await LoadTransactions<LoadBalanceReportTransactionsAction>(action, () => _assetBalanceReportState.Value, individualId, _transactionAdapter, dispatcher, _client);
             // Result is completed only after the load and its dispatches finish, so awaiting
             // callers see the loaded data.
             action.Result.SetResult();

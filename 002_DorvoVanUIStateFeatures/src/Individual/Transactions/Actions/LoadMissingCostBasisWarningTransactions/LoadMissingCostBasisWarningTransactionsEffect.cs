@@ -76,7 +76,7 @@ public class LoadMissingCostBasisWarningTransactionsEffect : LoadTransactionsVir
         
         // The state is read here, after the request reducer has stored filters, paging and request
         // id.
-        await LoadTransactions<LoadMissingCostBasisWarningTransactionsAction>(action, _transactionWarningsState.Value,
+        await LoadTransactions<LoadMissingCostBasisWarningTransactionsAction>(action, () => _transactionWarningsState.Value,
             individualId, _transactionAdapter, dispatcher, _client);
         
         // Completes the caller's awaitable only once the load has finished without an exception.

@@ -23,7 +23,7 @@ public class LoadTransactionsVirtualScrollEffect
     private IImmutableList<long> _transactionIds = ImmutableList<long>.Empty;
 
     protected async Task LoadTransactions<T>(ILoadTransactionsActionRequest action,
-        ITransactionState state,
+        Func<ITransactionState> state,
         Guid individualId,
         IAdapter<Transaction, TxResult> adapter,
         IDispatcher dispatcher,
@@ -32,7 +32,7 @@ public class LoadTransactionsVirtualScrollEffect
     {
         var query = new SearchTransactionsQuery();
         action.UpdateTransactionFiltersQuery(query);
-        action.UpdateTransactionPaginationQuery(query, state);
+        action.UpdateTransactionPaginationQuery(query, state());
         action.UpdateTransactionMetadataOptionsQuery(query);
 
         // Both requests start before either is awaited, so they run at the same time.
@@ -46,8 +46,8 @@ public class LoadTransactionsVirtualScrollEffect
         await Task.WhenAll(getTransactionsTask, getDayHeadersTask);
 
         // Responses from a request that is no longer current are dropped, so a slow earlier page
-        // cannot overwrite a newer one.
-        if (action.RequestId.Equals(state.CurrentRequestId))
+        // cannot overwrite a newer one. The state is read again here, after the responses came in.
+        if (action.RequestId.Equals(state().CurrentRequestId))
         {
             var requestDetails = action.ClientPaginationDetails;
             var details = new ServerPaginationDetails
@@ -57,7 +57,7 @@ public class LoadTransactionsVirtualScrollEffect
                 LedgerVersion = getTransactionsTask.Result.LedgerVersion,
                 GroupHeaders = action.LoadGroupHeaders
                     ? getDayHeadersTask.Result.Select(h => new Common.Models.ListGroupHeader { AppearsBeforeRowIndex = h.BeforeIndex, Title = h.Day.ToString("D") }).ToImmutableHashSet()
-                    : state.ServerPaginationDetails?.GroupHeaders ?? ImmutableHashSet<Common.Models.ListGroupHeader>.Empty
+                    : state().ServerPaginationDetails?.GroupHeaders ?? ImmutableHashSet<Common.Models.ListGroupHeader>.Empty
             };
 
             _transactions = getTransactionsTask.Result.TransactionsList.Select(adapter.ToLocal).ToImmutableList();

@@ -61,7 +61,7 @@ public class LoadImportTransactionsRequestEffect : LoadTransactionsVirtualScroll
         // updated for this action.
         await LoadTransactions<LoadImportTransactionsAction>(
             newAction,
-            _importState.Value,
+            () => _importState.Value,
             individualId,
             _transactionAdapter,
             dispatcher,

@@ -94,7 +94,7 @@ public class LoadReviewTransactionsEffect : LoadTransactionsVirtualScrollEffect,
         
         await LoadTransactions<LoadReviewTransactionsAction>(
             action,
-            _reviewState.Value,
+            () => _reviewState.Value,
             individualId,
             _transactionAdapter,
             dispatcher,

@@ -83,7 +83,7 @@ public class LoadReviewWarningsTransactionsEffect : LoadTransactionsVirtualScrol
         var individualId = await _individualProvider.GetIndividualId();
         await LoadTransactions<LoadReviewWarningsTransactionsAction>(
             action,
-            _reviewWarningsState.Value,
+            () => _reviewWarningsState.Value,
             individualId,
             _transactionAdapter,
             dispatcher,
