@@ -1,0 +1,22 @@
+using Bunit;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 7: review.</summary>
+public class ReviewTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Fact]
+    public async Task A_sale_without_a_purchase_is_shown_as_missing_cost_basis()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await program.User.ImportCsvAsync("2024-03-01T09:30:00Z,sell,BTC,0.2,61000,,Sold before any buy");
+
+        var app = program.RenderApp("/individual/review");
+
+        app.WaitForAssertion(() => Assert.Contains("Missing Cost Basis", app.Markup), TimeSpan.FromSeconds(10));
+        Assert.Contains("To Review (1)", app.Markup);
+        File.WriteAllText("/tmp/htj2/review.html", app.Markup);
+    }
+}
