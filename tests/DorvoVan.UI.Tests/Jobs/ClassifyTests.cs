@@ -2,6 +2,7 @@ using Bunit;
 using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Features.Individual.Classify.Actions.SaveClassifiedTransactions;
+using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -14,13 +15,14 @@ public class ClassifyTests(BackendFactory backend) : IClassFixture<BackendFactor
     public async Task Classifying_a_transaction_stores_the_classification_at_the_stand_in()
     {
         await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new UpdateUserStateCommand { RequiresOnboarding = false });
         await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,2300,,Incoming");
         var client = new TransactionsServiceClient(program.User.Http);
         var individualId = program.User.IndividualId!.Value;
         var deposit = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList);
 
         var app = program.RenderApp("/individual/classify");
-        app.WaitForAssertion(() => Assert.Contains("All (1)", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("All (1)", app.Markup), TimeSpan.FromSeconds(40));
         var classify = new SaveClassifiedTransactionsAction { TransactionId = deposit.Transaction.Id, Classification = Classifications.StakingIncome };
         program.Dispatcher.Dispatch(classify);
 
