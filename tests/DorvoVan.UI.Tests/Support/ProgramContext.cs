@@ -72,6 +72,10 @@ public sealed class ProgramContext : BunitContext
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
         JSInterop.AddInvocationHandler(new SilentLoginFrame(this));
+        // The browser the tests stand for is a supported one (the program's isValidBrowser glue).
+        JSInterop.Setup<bool>("isValidBrowser").SetResult(true);
+        // The stand-in Segment script that index.html loads has initialised.
+        JSInterop.Setup<bool>("getAnalyticsInitialized").SetResult(true);
 
         // The settings file Main fetches from the client's wwwroot, read as Main reads it.
         var settings = new ConfigurationBuilder()
@@ -115,6 +119,14 @@ public sealed class ProgramContext : BunitContext
 
     /// <summary>The browser's connection to the stand-in host: its cookie jar over the test server.</summary>
     private HttpMessageHandler Browser() => new CookieContainerHandler(_cookies) { InnerHandler = _backend.Server.CreateHandler() };
+
+    /// <summary>Marks the signed-in individual's onboarding done in the stand-in, as completing it does.</summary>
+    public async Task<ProgramContext> OnboardedAsync()
+    {
+        await new UserServiceClient(User.Http).UpdateUserStateAsync(User.UserId.ToString(),
+            new UpdateUserStateCommand { RequiresOnboarding = false });
+        return this;
+    }
 
     /// <summary>Renders the program's root component at the given route, as the browser opens it.</summary>
     public IRenderedComponent<App> RenderApp(string route)

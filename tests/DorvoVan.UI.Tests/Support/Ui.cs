@@ -13,11 +13,21 @@ public static class Ui
 
     /// <summary>The text the page shows.</summary>
     public static string Text<T>(this IRenderedComponent<T> page) where T : IComponent =>
-        string.Concat(page.Nodes.Select(n => n.TextContent));
+        System.Text.RegularExpressions.Regex.Replace(string.Concat(page.Nodes.Select(n => n.TextContent)), @"\s+", " ").Trim();
 
     /// <summary>Waits until the page shows the text.</summary>
     public static void WaitForText<T>(this IRenderedComponent<T> page, string text) where T : IComponent =>
-        page.WaitForAssertion(() => Assert.Contains(text, page.Text()), Patience);
+        page.WaitForAssertion(() => Assert.True(page.Text().Contains(text), $"'{text}' is not shown in: {page.Text()} {Boundary(page)}"), Patience);
+
+    private static string Boundary<T>(IRenderedComponent<T> page) where T : IComponent
+    {
+        try
+        {
+            var b = ((IRenderedComponent<IComponent>)(object)page).FindComponent<DorvoVan.UI.Blazor.Client.Web.Common.Components.CLErrorBoundary>().Instance;
+            return typeof(Microsoft.AspNetCore.Components.ErrorBoundaryBase).GetProperty("CurrentException", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(b)?.ToString() ?? "";
+        }
+        catch (Exception e) { return e.Message; }
+    }
 
     /// <summary>
     /// Clicks the element showing this text (or its nearest ancestor listening to clicks), once it shows.
