@@ -22,6 +22,16 @@ public class StartTests(BackendFactory backend) : IClassFixture<BackendFactory>
     }
 
     [Fact]
+    public async Task A_visitor_is_sent_to_the_sign_in_server()
+    {
+        await using var program = await ProgramContext.StartAsync(backend, accountType: null);
+
+        var app = program.RenderApp("/");
+
+        app.WaitForAssertion(() => Assert.StartsWith(ProgramContext.BaseAddress + "bff/login?returnUrl=", program.Navigation.Uri), Ui.Patience);
+    }
+
+    [Fact]
     public async Task Unauthorized_page_tells_the_user_and_offers_login()
     {
         await using var program = await ProgramContext.StartAsync(backend);

@@ -57,12 +57,13 @@ public sealed class ProgramContext : BunitContext
 
     public TService Get<TService>() where TService : notnull => Services.GetRequiredService<TService>();
 
-    /// <summary>Signs in an account of the given type and builds the program's services around that browser.</summary>
-    public static async Task<ProgramContext> StartAsync(BackendFactory backend, string accountType = "individual",
+    /// <summary>Signs in an account of the given type (none: a visitor) and builds the program's services around that browser.</summary>
+    public static async Task<ProgramContext> StartAsync(BackendFactory backend, string? accountType = "individual",
         string environment = "Development")
     {
         var context = new ProgramContext(backend);
-        context.User = await backend.SignInAsync(accountType, cookies: context._cookies);
+        if (accountType is not null)
+            context.User = await backend.SignInAsync(accountType, cookies: context._cookies);
         context.Configure(environment);
         await context.Services.GetRequiredService<IStore>().InitializeAsync();
         return context;
