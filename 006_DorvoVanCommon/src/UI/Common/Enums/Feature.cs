@@ -11,11 +11,11 @@ public enum Feature
     Transactions,
     Onboarding,
     Portfolio,
-    UserManagement,
 
     Report = ClosingPosition,
     Reports = ClosingPosition,
     TaxReport = ClosingPosition,
     Import = ImportFiles,
-    ReviewData = Transactions
+    ReviewData = Transactions,
+    UserManagement = Onboarding
 }
