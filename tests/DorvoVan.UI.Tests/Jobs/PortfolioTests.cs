@@ -1,0 +1,29 @@
+using Bunit;
+using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 9: portfolio.</summary>
+public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Fact]
+    public async Task Portfolio_shows_the_holdings_of_imported_transactions()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
+        await program.User.ImportCsvAsync(
+            "2024-01-10T10:00:00Z,buy,BTC,2,20000,0,first buy",
+            "2024-02-10T10:00:00Z,buy,ETH,5,2000,0,second buy");
+
+        var app = program.RenderApp("/individual/portfolio");
+
+        app.WaitForAssertion(() =>
+        {
+            Assert.Contains("Cost basis per BTC:$20,000.00", app.Text());
+            Assert.Contains("Cost basis per ETH:$2,000.00", app.Text());
+        }, Ui.Patience);
+        Assert.Contains("Total cost basis:$40,000.00", app.Text());
+    }
+}
