@@ -17,6 +17,7 @@ public class OnboardingTests(BackendFactory backend) : IClassFixture<BackendFact
         app.WaitForText("Blast off!");
 
         app.Click("resend email now");
+        app.WaitForText("Email sent! Please check your inbox.");
         app.WaitForAssertion(() => Assert.DoesNotContain("received your email yet", app.Text()), Ui.Patience);
         app.Click("Let's Go!");
 

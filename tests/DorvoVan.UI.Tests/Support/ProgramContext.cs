@@ -163,12 +163,12 @@ public sealed class ProgramContext : BunitContext
     /// the hidden frame loads bff/login?prompt=none with the session cookie, then the parent calls
     /// SilentLoginService.SilentLoginSuccess.
     /// </summary>
-    private sealed class SilentLoginFrame(ProgramContext program) : JSRuntimeInvocationHandlerBase<object>(
+    private sealed class SilentLoginFrame(ProgramContext program) : JSRuntimeInvocationHandlerBase<Microsoft.JSInterop.Infrastructure.IJSVoidResult>(
         new InvocationMatcher(i => i.Identifier == "SilentLogin.initializeSilentLogin"), isCatchAllHandler: false)
     {
         public override bool IsVoidResultHandler => true;
 
-        protected override Task<object> HandleAsync(JSRuntimeInvocation invocation)
+        protected override Task<Microsoft.JSInterop.Infrastructure.IJSVoidResult> HandleAsync(JSRuntimeInvocation invocation)
         {
             var service = ((DotNetObjectReference<SilentLoginService>)invocation.Arguments[0]!).Value;
             _ = Task.Run(async () =>
@@ -177,7 +177,7 @@ public sealed class ProgramContext : BunitContext
                 (await frame.GetAsync("bff/login?prompt=none&returnUrl=%2F%3FsilentLogin%3Dtrue")).Dispose();
                 await service.SilentLoginSuccess();
             });
-            return Task.FromResult<object>(null!);
+            return Task.FromResult<Microsoft.JSInterop.Infrastructure.IJSVoidResult>(null!);
         }
     }
 

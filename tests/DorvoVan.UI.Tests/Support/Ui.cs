@@ -33,16 +33,16 @@ public static class Ui
     /// Clicks the element showing this text (or its nearest ancestor listening to clicks), once it shows.
     /// Like a browser, it does not wait for the click handler to finish.
     /// </summary>
-    public static void Click<T>(this IRenderedComponent<T> page, string text) where T : IComponent
-    {
-        IElement? element = null;
+    public static void Click<T>(this IRenderedComponent<T> page, string text) where T : IComponent =>
         page.WaitForAssertion(() =>
         {
-            element = page.FindAll("*").LastOrDefault(e => e.TextContent.Trim() == text);
+            var element = page.FindAll("*").LastOrDefault(e => e.TextContent.Trim() == text);
             while (element is not null && !element.HasAttribute("blazor:onclick"))
                 element = element.ParentElement;
             Assert.True(element is not null, $"Nothing clickable shows '{text}'.");
+            // A handler replaced by a render in between fails at once: find the element again.
+            var click = element!.ClickAsync(new MouseEventArgs());
+            if (click.IsFaulted)
+                throw click.Exception!.InnerException!;
         }, Patience);
-        _ = element!.ClickAsync(new MouseEventArgs());
-    }
 }
