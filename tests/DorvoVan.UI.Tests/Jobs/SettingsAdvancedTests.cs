@@ -1,0 +1,33 @@
+using Bunit;
+using DorvoVan.UI.API.Clients.AssetService;
+using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 14: settings, advanced.</summary>
+public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Fact]
+    public async Task A_custom_asset_added_on_the_page_is_stored_and_listed()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
+        var app = program.RenderApp("/individual/settings/advanced");
+
+        // The button stays disabled until the user's custom assets have loaded.
+        app.WaitForAssertion(() => Assert.False(app.FindAll("button").Single(b => b.TextContent.Trim() == "Add Asset").HasAttribute("disabled")), Ui.Patience);
+        app.Click("Add Asset");
+        app.WaitForAssertion(() => app.Find("input[placeholder='Symbol...']"), Ui.Patience);
+        app.Find("input[placeholder='Symbol...']").Input("MYT");
+        app.Find("input[placeholder='Name...']").Input("My Token");
+        app.Click("Save");
+
+        app.WaitForText("Custom asset created");
+        var stored = await new AssetServiceClient(program.User.Http).GetUserScopedAssetsAsync(program.User.IndividualId!.Value);
+        var asset = Assert.Single(stored);
+        Assert.Equal(("MYT", "My Token"), (asset.TickerSymbol, asset.DisplayName));
+        app.WaitForText("My Token");
+    }
+}
