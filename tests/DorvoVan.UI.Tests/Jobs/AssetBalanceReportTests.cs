@@ -1,0 +1,34 @@
+using System.Text.RegularExpressions;
+using Bunit;
+using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Actions.SelectBalanceReport;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 10: asset balance report.</summary>
+public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Fact]
+    public async Task The_report_shows_the_balance_of_an_asset_from_its_transactions()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
+        await program.User.ImportCsvAsync(
+            "2024-01-10T10:00:00Z,buy,BTC,3,20000,0,bought",
+            "2024-06-10T10:00:00Z,sell,BTC,1,30000,0,sold one");
+
+        var app = program.RenderApp("/individual/asset-balance-report");
+        app.WaitForText("Asset Balance Report");
+        // What the asset picker dispatches when the user picks BTC.
+        await app.InvokeAsync(() => program.Dispatcher.Dispatch(new SelectBalanceReportAction("BTC")));
+
+        string Shown() => Regex.Replace(app.Text(), @"\s+", " ");
+        app.WaitForAssertion(() =>
+        {
+            Assert.Contains("Calculated BTC Balance (Global) Current balance of BTC calculated from imported transactions across all wallets.2 BTC", Shown());
+            Assert.Contains("BTC with known cost basis", Shown());
+        }, Ui.Patience);
+    }
+}
