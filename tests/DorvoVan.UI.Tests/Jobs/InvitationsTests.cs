@@ -1,0 +1,30 @@
+using Bunit;
+using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Tests.Support;
+using Xunit;
+
+namespace DorvoVan.UI.Tests.Jobs;
+
+/// <summary>Job 18: invitations.</summary>
+public class InvitationsTests(BackendFactory backend) : IClassFixture<BackendFactory>
+{
+    [Fact]
+    public async Task Individual_accepts_an_agents_invitation_and_the_acceptance_is_stored()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        var users = new UserServiceClient(program.User.Http);
+        var userId = program.User.UserId.ToString();
+        await users.UpdateUserStateAsync(userId, new UpdateUserStateCommand { RequiresOnboarding = false });
+        var agent = await backend.SignInAsync("agent");
+        await new UserServiceClient(agent.Http).CreateInvitationAsync(agent.UserId.ToString(),
+            new CreateInvitationCommand { FromName = "Tax Pro", ToEmail = program.User.Email, ToName = "Client" });
+
+        var app = program.RenderApp("/individual/invitations");
+        app.WaitForText("Tax Professional Access");
+        app.Click("Accept");
+
+        for (var i = 0; i < 50 && (await users.GetInvitationsAllAsync(userId, null!)).Single().Status != InvitationStatus.Accepted; i++)
+            await Task.Delay(100);
+        Assert.Equal(InvitationStatus.Accepted, (await users.GetInvitationsAllAsync(userId, null!)).Single().Status);
+    }
+}
