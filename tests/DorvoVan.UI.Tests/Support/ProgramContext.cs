@@ -57,12 +57,13 @@ public sealed class ProgramContext : BunitContext
 
     public TService Get<TService>() where TService : notnull => Services.GetRequiredService<TService>();
 
-    /// <summary>Signs in an account of the given type and builds the program's services around that browser.</summary>
-    public static async Task<ProgramContext> StartAsync(BackendFactory backend, string accountType = "individual",
+    /// <summary>Signs in an account of the given type (none: a visitor) and builds the program's services around that browser.</summary>
+    public static async Task<ProgramContext> StartAsync(BackendFactory backend, string? accountType = "individual",
         string environment = "Development")
     {
         var context = new ProgramContext(backend);
-        context.User = await backend.SignInAsync(accountType, cookies: context._cookies);
+        if (accountType is not null)
+            context.User = await backend.SignInAsync(accountType, cookies: context._cookies);
         context.Configure(environment);
         await context.Services.GetRequiredService<IStore>().InitializeAsync();
         return context;
@@ -72,6 +73,10 @@ public sealed class ProgramContext : BunitContext
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
         JSInterop.AddInvocationHandler(new SilentLoginFrame(this));
+        // The browser the tests stand for is a supported one (the program's isValidBrowser glue).
+        JSInterop.Setup<bool>("isValidBrowser").SetResult(true);
+        // The stand-in Segment script that index.html loads has initialised.
+        JSInterop.Setup<bool>("getAnalyticsInitialized").SetResult(true);
 
         // The settings file Main fetches from the client's wwwroot, read as Main reads it.
         var settings = new ConfigurationBuilder()
@@ -115,6 +120,14 @@ public sealed class ProgramContext : BunitContext
 
     /// <summary>The browser's connection to the stand-in host: its cookie jar over the test server.</summary>
     private HttpMessageHandler Browser() => new CookieContainerHandler(_cookies) { InnerHandler = _backend.Server.CreateHandler() };
+
+    /// <summary>Marks the signed-in individual's onboarding done in the stand-in, as completing it does.</summary>
+    public async Task<ProgramContext> OnboardedAsync()
+    {
+        await new UserServiceClient(User.Http).UpdateUserStateAsync(User.UserId.ToString(),
+            new UpdateUserStateCommand { RequiresOnboarding = false });
+        return this;
+    }
 
     /// <summary>Renders the program's root component at the given route, as the browser opens it.</summary>
     public IRenderedComponent<App> RenderApp(string route)
