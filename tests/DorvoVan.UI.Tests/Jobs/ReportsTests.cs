@@ -1,6 +1,8 @@
 using System.Text.RegularExpressions;
 using Bunit;
+using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.Report.Actions.DownloadExportFile;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -27,5 +29,37 @@ public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory
         app.WaitForAssertion(() => Assert.Contains("Short Term Gains from assets held for less than one year. $XX,XXX", Shown()), Ui.Patience);
         Assert.Contains("Long Term Gains from assets held for greater than one year. $0.00", Shown());
         Assert.Contains("Upgrade to Unlock", Shown());
+    }
+
+    [Fact]
+    public async Task Downloading_a_finished_export_of_an_unpaid_report_is_refused_and_saves_no_file()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await program.User.ImportCsvAsync(
+            "2024-01-10T10:00:00Z,buy,BTC,2,20000,0,bought",
+            "2024-06-10T10:00:00Z,sell,BTC,1,30000,0,sold half");
+        var individualId = program.User.IndividualId!.Value;
+        var reports = new ReportServiceClient(program.User.Http);
+        var reportId = (await reports.GetReportsAsync(individualId)).Single(r => r.Year == 2024).ReportId;
+        var export = await reports.GenerateExportAsync(individualId, reportId, ExportType.IRS_8949, ConsolidateOption.Sell, null);
+        for (var i = 0; i < 100 && export.Status != ExportStatus.Completed; i++)
+        {
+            await Task.Delay(100);
+            export = await reports.GetExportStatusAsync(individualId, reportId, export.ExportFileId);
+        }
+        Assert.Equal(ExportStatus.Completed, export.Status);
+
+        var download = new DownloadExportFileActionRequest
+        {
+            ReportId = reportId,
+            ExportStatusResult = new DorvoVan.UI.State.Features.Individual.Report.Models.ExportStatusResult { FileId = export.ExportFileId },
+        };
+        program.Dispatcher.Dispatch(download);
+
+        Assert.False(await download.Result.Task.WaitAsync(Ui.Patience));
+        // The refusal is the stand-in's purchase check.
+        var refused = await Assert.ThrowsAsync<DorvoVan.UI.API.Clients.Exceptions.ApiException>(() => reports.DownloadExportFileAsync(individualId, reportId, export.ExportFileId));
+        Assert.Equal(402, refused.StatusCode);
+        Assert.DoesNotContain(program.JSInterop.Invocations, i => i.Identifier.Contains("download", StringComparison.OrdinalIgnoreCase));
     }
 }
