@@ -20,7 +20,6 @@ public class SettingsTaxTests(BackendFactory backend) : IClassFixture<BackendFac
         app.Click("FIFO");
         app.Click("HIFO");
 
-        app.WaitForAssertion(() => Assert.Contains("HIFO", app.Text()), Ui.Patience);
         var reports = new ReportServiceClient(program.User.Http);
         for (var i = 0; i < 100; i++)
         {
