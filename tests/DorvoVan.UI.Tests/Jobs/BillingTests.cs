@@ -4,6 +4,7 @@ using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.State.Features.Individual.Billing.Actions.LoadBillingTierProgress;
 using DorvoVan.UI.State.Features.Individual.Billing.Store;
 using DorvoVan.UI.State.Features.Individual.Checkout.Stripe.Actions.CompletePayment;
+using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -25,7 +26,8 @@ public class BillingTests(BackendFactory backend) : IClassFixture<BackendFactory
         app.WaitForText("No purchases for this account");
 
         program.Dispatcher.Dispatch(new LoadBillingTierProgressActionRequest(year));
-        app.WaitForAssertion(() => Assert.True(program.State<BillingState>().BillingTierProgressByYear.ContainsKey(year)), Ui.Patience);
+        app.WaitForAssertion(() => Assert.Equal(LoadingValue.Loaded,
+            program.State<BillingState>().BillingTierProgressByYear.GetValueOrDefault(year)?.LoadingValue), Ui.Patience);
         var progress = program.State<BillingState>().BillingTierProgressByYear[year];
         Assert.Equal(("Starter", 0, 100), (progress.TierName, progress.Current, progress.Threshold));
 

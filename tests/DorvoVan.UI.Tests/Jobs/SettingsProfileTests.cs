@@ -1,6 +1,7 @@
 using Bunit;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.Core.Store;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -18,6 +19,7 @@ public class SettingsProfileTests(BackendFactory backend) : IClassFixture<Backen
         var app = program.RenderApp("/individual/settings");
 
         app.WaitForText("BASIC INFORMATION");
+        app.WaitForAssertion(() => Assert.Equal(program.User.IndividualId, program.State<IndividualState>().IndividualId), Ui.Patience);
         // The first Change is the name's (the second the email's); the page awaits the modal in the handler.
         _ = app.FindAll("button").First(b => b.TextContent.Trim() == "Change").ClickAsync(new MouseEventArgs());
         app.WaitForAssertion(() => app.Find("input[placeholder='User First Name']"), Ui.Patience);
