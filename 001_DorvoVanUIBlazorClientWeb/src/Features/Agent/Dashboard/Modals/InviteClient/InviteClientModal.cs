@@ -12,8 +12,8 @@ using DorvoVan.UI.Blazor.Components.Services.Modal.Base;
 using DorvoVan.UI.Blazor.Components.Services.Snackbar;
 using DorvoVan.UI.Common.Enums;
 using DorvoVan.UI.State.Features.User.Invitations.Models;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Invitations.Modals.InviteAgent;
 
-using FluentValidation;
 
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -177,58 +177,17 @@ public class InviteClientModal : ModalParametersBase<Parameters, Result>
 }
 
 /// <summary>
-/// A mutable model bound to the form inputs. The copy constructor lets Result take a snapshot of
-/// the values without keeping a reference to the edited instance.
+/// The form of the agent's invitation: the same fields and rules as the individual's invitation of a
+/// tax professional (InviteAgentModalFormValidator validates it too).
 /// </summary>
-public class InviteClientModalForm
+public class InviteClientModalForm : InviteAgentModalForm
 {
     public InviteClientModalForm(string senderName, string recipientName, string recipientEmail)
+        : base(senderName, recipientName, recipientEmail)
     {
-        SenderName = senderName;
-        RecipientName = recipientName;
-        RecipientEmail = recipientEmail;
     }
-    
-    public InviteClientModalForm(InviteClientModalForm invitation)
+
+    public InviteClientModalForm(InviteClientModalForm invitation) : base(invitation)
     {
-        SenderName = invitation.SenderName;
-        RecipientName = invitation.RecipientName;
-        RecipientEmail = invitation.RecipientEmail;
-    }
-    
-    public string SenderName { get; set; }
-
-    public string RecipientName { get; set; }
-
-    public string RecipientEmail { get; set; }
-    
-    public bool SubmitInProgress { get; set; }
-    
-    /// <summary>
-    /// This only checks for empty or null text. A value made only of spaces counts as filled here.
-    /// </summary>
-    public bool HasEmptyRequiredField()
-    {
-        return string.IsNullOrEmpty(SenderName)
-            || string.IsNullOrEmpty(RecipientName)
-            || string.IsNullOrEmpty(RecipientEmail);
-    }
-}
-
-
-/// <summary>
-/// Every rule depends on SubmitInProgress, so typing into a field does not show errors before a
-/// submit has been attempted.
-/// </summary>
-public class InviteClientModalFormValidator : AbstractValidator<InviteClientModalForm>
-{
-    public InviteClientModalFormValidator()
-    {
-        RuleFor(o => o.SenderName).NotEmpty().WithMessage("Sender name is required").When(o => o.SubmitInProgress);
-        RuleFor(o => o.RecipientName).NotEmpty().WithMessage("Recipient name is required").When(o => o.SubmitInProgress);
-        // WithMessage applies only to the validator just before it (EmailAddress). An empty e-mail
-        // therefore shows NotEmpty's default message instead of this one.
-        RuleFor(o => o.RecipientEmail).NotEmpty().EmailAddress().WithMessage("Recipient email is not a proper email address")
-            .When(o => o.SubmitInProgress);
     }
 }
