@@ -17,7 +17,7 @@ public class ReviewTests(BackendFactory backend) : IClassFixture<BackendFactory>
 
         var app = program.RenderApp("/individual/review");
 
-        app.WaitForAssertion(() => Assert.Contains("Missing Cost Basis", app.Markup), TimeSpan.FromSeconds(40));
+        await app.WaitForMarkupAsync(program, "Missing Cost Basis", TimeSpan.FromSeconds(40));
         Assert.Contains("To Review (1)", app.Markup);
     }
 }

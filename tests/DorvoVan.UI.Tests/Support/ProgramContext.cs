@@ -5,6 +5,7 @@ using Bunit.TestDoubles;
 using DorvoVan.Common;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Client.Web;
+using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Blazor.Client.Web.Common.SilentLogin;
 using DorvoVan.UI.Infrastructure.Configuration;
 using DorvoVan.UI.Infrastructure.Security.Providers;
@@ -77,6 +78,10 @@ public sealed class ProgramContext : BunitContext
         JSInterop.Setup<bool>("isValidBrowser").SetResult(true);
         // The stand-in Segment script that index.html loads has initialised.
         JSInterop.Setup<bool>("getAnalyticsInitialized").SetResult(true);
+        // The VirtualScroll's JS object (components.js initializeTransactionsList) measures a desktop window.
+        JSInterop.Setup<int>("getWindowWidth").SetResult(1280);
+        JSInterop.Setup<int>("getWindowHeight").SetResult(800);
+        JSInterop.Setup<DomMeasurements>("getAllMeasurements").SetResult(new DomMeasurements { ScrollBoxHeight = 600, ScrollBoxHeaderFooterHeight = 80 });
 
         // The settings file Main fetches from the client's wwwroot, read as Main reads it.
         var settings = new ConfigurationBuilder()

@@ -19,6 +19,20 @@ public static class Ui
     public static void WaitForText<T>(this IRenderedComponent<T> page, string text) where T : IComponent =>
         page.WaitForAssertion(() => Assert.True(page.Text().Contains(text), $"'{text}' is not shown in: {page.Text()} {Boundary(page)}"), Patience);
 
+    /// <summary>
+    /// Waits until the markup holds the text, looking every 200 ms rather than after each render:
+    /// the transaction lists' date filter re-renders a year of calendar days with every list update.
+    /// </summary>
+    public static async Task WaitForMarkupAsync<T>(this IRenderedComponent<T> page, BunitContext context, string text, TimeSpan timeout) where T : IComponent
+    {
+        var until = DateTime.UtcNow + timeout;
+        while (!(await context.Renderer.Dispatcher.InvokeAsync(() => page.Markup)).Contains(text))
+        {
+            Assert.True(DateTime.UtcNow < until, $"'{text}' is not shown.");
+            await Task.Delay(200);
+        }
+    }
+
     private static string Boundary<T>(IRenderedComponent<T> page) where T : IComponent
     {
         try
