@@ -120,7 +120,9 @@ public class FluentValidationValidator : ComponentBase, IDisposable
     {
         var bracket = segment.IndexOf('[');
         var propertyName = bracket < 0 ? segment : segment[..bracket];
-        var value = current.GetType().GetProperty(propertyName)?.GetValue(current);
+        // Models hold their nested inputs in properties or, like ApiImportModalForm.Credentials, in fields.
+        var value = current.GetType().GetProperty(propertyName)?.GetValue(current)
+            ?? current.GetType().GetField(propertyName)?.GetValue(current);
 
         if (bracket < 0 || value == null)
             return value;

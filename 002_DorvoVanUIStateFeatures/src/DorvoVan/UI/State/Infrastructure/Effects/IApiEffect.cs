@@ -17,5 +17,19 @@ public interface IApiEffect<in TAction> : IEffect
 
    bool IEffect.ShouldReactToAction(object action) => action is TAction;
 
-   Task IEffect.HandleAsync(object action, IDispatcher dispatcher) => HandleRequestAsync((TAction)action, dispatcher);
+   /// <summary>
+   /// An API error that the effect does not catch itself reaches its OnError hook, with nothing
+   /// having handled its code.
+   /// </summary>
+   async Task IEffect.HandleAsync(object action, IDispatcher dispatcher)
+   {
+      try
+      {
+         await HandleRequestAsync((TAction)action, dispatcher);
+      }
+      catch (ApiException ex)
+      {
+         await OnError(ex, false, (TAction)action, dispatcher);
+      }
+   }
 }
