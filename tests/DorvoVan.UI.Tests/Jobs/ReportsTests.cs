@@ -29,6 +29,10 @@ public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory
         app.WaitForAssertion(() => Assert.Contains("Short Term Gains from assets held for less than one year. $XX,XXX", Shown()), Ui.Patience);
         Assert.Contains("Long Term Gains from assets held for greater than one year. $0.00", Shown());
         Assert.Contains("Upgrade to Unlock", Shown());
+
+        // Upgrading opens the report checkout with its plans.
+        app.Click("Upgrade to Unlock");
+        app.WaitForText("Select your plan");
     }
 
     [Fact]
