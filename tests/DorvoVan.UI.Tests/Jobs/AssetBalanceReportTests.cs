@@ -25,10 +25,10 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
         await app.InvokeAsync(() => program.Dispatcher.Dispatch(new SelectBalanceReportAction("BTC")));
 
         string Shown() => Regex.Replace(app.Text(), @"\s+", " ");
-        app.WaitForAssertion(() =>
+        await program.WaitForAsync(() =>
         {
             Assert.Contains("Calculated BTC Balance (Global) Current balance of BTC calculated from imported transactions across all wallets.2 BTC", Shown());
             Assert.Contains("BTC with known cost basis", Shown());
-        }, Ui.Patience);
+        }, TimeSpan.FromSeconds(40));
     }
 }

@@ -17,7 +17,7 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
 
         var app = program.RenderApp("/individual/missing-basis-troubleshooting");
 
-        app.WaitForAssertion(() =>
+        await program.WaitForAsync(() =>
         {
             Assert.Contains("Missing Cost Basis Report", app.Text());
             Assert.Contains("It looks like you have SOL transactions that are missing cost basis", app.Text());
@@ -34,6 +34,6 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
 
         var app = program.RenderApp("/individual/missing-basis-troubleshooting");
 
-        app.WaitForAssertion(() => Assert.Contains("No Assets With Missing Basis", app.Text()), Ui.Patience);
+        await program.WaitForAsync(() => Assert.Contains("No Assets With Missing Basis", app.Text()), TimeSpan.FromSeconds(30));
     }
 }

@@ -23,13 +23,24 @@ public static class Ui
     /// Waits until the markup holds the text, looking every 200 ms rather than after each render:
     /// the transaction lists' date filter re-renders a year of calendar days with every list update.
     /// </summary>
-    public static async Task WaitForMarkupAsync<T>(this IRenderedComponent<T> page, BunitContext context, string text, TimeSpan timeout) where T : IComponent
+    public static Task WaitForMarkupAsync<T>(this IRenderedComponent<T> page, BunitContext context, string text, TimeSpan timeout) where T : IComponent =>
+        context.WaitForAsync(() => Assert.Contains(text, page.Markup), timeout);
+
+    /// <summary>Waits until the assertion holds, trying it on the renderer every 200 ms.</summary>
+    public static async Task WaitForAsync(this BunitContext context, Action assertion, TimeSpan timeout)
     {
         var until = DateTime.UtcNow + timeout;
-        while (!(await context.Renderer.Dispatcher.InvokeAsync(() => page.Markup)).Contains(text))
+        while (true)
         {
-            Assert.True(DateTime.UtcNow < until, $"'{text}' is not shown.");
-            await Task.Delay(200);
+            try
+            {
+                await context.Renderer.Dispatcher.InvokeAsync(assertion);
+                return;
+            }
+            catch (Exception) when (DateTime.UtcNow < until)
+            {
+                await Task.Delay(200);
+            }
         }
     }
 
