@@ -1,8 +1,13 @@
+using AngleSharp.Dom;
 using Bunit;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.DeleteTransaction;
 using DorvoVan.UI.Tests.Support;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
@@ -33,4 +38,31 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         var left = await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery());
         Assert.Equal("First purchase", Assert.Single(left.TransactionsList).Transaction.Description);
     }
+
+    [Fact]
+    public async Task Update_historical_prices_saves_a_price_for_a_deposit_without_one()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await program.OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,,,No price");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
+
+        await Press(program, () => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
+        await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input[placeholder='Historical price (USD)']").InputAsync(new ChangeEventArgs { Value = "2300" }); });
+        await app.WaitForMarkupAsync(program, "Save All Prices (1)", Ui.Patience);
+        await Press(program, () => app.FindComponent<BulkMissingHistoricalPriceForm>().FindAll("button").First(b => b.TextContent.Trim() == "Save All Prices (1)"));
+
+        await app.WaitForMarkupAsync(program, "1 historical price saved", Ui.Patience);
+        var client = new TransactionsServiceClient(program.User.Http);
+        var individualId = program.User.IndividualId!.Value;
+        Assert.Empty((await client.TransactionsWarningsAsync(individualId)).HistoricalPriceWarningItems);
+        var deposit = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList).Transaction;
+        Assert.Equal(2300, Assert.Single(deposit.HistoricalPrices.Values, p => p.AssetId == "ETH").Price.Units);
+    }
+
+    /// <summary>Clicks the element as the user would, without waiting for its handler (which may open a modal).</summary>
+    private static Task Press(ProgramContext program, Func<IElement> element) =>
+        program.Renderer.Dispatcher.InvokeAsync(() => { _ = element().ClickAsync(new MouseEventArgs()); });
 }
