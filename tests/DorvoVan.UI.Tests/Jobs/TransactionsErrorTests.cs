@@ -34,9 +34,9 @@ public class TransactionsErrorTests(BackendFactory backend) : IClassFixture<Back
         var app = program.RenderApp("/individual/transactions");
         await app.WaitForMarkupAsync(program, "All (1)", ListPatience);
 
-        await Press(program, () => Button<Transactions>(app, "Add Transaction"));
+        await program.Press(() => Button<Transactions>(app, "Add Transaction"));
         await app.WaitForMarkupAsync(program, "Create Transaction", Ui.Patience);
-        await Press(program, () => Save<AddTransactionContent>(app));
+        await program.Press(() => Save<AddTransactionContent>(app));
 
         await app.WaitForMarkupAsync(program, "Account is required.", Ui.Patience);
         Assert.True(await Disabled(program, () => Save<AddTransactionContent>(app)));
@@ -53,11 +53,11 @@ public class TransactionsErrorTests(BackendFactory backend) : IClassFixture<Back
         var app = program.RenderApp("/individual/classify");
         await app.WaitForMarkupAsync(program, "All (1)", ListPatience);
 
-        await Press(program, () => app.FindComponent<TransactionMenuAside>().Find("[blazor\\:onclick]"));
+        await program.Press(() => app.FindComponent<TransactionMenuAside>().Find("[blazor\\:onclick]"));
         app.Click("Change classification");
         await app.WaitForMarkupAsync(program, "Select your transaction type:", Ui.Patience);
         Assert.True(await Disabled(program, () => Save<SaveClassificationButton>(app)));
-        await Press(program, () => Save<SaveClassificationButton>(app));
+        await program.Press(() => Save<SaveClassificationButton>(app));
 
         var stored = await new TransactionsServiceClient(program.User.Http).SearchTransactionsAsync(program.User.IndividualId!.Value, new SearchTransactionsQuery());
         Assert.Equal(Classifications.Deposit.Value, Assert.Single(stored.TransactionsList).Transaction.Classification.Identifier);
@@ -75,11 +75,11 @@ public class TransactionsErrorTests(BackendFactory backend) : IClassFixture<Back
         for (var i = 0; i < 100 && !program.State<AssetsState>().Assets.ContainsKey("ETH"); i++)
             await Task.Delay(100);
 
-        await Press(program, () => app.FindComponent<MissingHistoricalPriceWarningAside>().Find("button"));
+        await program.Press(() => app.FindComponent<MissingHistoricalPriceWarningAside>().Find("button"));
         await app.WaitForMarkupAsync(program, "Historical Price (USD) for ETH", Ui.Patience);
         Assert.True(await Disabled(program, () => Save<MissingHistoricalPriceForm>(app)));
         await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input[placeholder='Historical price']").InputAsync(new ChangeEventArgs { Value = "abc" }); });
-        await Press(program, () => Save<MissingHistoricalPriceForm>(app));
+        await program.Press(() => Save<MissingHistoricalPriceForm>(app));
 
         await app.WaitForMarkupAsync(program, "Historical Price must be a valid positive number", Ui.Patience);
         Assert.True(await Disabled(program, () => Save<MissingHistoricalPriceForm>(app)));
@@ -96,17 +96,13 @@ public class TransactionsErrorTests(BackendFactory backend) : IClassFixture<Back
         var app = program.RenderApp("/individual/asset-balance-report");
         app.WaitForText("Asset Balance Report");
 
-        await Press(program, () => Button<TransactionsControls>(app, "Filters"));
-        await Press(program, () => Button<BalanceReportFiltersDrawer>(app, "Clear All"));
+        await program.Press(() => Button<TransactionsControls>(app, "Filters"));
+        await program.Press(() => Button<BalanceReportFiltersDrawer>(app, "Clear All"));
 
-        app.WaitForText("Please select an Asset to see related transactions.");
+        await app.WaitForMarkupAsync(program, "Please select an Asset to see related transactions.", TimeSpan.FromSeconds(40));
         Assert.Null(program.State<AssetBalanceReportState>().SelectedAssetId);
         Assert.Null(program.State<AssetBalanceReportState>().TransactionFilters);
     }
-
-    /// <summary>Clicks the element as the user would, without waiting for its handler (which may open a modal).</summary>
-    private static Task Press(ProgramContext program, Func<IElement> element) =>
-        program.Renderer.Dispatcher.InvokeAsync(() => { _ = element().ClickAsync(new MouseEventArgs()); });
 
     private static Task<bool> Disabled(ProgramContext program, Func<IElement> element) =>
         program.Renderer.Dispatcher.InvokeAsync(() => element().HasAttribute("disabled"));

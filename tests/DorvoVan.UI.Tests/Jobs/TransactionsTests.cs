@@ -48,11 +48,11 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         var app = program.RenderApp("/individual/transactions");
         await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
 
-        await Press(program, () => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
+        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
         await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
         await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input[placeholder='Historical price (USD)']").InputAsync(new ChangeEventArgs { Value = "2300" }); });
         await app.WaitForMarkupAsync(program, "Save All Prices (1)", Ui.Patience);
-        await Press(program, () => app.FindComponent<BulkMissingHistoricalPriceForm>().FindAll("button").First(b => b.TextContent.Trim() == "Save All Prices (1)"));
+        await program.Press(() => app.FindComponent<BulkMissingHistoricalPriceForm>().FindAll("button").First(b => b.TextContent.Trim() == "Save All Prices (1)"));
 
         await app.WaitForMarkupAsync(program, "1 historical price saved", Ui.Patience);
         var client = new TransactionsServiceClient(program.User.Http);
@@ -61,8 +61,5 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         var deposit = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList).Transaction;
         Assert.Equal(2300, Assert.Single(deposit.HistoricalPrices.Values, p => p.AssetId == "ETH").Price.Units);
     }
-
-    /// <summary>Clicks the element as the user would, without waiting for its handler (which may open a modal).</summary>
-    private static Task Press(ProgramContext program, Func<IElement> element) =>
-        program.Renderer.Dispatcher.InvokeAsync(() => { _ = element().ClickAsync(new MouseEventArgs()); });
 }
+

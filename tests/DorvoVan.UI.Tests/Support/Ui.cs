@@ -26,6 +26,10 @@ public static class Ui
     public static Task WaitForMarkupAsync<T>(this IRenderedComponent<T> page, BunitContext context, string text, TimeSpan timeout) where T : IComponent =>
         context.WaitForAsync(() => Assert.Contains(text, page.Markup), timeout);
 
+    /// <summary>Clicks the element on the renderer without waiting for the click handler (a modal it opens would hold it).</summary>
+    public static Task Press(this BunitContext context, Func<IElement> element) =>
+        context.Renderer.Dispatcher.InvokeAsync(() => { _ = element().ClickAsync(new MouseEventArgs()); });
+
     /// <summary>Waits until the assertion holds, trying it on the renderer every 200 ms.</summary>
     public static async Task WaitForAsync(this BunitContext context, Action assertion, TimeSpan timeout)
     {
