@@ -23,11 +23,7 @@ public class ApiImporterEndpoints : IApiStandIn
     public void Map(RouteGroupBuilder api)
     {
         var store = TransactionStore.For(((IEndpointRouteBuilder)api).ServiceProvider);
-        var individual = api.MapGroup("/transaction-importers-api/individuals/{individualId:guid}");
-        individual.AddEndpointFilter(async (context, next) =>
-            Guid.TryParse(context.HttpContext.GetRouteValue("individualId")?.ToString(), out var id) && MayAccess(context.HttpContext, id)
-                ? await next(context)
-                : Error(StatusCodes.Status403Forbidden, "You have no access to this individual."));
+        var individual = IndividualGroup(api, "/transaction-importers-api");
 
         individual.MapPost("/import/{importTokenId:guid}/api", async (Guid individualId, Guid importTokenId, HttpRequest request,
             HttpContext context, RealtimeEvents events) =>

@@ -18,11 +18,9 @@ public class BlockchainImporterEndpoints : IApiStandIn
         var store = TransactionStore.For(((IEndpointRouteBuilder)api).ServiceProvider);
         var service = api.MapGroup("/blockchain-classifier");
 
-        service.MapPost("/individuals/{individualId:guid}/import/{importTokenId:guid}/blockchain", async (Guid individualId, Guid importTokenId,
+        IndividualGroup(service, "").MapPost("/import/{importTokenId:guid}/blockchain", async (Guid individualId, Guid importTokenId,
             HttpRequest request, HttpContext context, RealtimeEvents events) =>
         {
-            if (!MayAccess(context, individualId))
-                return Error(StatusCodes.Status403Forbidden, "You have no access to this individual.");
             var carried = await ApiImporterEndpoints.CarriedTransactions(request);
             if (carried == null)
                 return Error(StatusCodes.Status400BadRequest, "The transactions in the request cannot be read.");

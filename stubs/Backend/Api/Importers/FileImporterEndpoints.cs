@@ -28,11 +28,9 @@ public class FileImporterEndpoints : IApiStandIn
     {
         var store = TransactionStore.For(((IEndpointRouteBuilder)api).ServiceProvider);
 
-        api.MapPost("/transaction-importers-file/individuals/{individualId:guid}/import/{importTokenId:guid}/file",
+        IndividualGroup(api, "/transaction-importers-file").MapPost("/import/{importTokenId:guid}/file",
             async (Guid individualId, Guid importTokenId, HttpRequest request, HttpContext context, RealtimeEvents events) =>
             {
-                if (!MayAccess(context, individualId))
-                    return Error(StatusCodes.Status403Forbidden, "You have no access to this individual.");
                 if (!request.HasFormContentType)
                     return Error(StatusCodes.Status400BadRequest, "Send the file as multipart form data.");
 

@@ -34,11 +34,7 @@ public class ReportEndpoints : IApiStandIn
         var service = api.MapGroup("/report-service");
         service.MapGet("/settings-options", () => Json(ReportSettingsStore.Options()));
 
-        var individual = service.MapGroup("/individuals/{individualId:guid}");
-        individual.AddEndpointFilter(async (context, next) =>
-            Guid.TryParse(context.HttpContext.GetRouteValue("individualId")?.ToString(), out var id) && MayAccess(context.HttpContext, id)
-                ? await next(context)
-                : Error(StatusCodes.Status403Forbidden, "You have no access to this individual."));
+        var individual = IndividualGroup(service, "");
 
         // Settings, overrides and safe harbor.
         individual.MapGet("/report-settings", (Guid individualId) => WithSettings(individualId, s =>

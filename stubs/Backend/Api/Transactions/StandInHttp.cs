@@ -30,6 +30,17 @@ public static class StandInHttp
 
     public static IResult NotFound(string what) => Error(StatusCodes.Status404NotFound, what + " was not found.");
 
+    /// <summary>The routes under {individualId}, open only to users who may work on that individual.</summary>
+    public static RouteGroupBuilder IndividualGroup(IEndpointRouteBuilder parent, string prefix)
+    {
+        var individual = parent.MapGroup(prefix + "/individuals/{individualId:guid}");
+        individual.AddEndpointFilter(async (context, next) =>
+            Guid.TryParse(context.HttpContext.GetRouteValue("individualId")?.ToString(), out var id) && MayAccess(context.HttpContext, id)
+                ? await next(context)
+                : Error(StatusCodes.Status403Forbidden, "You have no access to this individual."));
+        return individual;
+    }
+
     /// <summary>
     /// The signed-in user may work on the individual in the URL: it is the individual the sign-in
     /// operates, a client the agent was given access to, or the user is support staff or an admin.

@@ -16,11 +16,7 @@ public class TransactionsEndpoints : IApiStandIn
     public void Map(RouteGroupBuilder api)
     {
         var store = TransactionStore.For(((IEndpointRouteBuilder)api).ServiceProvider);
-        var individual = api.MapGroup("/transactions-service/individuals/{individualId:guid}");
-        individual.AddEndpointFilter(async (context, next) =>
-            Guid.TryParse(context.HttpContext.GetRouteValue("individualId")?.ToString(), out var id) && MayAccess(context.HttpContext, id)
-                ? await next(context)
-                : Error(StatusCodes.Status403Forbidden, "You have no access to this individual."));
+        var individual = IndividualGroup(api, "/transactions-service");
 
         var tx = individual.MapGroup("/transactions");
 
