@@ -29,6 +29,14 @@ public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory
         app.WaitForAssertion(() => Assert.Contains("Short Term Gains from assets held for less than one year. $XX,XXX", Shown()), Ui.Patience);
         Assert.Contains("Long Term Gains from assets held for greater than one year. $0.00", Shown());
         Assert.Contains("Upgrade to Unlock", Shown());
+        // The side pane loads: tier progress, the calculation method, the sources and the downloads box.
+        app.WaitForAssertion(() =>
+        {
+            Assert.Contains("Usage and planStarter PlanNeeds upgrade2/100", Shown());
+            Assert.Contains("tax settings pageFIFOTax Checklist", Shown());
+            Assert.Contains("1 Sources Imported", Shown());
+            Assert.Contains("Tax Report Downloads Transactions Tax Reports Tax Software", Shown());
+        }, Ui.Patience);
 
         // Upgrading opens the report checkout with its plans.
         app.Click("Upgrade to Unlock");
