@@ -17,7 +17,8 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
         await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
         await program.User.ImportCsvAsync(
             "2024-01-10T10:00:00Z,buy,BTC,3,20000,0,bought",
-            "2024-06-10T10:00:00Z,sell,BTC,1,30000,0,sold one");
+            "2024-06-10T10:00:00Z,sell,BTC,1,30000,0,sold one",
+            "2024-07-10T10:00:00Z,sell,SOL,5,150,0,sold without a buy");
 
         var app = program.RenderApp("/individual/asset-balance-report");
         app.WaitForText("Asset Balance Report");
@@ -30,5 +31,11 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
             Assert.Contains("Calculated BTC Balance (Global) Current balance of BTC calculated from imported transactions across all wallets.2 BTC", Shown());
             Assert.Contains("BTC with known cost basis", Shown());
         }, TimeSpan.FromSeconds(40));
+
+        // SOL's negative balance shows the troubleshooting section; BTC, without a warning, none.
+        await app.InvokeAsync(() => program.Dispatcher.Dispatch(new SelectBalanceReportAction("SOL")));
+        await program.WaitForAsync(() => Assert.Contains("you have negative calculated balances of SOL", Shown()), Ui.Patience);
+        await app.InvokeAsync(() => program.Dispatcher.Dispatch(new SelectBalanceReportAction("BTC")));
+        await program.WaitForAsync(() => Assert.DoesNotContain("negative calculated balances", Shown()), Ui.Patience);
     }
 }
