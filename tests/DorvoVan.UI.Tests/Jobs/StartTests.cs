@@ -22,13 +22,17 @@ public class StartTests(BackendFactory backend) : IClassFixture<BackendFactory>
     }
 
     [Fact]
-    public async Task A_visitor_is_sent_to_the_sign_in_server()
+    public async Task A_visitor_is_sent_to_the_sign_in_server_and_back_to_the_whole_deep_link()
     {
         await using var program = await ProgramContext.StartAsync(backend, accountType: null);
 
-        var app = program.RenderApp("/");
+        var app = program.RenderApp("/individual/transactions?from=a&to=b");
 
         app.WaitForAssertion(() => Assert.StartsWith(ProgramContext.BaseAddress + "bff/login?returnUrl=", program.Navigation.Uri), Ui.Patience);
+        // The browser leaves with the first redirect (a forced load), so that one is what it follows.
+        var login = program.Navigation.History.Last(h => h.Uri.Contains("bff/login")).Uri;
+        var query = System.Web.HttpUtility.ParseQueryString(new Uri(login).Query);
+        Assert.Equal(ProgramContext.BaseAddress + "individual/transactions?from=a&to=b", query["returnUrl"]);
     }
 
     [Fact]

@@ -20,8 +20,8 @@ public static class AuthenticationExtensions
     /// <param name="returnToIndex">If the currentnavigator.Uri should be used as the returnUrl or the baseUri.</param>
     public static void Login(this NavigationManager navigator, bool returnToIndex = false)
     {
-        // The current page (or base URI when returnToIndex) is passed unencoded as returnUrl, so
-        // its own query string merges into the login query.
+        // The current page (or base URI when returnToIndex) is passed encoded as returnUrl, so its
+        // own query string stays inside it.
         var url = navigator.GetLoginUrl(returnToIndex);
         // forceLoad makes the browser issue a real request so the BFF endpoint, not the Blazor
         // router, handles it.
@@ -138,7 +138,7 @@ public static class AuthenticationExtensions
 
     public static string GetLoginUrl(this NavigationManager navigator, string returnUrl)
     {
-         var url = navigator.ToAbsoluteUri($"bff/login?returnUrl={returnUrl}");
+         var url = navigator.ToAbsoluteUri($"bff/login?returnUrl={HttpUtility.UrlEncode(returnUrl)}");
         return url.AbsoluteUri;
     }
 
