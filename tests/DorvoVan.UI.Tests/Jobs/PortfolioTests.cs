@@ -9,7 +9,7 @@ namespace DorvoVan.UI.Tests.Jobs;
 public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]
-    public async Task Portfolio_shows_the_holdings_of_imported_transactions()
+    public async Task Portfolio_shows_the_holdings_of_imported_transactions_and_none_for_a_search_matching_none()
     {
         await using var program = await ProgramContext.StartAsync(backend);
         await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
@@ -25,5 +25,9 @@ public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFacto
             Assert.Contains("Cost basis per ETH:$2,000.00", app.Text());
         }, Ui.Patience);
         Assert.Contains("Total cost basis:$40,000.00", app.Text());
+
+        // A search that matches no asset shows the empty state.
+        app.Find("input[placeholder='Search...']").Input("DOGE");
+        app.WaitForText("No asset holdings found");
     }
 }

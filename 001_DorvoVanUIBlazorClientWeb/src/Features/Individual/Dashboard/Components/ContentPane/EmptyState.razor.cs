@@ -19,12 +19,15 @@ public class EmptyState : ComponentBase
     public RenderFragment? ChildContent { get; set; }
 
     [Parameter]
+    public string? Class { get; set; }
+
+    [Parameter]
     public string? ImageSrc { get; set; } = "/assets/individual/import/empty_state.svg";
 
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "class", "flex flex-col items-center justify-center text-center p-2");
+        __builder.AddAttribute(1, "class", $"flex flex-col items-center justify-center text-center p-2 {Class}");
         __builder.OpenElement(2, "img");
         __builder.AddAttribute(3, "class", "mb-4");
         __builder.AddAttribute(4, "src", ImageSrc);
