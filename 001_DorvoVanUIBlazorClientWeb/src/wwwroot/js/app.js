@@ -258,12 +258,23 @@
         var unit = o.unit || o.timeUnit || (item.settings && item.settings.timeUnit) || "month";
 
         item.chart.data.datasets = (data.datasets || []).map(function (dataset, i) {
-            var copy = Object.assign({}, dataset);
+            // Values the .NET side leaves null (no line dash, no fill) are left to chart.js's defaults.
+            var copy = {};
+            Object.keys(dataset).forEach(function (key) { if (dataset[key] != null) copy[key] = dataset[key]; });
             copy.label = labels[i] || dataset.label || dataset.id;
             copy.data = (dataset.data || []).map(function (p) { return { x: p.x, y: p.y }; });
             copy.pointRadius = 0;
             copy.pointHoverRadius = 3;
             if (copy.interpolate === false) copy.stepped = true;
+            // "gradient" fills below the line with its colour fading out, so the lines behind it show.
+            if (copy.backgroundColor === "gradient") copy.backgroundColor = function (context) {
+                var area = context.chart.chartArea;
+                if (!area) return "transparent";
+                var gradient = context.chart.ctx.createLinearGradient(0, area.top, 0, area.bottom);
+                gradient.addColorStop(0, copy.borderColor + "40");
+                gradient.addColorStop(1, copy.borderColor + "00");
+                return gradient;
+            };
             return copy;
         });
 
