@@ -1,3 +1,4 @@
+using System.Net;
 using AngleSharp.Dom;
 using Bunit;
 using DorvoVan.UI.API.Clients.UserService;
@@ -35,6 +36,21 @@ public class AgentTests(BackendFactory backend) : IClassFixture<BackendFactory>
         await Task.Delay(500);
         Assert.Contains("Invite Your Client", app.Text());
         Assert.Empty(await new UserServiceClient(program.User.Http).GetInvitationsAllAsync(program.User.UserId.ToString(), null!));
+    }
+
+    [Fact]
+    public async Task Deleting_the_account_closes_it_and_ends_the_session()
+    {
+        await using var program = await ProgramContext.StartAsync(backend, "agent");
+        var app = program.RenderApp("/agent/settings");
+
+        app.Click("Delete");
+        app.WaitForText("Delete My Account");
+        // The modal's Delete comes before the page's in the markup.
+        await program.Press(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Delete"));
+
+        app.WaitForText("Your account has been scheduled for deletion");
+        Assert.Equal(HttpStatusCode.Unauthorized, (await program.User.Http.GetAsync("/bff/user")).StatusCode);
     }
 
     private static void FillInvite(IRenderedComponent<App> app, string clientEmail)

@@ -1,3 +1,4 @@
+using System.Net;
 using Bunit;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.API.Clients.UserService;
@@ -11,7 +12,7 @@ namespace DorvoVan.UI.Tests.Jobs;
 public class SettingsProfileTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]
-    public async Task Changing_the_name_stores_it_and_tells_the_user()
+    public async Task Changing_the_name_stores_it_and_deleting_the_account_closes_it()
     {
         await using var program = await ProgramContext.StartAsync(backend);
         var users = new UserServiceClient(program.User.Http);
@@ -30,5 +31,17 @@ public class SettingsProfileTests(BackendFactory backend) : IClassFixture<Backen
         app.WaitForText("Your name has been updated");
         var stored = await users.GetIndividualAsync(program.User.IndividualId!.Value);
         Assert.Equal(("Ada", "Lovelace"), (stored.FirstName, stored.LastName));
+
+        // Delete Account asks first: Cancel keeps the account, Delete closes it and ends the session.
+        app.Click("Delete");
+        app.Click("Cancel");
+        app.WaitForAssertion(() => Assert.DoesNotContain("Delete My Account", app.Text()), Ui.Patience);
+        Assert.Equal(HttpStatusCode.OK, (await program.User.Http.GetAsync("/bff/user")).StatusCode);
+        app.Click("Delete");
+        app.WaitForText("Delete My Account");
+        // The modal's Delete comes before the page's in the markup.
+        await program.Press(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Delete"));
+        app.WaitForText("Your account has been scheduled for deletion");
+        Assert.Equal(HttpStatusCode.Unauthorized, (await program.User.Http.GetAsync("/bff/user")).StatusCode);
     }
 }

@@ -108,6 +108,23 @@ public class Settings : ComponentBase
                 portletBuilder.AddMarkupContent(36, "\n\n                    ");
                 portletBuilder.OpenComponent<AuthenticationMethodsPortlet>(37);
                 portletBuilder.CloseComponent();
+                portletBuilder.OpenComponent<SettingsRow>(38);
+                portletBuilder.AddAttribute(39, "Header", "Delete Account");
+                portletBuilder.AddAttribute(40, "SubHeader", "Permanently delete your account.");
+                portletBuilder.AddAttribute(41, "Body", (RenderFragment)(rowBuilder =>
+                {
+                    rowBuilder.OpenComponent<Button>(42);
+                    rowBuilder.AddAttribute(43, "DisplayType", (DisplayType?)DisplayType.Cta);
+                    rowBuilder.AddAttribute(44, "SuffixIcon", (IconType?)IconType.ChevronRight);
+                    rowBuilder.AddAttribute(45, "Size", (Size?)Size.Small);
+                    rowBuilder.AddAttribute(46, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ShowDeleteAccountModal));
+                    rowBuilder.AddAttribute(47, "ChildContent", (RenderFragment)(buttonBuilder =>
+                    {
+                        buttonBuilder.AddContent(48, "Delete");
+                    }));
+                    rowBuilder.CloseComponent();
+                }));
+                portletBuilder.CloseComponent();
                 portletBuilder.CloseElement();
             }));
             paneBuilder.CloseComponent();

@@ -153,6 +153,13 @@ public class Settings : StatefulComponent
                portlet.AddAttribute(23, "Body", ChangeButton(ShowUpdateEmailModal));
                portlet.CloseComponent();
 
+               portlet.OpenComponent<SettingsRow>(24);
+               portlet.AddComponentParameter(25, "Header", "Delete Account");
+               portlet.AddComponentParameter(26, "SubHeader", "Permanently delete your account.");
+               portlet.AddComponentParameter(27, "UseSingleRowMobile", true);
+               portlet.AddAttribute(28, "Body", ChangeButton(ShowDeleteAccountModal, "Delete"));
+               portlet.CloseComponent();
+
                portlet.CloseElement();
            }));
            pane.CloseComponent();
@@ -165,14 +172,14 @@ public class Settings : StatefulComponent
        builder.CloseComponent();
    }
 
-   private RenderFragment ChangeButton(Func<Task> onClick) => button =>
+   private RenderFragment ChangeButton(Func<Task> onClick, string text = "Change") => button =>
    {
        button.OpenComponent<Button>(0);
        button.AddComponentParameter(1, "DisplayType", (DisplayType?)DisplayType.Light);
        button.AddComponentParameter(2, "SuffixIcon", (IconType?)IconType.ChevronRight);
        button.AddComponentParameter(3, "Size", (Size?)Size.Small);
        button.AddComponentParameter(4, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, onClick));
-       button.AddAttribute(5, "ChildContent", (RenderFragment)(content => content.AddContent(6, "Change")));
+       button.AddAttribute(5, "ChildContent", (RenderFragment)(content => content.AddContent(6, text)));
        button.CloseComponent();
    };
 }
