@@ -1,3 +1,4 @@
+using DorvoVan.Stubs.Backend.Api.Platforms;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Bff;
 using DorvoVan.Stubs.Backend.Realtime;
@@ -43,7 +44,7 @@ public class BlockchainImporterEndpoints : IApiStandIn
                         BlockchainId = ParseEnum<UI.API.Clients.BlockchainImporterService.Blockchain>(blockchain) ?? default,
                         Address = address,
                         Name = account.Dto.DisplayName,
-                        PlatformId = Enum.IsDefined(typeof(SupportedPlatform), account.Dto.PlatformId) ? (SupportedPlatform)account.Dto.PlatformId : null,
+                        PlatformId = PlatformsServiceStandIn.ApiPlatform<SupportedPlatform>(account.Dto.PlatformId),
                     });
             }
         });

@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using DorvoVan.Messaging.TransactionsService.Events;
+using DorvoVan.Stubs.Backend.Api.Platforms;
 using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.Stubs.Backend.Realtime;
 using DorvoVan.UI.API.Clients.TransactionsService;
@@ -153,7 +154,7 @@ public static class ImportRunner
             OutgoingTxCount = kinds.Count(k => k.Withdrawal),
             TransferCount = stored.Count(t => t.Classification == 3),
             PlatformAccountId = token.PlatformAccountId,
-            PlatformId = (SupportedPlatform?)account?.Dto.PlatformId,
+            PlatformId = account == null ? null : PlatformsServiceStandIn.ApiPlatform<SupportedPlatform>(account.Dto.PlatformId),
             IndividualId = token.IndividualId,
             Created = DateTimeOffset.UtcNow,
             Updated = DateTimeOffset.UtcNow,

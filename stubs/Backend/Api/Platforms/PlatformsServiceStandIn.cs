@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using DorvoVan.Common;
@@ -10,7 +11,7 @@ namespace DorvoVan.Stubs.Backend.Api.Platforms;
 /// <summary>
 /// Stands in for the platforms service (platforms-service/): the platforms a user can import
 /// from, one for each member of the API's SupportedPlatform enum (the 006 enum's members below
-/// 618; its id is the member's number, as the client's own code uses it). A platform named like a
+/// BinanceExchange; its id is the member's number, the platform id). A platform named like a
 /// chain of the asset service's Blockchain enum is a blockchain, one named a wallet is a wallet,
 /// any other an exchange; the import methods follow from the type.
 /// </summary>
@@ -48,7 +49,8 @@ public class PlatformsServiceStandIn : IApiStandIn
             .Distinct()
             .Select(platform =>
             {
-                var name = Enum.GetName(platform)!;
+                // The name declared first: Enum.GetName may give an alias (CyptoCom for Crypto_Com).
+                var name = typeof(SupportedPlatform).GetFields(BindingFlags.Public | BindingFlags.Static).First(f => platform.Equals(f.GetValue(null))).Name;
                 var type = chains.Contains(Normalize(name)) ? CryptoPlatformType.Blockchain
                     : name.Contains("wallet", StringComparison.OrdinalIgnoreCase) ? CryptoPlatformType.Wallet
                     : CryptoPlatformType.Exchange;
@@ -80,6 +82,12 @@ public class PlatformsServiceStandIn : IApiStandIn
             .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
             .ToList();
     }
+
+    /// <summary>The API enum's member of a platform id: one named like a 006 name of that id, ignoring case.</summary>
+    public static TApiPlatform? ApiPlatform<TApiPlatform>(int platformId) where TApiPlatform : struct, Enum =>
+        Enum.GetNames<SupportedPlatform>().Where(name => (int)Enum.Parse<SupportedPlatform>(name) == platformId)
+            .Select(name => Enum.TryParse<TApiPlatform>(name, true, out var platform) ? platform : (TApiPlatform?)null)
+            .FirstOrDefault(platform => platform != null);
 
     private static string Normalize(string name) => name.Replace("_", "").ToLowerInvariant();
 

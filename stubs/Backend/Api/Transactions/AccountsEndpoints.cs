@@ -1,5 +1,6 @@
 using System.Globalization;
 using DorvoVan.Stubs.Backend.Api.Importers;
+using DorvoVan.Stubs.Backend.Api.Platforms;
 using DorvoVan.Stubs.Backend.Realtime;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using static DorvoVan.Stubs.Backend.Api.Transactions.StandInHttp;
@@ -298,7 +299,7 @@ public class AccountsEndpoints : IApiStandIn
                 Address = address,
                 BlockchainId = chain ?? default,
                 Name = a.Dto.DisplayName,
-                PlatformId = (SupportedPlatform)a.Dto.PlatformId,
+                PlatformId = PlatformsServiceStandIn.ApiPlatform<SupportedPlatform>(a.Dto.PlatformId),
                 PlatformAccountId = a.Dto.Id,
             }).ToList());
         });
@@ -352,8 +353,8 @@ public class AccountsEndpoints : IApiStandIn
 
     /// <summary>The platform's name as a title, e.g. COINBASE_PRO gives "Coinbase Pro".</summary>
     private static string PlatformName(int platformId) =>
-        Enum.IsDefined(typeof(SupportedPlatform), platformId)
-            ? CultureInfo.InvariantCulture.TextInfo.ToTitleCase(((SupportedPlatform)platformId).ToString().Replace('_', ' ').ToLowerInvariant())
+        PlatformsServiceStandIn.ApiPlatform<SupportedPlatform>(platformId) is { } platform
+            ? CultureInfo.InvariantCulture.TextInfo.ToTitleCase(platform.ToString().Replace('_', ' ').ToLowerInvariant())
             : $"Account {platformId}";
 
     private static CryptoPlatformAccountDTO Dto(IndividualLedger ledger, StoredAccount account)

@@ -84,7 +84,7 @@ public class VoyagerPartnerProvider : IPartnerProvider {
   /// Resolve(int?) matches on this id, so it must stay unique among the registered providers.
   /// </summary>
   public int? PartnerPlatformId() {
-    return 45;
+    return 46;
   }
   public PlatformImportMethod? PartnerPlatformImportMethod() {
     return new PlatformImportMethod {

@@ -38,8 +38,10 @@ public class SettingsFilterAdapter : IAdapter<SettingsFilter, API.Clients.Transa
         };
 
     /// <summary>
-    /// Maps by member name, not numeric value, so the two enums may order members differently; any
-    /// name missing from the target throws ArgumentException and fails the whole conversion.
+    /// Maps by member name ignoring case, not numeric value, so the two enums may number members
+    /// differently. Every name of a value is tried, as ToString may give an alias (HTX for
+    /// Huobi_Global); a value none of whose names the target has throws ArgumentException and fails
+    /// the whole conversion.
     /// </summary>
     private static List<TTargetEnum> CastEnumList<TSourceEnum, TTargetEnum>(List<TSourceEnum> sourceList)
         where TSourceEnum : Enum
@@ -47,8 +49,10 @@ public class SettingsFilterAdapter : IAdapter<SettingsFilter, API.Clients.Transa
     {
         var targetEnumItems = new List<TTargetEnum>();
 
-        foreach (var sourceEnum in sourceList.Select(sourceEnum => sourceEnum.ToString()))
-            if (Enum.TryParse(typeof(TTargetEnum), sourceEnum, out var enumItem))
+        foreach (var sourceEnum in sourceList)
+            if (Enum.GetNames(typeof(TSourceEnum)).Where(name => Enum.Parse(typeof(TSourceEnum), name).Equals(sourceEnum))
+                    .Select(name => Enum.TryParse(typeof(TTargetEnum), name, true, out var item) ? item : null)
+                    .FirstOrDefault(item => item != null) is { } enumItem)
                 targetEnumItems.Add((TTargetEnum)enumItem);
             else
                 throw new ArgumentException(
