@@ -19,7 +19,7 @@ public class ImportErrorTests(BackendFactory backend) : IClassFixture<BackendFac
         await program.OnboardedAsync();
         var transactions = new TransactionsServiceClient(program.User.Http);
         await transactions.CreateAccountAsync(program.User.IndividualId!.Value,
-            new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BITCOIN });
+            new CreateAccountCommand { PlatformId = (int)DorvoVan.Common.SupportedPlatform.Bitcoin });
         var app = program.RenderApp("/individual/import");
 
         app.Click("Bitcoin");

@@ -1,5 +1,6 @@
 using System.Text;
 using Bunit;
+using DorvoVan.UI.API.Clients.PlatformsService;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.UploadImportFile;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
@@ -35,5 +36,27 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
         app.WaitForAssertion(() =>
             Assert.Equal(1, Assert.Single(program.State<ImportState>().ImportHistory[account.Id].Value!).TransactionCount),
             TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task A_trustwallet_given_a_0x_address_gets_an_ethereum_wallet()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var transactions = new TransactionsServiceClient(program.User.Http);
+        var individualId = program.User.IndividualId!.Value;
+        var trustWallet = await transactions.CreateAccountAsync(individualId, new CreateAccountCommand { PlatformId = (int)DorvoVan.Common.SupportedPlatform.TrustWallet });
+        var app = program.RenderApp("/individual/import");
+
+        app.Click(trustWallet.DisplayName);
+        app.Click("Connect Wallet");
+        app.WaitForAssertion(() => app.Find("input[placeholder^='0x']").Input("0x52908400098527886E0F7030069857D2E4169EE7"), Ui.Patience);
+        await Task.Delay(1000); // the address field takes what was typed after a 500 ms pause
+        await program.Press(() => app.FindAll("button").First(b => b.TextContent.Trim() == "Sync Transactions"));
+
+        CryptoPlatformAccountDTO? wallet = null;
+        for (var i = 0; i < 50 && wallet is null; i++, await Task.Delay(200))
+            wallet = (await transactions.GetAccountsAsync(individualId)).SingleOrDefault(a => a.ParentAccountId == trustWallet.Id);
+        var platforms = await new PlatformsServiceClient(program.User.Http).GetPlatformListAsync();
+        Assert.Equal("Ethereum", platforms.Single(p => p.Id == wallet?.PlatformId).Name);
     }
 }

@@ -1,6 +1,10 @@
 using Bunit;
 using DorvoVan.UI.API.Clients.AssetService;
+using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.CreateAssetMap;
+using DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.LoadSettings;
+using DorvoVan.UI.State.Features.Individual.Settings.Core.Store;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -29,5 +33,26 @@ public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<Backe
         var asset = Assert.Single(stored);
         Assert.Equal(("MYT", "My Token"), (asset.TickerSymbol, asset.DisplayName));
         app.WaitForText("My Token");
+    }
+
+    [Fact]
+    public async Task An_asset_map_limited_to_binance_is_stored_for_binance_and_listed_after_a_reload()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var asset = (await new AssetServiceClient(program.User.Http).SearchAssetsAsync(null, 1, "USD", true)).First();
+        var app = program.RenderApp("/individual/settings/advanced");
+        app.WaitForAssertion(() => Assert.False(app.FindAll("button").Single(b => b.TextContent.Trim() == "Add Map").HasAttribute("disabled")), Ui.Patience);
+
+        program.Dispatcher.Dispatch(new CreateAssetMapActionRequest
+        {
+            AssetId = asset.Id, TickerSymbol = "USDX", SettingsFilter = new([DorvoVan.Common.SupportedPlatform.Binance], []),
+        });
+
+        app.WaitForText("USDX");
+        var stored = Assert.Single(await new TransactionsServiceClient(program.User.Http).GetSharedSymbolsAsync(program.User.IndividualId!.Value));
+        Assert.Equal([SupportedPlatform.BINANCE], stored.PlatformIds);
+        program.Dispatcher.Dispatch(new LoadSettingsActionRequest(program.User.IndividualId!.Value));
+        app.WaitForAssertion(() => Assert.Equal([DorvoVan.Common.SupportedPlatform.Binance],
+            Assert.Single(program.State<SettingsState>().AssetMapDictionary.Values).SettingsFilter.PlatformIds), Ui.Patience);
     }
 }
