@@ -5,10 +5,13 @@ using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.DeleteTransaction;
+using DorvoVan.UI.State.Features.Individual.Transactions.Store;
+using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.Tests.Support;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Xunit;
+using TransactionRow = DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionRow.TransactionRow;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
@@ -60,6 +63,27 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         Assert.Empty((await client.TransactionsWarningsAsync(individualId)).HistoricalPriceWarningItems);
         var deposit = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList).Transaction;
         Assert.Equal(2300, Assert.Single(deposit.HistoricalPrices.Values, p => p.AssetId == "ETH").Price.Units);
+    }
+
+    [Fact]
+    public async Task A_trade_marked_non_taxable_shows_not_taxable_without_its_gain()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await program.OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-01-05T10:00:00Z,buy,ETH,2,1000,,Bought", "2024-03-01T09:30:00Z,trade,ETH,-1,3000,,Traded");
+        var client = new TransactionsServiceClient(program.User.Http);
+        var individualId = program.User.IndividualId!.Value;
+        var trade = (await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList.Single(t => t.Transaction.Description == "Traded");
+        await client.UpdateTransactionTaxabilityAsync(individualId, trade.Transaction.Id, new UpdateTransactionTaxabilityCommand { IsTaxable = false });
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (2)", TimeSpan.FromSeconds(40));
+
+        await program.Press(() => app.FindComponents<TransactionRow>().First(r => r.Markup.Contains("-1.00 ETH")).Find("[blazor\\:onclick]"));
+
+        // Until the row's taxability has loaded it reads Not-Taxable anyway.
+        await program.WaitForAsync(() => Assert.Equal(LoadingValue.Loaded, program.State<TransactionDetailsState>().Taxable[trade.Transaction.Id].LoadingValue), Ui.Patience);
+        await app.WaitForMarkupAsync(program, "Not-Taxable", Ui.Patience);
+        Assert.DoesNotContain("$2,000.00", app.Markup);
     }
 }
 

@@ -47,6 +47,7 @@ public sealed record Outflow(long TransactionId, int Classification, string Asse
 /// their recorded value, outflows take lots in the year's order (FIFO, LIFO, HIFO, or the average
 /// cost for ACB and the shared pool), and a disposal's gain is its proceeds (recorded price times
 /// amount, else the value received in the same transaction) less the basis of the lots taken.
+/// A taxability the user set on a transaction decides whether it is a disposal or taxable income.
 /// </summary>
 public sealed class ReportCalculator
 {
@@ -124,6 +125,7 @@ public sealed class ReportCalculator
     {
         var classification = entries[0].Classification;
         var time = entries[0].Timestamp;
+        var forced = entries[0].ForcedTaxable;
         // The value received, for proceeds without a price of their own: priced records at their
         // value, fiat at its amount.
         var received = entries.Where(e => e.Amount > 0 && !e.IsFee)
@@ -140,7 +142,7 @@ public sealed class ReportCalculator
                 LotsOf(e.AssetId).Add(new Lot(e.TransactionId, time, e.Amount, basis));
                 if (IsIncome(classification))
                     Receipts.Add(new Receipt(e.TransactionId, classification, e.AssetId, e.Amount, time, e.Price,
-                        IsTaxableIncome(classification, rules)));
+                        forced ?? IsTaxableIncome(classification, rules)));
                 continue;
             }
             if (e.Amount >= 0)
@@ -150,7 +152,7 @@ public sealed class ReportCalculator
             var (costBasis, acquired, missing) = Take(e.AssetId, amount, rules.Method);
             if (e.IsFee)
                 continue;
-            if (IsDisposal(classification, rules))
+            if (forced ?? IsDisposal(classification, rules))
             {
                 decimal? proceeds = e.Value ?? (disposed.Count == 1 ? receivedValue : null);
                 Disposals.Add(new Disposal(Disposals.Count + 1, e.TransactionId, e.AssetId, amount, acquired, time,

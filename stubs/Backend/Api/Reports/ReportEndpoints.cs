@@ -359,7 +359,7 @@ public class ReportEndpoints : IApiStandIn
             var year = TimeZoneInfo.ConvertTime(time, zone).Year;
             var hasOutflow = records.Any(r => ToDecimal(r.Amount) < 0 && !IsFeeRecord(r) && !ReportCalculator.IsFiat(r.AssetId ?? ""));
             var rules = WithSettings(individualId, s => s.RulesOf(year));
-            return Json(ReportCalculator.IsTaxable(model.Classification?.Identifier ?? 0, hasOutflow, rules));
+            return Json(StoredTransaction.ForcedTaxable(model.Metadata) ?? ReportCalculator.IsTaxable(model.Classification?.Identifier ?? 0, hasOutflow, rules));
         });
         transactions.MapPost("/{transactionId:long}/breakdown", async (Guid individualId, long transactionId, HttpRequest request) =>
         {
@@ -392,7 +392,10 @@ public class ReportEndpoints : IApiStandIn
             var calc = Compute(store, individualId).Calc;
             return Json((query.TransactionIds ?? []).Distinct().ToDictionary(id => id.ToString(CultureInfo.InvariantCulture), id => new TransactionPortfolioData
             {
-                Gain = Format(calc.Disposals.Where(d => d.TransactionId == id && (query.AssumedZeroBasis == true || !d.MissingBasis)).Sum(d => d.Gain)),
+                // A transaction that disposes of nothing has no gain (the client then shows its income).
+                Gain = calc.Disposals.Any(d => d.TransactionId == id)
+                    ? Format(calc.Disposals.Where(d => d.TransactionId == id && (query.AssumedZeroBasis == true || !d.MissingBasis)).Sum(d => d.Gain))
+                    : null,
                 Income = Format(calc.Receipts.Where(x => x.TransactionId == id && x.Taxable).Sum(x => x.Value)),
             }));
         });

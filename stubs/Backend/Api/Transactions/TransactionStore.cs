@@ -76,14 +76,18 @@ public sealed class StoredTransaction
         (Model.Records?.Values ?? []).Where(r => !string.IsNullOrEmpty(r.AssetId)).Select(r => new LedgerEntry(
             Id, AccountId, Timestamp, Classification, r.AssetId!, Ledger.ToDecimal(r.Amount), Price(r.AssetId!),
             r.Tag is Tag.PlatformFee or Tag.NetworkFee || (r.Tags?.Any(t => t is Tag.PlatformFee or Tag.NetworkFee) ?? false),
-            Ignored));
+            Ignored, ForcedTaxable(Model.Metadata)));
+
+    /// <summary>The taxability the user set on the transaction (metadata is_forced_taxable), if any.</summary>
+    public static bool? ForcedTaxable(IDictionary<string, string>? metadata) =>
+        metadata?.TryGetValue("is_forced_taxable", out var value) == true && bool.TryParse(value, out var taxable) ? taxable : null;
 
     /// <summary>The historical price the transaction carries for the asset, in the individual's currency.</summary>
     public decimal? Price(string assetId) =>
         Model.HistoricalPrices?.Values.FirstOrDefault(p => p.AssetId == assetId && p.Price != null) is { } p ? Ledger.ToDecimal(p.Price) : null;
 }
 
-/// <summary>One record of a transaction: asset, signed amount, price (null when missing), fee or not.</summary>
+/// <summary>One record of a transaction: asset, signed amount, price (null when missing), fee or not, the user's taxability override.</summary>
 public sealed record LedgerEntry(
     long TransactionId,
     Guid AccountId,
@@ -93,7 +97,8 @@ public sealed record LedgerEntry(
     decimal Amount,
     decimal? Price,
     bool IsFee,
-    bool Ignored)
+    bool Ignored,
+    bool? ForcedTaxable)
 {
     public decimal? Value => Price * Math.Abs(Amount);
 }

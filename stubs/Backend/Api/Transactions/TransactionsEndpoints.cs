@@ -478,7 +478,8 @@ public class TransactionsEndpoints : IApiStandIn
         individual.MapGet("/assets/{assetId}/min-source-balance", (Guid individualId, string assetId) => Read(store, individualId, ledger =>
         {
             var balances = LedgerQueries.RunningBalances(ledger).Values.Where(b => b.ContainsKey(assetId)).Select(b => b[assetId]).ToList();
-            return new GetMinSourceAssetBalanceResult { MinValue = Ledger.Format(balances.Count > 0 ? balances.Min() : 0) };
+            // The least balance the asset must have started with never to go below zero: the amount whose acquisition is missing.
+            return new GetMinSourceAssetBalanceResult { MinValue = Ledger.Format(Math.Max(0, -(balances.Count > 0 ? balances.Min() : 0))) };
         }));
 
         individual.MapGet("/portfolio/market-value/time-series/{timePeriod}", (Guid individualId, string timePeriod) => Read(store, individualId, ledger =>
