@@ -11,7 +11,7 @@ namespace DorvoVan.Stubs.Backend.Api.Assets;
 
 /// <summary>
 /// Stands in for the asset service (asset-manager/). The assets it knows are the fiat currencies
-/// (006 SupportedFiat; id made as the client makes it, e.g. EUR~EURO~MEMBER~COUNTRIES, rank 0),
+/// (006 SupportedFiat; id made as the client makes it, e.g. EUR~EURO~MEMBER~COUNTRIES, ranked in that order),
 /// the assets of the signed-in individual's stored transactions (ranked by how many transactions
 /// use them; a bare currency code such as USD is that fiat currency) and the individual's own
 /// custom assets, which it keeps.
@@ -28,7 +28,7 @@ public class AssetServiceStandIn : IApiStandIn
             DisplayName = Description(fiat),
             Standards = [],
             Verified = true,
-            Rank = 0,
+            Rank = (int)fiat + 1,
             IsFiat = true,
         })
         .ToList();
@@ -153,7 +153,7 @@ public class AssetServiceStandIn : IApiStandIn
                 .OrderByDescending(a => a.Transactions).ThenBy(a => a.AssetId, StringComparer.OrdinalIgnoreCase)
                 .Select((a, index) => TryParseFiat(a.AssetId, out var fiat)
                     // A bare currency code (as a CSV names it) is that fiat currency.
-                    ? new Asset { Id = a.AssetId, TickerSymbol = fiat.ToString(), DisplayName = Description(fiat), Standards = [], Verified = true, Rank = 0, IsFiat = true }
+                    ? new Asset { Id = a.AssetId, TickerSymbol = fiat.ToString(), DisplayName = Description(fiat), Standards = [], Verified = true, Rank = (int)fiat + 1, IsFiat = true }
                     : new Asset
                     {
                         Id = a.AssetId,
