@@ -27,6 +27,8 @@ app.MapStaticAssets();
 app.MapBffStandIn();
 app.MapApiStandIns();
 app.MapHub<EventsHub>("/events");
+// An API path no stand-in maps is unknown, not the client's page.
+app.MapFallback("/api/{**path}", () => Results.NotFound());
 app.MapFallbackToFile("index.html");
 
 app.Run();

@@ -15,6 +15,11 @@ public sealed class Account
     public Guid? AgentId { get; init; }
     public bool EmailVerified { get; set; }
 
+    /// <summary>Set by support (disable, enable): until then the user cannot sign in.</summary>
+    public DateTimeOffset? LockoutEnd { get; set; }
+
+    public bool IsLocked => LockoutEnd > DateTimeOffset.UtcNow;
+
     /// <summary>External sign-in providers connected through bff/connect-external-auth.</summary>
     public ConcurrentDictionary<string, DateTimeOffset> ExternalProviders { get; } = new(StringComparer.OrdinalIgnoreCase);
 }

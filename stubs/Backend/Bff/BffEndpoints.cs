@@ -69,7 +69,8 @@ public static class BffEndpoints
     }
 
     /// <summary>
-    /// Shows the sign-in form; with userId (and individualId or agentId) switches the signed-in
+    /// Shows the sign-in form, or sends a live session of an unlocked user straight back, as an
+    /// identity provider does; with userId (and individualId or agentId) switches the signed-in
     /// user to that account instead. With prompt=none (the client's silent login) no form is shown:
     /// a signed-in session goes straight back, else back with error=login_required, as OIDC answers.
     /// </summary>
@@ -85,7 +86,9 @@ public static class BffEndpoints
         }
 
         if (userId == null)
-            return LoginForm(returnUrl, idp, error: null);
+            return context.User.GetSignedInUserId() is { } current && store.Get(current) is { IsLocked: false }
+                ? Results.Redirect(LocalOrRoot(context.Request, returnUrl))
+                : LoginForm(returnUrl, idp, error: null);
 
         // Switching needs a signed-in user; the form brings the user back to this same request.
         var signedIn = context.User.GetSignedInUserId() is { } id ? store.Get(id) : null;
@@ -131,6 +134,8 @@ public static class BffEndpoints
         var (account, created) = store.GetOrCreate(email, accountType);
         if (account.Role != accountType)
             return LoginForm(returnUrl, idp, $"{email} is registered as {account.Role}.");
+        if (account.IsLocked)
+            return LoginForm(returnUrl, idp, $"{email} is locked until {account.LockoutEnd:yyyy-MM-dd}.");
 
         await SignInAsync(context, account, NewSessionId(), account.UserId, account.IndividualId, account.AgentId);
 

@@ -1,4 +1,5 @@
 using Bunit;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
@@ -30,5 +31,27 @@ public class SettingsProfileTests(BackendFactory backend) : IClassFixture<Backen
         app.WaitForText("Your name has been updated");
         var stored = await users.GetIndividualAsync(program.User.IndividualId!.Value);
         Assert.Equal(("Ada", "Lovelace"), (stored.FirstName, stored.LastName));
+    }
+
+    [Fact]
+    public async Task Turning_require_sso_off_with_the_password_enables_password_sign_in()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var users = new UserServiceClient(program.User.Http);
+        var userId = program.User.UserId.ToString();
+        await program.User.Http.GetAsync("/bff/connect-external-auth?provider=Google");
+        await users.RequireSsoAsync(userId, true, new RequireSsoCommand { Password = "secret" });
+        var app = program.RenderApp("/individual/settings");
+        app.WaitForText("Connected");
+
+        // The user has a password, so the modal asks for it without a confirmation.
+        await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input.peer").ChangeAsync(new ChangeEventArgs { Value = false }); });
+        app.WaitForAssertion(() => app.Find("input[type=password]"), Ui.Patience);
+        app.Find("input[type=password]").Input("secret");
+        app.Click("Confirm");
+
+        for (var i = 0; i < 50 && !(await users.GetAuthenticationMethodsAsync(userId)).PasswordLoginStatus.Enabled; i++)
+            await Task.Delay(200);
+        Assert.True((await users.GetAuthenticationMethodsAsync(userId)).PasswordLoginStatus.Enabled);
     }
 }

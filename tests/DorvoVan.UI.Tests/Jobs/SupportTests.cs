@@ -28,8 +28,14 @@ public class SupportTests(BackendFactory backend) : IClassFixture<BackendFactory
 
         await ChangeAsync(program, customer, UserStateAction.Lock);
         Assert.NotNull((await users.GetUserByEmailAsync(customer.Email)).LockoutEnd);
+        var refused = await backend.CreateClient().PostAsync("/bff/login", new FormUrlEncodedContent(new Dictionary<string, string>
+        {
+            ["email"] = customer.Email, ["accountType"] = "individual",
+        }));
+        Assert.Contains("is locked until", await refused.Content.ReadAsStringAsync());
         await ChangeAsync(program, customer, UserStateAction.Unlock);
         Assert.Null((await users.GetUserByEmailAsync(customer.Email)).LockoutEnd);
+        await backend.SignInAsync("individual", customer.Email);
     }
 
     private static async Task ChangeAsync(ProgramContext program, SignedInUser customer, UserStateAction action)

@@ -37,7 +37,6 @@ public class UserServiceStandIn : IApiStandIn
         public PlatformPurpose? PlatformPurpose { get; set; }
         public bool VoyagerConsent { get; set; }
         public bool PasswordEnabled { get; set; } = true;
-        public DateTimeOffset? LockoutEnd { get; set; }
         public DateTimeOffset Created { get; } = DateTimeOffset.UtcNow;
     }
 
@@ -66,6 +65,7 @@ public class UserServiceStandIn : IApiStandIn
         service.MapPatch("/users/{userId}/state", UpdateUserState);
         service.MapPost("/users/{userId}/onboarding/platform-purpose", SetPlatformPurpose);
         service.MapGet("/users/{userId}/voyagerConsent", GetVoyagerConsent);
+        service.MapGet("/users/{userId}/intercom/user-hash", GetIntercomHash);
         service.MapPatch("/users/{userId}/voyagerConsent", UpdateVoyagerConsent);
 
         service.MapGet("/users/{userId}/authentication-methods", GetAuthenticationMethods);
@@ -172,7 +172,7 @@ public class UserServiceStandIn : IApiStandIn
             LastName = profile.LastName,
             Created = profile.Created,
             LockoutEnabled = true,
-            LockoutEnd = profile.LockoutEnd,
+            LockoutEnd = account.LockoutEnd,
             EmailConfirmed = account.EmailVerified,
             UserAuthenticationMethods = AuthenticationMethods(account),
         });
@@ -208,7 +208,7 @@ public class UserServiceStandIn : IApiStandIn
         if (UserOf(context, userId) is not { } account)
             return NotFound("The user");
 
-        Profile(account).LockoutEnd = lockoutEnd;
+        account.LockoutEnd = lockoutEnd;
         return Results.Ok();
     }
 
@@ -291,6 +291,19 @@ public class UserServiceStandIn : IApiStandIn
         return Results.Ok();
     }
 
+    /// <summary>
+    /// The user's Intercom identity-verification hash: HMAC-SHA256 of the user id with the secret
+    /// of configuration key Intercom:IdentitySecret, in hex, as plain text.
+    /// </summary>
+    private IResult GetIntercomHash(HttpContext context, IConfiguration configuration, string userId)
+    {
+        if (UserOf(context, userId) is not { } account)
+            return Unknown(context, userId);
+
+        var secret = System.Text.Encoding.UTF8.GetBytes(configuration["Intercom:IdentitySecret"] ?? "");
+        return Results.Text(Convert.ToHexStringLower(HMACSHA256.HashData(secret, System.Text.Encoding.UTF8.GetBytes(account.UserId.ToString()))));
+    }
+
     #endregion
 
     #region Sign-in methods
@@ -320,7 +333,8 @@ public class UserServiceStandIn : IApiStandIn
             return Unknown(context, userId);
 
         var command = await ReadAsync<RequireSsoCommand>(context.Request);
-        if (!enable && (string.IsNullOrEmpty(command.Password) || command.Password != command.ConfirmPassword))
+        // The user has a password (HasPassword below), so the client asks for no confirmation.
+        if (!enable && (string.IsNullOrEmpty(command.Password) || (!string.IsNullOrEmpty(command.ConfirmPassword) && command.Password != command.ConfirmPassword)))
             return BadRequest("The password and its confirmation must match.");
 
         Profile(account).PasswordEnabled = !enable;
