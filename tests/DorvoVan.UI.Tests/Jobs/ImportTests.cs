@@ -35,5 +35,7 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
         app.WaitForAssertion(() =>
             Assert.Equal(1, Assert.Single(program.State<ImportState>().ImportHistory[account.Id].Value!).TransactionCount),
             TimeSpan.FromSeconds(10));
+        // The account pane lists the imported transaction once the search index is rebuilt, without a reload.
+        app.WaitForAssertion(() => Assert.Contains(">1 transactions<", app.Markup), TimeSpan.FromSeconds(10));
     }
 }

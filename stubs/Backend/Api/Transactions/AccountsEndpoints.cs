@@ -265,11 +265,13 @@ public class AccountsEndpoints : IApiStandIn
                 var setting = new SharedSymbolSetting { Id = ledger.SharedSymbols.Select(s => s.Id).DefaultIfEmpty().Max() + 1 };
                 Apply(setting, command.AssetId, command.TickerSymbol, command.SettingsFilter);
                 ledger.SharedSymbols.Add(setting);
+                LedgerEvents.SettingsChanged(events, UserOf(context, individualId), individualId);
                 return Json(setting, StatusCodes.Status201Created);
             }
         });
 
-        individual.MapPatch("/shared-symbols/{sharedSymbolSettingsId:int}", async (Guid individualId, int sharedSymbolSettingsId, HttpRequest request) =>
+        individual.MapPatch("/shared-symbols/{sharedSymbolSettingsId:int}", async (Guid individualId, int sharedSymbolSettingsId, HttpRequest request,
+            HttpContext context, RealtimeEvents events) =>
         {
             var command = await ReadAsync<UpdateSharedSymbolSettingsCommand>(request);
             var ledger = store.Get(individualId);
@@ -278,15 +280,21 @@ public class AccountsEndpoints : IApiStandIn
                 if (ledger.SharedSymbols.FirstOrDefault(s => s.Id == sharedSymbolSettingsId) is not { } setting)
                     return NotFound("The asset map");
                 Apply(setting, command.AssetId, command.TickerSymbol, command.SettingsFilter);
+                LedgerEvents.SettingsChanged(events, UserOf(context, individualId), individualId);
                 return Results.Ok();
             }
         });
 
-        individual.MapDelete("/shared-symbols/{sharedSymbolSettingsId:int}", (Guid individualId, int sharedSymbolSettingsId) =>
+        individual.MapDelete("/shared-symbols/{sharedSymbolSettingsId:int}", (Guid individualId, int sharedSymbolSettingsId, HttpContext context, RealtimeEvents events) =>
         {
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
-                return ledger.SharedSymbols.RemoveAll(s => s.Id == sharedSymbolSettingsId) > 0 ? Results.NoContent() : NotFound("The asset map");
+            {
+                if (ledger.SharedSymbols.RemoveAll(s => s.Id == sharedSymbolSettingsId) == 0)
+                    return NotFound("The asset map");
+            }
+            LedgerEvents.SettingsChanged(events, UserOf(context, individualId), individualId);
+            return Results.NoContent();
         });
 
         // The individual's own wallets named by address.

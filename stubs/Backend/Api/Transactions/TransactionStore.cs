@@ -11,7 +11,7 @@ namespace DorvoVan.Stubs.Backend.Api.Transactions;
 /// import history, transactions, notes and asset maps. Lock <see cref="Lock"/> while reading or
 /// writing. Starts empty; every write is kept in memory.
 /// </summary>
-public sealed class IndividualLedger
+public sealed class IndividualLedger(Action<int> changed)
 {
     public object Lock { get; } = new();
     public List<StoredAccount> Accounts { get; } = [];
@@ -29,6 +29,7 @@ public sealed class IndividualLedger
     {
         Version++;
         LedgerVersion = DateTimeOffset.UtcNow;
+        changed(Version);
     }
 
     public StoredAccount? Account(Guid id) => Accounts.FirstOrDefault(a => a.Dto.Id == id);
@@ -103,16 +104,16 @@ public sealed record LedgerEntry(
 /// transactions from here through <see cref="Entries"/>: get it with <see cref="For"/> from the
 /// application's root services (e.g. ((IEndpointRouteBuilder)api).ServiceProvider in IApiStandIn.Map).
 /// </summary>
-public sealed class TransactionStore
+public sealed class TransactionStore(IServiceProvider services)
 {
     private static readonly ConditionalWeakTable<IServiceProvider, TransactionStore> Stores = new();
     private readonly ConcurrentDictionary<Guid, IndividualLedger> _ledgers = new();
     private long _nextTransactionId;
 
     public static TransactionStore For(IServiceProvider services) =>
-        services.GetService<TransactionStore>() ?? Stores.GetValue(services, _ => new TransactionStore());
+        services.GetService<TransactionStore>() ?? Stores.GetValue(services, _ => new TransactionStore(services));
 
-    public IndividualLedger Get(Guid individualId) => _ledgers.GetOrAdd(individualId, _ => new IndividualLedger());
+    public IndividualLedger Get(Guid individualId) => _ledgers.GetOrAdd(individualId, id => new IndividualLedger(version => LedgerEvents.Recomputed(services, id, version)));
 
     public long NextTransactionId() => Interlocked.Increment(ref _nextTransactionId);
 

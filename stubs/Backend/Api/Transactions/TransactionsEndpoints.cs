@@ -343,6 +343,7 @@ public class TransactionsEndpoints : IApiStandIn
                 if (!ledger.Notes.TryGetValue(transactionId, out var notes))
                     ledger.Notes[transactionId] = notes = [];
                 notes.Add(note);
+                ledger.Touch();
                 return Json(note, StatusCodes.Status201Created);
             }
         });
@@ -363,9 +364,12 @@ public class TransactionsEndpoints : IApiStandIn
         {
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
-                return ledger.Notes.GetValueOrDefault(transactionId)?.RemoveAll(n => n.Id == noteId) > 0
-                    ? Results.NoContent()
-                    : NotFound("The note");
+            {
+                if (!(ledger.Notes.GetValueOrDefault(transactionId)?.RemoveAll(n => n.Id == noteId) > 0))
+                    return NotFound("The note");
+                ledger.Touch();
+                return Results.NoContent();
+            }
         });
 
         tx.MapGet("/warnings", (Guid individualId) => Read(store, individualId, ledger =>

@@ -33,6 +33,8 @@ public class ReportSyncCompletedEffect(
         switch (route)
         {
             case "/individual/transactions":
+            case "/individual/classify":
+            case "/individual/review":
             {
                 // The union of the review and review-warning transaction IDs, with duplicates
                 // removed by the hash set.

@@ -92,6 +92,8 @@ namespace DorvoVan.UI.State.Features.Individual.Import.Core.Realtime
                     });
                     break;
                 case "/individual/transactions":
+                case "/individual/classify":
+                case "/individual/review":
                     dispatcher.Dispatch(new LoadTransactionWarningsActionRequest(individualId)
                     {
                         SilentLoad = true
