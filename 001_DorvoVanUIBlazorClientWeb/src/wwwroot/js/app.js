@@ -264,6 +264,8 @@
             copy.pointRadius = 0;
             copy.pointHoverRadius = 3;
             if (copy.interpolate === false) copy.stepped = true;
+            // A series without a dash pattern (null) draws a solid line; the canvas takes no null.
+            if (copy.borderDash == null) delete copy.borderDash;
             return copy;
         });
 

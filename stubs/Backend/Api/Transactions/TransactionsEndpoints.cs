@@ -497,11 +497,17 @@ public class TransactionsEndpoints : IApiStandIn
                 TimePeriod.OneYear => now.AddYears(-1),
                 _ => null,
             };
+            // The value carried into the range at its start, the days inside it, and the value now.
+            var values = MarketValues(ledger).ToList();
+            var entries = values.Where(e => (from == null || e.Timestamp >= from) && e.Timestamp < now).ToList();
+            if (from is { } start)
+                entries.Insert(0, new MarketValueTimeSeriesEntryModel { Timestamp = start, MarketValue = values.LastOrDefault(e => e.Timestamp < start)?.MarketValue ?? Ledger.Format(0) });
+            entries.Add(new MarketValueTimeSeriesEntryModel { Timestamp = now, MarketValue = values.LastOrDefault()?.MarketValue ?? Ledger.Format(0) });
             return new MarketValueTimeSeriesModel
             {
                 CurrentLedgerVersion = ledger.Version,
                 MarketValueDataLedgerVersion = ledger.Version,
-                Entries = MarketValues(ledger).Where(e => from == null || e.Timestamp >= from).ToList(),
+                Entries = entries,
             };
         }));
     }
