@@ -1,5 +1,7 @@
 using System.Security.Claims;
 using System.Text.Encodings.Web;
+using DorvoVan.Messaging.UserAccountsManager;
+using DorvoVan.Stubs.Backend.Realtime;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 
@@ -183,9 +185,9 @@ public static class BffEndpoints
 
     /// <summary>
     /// Stands in for connecting an external identity provider to the signed-in user: the provider
-    /// is recorded on the user and the browser goes back.
+    /// is recorded on the user, the user's open pages hear it was linked, and the browser goes back.
     /// </summary>
-    private static IResult ConnectExternalAuthentication(HttpContext context, AccountStore store, string? provider, string? returnUrl)
+    private static IResult ConnectExternalAuthentication(HttpContext context, AccountStore store, RealtimeEvents events, string? provider, string? returnUrl)
     {
         var signedIn = context.User.GetSignedInUserId() is { } id ? store.Get(id) : null;
         if (signedIn == null)
@@ -194,6 +196,7 @@ public static class BffEndpoints
             return Results.BadRequest("No provider given.");
 
         signedIn.ExternalProviders[provider] = DateTimeOffset.UtcNow;
+        _ = events.SendAsync(signedIn.UserId, new AuthenticationMethodsUpdated { Type = AuthenticationMethodUpdateType.Linked, Provider = provider });
         return Results.Redirect(LocalOrRoot(context.Request, returnUrl));
     }
 
