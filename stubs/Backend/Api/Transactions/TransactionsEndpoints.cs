@@ -343,6 +343,7 @@ public class TransactionsEndpoints : IApiStandIn
                 if (!ledger.Notes.TryGetValue(transactionId, out var notes))
                     ledger.Notes[transactionId] = notes = [];
                 notes.Add(note);
+                ledger.Touch();
                 return Json(note, StatusCodes.Status201Created);
             }
         });
@@ -363,9 +364,12 @@ public class TransactionsEndpoints : IApiStandIn
         {
             var ledger = store.Get(individualId);
             lock (ledger.Lock)
-                return ledger.Notes.GetValueOrDefault(transactionId)?.RemoveAll(n => n.Id == noteId) > 0
-                    ? Results.NoContent()
-                    : NotFound("The note");
+            {
+                if (!(ledger.Notes.GetValueOrDefault(transactionId)?.RemoveAll(n => n.Id == noteId) > 0))
+                    return NotFound("The note");
+                ledger.Touch();
+                return Results.NoContent();
+            }
         });
 
         tx.MapGet("/warnings", (Guid individualId) => Read(store, individualId, ledger =>
@@ -494,11 +498,17 @@ public class TransactionsEndpoints : IApiStandIn
                 TimePeriod.OneYear => now.AddYears(-1),
                 _ => null,
             };
+            // The value carried into the range at its start, the days inside it, and the value now.
+            var values = MarketValues(ledger).ToList();
+            var entries = values.Where(e => (from == null || e.Timestamp >= from) && e.Timestamp < now).ToList();
+            if (from is { } start)
+                entries.Insert(0, new MarketValueTimeSeriesEntryModel { Timestamp = start, MarketValue = values.LastOrDefault(e => e.Timestamp < start)?.MarketValue ?? Ledger.Format(0) });
+            entries.Add(new MarketValueTimeSeriesEntryModel { Timestamp = now, MarketValue = values.LastOrDefault()?.MarketValue ?? Ledger.Format(0) });
             return new MarketValueTimeSeriesModel
             {
                 CurrentLedgerVersion = ledger.Version,
                 MarketValueDataLedgerVersion = ledger.Version,
-                Entries = MarketValues(ledger).Where(e => from == null || e.Timestamp >= from).ToList(),
+                Entries = entries,
             };
         }));
     }
