@@ -53,6 +53,17 @@ public class AgentTests(BackendFactory backend) : IClassFixture<BackendFactory>
         Assert.Equal(HttpStatusCode.Unauthorized, (await program.User.Http.GetAsync("/bff/user")).StatusCode);
     }
 
+    [Fact]
+    public async Task Inviting_oneself_is_refused_with_the_services_message()
+    {
+        await using var program = await ProgramContext.StartAsync(backend, "agent");
+        var app = program.RenderApp("/agent/dashboard");
+
+        FillInvite(app, program.User.Email);
+
+        app.WaitForText("You cannot invite yourself.");
+    }
+
     private static void FillInvite(IRenderedComponent<App> app, string clientEmail)
     {
         app.Click("Invite Client");

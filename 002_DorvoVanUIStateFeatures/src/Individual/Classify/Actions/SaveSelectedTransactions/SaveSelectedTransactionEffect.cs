@@ -17,6 +17,7 @@ namespace DorvoVan.UI.State.Features.Individual.Classify.Actions.SaveSelectedTra
 public class SaveSelectedTransactionEffect : IApiEffect<SaveSelectedTransactionActionRequest>
 {
     private IApiRequestErrorHandler _apiRequestErrorHandler = null!;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
     private readonly IIndividualProvider _individualProvider;
     private readonly IState<ClassifyState> _classifyState;
     private readonly TransactionsServiceClient _transactionsServiceClient;

@@ -22,6 +22,7 @@ public class LoadIndividualEffect : IApiEffect<LoadIndividualRequestAction>
     private readonly IAdapter<Experiment, ExperimentEntry> _experimentAdapter;
     
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     /// <summary>
     /// Resolves the individual's id from the current claims, then fetches profile and experiments

@@ -12,6 +12,7 @@ public class UpdateIndividualNameEffect : IApiEffect<UpdateIndividualNameActionR
 {
     private readonly UserServiceClient _client;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(
         UpdateIndividualNameActionRequest action, 

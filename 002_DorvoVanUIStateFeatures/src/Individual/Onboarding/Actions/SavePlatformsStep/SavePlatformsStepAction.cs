@@ -21,6 +21,7 @@ public class SavePlatformsStepEffect : IApiEffect<SavePlatformsStepAction>
     private readonly IIndividualProvider _individualProvider;
     private readonly TransactionsServiceClient _client;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(SavePlatformsStepAction action, IDispatcher dispatcher)
     {
@@ -39,8 +40,7 @@ public class SavePlatformsStepEffect : IApiEffect<SavePlatformsStepAction>
         // Fetched only after the empty check, so an empty selection makes no provider call.
         var individualId = await _individualProvider.GetIndividualId();
         
-        // An exception from this call is neither caught nor reported through the error handler
-        // here, so it propagates to the caller.
+        // An API error from this call goes to the error handler through IApiEffect's HandleAsync.
         await _client.CreateAccountsAsync(individualId, command);
     }
 

@@ -19,6 +19,8 @@ public class LoadMetaMaskSyncStatusEffect(
     IApiRequestErrorHandler apiRequestErrorHandler)
     : IApiEffect<LoadMetaMaskSyncStatusRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(
         LoadMetaMaskSyncStatusRequest action,
         IDispatcher dispatcher)

@@ -21,6 +21,7 @@ public class LoadAssetsMissingBasisImpactEffect(ReportServiceClient client, ISta
     private readonly ReportServiceClient _client = client;
     private readonly IState<TransactionWarningsState> _transactionWarningsState = transactionWarningsState;
     private IApiRequestErrorHandler _apiRequestErrorHandler = apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(LoadAssetsMissingBasisImpactActionRequest action, IDispatcher dispatcher)
     {

@@ -30,6 +30,7 @@ public class LoadTransactionTypeCountsEffect(
 
     private readonly IIndividualProvider _individualProvider = individualProvider;
     private IApiRequestErrorHandler _apiRequestErrorHandler = apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(LoadTransactionTypeCountsActionRequest action, IDispatcher dispatcher)
     {

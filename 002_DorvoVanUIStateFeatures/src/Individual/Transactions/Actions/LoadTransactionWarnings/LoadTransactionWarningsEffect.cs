@@ -22,6 +22,7 @@ public class LoadTransactionWarningsEffect(
     private readonly IIndividualProvider _individualProvider = individualProvider;
     private readonly TransactionsServiceClient _client = client;
     private IApiRequestErrorHandler _apiRequestErrorHandler = apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(
         LoadTransactionWarningsActionRequest action,

@@ -22,6 +22,8 @@ public class LoadTransactionsEffect(
     TransactionsServiceClient client,
     IApiRequestErrorHandler apiRequestErrorHandler) : LoadTransactionsVirtualScrollEffect, IApiEffect<LoadTransactionsActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     /// <summary>
     /// Load transactions effect resolves paginated transactions and resolves the TaskCompletionSource.
     /// </summary>

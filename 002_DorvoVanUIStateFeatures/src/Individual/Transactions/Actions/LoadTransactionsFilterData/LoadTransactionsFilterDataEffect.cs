@@ -26,6 +26,8 @@ public class LoadTransactionsFilterDataEffect(
     NavigationManager navigationManager,
     IApiRequestErrorHandler apiRequestErrorHandler) : IApiEffect<LoadTransactionsFilterDataRequestAction>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(LoadTransactionsFilterDataRequestAction action, IDispatcher dispatcher)
     {
         var individualId = await individualProvider.GetIndividualId();

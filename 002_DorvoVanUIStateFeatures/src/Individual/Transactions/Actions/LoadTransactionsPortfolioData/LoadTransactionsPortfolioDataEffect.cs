@@ -19,6 +19,7 @@ public class LoadTransactionsPortfolioDataEffect : IApiEffect<LoadTransactionsPo
     private readonly ReportServiceClient _client;
     private readonly IAdapter<TransactionPortfolioData, API.Clients.ReportService.TransactionPortfolioData> _adapter;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(LoadTransactionsPortfolioDataRequestAction action, IDispatcher dispatcher)
     {

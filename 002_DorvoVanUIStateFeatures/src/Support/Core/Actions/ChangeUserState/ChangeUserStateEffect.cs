@@ -17,6 +17,7 @@ public class ChangeUserStateEffect(
 {
     private readonly UserServiceClient _client = client;
     private IApiRequestErrorHandler _apiRequestErrorHandler = apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(ChangeUserStateActionRequest action, IDispatcher dispatcher)
     {

@@ -18,6 +18,7 @@ public class CreateUserEffect(
 {
     private readonly UserServiceClient _client = client;
     private IApiRequestErrorHandler _apiRequestErrorHandler = apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public async Task HandleRequestAsync(CreateUserActionRequest action, IDispatcher dispatcher)
     {

@@ -17,6 +17,8 @@ public class LoadUserEffect(
     IApiRequestErrorHandler? apiRequestErrorHandler
 ) : IApiEffect<LoadUserRequestAction>
 {
+    public IApiRequestErrorHandler? ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(LoadUserRequestAction action, IDispatcher dispatcher)
     {
         var authenticationState = await authenticationStateProvider.GetAuthenticationStateAsync();

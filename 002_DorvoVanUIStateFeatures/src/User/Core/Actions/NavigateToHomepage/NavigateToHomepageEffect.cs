@@ -28,6 +28,8 @@ public class NavigateToHomepageEffect(
     IApiRequestErrorHandler? apiRequestErrorHandler
 ) : IApiEffect<NavigateToHomepageAction>
 {
+    public IApiRequestErrorHandler? ApiRequestErrorHandler => apiRequestErrorHandler;
+
     /// <summary>
     /// Picks the start page from role, onboarding status and referring partner; an unknown or
     /// missing role goes to sign-in.

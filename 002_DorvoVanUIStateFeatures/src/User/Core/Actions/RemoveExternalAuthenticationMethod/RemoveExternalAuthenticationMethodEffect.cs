@@ -20,6 +20,8 @@ public class RemoveExternalAuthenticationMethodEffect(
     IApiRequestErrorHandler? apiRequestErrorHandler
 ) : IApiEffect<RemoveExternalAuthenticationMethodRequestAction>
 {
+    public IApiRequestErrorHandler? ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(
         RemoveExternalAuthenticationMethodRequestAction action,
         IDispatcher dispatcher

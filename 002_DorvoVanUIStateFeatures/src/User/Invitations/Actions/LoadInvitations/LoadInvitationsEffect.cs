@@ -21,6 +21,7 @@ namespace DorvoVan.UI.State.Features.User.Invitations.Actions.LoadInvitations
         private readonly IAdapter<Invitation, API.Clients.UserService.Invitation> _adapter;
         private readonly UserServiceClient _client;
         private readonly API.Clients.Abstractions.IApiRequestErrorHandler _apiRequestErrorHandler;
+        public API.Clients.Abstractions.IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
         public LoadInvitationsEffect(
             IUserIdentityResolver identityResolver,

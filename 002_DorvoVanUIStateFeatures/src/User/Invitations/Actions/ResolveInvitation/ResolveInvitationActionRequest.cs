@@ -47,6 +47,8 @@ public class ResolveInvitationEffect(
     IAdapter<Invitation, API.Clients.UserService.Invitation> adapter,
     IApiRequestErrorHandler apiRequestErrorHandler) : IApiEffect<ResolveInvitationActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(ResolveInvitationActionRequest action, IDispatcher dispatcher)
     {
         var invitation = new UpdateInvitationCommand

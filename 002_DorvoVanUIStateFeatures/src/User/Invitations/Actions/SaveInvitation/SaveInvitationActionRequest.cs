@@ -43,6 +43,8 @@ public class SaveInvitationEffect(
     UserServiceClient client,
     IApiRequestErrorHandler apiRequestErrorHandler) : IApiEffect<SaveInvitationActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     public async Task HandleRequestAsync(SaveInvitationActionRequest action, IDispatcher dispatcher)
     {
         var invitationCommand = new CreateInvitationCommand

@@ -15,6 +15,8 @@ public class LoadCoinStatsSyncStatusEffect(
     IApiRequestErrorHandler apiRequestErrorHandler)
     : IApiEffect<LoadCoinStatsSyncStatusActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     /// <summary>
     /// Resolves the individual, fetches the CoinStats sync status, and dispatches the mapped list
     /// on success.

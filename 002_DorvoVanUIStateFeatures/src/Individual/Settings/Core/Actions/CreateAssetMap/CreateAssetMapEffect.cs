@@ -22,6 +22,8 @@ public class CreateAssetMapEffect(
     IApiRequestErrorHandler apiRequestErrorHandler
     ) : IApiEffect<CreateAssetMapActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     /// <summary>
     /// The command is built before the individual id is fetched; it uses only action data.
     /// </summary>

@@ -15,6 +15,8 @@ public class DeleteAPIKeysEffect(
     IApiRequestErrorHandler apiRequestErrorHandler
 ) : IApiEffect<DeleteAPIKeysActionRequest>
 {
+    public IApiRequestErrorHandler ApiRequestErrorHandler => apiRequestErrorHandler;
+
     /// <summary>
     /// Completes the caller's task only after the delete call returns, so an awaited true means the
     /// server accepted it.

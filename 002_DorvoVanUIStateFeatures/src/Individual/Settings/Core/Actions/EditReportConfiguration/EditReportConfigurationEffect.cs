@@ -25,6 +25,7 @@ public class EditReportConfigurationEffect : IApiEffect<EditReportConfigurationR
     private readonly ReportServiceClient _client;
     private readonly IAdapter<Country, CountryEnumObject> _countryAdapter;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public EditReportConfigurationEffect(
         IIndividualProvider individualProvider,

@@ -34,6 +34,7 @@ public class ExportTransactionsEffect : IApiEffect<ExportTransactionsActionReque
     private readonly TransactionsServiceClient _client;
     private readonly IJSRuntimeService _jsRuntime;
     IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public ExportTransactionsEffect(
         IIndividualProvider individualProvider,

@@ -21,6 +21,7 @@ public class GetReallocationSettingEffect : IApiEffect<GetReallocationSettingReq
     private readonly IState<IndividualState> _individualState;
     private readonly ReportServiceClient _reportServiceClient;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
+    public IApiRequestErrorHandler ApiRequestErrorHandler => _apiRequestErrorHandler;
 
     public GetReallocationSettingEffect(
         IState<IndividualState> individualState,
