@@ -1,6 +1,7 @@
 using System.Text.RegularExpressions;
 using Bunit;
 using DorvoVan.UI.API.Clients.ReportService;
+using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.DownloadExportFile;
 using DorvoVan.UI.Tests.Support;
@@ -41,6 +42,31 @@ public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory
         // Upgrading opens the report checkout with its plans.
         app.Click("Upgrade to Unlock");
         app.WaitForText("Select your plan");
+    }
+
+    [Fact]
+    public async Task A_sale_taking_lots_of_both_terms_counts_each_lot_in_its_own_term()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await program.User.ImportCsvAsync(
+            "2023-01-10T10:00:00Z,buy,BTC,1,20000,0,january lot",
+            "2023-02-10T10:00:00Z,buy,ETH,2,1000,0,february lot",
+            "2023-06-01T10:00:00Z,buy,BTC,0.5,30000,0,june lot",
+            "2023-09-01T10:00:00Z,sell,BTC,0.4,60000,0,from january",
+            "2024-03-01T10:00:00Z,sell,BTC,0.8,60000,0,both lots",
+            "2024-03-02T10:00:00Z,sell,ETH,2,2500,0,long",
+            "2024-03-03T10:00:00Z,sell,SOL,5,150,0,no buy");
+        var individualId = program.User.IndividualId!.Value;
+        var reports = new ReportServiceClient(program.User.Http);
+        var reportId = (await reports.GetReportsAsync(individualId)).Single(r => r.Year == 2024).ReportId;
+
+        // 0.6 BTC of January is long (24,000), 0.2 of June short (6,000); ETH long 3,000, SOL short 750.
+        var summary = await reports.GetReportSummaryAsync(individualId, reportId);
+        Assert.Equal((6750m, 27000m), (decimal.Parse(summary.ShortTermGain), decimal.Parse(summary.LongTermGain)));
+        // The sale's own gain still sums its lots.
+        var sale = (await new TransactionsServiceClient(program.User.Http).SearchTransactionsAsync(individualId, new SearchTransactionsQuery()))
+            .TransactionsList.Single(t => t.Transaction.Description == "both lots").Transaction;
+        Assert.Equal(30000m, decimal.Parse((await reports.GetTransactionCapitalGainsAsync(individualId, sale.Id)).Gain));
     }
 
     [Fact]

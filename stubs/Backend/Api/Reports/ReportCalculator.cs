@@ -18,7 +18,7 @@ public sealed class Lot(long transactionId, DateTimeOffset acquired, decimal amo
     public decimal? UnitBasis => Amount == 0 ? 0 : Basis / Amount;
 }
 
-/// <summary>One taxable disposal of an asset: proceeds less the recorded cost basis of the lots it used.</summary>
+/// <summary>One taxable disposal of an asset from one lot (or from none: missing basis): proceeds less the lot's recorded cost basis.</summary>
 public sealed record Disposal(long Id, long TransactionId, string AssetId, decimal Amount, DateTimeOffset? Acquired,
     DateTimeOffset Sold, decimal CostBasis, decimal Proceeds, decimal MissingBasisAmount, bool ProceedsKnown)
 {
@@ -149,17 +149,19 @@ public sealed class ReportCalculator
                 continue;
 
             var amount = -e.Amount;
-            var (costBasis, acquired, missing) = Take(e.AssetId, amount, rules.Method);
+            var parts = Take(e.AssetId, amount, rules.Method);
             if (e.IsFee)
                 continue;
             if (forced ?? IsDisposal(classification, rules))
             {
+                // Each lot taken is a disposal of its own (its date decides its term), with its share of the proceeds.
                 decimal? proceeds = e.Value ?? (disposed.Count == 1 ? receivedValue : null);
-                Disposals.Add(new Disposal(Disposals.Count + 1, e.TransactionId, e.AssetId, amount, acquired, time,
-                    costBasis, proceeds ?? 0, missing, proceeds != null));
+                foreach (var part in parts)
+                    Disposals.Add(new Disposal(Disposals.Count + 1, e.TransactionId, e.AssetId, part.Amount, part.Acquired, time,
+                        part.CostBasis, (proceeds ?? 0) * part.Amount / amount, part.Acquired == null ? part.Amount : 0, proceeds != null));
             }
             if (Classifications.KnownOutgoingTransactions.ContainsKey(classification) || FeeClassifications.Contains(classification))
-                Outflows.Add(new Outflow(e.TransactionId, classification, e.AssetId, amount, time, e.Price, costBasis));
+                Outflows.Add(new Outflow(e.TransactionId, classification, e.AssetId, amount, time, e.Price, parts.Sum(p => p.CostBasis)));
         }
     }
 
@@ -174,8 +176,8 @@ public sealed class ReportCalculator
     private List<Lot> LotsOf(string assetId) =>
         _lots.TryGetValue(assetId, out var lots) ? lots : _lots[assetId] = [];
 
-    /// <summary>Takes an amount out of the asset's lots; what no lot covers has no basis (missing).</summary>
-    private (decimal CostBasis, DateTimeOffset? Acquired, decimal Missing) Take(string assetId, decimal amount, CalculationMethod method)
+    /// <summary>Takes an amount out of the asset's lots, part by lot; what no lot covers is a last part with no basis (missing, no date).</summary>
+    private List<(decimal Amount, DateTimeOffset? Acquired, decimal CostBasis)> Take(string assetId, decimal amount, CalculationMethod method)
     {
         var lots = LotsOf(assetId);
         if (method is CalculationMethod.ACB or CalculationMethod.SharedPool && lots.Count > 1)
@@ -193,22 +195,23 @@ public sealed class ReportCalculator
             CalculationMethod.HIFO => lots.OrderByDescending(l => l.UnitBasis ?? 0).ToList(),
             _ => lots.OrderBy(l => l.Acquired).ToList(),
         };
-        decimal basis = 0, left = amount;
-        DateTimeOffset? acquired = null;
+        var parts = new List<(decimal Amount, DateTimeOffset? Acquired, decimal CostBasis)>();
+        var left = amount;
         foreach (var lot in order)
         {
             if (left <= 0)
                 break;
             var used = Math.Min(left, lot.Amount);
             var usedBasis = (lot.UnitBasis ?? 0) * used;
-            basis += usedBasis;
-            acquired ??= lot.Acquired;
+            parts.Add((used, lot.Acquired, usedBasis));
             lot.Basis = lot.Basis - usedBasis;
             lot.Amount -= used;
             left -= used;
         }
         lots.RemoveAll(l => l.Amount <= 0);
-        return (basis, acquired, left);
+        if (left > 0)
+            parts.Add((left, null, 0));
+        return parts;
     }
 
     private void CloseYears(int fromYear, int toYear)

@@ -378,10 +378,10 @@ public class ReportEndpoints : IApiStandIn
                     result.AppliedFeeValues[key] = [new AppliedFee { AssetId = record.AssetId, Value = Format(value), Destination = AppliedFeeDestination.Proceeds }];
                 else if (amount > 0)
                     result.ReceivedBasisValues[key] = new AssetValue { AssetId = record.AssetId, Value = Format(value) };
-                else if (amount < 0 && disposals.FirstOrDefault(d => d.AssetId == record.AssetId) is { } disposal)
+                else if (amount < 0 && disposals.Where(d => d.AssetId == record.AssetId).ToList() is { Count: > 0 } lots)
                 {
-                    result.BasisValues[key] = new AssetValue { AssetId = record.AssetId, Value = Format(disposal.CostBasis) };
-                    result.ProceedValues[key] = new AssetValue { AssetId = record.AssetId, Value = Format(disposal.Proceeds) };
+                    result.BasisValues[key] = new AssetValue { AssetId = record.AssetId, Value = Format(lots.Sum(d => d.CostBasis)) };
+                    result.ProceedValues[key] = new AssetValue { AssetId = record.AssetId, Value = Format(lots.Sum(d => d.Proceeds)) };
                 }
             }
             return Json(result);
