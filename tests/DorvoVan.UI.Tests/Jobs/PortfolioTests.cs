@@ -1,5 +1,6 @@
 using Bunit;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -15,7 +16,8 @@ public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFacto
         await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
         await program.User.ImportCsvAsync(
             "2024-01-10T10:00:00Z,buy,BTC,2,20000,0,first buy",
-            "2024-02-10T10:00:00Z,buy,ETH,5,2000,0,second buy");
+            "2024-02-10T10:00:00Z,buy,ETH,5,2000,0,second buy",
+            "2024-03-10T10:00:00Z,sell,SOL,5,150,0,sold with no buy");
 
         var app = program.RenderApp("/individual/portfolio");
 
@@ -25,6 +27,9 @@ public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFacto
             Assert.Contains("Cost basis per ETH:$2,000.00", app.Text());
         }, Ui.Patience);
         Assert.Contains("Total cost basis:$40,000.00", app.Text());
+        // The headline market value counts holdings as the table does: the negative SOL balance holds none.
+        app.WaitForAssertion(() => Assert.Equal(50000, program.State<PortfolioState>().ChartValues.Data?.Datasets
+            .SingleOrDefault(d => d.Id == "Market Value")?.Data.Last().Y), Ui.Patience);
 
         // A search that matches no asset shows the empty state.
         app.Find("input[placeholder='Search...']").Input("DOGE");

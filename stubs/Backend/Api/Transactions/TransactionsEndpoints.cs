@@ -515,7 +515,7 @@ public class TransactionsEndpoints : IApiStandIn
 
     /// <summary>
     /// The market value at the end of each day with transactions: every asset's balance times the
-    /// last price the transactions carry for it up to that day.
+    /// last price the transactions carry for it up to that day (negative balances hold none, as in the holdings).
     /// </summary>
     private static IEnumerable<MarketValueTimeSeriesEntryModel> MarketValues(IndividualLedger ledger)
     {
@@ -532,7 +532,7 @@ public class TransactionsEndpoints : IApiStandIn
             yield return new MarketValueTimeSeriesEntryModel
             {
                 Timestamp = new DateTimeOffset(day.Key.AddDays(1).AddTicks(-1), TimeSpan.Zero),
-                MarketValue = Ledger.Format(balances.Sum(b => b.Value * prices.GetValueOrDefault(b.Key))),
+                MarketValue = Ledger.Format(balances.Sum(b => Math.Max(b.Value, 0) * prices.GetValueOrDefault(b.Key))),
             };
         }
     }
