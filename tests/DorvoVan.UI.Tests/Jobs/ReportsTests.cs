@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 using Bunit;
 using DorvoVan.UI.API.Clients.ReportService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Dashboard.Modals.TaxReportDownloads.Components;
 using DorvoVan.UI.State.Features.Individual.Report.Actions.DownloadExportFile;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
@@ -41,6 +42,21 @@ public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory
         // Upgrading opens the report checkout with its plans.
         app.Click("Upgrade to Unlock");
         app.WaitForText("Select your plan");
+    }
+
+    [Fact]
+    public async Task Upgrading_from_the_downloads_dialog_closes_it_and_opens_the_checkout()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new() { RequiresOnboarding = false });
+        await program.User.ImportCsvAsync($"{DateTime.UtcNow.Year}-01-01T00:00:01Z,buy,BTC,2,20000,0,bought");
+
+        var app = program.RenderApp("/individual/reports");
+        app.Click("Tax Reports");
+        app.WaitForText("Download Your Cryptocurrency Tax Reports");
+        app.FindComponent<TaxReportDownloadTabs>().Click("Upgrade to Unlock");
+        app.WaitForText("Select your plan");
+        Assert.DoesNotContain("Download Your Cryptocurrency Tax Reports", app.Text());
     }
 
     [Fact]
