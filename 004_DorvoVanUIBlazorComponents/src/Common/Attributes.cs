@@ -108,13 +108,9 @@ public static class Attributes
     { AnimationDuration.Long, "animate-slide-right-out-500" }
   }.ToImmutableDictionary();
   
-  /// <summary>
-  /// The Medium class has a double hyphen, unlike the other slide classes, so it must match the
-  /// stylesheet exactly as written.
-  /// </summary>
   public static readonly IImmutableDictionary<AnimationDuration, string> SlideLeftInAnimation = new Dictionary<AnimationDuration, string>()
   {
-    { AnimationDuration.Medium, "animate-slide-left-in--300" },
+    { AnimationDuration.Medium, "animate-slide-left-in-300" },
     { AnimationDuration.Long, "animate-slide-left-in-500" }
   }.ToImmutableDictionary();
 

@@ -1,6 +1,8 @@
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Bunit;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Components.Common;
 using DorvoVan.UI.State.Features.Individual.AssetBalanceReport.Actions.SelectBalanceReport;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
@@ -37,5 +39,18 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
         await program.WaitForAsync(() => Assert.Contains("you have negative calculated balances of SOL", Shown()), Ui.Patience);
         await app.InvokeAsync(() => program.Dispatcher.Dispatch(new SelectBalanceReportAction("BTC")));
         await program.WaitForAsync(() => Assert.DoesNotContain("negative calculated balances", Shown()), Ui.Patience);
+    }
+
+    /// <summary>
+    /// Hide Section and Show Section only swap the cards' collapse and expand classes: the theme must
+    /// define them, the collapse keeping its end state, for the cards to go and come back.
+    /// </summary>
+    [Fact]
+    public void The_theme_defines_the_animations_that_hide_and_show_the_troubleshooting_cards()
+    {
+        static string Here([CallerFilePath] string path = "") => path;
+        var theme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here())!, "../../../001_DorvoVanUIBlazorClientWeb/src/Styles/tailwind.css"));
+        Assert.All(Attributes.CollapseAnimation.Values, name => Assert.Matches($"--{name}:[^;]* forwards;", theme));
+        Assert.All(Attributes.ExpandAnimation.Values, name => Assert.Contains($"--{name}:", theme));
     }
 }
