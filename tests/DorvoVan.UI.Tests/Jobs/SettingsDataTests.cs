@@ -31,4 +31,19 @@ public class SettingsDataTests(BackendFactory backend) : IClassFixture<BackendFa
             await Task.Delay(100);
         Assert.Empty(await transactions.GetDistinctAssetsAsync(individualId));
     }
+
+    [Fact]
+    public async Task Deleting_transactions_when_there_are_none_says_none_were_found()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var app = program.RenderApp("/individual/settings/data");
+
+        app.WaitForAssertion(() => Assert.Equal(2, app.FindAll("button").Count(b => b.TextContent.Trim() == "Delete")), Ui.Patience);
+        app.FindAll("button").First(b => b.TextContent.Trim() == "Delete").Click();
+        app.WaitForText("Deleting transactions history is permanent");
+        app.FindAll("button").Single(b => b.TextContent.Trim() == "Delete"
+            && b.ParentElement!.ParentElement!.TextContent.Contains("Are you sure you want to continue?")).Click();
+
+        app.WaitForText("No transactions found.");
+    }
 }

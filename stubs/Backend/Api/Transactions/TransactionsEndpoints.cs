@@ -262,7 +262,8 @@ public class TransactionsEndpoints : IApiStandIn
                         ? command.TransactionIds.ToHashSet()
                         : LedgerQueries.Search(ledger, command.TransactionsFilterQuery, command.TransactionsFilterQuery?.TransactionIdsToExclude)
                             .Select(t => t.Id).ToHashSet();
-                ledger.Transactions.RemoveAll(t => ids.Contains(t.Id));
+                if (ledger.Transactions.RemoveAll(t => ids.Contains(t.Id)) == 0)
+                    return Error(StatusCodes.Status404NotFound, "No transactions were found.");
                 foreach (var id in ids)
                     ledger.Notes.Remove(id);
                 ledger.Touch();
