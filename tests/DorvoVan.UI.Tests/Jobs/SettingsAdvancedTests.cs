@@ -55,4 +55,23 @@ public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<Backe
         app.WaitForAssertion(() => Assert.Equal([DorvoVan.Common.SupportedPlatform.Binance],
             Assert.Single(program.State<SettingsState>().AssetMapDictionary.Values).SettingsFilter.PlatformIds), Ui.Patience);
     }
+
+    [Fact]
+    public async Task Mapping_a_mapped_ticker_again_names_the_asset_it_is_mapped_to()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.ConnectRealtimeAsync();
+        var individualId = program.User.IndividualId!.Value;
+        var assets = new AssetServiceClient(program.User.Http);
+        await assets.AddUserScopedAssetAsync(individualId, new AddUserScopedAssetCommand { TickerSymbol = "MYT", DisplayName = "My Token" });
+        var asset = Assert.Single(await assets.GetUserScopedAssetsAsync(individualId));
+        await new TransactionsServiceClient(program.User.Http).CreateSharedSymbolAsync(individualId,
+            new CreateSharedSymbolSettingsCommand { AssetId = asset.Id, TickerSymbol = "ZN" });
+        var app = program.RenderApp("/individual/settings/advanced");
+        app.WaitForText("ZN");
+
+        program.Dispatcher.Dispatch(new CreateAssetMapActionRequest { AssetId = asset.Id, TickerSymbol = "ZN", SettingsFilter = new() });
+
+        app.WaitForText("ZN is already mapped to My Token (MYT).");
+    }
 }

@@ -33,7 +33,7 @@ public class AssetServiceStandIn : IApiStandIn
         })
         .ToList();
 
-    private readonly ConcurrentDictionary<Guid, List<UserScopedAsset>> _customAssets = new();
+    private static readonly ConcurrentDictionary<Guid, List<UserScopedAsset>> CustomAssets = new();
 
     public void Map(RouteGroupBuilder api)
     {
@@ -129,7 +129,17 @@ public class AssetServiceStandIn : IApiStandIn
         });
     }
 
-    private List<UserScopedAsset> Custom(Guid individualId) => _customAssets.GetOrAdd(individualId, _ => []);
+    private static List<UserScopedAsset> Custom(Guid individualId) => CustomAssets.GetOrAdd(individualId, _ => []);
+
+    /// <summary>How the user knows an asset id: a custom asset or fiat currency by its name and ticker, else the id (a ticker).</summary>
+    public static string NameOf(Guid individualId, string assetId)
+    {
+        var custom = Custom(individualId);
+        lock (custom)
+            if (custom.FirstOrDefault(a => a.Id == assetId) is { } asset)
+                return $"{asset.DisplayName} ({asset.TickerSymbol})";
+        return TryParseFiat(assetId, out var fiat) ? $"{Description(fiat)} ({fiat})" : assetId;
+    }
 
     /// <summary>
     /// The fiat currencies and the assets of the individual's transactions: an asset id that is

@@ -258,7 +258,7 @@ public class AccountsEndpoints : IApiStandIn
                 if (ledger.SharedSymbols.FirstOrDefault(s => string.Equals(s.TickerSymbol, command.TickerSymbol, StringComparison.OrdinalIgnoreCase)
                                                              && Overlap(s, command.SettingsFilter)) is { } taken)
                 {
-                    var message = $"{command.TickerSymbol} is already mapped to {taken.AssetId}.";
+                    var message = $"{command.TickerSymbol} is already mapped to {Assets.AssetServiceStandIn.NameOf(individualId, taken.AssetId)}.";
                     if (UserOf(context, individualId) is { } userId)
                         Later.Run(() => events.SendAsync(userId, new Messaging.TransactionsService.Events.CreateSharedSymbolSettingValidationError { ErrorMessage = message }), delayMs: 0);
                     return Error(StatusCodes.Status400BadRequest, message);
