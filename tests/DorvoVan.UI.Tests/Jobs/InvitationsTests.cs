@@ -27,4 +27,23 @@ public class InvitationsTests(BackendFactory backend) : IClassFixture<BackendFac
             await Task.Delay(100);
         Assert.Equal(InvitationStatus.Accepted, (await users.GetInvitationsAllAsync(userId, null!)).Single().Status);
     }
+
+    [Fact]
+    public async Task An_agent_that_closed_its_account_no_longer_has_access()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        var users = new UserServiceClient(program.User.Http);
+        var userId = program.User.UserId.ToString();
+        await users.UpdateUserStateAsync(userId, new UpdateUserStateCommand { RequiresOnboarding = false });
+        var agent = await backend.SignInAsync("agent");
+        var agentUsers = new UserServiceClient(agent.Http);
+        var invitation = await agentUsers.CreateInvitationAsync(agent.UserId.ToString(),
+            new CreateInvitationCommand { FromName = "Tax Pro", ToEmail = program.User.Email, ToName = "Client" });
+        await users.UpdateInvitationAsync(userId, invitation.Id, new UpdateInvitationCommand { Status = InvitationStatus.Accepted });
+        await agentUsers.CloseAccountAsync(agent.UserId.ToString());
+
+        // The empty page (no one has access) offers to invite a tax professional.
+        var app = program.RenderApp("/individual/invitations");
+        app.WaitForText("Invite Tax Professional");
+    }
 }

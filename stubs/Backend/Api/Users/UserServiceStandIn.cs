@@ -179,7 +179,7 @@ public class UserServiceStandIn : IApiStandIn
     }
 
     /// <summary>
-    /// Closes the account: the user is removed with its profile and agent access, so the session
+    /// Closes the account: the user is removed with its profile, invitations and agent access, so the session
     /// ends and the email can sign up again.
     /// </summary>
     private IResult CloseAccount(HttpContext context, string userId)
@@ -196,6 +196,8 @@ public class UserServiceStandIn : IApiStandIn
                 foreach (var clientId in store.GetAgentClients(agentId))
                     store.RevokeAgentAccess(agentId, clientId);
         }
+        lock (_lock)
+            _invitations.RemoveAll(i => IsParty(i.Dto, account));
         store.Remove(account.UserId);
         _profiles.TryRemove(account.UserId, out _);
         return Results.NoContent();
