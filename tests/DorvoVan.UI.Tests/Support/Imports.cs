@@ -1,6 +1,9 @@
+using System.Globalization;
 using System.Text;
 using DorvoVan.UI.API.Clients.FileImporterService;
 using DorvoVan.UI.API.Clients.TransactionsService;
+using ApiDecimal = DorvoVan.UI.API.Clients.TransactionsService.Decimal;
+using Classification = DorvoVan.TransactionModel.Classification;
 
 namespace DorvoVan.UI.Tests.Support;
 
@@ -26,6 +29,25 @@ public static class Imports
         await new FileImporterServiceClient(user.Http).ImportAsync(individualId, token.Id,
             new FileParameter(new MemoryStream(Encoding.UTF8.GetBytes(csv)), "transactions.csv", "text/csv"), "UTC");
         return await WaitAsync(transactions, individualId, token.Id);
+    }
+
+    /// <summary>Adds a transaction by hand as the Add Transaction form sends it: amounts by asset, no prices; gives its id.</summary>
+    public static Task<long> AddTransactionAsync(this SignedInUser user, Guid accountId, string time, Classification classification,
+        params (string Asset, decimal Amount)[] records)
+    {
+        var timestamp = new Timestamp { Seconds = DateTimeOffset.Parse(time, CultureInfo.InvariantCulture).ToUnixTimeSeconds() };
+        return new TransactionsServiceClient(user.Http).CreateTransactionAsync(user.IndividualId!.Value, accountId, new CreateTransactionCommand
+        {
+            Transaction = new UI.API.Clients.TransactionsService.TransactionModel
+            {
+                Classification = new ClassificationReference { Identifier = classification.Value },
+                Records = records.Select((r, i) => (Key: i.ToString(CultureInfo.InvariantCulture), Record: new Record
+                {
+                    Tag = r.Amount < 0 ? Tag.Debit : Tag.Credit, AssetId = r.Asset, Timestamp = timestamp,
+                    Amount = new ApiDecimal { ValueStr = r.Amount.ToString(CultureInfo.InvariantCulture) },
+                })).ToDictionary(x => x.Key, x => x.Record),
+            },
+        });
     }
 
     /// <summary>Reads the import token until it has ended or waits for an answer.</summary>

@@ -96,7 +96,8 @@ public static class LedgerQueries
 
     /// <summary>
     /// Disposals without cost basis: an outflow of an asset that takes its balance below zero
-    /// (more went out than ever came in), with the amount that had no acquisition behind it.
+    /// (more went out than ever came in), with the amount that had no acquisition behind it. Fiat
+    /// is money, not a holding with a basis.
     /// </summary>
     public static List<(StoredTransaction Transaction, string AssetId, decimal Missing)> MissingBasis(IndividualLedger ledger)
     {
@@ -104,7 +105,7 @@ public static class LedgerQueries
         var missing = new List<(StoredTransaction, string, decimal)>();
         foreach (var t in ledger.Ordered.Where(t => !t.Ignored))
         {
-            foreach (var e in t.Entries)
+            foreach (var e in t.Entries.Where(e => !Reports.ReportCalculator.IsFiat(e.AssetId)))
             {
                 var before = balances.GetValueOrDefault(e.AssetId);
                 var after = before + e.Amount;
@@ -116,9 +117,16 @@ public static class LedgerQueries
         return missing;
     }
 
-    /// <summary>The assets a transaction moves (fees included) that carry no historical price.</summary>
-    public static List<string> AssetsMissingPrice(StoredTransaction t) =>
-        t.Entries.Where(e => e.Price == null).Select(e => e.AssetId).Distinct().ToList();
+    /// <summary>
+    /// The assets a transaction moves (fees included) that carry no historical price. Fiat is worth
+    /// its amount, and in a trade with fiat it prices the assets traded (not a fee in another asset).
+    /// </summary>
+    public static List<string> AssetsMissingPrice(StoredTransaction t)
+    {
+        var fiatTrade = t.Entries.Any(e => !e.IsFee && Reports.ReportCalculator.IsFiat(e.AssetId));
+        return t.Entries.Where(e => e.Price == null && !Reports.ReportCalculator.IsFiat(e.AssetId) && (e.IsFee || !fiatTrade))
+            .Select(e => e.AssetId).Distinct().ToList();
+    }
 
     /// <summary>Trade, deposit or withdrawal by the shape of the non-fee records.</summary>
     public static (bool Trade, bool Deposit, bool Withdrawal) Kind(StoredTransaction t)
