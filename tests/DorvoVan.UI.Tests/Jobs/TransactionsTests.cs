@@ -1,9 +1,12 @@
 using AngleSharp.Dom;
 using Bunit;
+using DorvoVan.Stubs.Backend.Api.Transactions;
+using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
+using DorvoVan.UI.State.Features.Individual.Review.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.DeleteTransaction;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
@@ -84,6 +87,24 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await program.WaitForAsync(() => Assert.Equal(LoadingValue.Loaded, program.State<TransactionDetailsState>().Taxable[trade.Transaction.Id].LoadingValue), Ui.Patience);
         await app.WaitForMarkupAsync(program, "Not-Taxable", Ui.Patience);
         Assert.DoesNotContain("$2,000.00", app.Markup);
+    }
+
+    [Fact]
+    public async Task A_transaction_added_by_hand_shows_its_value_once_the_list_has_reloaded()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var (account, _) = await program.User.ImportCsvAsync("2024-01-05T10:00:00Z,buy,SOL,3,90,,Bought");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (1)", TimeSpan.FromSeconds(40));
+        await program.ConnectRealtimeAsync();
+
+        var id = await program.User.AddTransactionAsync(account.Id, "2024-03-01T09:30:00Z", Classifications.FiatSell, ("SOL", -3), ("USD", 300));
+        // The page reloads its list 3.5 s after the write, as a browser with a long list does: the stand-in is busy till then.
+        var ledger = TransactionStore.For(backend.Services).Get(program.User.IndividualId!.Value);
+        await Task.Run(() => { lock (ledger.Lock) Thread.Sleep(3500); });
+
+        await program.WaitForAsync(() => Assert.Contains(id, program.State<ReviewState>().TransactionIds), Ui.Patience);
+        await app.WaitForMarkupAsync(program, "$30.00", Ui.Patience); // 3 SOL sold for $300, bought for 3 x $90
     }
 }
 

@@ -36,8 +36,9 @@ public static class LedgerEvents
     /// <summary>
     /// Confirms a change of the individual's transactions the way the services do once they have
     /// caught up: the transactions service re-indexes search, balances and market values, then the
-    /// report service (later, after the pages have reloaded their transactions) the holdings, cost
-    /// basis and reports.
+    /// report service the holdings, cost basis and reports, some seconds later: after the pages have
+    /// reloaded their transactions on the first events (a browser takes 2-5 s over a long list), so
+    /// that they ask for the values of the rows they list now.
     /// </summary>
     public static void Recomputed(IServiceProvider services, Guid individualId, int version)
     {
@@ -55,6 +56,6 @@ public static class LedgerEvents
             await events.SendAsync(user, new AssetHoldingsGenerated { SequenceId = version });
             await events.SendAsync(user, new CostBasisTimeSeriesUpdated());
             await events.SendAsync(user, new ReportSyncCompleted());
-        }, delayMs: 3000);
+        }, delayMs: 8000);
     }
 }
