@@ -337,8 +337,8 @@ public partial class DateTimeInput<T> : CLInputBase<T>, ISize, IFixed
     #region Styling
 
     private const string ItemsCenterClass = "flex items-center";
-    private const string InputFocusClass = "cursor-pointer border-primary-400 ring-2 ring-primary-300 border-opacity-50";
-    private const string InputFocusVisibleClass = "focus-visible:border-primary-400 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:border-opacity-50 focus-visible:cursor-pointer";
+    private const string InputFocusClass = "cursor-pointer border-primary-400/50 ring-2 ring-primary-300";
+    private const string InputFocusVisibleClass = "focus-visible:border-primary-400/50 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:cursor-pointer";
     private const string InputTransitionClass = "transition duration-200";
 
     private string WrapperClasses =>
@@ -356,7 +356,7 @@ public partial class DateTimeInput<T> : CLInputBase<T>, ISize, IFixed
 
     private string InputStateClass =>
         !Disabled
-            ? _inputFocused ? InputFocusClass : "cursor-pointer border-gray-200 hover:border-gray-300 border-opacity-75 focus-visible:border-primary-400 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:border-opacity-50 focus-visible:cursor-pointer"
+            ? _inputFocused ? InputFocusClass : "cursor-pointer border-gray-200/75 hover:border-gray-300/75 focus-visible:border-primary-400/50 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:cursor-pointer"
             : "bg-gray-50 cursor-not-allowed";
 
     private string TextClasses => $"{TextClass} w-full font-medium line-clamp-1 {TextSizeClass} {TextColorClass}";

@@ -100,8 +100,8 @@ public class Input : CLInputBase<string>, ISize
     public ElementReference _inputElement;
 
     #region Styling Constants
-    private const string WrapperFocusClass = "border-primary-400 ring-2 ring-primary-300 border-opacity-50";
-    private const string WrapperFocusVisibleClass = "focus-visible:border-primary-400 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:border-opacity-50";
+    private const string WrapperFocusClass = "border-primary-400/50 ring-2 ring-primary-300";
+    private const string WrapperFocusVisibleClass = "focus-visible:border-primary-400/50 focus-visible:ring-2 focus-visible:ring-primary-300";
     private const string WrapperTransitionClass = "transition duration-200";
     private const string InputCommonClass = "border-0 ring-0 px-0 bg-transparent w-full cursor-inherit resize-none";
     private const string InputTypographyClass = "font-medium placeholder-gray-600";
@@ -388,7 +388,7 @@ public class Input : CLInputBase<string>, ISize
     {
         _ when Disabled => $"bg-gray-50 cursor-not-allowed",
         true => WrapperFocusClass,
-        false => $"border-gray-200 hover:border-gray-300 border-opacity-75 {WrapperFocusVisibleClass}"
+        false => $"border-gray-200/75 hover:border-gray-300/75 {WrapperFocusVisibleClass}"
     };
 
     private string InputClasses => $"{InputCommonClass} {InputSizeClass} {InputTypographyClass} {InputTextColorClass} {InputFocusClass} {InputActiveClass} {InputMinHeightClass}";

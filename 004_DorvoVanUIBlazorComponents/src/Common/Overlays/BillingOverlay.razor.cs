@@ -14,7 +14,7 @@ namespace DorvoVan.UI.Blazor.Components.Common.Overlays;
 /// </summary>
 public class BillingOverlay : Base.CLOverlayBase
 {
-    private const string WrapperCommonClass = "flex items-center inset-0 justify-center bg-white bg-opacity-60";
+    private const string WrapperCommonClass = "flex items-center inset-0 justify-center bg-white/60";
 
     [Parameter]
     public string Width { get; set; } = "w-min-content";

@@ -16,7 +16,7 @@ public class Overlay : Base.CLOverlayBase
     public bool AutoClose { get; set; } = true;
 
     [Parameter]
-    public string BackgroundClass { get; set; } = "bg-gray-950 bg-opacity-30";
+    public string BackgroundClass { get; set; } = "bg-gray-950/30";
 
     [Parameter]
     public AnimationDuration AnimationDuration { get; set; } = AnimationDuration.Medium;

@@ -115,6 +115,6 @@ public partial class MultiTextInput : ComponentBase
 
     private string WrapperStateClass =>
         !_wrapperFocused
-            ? "border-gray-200 hover:border-gray-300 border-opacity-75"
-            : "border-primary-400 ring-2 ring-primary-300 border-opacity-50";
+            ? "border-gray-200/75 hover:border-gray-300/75"
+            : "border-primary-400/50 ring-2 ring-primary-300";
 }

@@ -335,8 +335,8 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
 
     private bool _wrapperFocused;
 
-    private const string WrapperFocusClass = "cursor-pointer border-primary-400 ring-2 ring-primary-300 border-opacity-50";
-    private const string WrapperFocusVisibleClass = "focus-visible:border-primary-400 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:border-opacity-50 focus-visible:cursor-pointer";
+    private const string WrapperFocusClass = "cursor-pointer border-primary-400/50 ring-2 ring-primary-300";
+    private const string WrapperFocusVisibleClass = "focus-visible:border-primary-400/50 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:cursor-pointer";
 
 
     private void HandleInputFocusIn()
@@ -802,7 +802,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
             {
                 (true, _) => "bg-gray-50 cursor-not-allowed !text-gray-600",
                 (false, true) => WrapperFocusClass,
-                (false, false) => "cursor-pointer border-gray-200 hover:border-gray-300 border-opacity-75 focus-visible:border-primary-400 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:border-opacity-50 focus-visible:cursor-pointer",
+                (false, false) => "cursor-pointer border-gray-200/75 hover:border-gray-300/75 focus-visible:border-primary-400/50 focus-visible:ring-2 focus-visible:ring-primary-300 focus-visible:cursor-pointer",
             };
         }
     }
@@ -929,7 +929,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
     private const string SearchClasses = "border-0 ring-0 px-0 bg-transparent w-full cursor-inherit font-medium placeholder-gray-600 text-base focus:outline-none border-0 focus:ring-0";
     private string SearchWrapperFocusedClasses => _searchFocused
         ? WrapperFocusClass
-        : "border-gray-200 hover:border-gray-300 border-opacity-75";
+        : "border-gray-200/75 hover:border-gray-300/75";
 
 
     #endregion

@@ -200,7 +200,7 @@ public class Data : StatefulComponent
             builder.OpenComponent<Overlay>(27);
             builder.AddComponentParameter(28, "Visible", true);
             builder.AddComponentParameter(29, "AnimationDuration", AnimationDuration.Fast);
-            builder.AddComponentParameter(30, "BackgroundClass", "bg-white bg-opacity-30");
+            builder.AddComponentParameter(30, "BackgroundClass", "bg-white/30");
             builder.CloseComponent();
 
             builder.OpenComponent<Icon>(32);

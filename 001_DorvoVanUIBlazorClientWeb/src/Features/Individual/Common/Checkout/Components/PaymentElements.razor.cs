@@ -100,10 +100,10 @@ public class PaymentElements : StatefulComponent
     private bool ApplyButtonDisabled => CheckoutState.LoadingValue != LoadingValue.Loaded;
 
     private string CardDetailsWrapperClass =>
-        CardDetailsFocusClass + " border rounded h-10 px-3.5 py-3 border-gray-200 hover:border-gray-300 border-opacity-75 transition duration-200";
+        CardDetailsFocusClass + " border rounded h-10 px-3.5 py-3 border-gray-200/75 hover:border-gray-300/75 transition duration-200";
 
     private string CardDetailsFocusClass =>
-        _cardDetailsFocused ? "border-primary-400 ring-2 ring-primary-300 border-opacity-50" : null;
+        _cardDetailsFocused ? "border-primary-400/50 ring-2 ring-primary-300" : null;
 
     private static string ValidationMessageClass => "mt-1.5 text-danger-300 text-sm flex flex-row items-center";
 

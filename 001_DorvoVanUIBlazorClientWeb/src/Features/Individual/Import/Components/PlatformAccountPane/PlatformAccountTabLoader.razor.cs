@@ -13,7 +13,7 @@ public class PlatformAccountTabLoader : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "class", "flex flex-row items-center justify-center py-4.5 pl-2 my-2.5 pr-2.5 w-full rounded bg-gray-100 bg-opacity-75");
+        __builder.AddAttribute(1, "class", "flex flex-row items-center justify-center py-4.5 pl-2 my-2.5 pr-2.5 w-full rounded bg-gray-100/75");
         __builder.OpenComponent<HorizontalLoader>(2);
         __builder.CloseComponent();
         __builder.CloseElement();
