@@ -43,7 +43,8 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
 
     /// <summary>
     /// Hide Section and Show Section only swap the cards' collapse and expand classes: the theme must
-    /// define them, the collapse keeping its end state, for the cards to go and come back.
+    /// define them, the collapse keeping its end state, for the cards to go and come back. Likewise the
+    /// cards' spinning loader and the pulse of a highlighted row.
     /// </summary>
     [Fact]
     public void The_theme_defines_the_animations_that_hide_and_show_the_troubleshooting_cards()
@@ -52,5 +53,6 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
         var theme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here())!, "../../../001_DorvoVanUIBlazorClientWeb/src/Styles/tailwind.css"));
         Assert.All(Attributes.CollapseAnimation.Values, name => Assert.Matches($"--{name}:[^;]* forwards;", theme));
         Assert.All(Attributes.ExpandAnimation.Values, name => Assert.Contains($"--{name}:", theme));
+        Assert.All(new[] { "animate-rotate-border", Attributes.PulseBorderAnimation[1] }, name => Assert.Matches($"--{name}:[^;]* infinite;", theme));
     }
 }
