@@ -73,5 +73,8 @@ public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<Backe
         program.Dispatcher.Dispatch(new CreateAssetMapActionRequest { AssetId = asset.Id, TickerSymbol = "ZN", SettingsFilter = new() });
 
         app.WaitForText("ZN is already mapped to My Token (MYT).");
+        // Said once: the 400 alone, no realtime copy of it.
+        await Task.Delay(500);
+        Assert.Single(app.Text().Split("ZN is already mapped to My Token (MYT).").Skip(1));
     }
 }

@@ -258,10 +258,7 @@ public class AccountsEndpoints : IApiStandIn
                 if (ledger.SharedSymbols.FirstOrDefault(s => string.Equals(s.TickerSymbol, command.TickerSymbol, StringComparison.OrdinalIgnoreCase)
                                                              && Overlap(s, command.SettingsFilter)) is { } taken)
                 {
-                    var message = $"{command.TickerSymbol} is already mapped to {Assets.AssetServiceStandIn.NameOf(individualId, taken.AssetId)}.";
-                    if (UserOf(context, individualId) is { } userId)
-                        Later.Run(() => events.SendAsync(userId, new Messaging.TransactionsService.Events.CreateSharedSymbolSettingValidationError { ErrorMessage = message }), delayMs: 0);
-                    return Error(StatusCodes.Status400BadRequest, message);
+                    return Error(StatusCodes.Status400BadRequest, $"{command.TickerSymbol} is already mapped to {Assets.AssetServiceStandIn.NameOf(individualId, taken.AssetId)}.");
                 }
                 var setting = new SharedSymbolSetting { Id = ledger.SharedSymbols.Select(s => s.Id).DefaultIfEmpty().Max() + 1 };
                 Apply(setting, command.AssetId, command.TickerSymbol, command.SettingsFilter);

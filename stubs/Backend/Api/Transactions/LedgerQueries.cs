@@ -83,13 +83,13 @@ public static class LedgerQueries
         return after;
     }
 
-    /// <summary>The transactions after which an asset they move has a balance below zero.</summary>
+    /// <summary>The transactions after which an asset (not fiat) they move has a balance below zero.</summary>
     public static HashSet<long> NegativeBalanceTransactions(IndividualLedger ledger, string? assetId = null, Guid? accountId = null)
     {
         var balances = RunningBalances(ledger, accountId);
         return ledger.Ordered
             .Where(t => balances.ContainsKey(t.Id)
-                        && t.Entries.Any(e => e.Amount < 0 && (assetId == null || e.AssetId == assetId) && balances[t.Id][e.AssetId] < 0))
+                        && t.Entries.Any(e => e.Amount < 0 && (assetId == null || e.AssetId == assetId) && !Reports.ReportCalculator.IsFiat(e.AssetId) && balances[t.Id][e.AssetId] < 0))
             .Select(t => t.Id)
             .ToHashSet();
     }
