@@ -1,5 +1,7 @@
 using Bunit;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
+using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -35,5 +37,27 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
         var app = program.RenderApp("/individual/missing-basis-troubleshooting");
 
         await program.WaitForAsync(() => Assert.Contains("No Assets With Missing Basis", app.Text()), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
+    public async Task View_this_transaction_highlights_the_first_disposal_and_jump_to_next_warning_the_other_one()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-07-10T10:00:00Z,sell,SOL,5,150,0,jul sell", "2024-08-10T10:00:00Z,sell,SOL,3,140,0,aug sell");
+        var app = program.RenderApp("/individual/missing-basis-troubleshooting?InitialAssetId=SOL");
+        await app.WaitForMarkupAsync(program, "Aug 10, 2024", TimeSpan.FromSeconds(30));
+        string Highlighted()
+        {
+            // The scroll the browser reports after a scroll-to (components.js) renders the list again.
+            app.FindComponent<VirtualScroll<long, TransactionFilters>>().Instance.HandleRowVisibilityChange(0, 0, 0, 0, 0, null);
+            return string.Join("|", app.FindAll(".transaction-row.border-2").Select(r => r.TextContent.Contains("Jul 10") ? "Jul 10" : "Aug 10"));
+        }
+
+        app.Click("View this transaction");
+        await program.WaitForAsync(() => Assert.Equal("Jul 10", Highlighted()), Ui.Patience);
+
+        await program.Press(() => app.FindAll(".transaction-row").Single(r => r.TextContent.Contains("Jul 10")).QuerySelector("div.float-right[blazor\\:onclick]")!);
+        app.Click("Jump to next warning");
+        await program.WaitForAsync(() => Assert.Equal("Aug 10", Highlighted()), Ui.Patience);
     }
 }

@@ -88,7 +88,7 @@ public class TransactionsEndpoints : IApiStandIn
                 var index = LedgerQueries.Search(ledger, query).FindIndex(t => t.Id == transactionId);
                 return index < 0
                     ? NotFound("The transaction")
-                    : Json(new GetTransactionRowNumberResult { TransactionId = transactionId, RowNumber = index + 1 });
+                    : Json(new GetTransactionRowNumberResult { TransactionId = transactionId, RowNumber = index });
             }
         });
 
