@@ -40,6 +40,20 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
     }
 
     [Fact]
+    public async Task The_total_with_missing_basis_is_the_largest_shortfall_of_the_balance_not_the_sum_of_each_sale()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var moves = new[] { ("sell", 10), ("buy", 100), ("buy", 10), ("sell", 20), ("buy", 10), ("sell", 150), ("buy", 200), ("sell", 10), ("buy", 10), ("sell", 10), ("buy", 10), ("sell", 300) };
+        await program.User.ImportCsvAsync(moves.Select((m, i) => $"2024-01-{i + 1:00}T10:00:00Z,{m.Item1},XRP,{m.Item2},0.5,0,move {i + 1}").ToArray());
+
+        var app = program.RenderApp("/individual/missing-basis-troubleshooting?InitialAssetId=XRP");
+
+        // The balance falls to -10, -60 and -160: 160 XRP were sold with nothing bought behind them (not 10 + 60 + 160).
+        // The figure follows the tooltip text of its header.
+        await program.WaitForAsync(() => Assert.Contains("based on all of your imported data.160 XRP", app.Text()), TimeSpan.FromSeconds(30));
+    }
+
+    [Fact]
     public async Task View_this_transaction_highlights_the_first_disposal_and_jump_to_next_warning_the_other_one()
     {
         await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();

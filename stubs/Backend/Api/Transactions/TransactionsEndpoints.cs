@@ -421,7 +421,7 @@ public class TransactionsEndpoints : IApiStandIn
                         IsFirstTx = ledger.Ordered.FirstOrDefault() == t,
                         ImportDetailId = t.ImportDetailId,
                         PlatformAccountId = t.AccountId,
-                        MaxAmountMissing = Ledger.Format(missing.Where(m => m.AssetId == first.AssetId).Sum(m => m.Missing)),
+                        MaxAmountMissing = Ledger.Format(-LedgerQueries.RunningBalances(ledger).Values.Min(b => b.GetValueOrDefault(first.AssetId))),
                     }
                     : null,
                 ReviewDepositsWarning = deposits.Count > 0
