@@ -138,8 +138,8 @@
                 topSpacerHeight: round(topRect.height),
                 visibleHeaderHeight: round(Math.max(0, Math.min(list.top, box.bottom) - box.top)),
                 visibleFooterHeight: round(Math.max(0, box.bottom - Math.max(list.bottom, box.top))),
-                topHiddenRowsHeight: round(Math.max(0, Math.min(box.top, rowsBottom) - rowsTop)),
-                bottomHiddenRowsHeight: round(Math.max(0, rowsBottom - Math.max(box.bottom, rowsTop))),
+                topHiddenRowsHeight: round(box.top - rowsTop),
+                bottomHiddenRowsHeight: round(rowsBottom - box.bottom),
                 visibleRowsHeight: round(Math.max(0, visibleRowsBottom - visibleRowsTop)),
                 scrollTop: round(isPage ? window.scrollY : scrollBox.scrollTop),
                 // Internal: spacer edges relative to the box, used to pick the handler.
