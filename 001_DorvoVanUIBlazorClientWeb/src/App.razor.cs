@@ -45,10 +45,10 @@ namespace DorvoVan.UI.Blazor.Client.Web
             "<div class=\"flex items-center justify-center w-screen min-h-screen bg-primary-400\"><div class=\"sk-wave\"><div class=\"sk-wave-rect\"></div>\n                                <div class=\"sk-wave-rect\"></div>\n                                <div class=\"sk-wave-rect\"></div>\n                                <div class=\"sk-wave-rect\"></div>\n                                <div class=\"sk-wave-rect\"></div></div></div>";
 
         /// <summary>
-        /// A single source is used for the component's whole lifetime. Its token is handed to the
+        /// A fresh source replaces this one after each page hide. Its token is handed to the
         /// realtime connection and cancelled on page hide.
         /// </summary>
-        private readonly CancellationTokenSource _cancellationTokenSource = new();
+        private CancellationTokenSource _cancellationTokenSource = new();
 
         private Timer? _timer;
 
@@ -85,15 +85,14 @@ namespace DorvoVan.UI.Blazor.Client.Web
             // Close the realtime service connection when the user is not authenticated
             if (user.Identity?.IsAuthenticated != true)
             {
-                // The early return is taken only when a live connection was just closed. If the
-                // service is already disposed, execution continues and the user load below still
-                // runs.
+                // The early return is taken whether or not a live connection had to be closed, so
+                // the user load below does not run for a signed-out user.
                 if (!RealtimeService.IsDisposed)
                 {
                     Logger.LogInformation("Attempting to close realtime service connection");
                     await RealtimeService.DisposeAsync();
-                    return;
                 }
+                return;
             }
 
             Dispatcher.Dispatch(new LoadUserAction { Claims = user.Claims.ToList() });
@@ -193,6 +192,7 @@ namespace DorvoVan.UI.Blazor.Client.Web
             // This cancels the token that was passed to InitializeAsync, stopping a realtime
             // connection attempt that is still in progress when the page is hidden.
             _cancellationTokenSource.Cancel();
+            _cancellationTokenSource = new CancellationTokenSource();
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
