@@ -70,13 +70,13 @@ public class CLErrorBoundary : ErrorBoundaryBase
     }
 
     /// <summary>
-    /// Recover clears CurrentException first, and then the current URI is reloaded through the
-    /// router without a full page load.
+    /// Recover clears CurrentException first, and then the current URI is reloaded with a full
+    /// page load.
     /// </summary>
     private void Refresh()
     {
         Recover();
-        Navigator.NavigateTo(Navigator.Uri, false);
+        Navigator.NavigateTo(Navigator.Uri, true);
     }
 
     /// <summary>
