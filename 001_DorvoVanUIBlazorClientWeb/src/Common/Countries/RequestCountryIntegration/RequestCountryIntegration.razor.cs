@@ -121,7 +121,7 @@ public class RequestCountryIntegration : ComponentBase
             header.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleFormClose));
             header.OpenComponent<Icon>(3);
             header.AddComponentParameter(4, "Type", IconType.Times);
-            header.AddComponentParameter(5, "Size", (Size?)Size.medium);
+            header.AddComponentParameter(5, "Size", (Size?)Size.Medium);
             header.CloseComponent();
             header.CloseElement();
         };
