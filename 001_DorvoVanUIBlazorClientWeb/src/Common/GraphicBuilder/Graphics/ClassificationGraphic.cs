@@ -55,15 +55,15 @@ public abstract class ClassificationGraphic
     protected string PlatformName => _args.Platform?.Name ?? "Manual";
 
     /// <summary>
-    /// First() throws when a non-null asset list is empty. A null list gives an empty name.
+    /// An empty or null asset list gives an empty name.
     /// </summary>
-    protected string SentAssetName => GetAssetName(_args.SentAssetList?.First());
+    protected string SentAssetName => GetAssetName(_args.SentAssetList?.FirstOrDefault());
 
-    protected string? SentAssetLogo => _args.SentAssetList?.First()?.LogoUrl;
+    protected string? SentAssetLogo => _args.SentAssetList?.FirstOrDefault()?.LogoUrl;
 
-    protected string ReceivedAssetName => GetAssetName(_args.ReceivedAssetList?.First());
+    protected string ReceivedAssetName => GetAssetName(_args.ReceivedAssetList?.FirstOrDefault());
 
-    protected string? ReceivedAssetLogo => _args.ReceivedAssetList?.First()?.LogoUrl;
+    protected string? ReceivedAssetLogo => _args.ReceivedAssetList?.FirstOrDefault()?.LogoUrl;
 
     /// <summary>
     /// Lists of logo URLs only. Null assets become null entries, which are drawn as placeholder
