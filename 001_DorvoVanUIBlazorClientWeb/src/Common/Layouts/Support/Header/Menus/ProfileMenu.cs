@@ -73,9 +73,8 @@ public class ProfileMenu : ComponentBase
                 __builder3.AddAttribute(11, "class", MenuHeaderClass);
                 __builder3.OpenElement(12, "div");
                 __builder3.AddAttribute(13, "class", MenuHeaderNameClass);
-                // Here UserStateValue is dereferenced without a null check, so the menu needs a
-                // non-null user state to render.
-                __builder3.AddContent(14, IdentityResolver.GetEmail(UserStateValue.Claims));
+                // With no user state the claims are passed as null, as for the initials.
+                __builder3.AddContent(14, IdentityResolver.GetEmail(UserStateValue?.Claims));
                 __builder3.CloseElement();
                 __builder3.CloseElement();
             }));
