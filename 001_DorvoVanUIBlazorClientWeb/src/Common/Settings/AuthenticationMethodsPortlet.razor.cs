@@ -114,8 +114,8 @@ public partial class AuthenticationMethodsPortlet : StatefulComponent
     private async Task HandlePasswordEnabledChange()
     {
         // This only stops the flow when the user has no connected method and password login is
-        // already off. The switch is also disabled in the markup when no method is connected.
-        if (UserState.Value.AuthenticationMethods.Count == 0 && !UserState.Value.PasswordEnabled)
+        // currently on. The switch is also disabled in the markup when no method is connected.
+        if (UserState.Value.AuthenticationMethods.Count == 0 && UserState.Value.PasswordEnabled)
         {
             SnackbarService.Add("Please connect an authentication method before disabling password login.",
                 DisplayType.Warning);
