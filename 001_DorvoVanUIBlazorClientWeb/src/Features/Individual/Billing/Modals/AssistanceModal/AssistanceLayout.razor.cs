@@ -31,25 +31,25 @@ public class AssistanceLayout : StatefulComponent
     [Inject]
     public required IModalService ModalService { get; set; }
 
-    private void OpenExpertReviewModal()
+    private async Task OpenExpertReviewModal()
     {
-        // Closing the current modal is started without being awaited so the next modal is
-        // requested right away. The result passed is false, as when the user dismisses it.
-        Task.Run(() => ModalService.Close(false));
-        // Show is called in the same step so the new modal's opening does not wait on the old
-        // one's close to finish.
+        // The current modal is closed and awaited before the next modal is requested.
+        // The result passed is false, as when the user dismisses it.
+        await ModalService.Close(false);
+        // Show is called only after the old modal's close has finished, so that close cannot
+        // act on the new modal.
         ModalService.Show<ExpertReviewModal, bool>(DefaultOptions.FullScreen);
     }
 
-    private void OpenDoneForYouModal()
+    private async Task OpenDoneForYouModal()
     {
-        Task.Run(() => ModalService.Close(false));
+        await ModalService.Close(false);
         ModalService.Show<DoneForYouModal.DoneForYouModal, bool>(DefaultOptions.FullScreen);
     }
 
-    private void OpenTaxReturnModal()
+    private async Task OpenTaxReturnModal()
     {
-        Task.Run(() => ModalService.Close(false));
+        await ModalService.Close(false);
         ModalService.Show<TaxReturnModal.TaxReturnModal, bool>(DefaultOptions.FullScreen);
     }
 
