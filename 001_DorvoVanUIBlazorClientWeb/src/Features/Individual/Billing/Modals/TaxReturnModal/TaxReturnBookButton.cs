@@ -3,6 +3,7 @@ using DorvoVan.UI.Blazor.Components.Enums;
 using DorvoVan.UI.Common.Enums;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.JSInterop;
 
 namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Billing.Modals.TaxReturnModal;
 
@@ -39,9 +40,20 @@ public class TaxReturnBookButton : ComponentBase
             (RenderFragment)(content => content.AddMarkupContent(7, "\n        Book Free Consultation\n    ")));
         builder.CloseComponent();
 
-        // The script tag is emitted after the button so that the button is already in the DOM when
-        // the script runs.
-        builder.AddMarkupContent(8, "\n    <script src=\"//embed.typeform.com/next/embed.js\"></script>");
         builder.CloseElement();
+    }
+
+    [Inject]
+    private IJSRuntime JSRuntime { get; set; } = default!;
+
+    protected override async Task OnAfterRenderAsync(bool firstRender)
+    {
+        if (firstRender)
+        {
+            // The script is loaded after the first render so that the button is already in the DOM when
+            // the script runs.
+            await JSRuntime.InvokeVoidAsync("eval",
+                "var s = document.createElement('script'); s.src = '//embed.typeform.com/next/embed.js'; document.body.appendChild(s);");
+        }
     }
 }
