@@ -33,7 +33,7 @@ public abstract class AccountPickerBase<T> : StatefulComponent
     /// <summary>
     /// Keeps matching options plus every option whose parent is the last matching top-level
     /// account. Relies on children following their parent in the input order, as GetAccounts builds
-    /// it. A child that both matches and belongs to a matched parent is added twice.
+    /// it. A child that both matches and belongs to a matched parent is added once.
     /// </summary>
     protected ICollection<KeyValuePair<int, SelectOptionValue<Guid, Account>>>
         SearchIncludeChildAccountsFilter(
@@ -61,7 +61,7 @@ public abstract class AccountPickerBase<T> : StatefulComponent
                 currentParentId = selectOptionValue.Value.Value;
             }
 
-            if (selectOptionValue.Value.Data?.ParentAccountId == currentParentId)
+            if (!matches && selectOptionValue.Value.Data?.ParentAccountId == currentParentId)
             {
                 filteredOptions.Add(selectOptionValue);
             }
