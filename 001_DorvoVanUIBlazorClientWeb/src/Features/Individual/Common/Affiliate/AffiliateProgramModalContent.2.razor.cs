@@ -45,7 +45,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate
             /// <summary>
             /// Gets or sets a value indicating whether the first and last name are required.
             /// </summary>
-            public bool RequireFullName { get; init; }
+            public bool RequireFullName { get; set; }
 
             /// <summary>
             /// Gets or sets the first name.

@@ -125,6 +125,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate
         {
             // Validate runs the ModelValidator through the FluentValidationValidator in the form;
             // a failing result leaves messages on the inputs and sends nothing.
+            _formModel.RequireFullName = RequireFullName;
             if (!_editContext.Validate()) return;
 
             // The email list is snapshotted as an immutable list so later edits in the input
@@ -160,9 +161,8 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate
         {
             base.OnInitialized();
 
-            // RequireFullName is captured once at start; if the name later arrives in state, the
-            // form still validates names while SendInvites, which reads live state, would send
-            // null names.
+            // RequireFullName is set here at start and refreshed from live state in SendInvites
+            // before validating, so the form and the dispatched names agree.
             _formModel = new FormModel { RequireFullName = RequireFullName };
             _editContext = new EditContext(_formModel);
         }
