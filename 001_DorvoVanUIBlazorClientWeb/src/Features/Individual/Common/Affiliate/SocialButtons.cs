@@ -52,9 +52,9 @@ public class SocialButtons : ComponentBase
     private string TwitterUrl => "https://twitter.com/intent/tweet?text=I%20used%20%40DorvoVan%20to%20automatically%20generate%20all%20of%20my%20crypto%20tax%20reports%20for%20the%20year.%20You%20can%20use%20my%20referral%20link%20for%20a%20discount%20on%20yours!%0A" + HttpUtility.UrlEncode(Promotion!.ReferralLink?.OriginalString);
 
     /// <summary>
-    /// Only the link is URL-encoded here; Title and Text go into the mailto URL as they stand.
+    /// Title, Text and the link are each escaped before going into the mailto URL.
     /// </summary>
-    private string MailTo => $"mailto:?subject={Title}&body={Text} {HttpUtility.UrlEncode(Promotion!.ReferralLink?.OriginalString)}";
+    private string MailTo => $"mailto:?subject={Uri.EscapeDataString(Title)}&body={Uri.EscapeDataString(Text)}%20{HttpUtility.UrlEncode(Promotion!.ReferralLink?.OriginalString)}";
 
     /// <summary>
     /// CanShare is set once, at init, so the share button's visibility does not follow later
