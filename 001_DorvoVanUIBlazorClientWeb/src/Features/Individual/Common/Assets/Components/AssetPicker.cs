@@ -194,7 +194,13 @@ public class AssetPicker<T> : AssetPickerBase<T>, IDisabled
         AssetsState.StateChanged += HandleAssetsStateChanged;
         // Both the asset store and the transactions filter data feed the list, so changes to
         // either rebuild it.
-        _transactionsFilterDataStateSubscription = TransactionsFilterDataState.Subscribe(() => SetOptionsFromCache(_searchTerm));
+        _transactionsFilterDataStateSubscription = TransactionsFilterDataState.Subscribe(() =>
+        {
+            if (UseCache)
+            {
+                SetOptionsFromCache(_searchTerm);
+            }
+        });
 
         SetOptionsFromCache(_searchTerm, false);
     }
