@@ -176,7 +176,7 @@ public class CheckoutForm : StatefulComponent
         // A bundle purchase also buys the report for the offer's tax year. That report's id is
         // looked up only when a bundle tier is selected, and it stays null if that year's report
         // is not in the report state.
-        var taxYearReportId = CheckoutState.Value.CheckoutInfo.SelectedBundleReportTierId is null
+        var taxYearReportId = string.IsNullOrEmpty(CheckoutState.Value.CheckoutInfo.SelectedBundleReportTierId)
             ? null
             : ReportState.Value.ReportForYear(CheckoutState.Value.CheckoutInfo.ReportBundleOffer.TaxYear)?.Id;
 
