@@ -106,9 +106,14 @@ public partial class CustomizePlanSection : StatefulComponent
 
     private void OpenExpertReviewModal()
     {
-        // Closes any open modal without awaiting it, then opens the expert review modal full
+        // Closes any open modal and waits for it, then opens the expert review modal full
         // screen.
-        _ = Task.Run(() => ModalService.Close(false));
+        _ = CloseThenShowExpertReviewModal();
+    }
+
+    private async Task CloseThenShowExpertReviewModal()
+    {
+        await ModalService.Close(false);
         ModalService.Show<ExpertReviewModal, bool>(DefaultOptions.FullScreen);
     }
 
