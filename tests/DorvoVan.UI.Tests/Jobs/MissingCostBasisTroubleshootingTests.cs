@@ -54,7 +54,7 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
     }
 
     [Fact]
-    public async Task View_this_transaction_highlights_the_first_disposal_and_jump_to_next_warning_the_other_one()
+    public async Task View_this_transaction_highlights_the_first_disposal_and_jump_to_next_warning_finds_none_below_it()
     {
         await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
         await program.User.ImportCsvAsync("2024-07-10T10:00:00Z,sell,SOL,5,150,0,jul sell", "2024-08-10T10:00:00Z,sell,SOL,3,140,0,aug sell");
@@ -72,6 +72,11 @@ public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : ICla
 
         await program.Press(() => app.FindAll(".transaction-row").Single(r => r.TextContent.Contains("Jul 10")).QuerySelector("div.float-right[blazor\\:onclick]")!);
         app.Click("Jump to next warning");
-        await program.WaitForAsync(() => Assert.Equal("Aug 10", Highlighted()), Ui.Patience);
+        // The list shows the newest first: the other disposal (Aug 10) is above the first one, not next.
+        await program.WaitForAsync(() =>
+        {
+            Assert.Contains("There are no more missing cost basis warnings for this asset.", app.Text());
+            Assert.Equal("Jul 10", Highlighted());
+        }, Ui.Patience);
     }
 }

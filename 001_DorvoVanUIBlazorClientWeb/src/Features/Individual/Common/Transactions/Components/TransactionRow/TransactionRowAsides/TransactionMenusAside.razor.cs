@@ -112,14 +112,14 @@ public class TransactionMenuAside : TransactionActionsBase
             },
             TransactionFilters = TransactionWarningsState.Value.TransactionFilters with
             {
-                StartDate = TransactionWarningsState.Value.SortDirection != SortDirection.Descending
+                StartDate = TransactionWarningsState.Value.SortDirection != SortDirection.Ascending
                     ? null
                     : new FilterItemSingleValue<string>
                     {
                         FieldName = "StartDate",
                         Value = Transaction.Timestamp?.ToUnixTimeMilliseconds() + 1 + ""
                     },
-                EndDate = TransactionWarningsState.Value.SortDirection != SortDirection.Ascending
+                EndDate = TransactionWarningsState.Value.SortDirection == SortDirection.Ascending
                     ? null
                     : new FilterItemSingleValue<string>
                     {
