@@ -73,7 +73,7 @@ public partial class AddTransactionContent : StatefulComponent
     private IImmutableList<string> MainValidationMessages => 
         new[]
             {
-                FieldIdentifier.Create(() => _form),
+                new FieldIdentifier(_form, string.Empty),
                 FieldIdentifier.Create(() => _form.AccountId),
                 FieldIdentifier.Create(() => _form.Timestamp),
                 FieldIdentifier.Create(() => _form.Classification),
