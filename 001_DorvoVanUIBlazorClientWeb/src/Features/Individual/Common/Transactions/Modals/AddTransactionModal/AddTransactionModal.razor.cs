@@ -99,7 +99,12 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.
                 }
 
                 // When no action was dispatched, there is no result to wait for.
-                if (actionResult is null) return;
+                if (actionResult is null)
+                {
+                    IsSaving = false;
+                    SnackbarService.Add($"Unable to {(IsNewTransaction ? "add" : "edit")} transaction.", DisplayType.Danger, true);
+                    return;
+                }
 
                 // This waits on the dispatched action's result task until the store reports the
                 // outcome.
