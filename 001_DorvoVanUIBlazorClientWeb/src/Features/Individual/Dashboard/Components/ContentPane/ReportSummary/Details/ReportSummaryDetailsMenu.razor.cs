@@ -80,10 +80,7 @@ public class ReportSummaryDetailsMenu : ComponentBase
         // of the enabled items only.
         var result = await FixedService.FitsPlacement(Placement.Bottom, _wrapperRef, MenuHeight, Wrapper);
 
-        if (result)
-        {
-            _menuOpenAbove = true;
-        }
+        _menuOpenAbove = !result;
 
         // The null-forgiving operator relies on the reference capture having run. That happens
         // during the first render, before the expander can be clicked.
