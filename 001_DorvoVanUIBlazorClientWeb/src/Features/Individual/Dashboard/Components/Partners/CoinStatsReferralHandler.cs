@@ -20,9 +20,11 @@ public class CoinStatsReferralHandler : StatefulComponent
     [Inject] public IStateLoader<CoinStatsOnboardingState> CoinStatsOnboardingState { get; set; } = null!;
     [Inject] public IModalService ModalService { get; set; } = null!;
 
+    private bool _statusModalShown;
+
     /// <summary>
-    /// The check runs after every render, so the modal is requested each time this component
-    /// re-renders while results are present, not only on the first render.
+    /// The check runs after every render, but the modal is requested only once, the first time
+    /// results are present.
     /// </summary>
     protected override void OnAfterRender(bool firstRender)
     {
@@ -30,8 +32,9 @@ public class CoinStatsReferralHandler : StatefulComponent
 
         // Waiting for Loaded avoids reading sync results from an incomplete state; an empty result
         // list shows no dialog.
-        if (CoinStatsOnboardingState.Value.LoadingValue is LoadingValue.Loaded && CoinStatsOnboardingState.Value.SyncResults.Any())
+        if (!_statusModalShown && CoinStatsOnboardingState.Value.LoadingValue is LoadingValue.Loaded && CoinStatsOnboardingState.Value.SyncResults.Any())
         {
+            _statusModalShown = true;
             ModalService.Show<CoinStatsStatusModal, bool>(new ModalOptions { Width = "w-2/3 sm:w-[400px] md:w-[595px]" });
         }
     }
