@@ -159,12 +159,12 @@ public class ReportDownloadButton : StatefulComponent
     }
 
     /// <summary>
-    /// For tax-software exports, the current modal is closed and the help guide is shown whatever
-    /// the outcome, then the error snackbar is added on failure.
+    /// For tax-software exports, the current modal is closed and the help guide is shown after a
+    /// successful download; the error snackbar is added on failure.
     /// </summary>
     private async Task HandleDownloadCompletion(bool isSuccess)
     {
-        if (ReportDownloadOption.IsTaxSoftwareDownload)
+        if (isSuccess && ReportDownloadOption.IsTaxSoftwareDownload)
         {
             // Close runs fire-and-forget so the Show call below is not held up waiting for it.
             _ = Task.Run(() => ModalService.Close());
