@@ -208,9 +208,8 @@ public class ImportPane : StatefulComponent
 
     private async Task HandleImportCardClicked(ImportMethodType importMethodType)
     {
-        // A click on a card whose method is already running first offers to cancel it. The switch
-        // below still runs afterwards, whether or not the user cancelled, so the same method's
-        // modal or import start follows the cancel prompt.
+        // A click on a card whose method is already running only offers to cancel it. The switch
+        // below does not run afterwards, whether or not the user cancelled.
         if (IsImportingMethod(importMethodType))
         {
             var shouldCancel = await ImportService.OpenCancelImportModal();
@@ -220,6 +219,7 @@ public class ImportPane : StatefulComponent
             {
                 ImportService.CancelImport(ImmutableHashSet.Create(Token.Id));
             }
+            return;
         }
         
         switch (importMethodType)
