@@ -43,10 +43,13 @@ public class PlatformAccountTabAction : ComponentBase, IClickable, IDisabled
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenElement(0, "div");
-        __builder.AddAttribute(1, "class", "w-full p-2 mt-3 mb-2.5 flex flex-row items-center rounded space-x-2.5 text-base font-medium text-gray-800 hover:text-gray-950 cursor-pointer group transition duration-200");
-        // The whole row is the click target, not just the icon or text. Disabled is accepted but
-        // never read, so the click fires even when Disabled is true.
-        __builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnClick));
+        __builder.AddAttribute(1, "class", $"w-full p-2 mt-3 mb-2.5 flex flex-row items-center rounded space-x-2.5 text-base font-medium text-gray-800 hover:text-gray-950 {(Disabled ? "cursor-default" : "cursor-pointer")} group transition duration-200");
+        // The whole row is the click target, not just the icon or text. No click handler is
+        // attached while Disabled is true.
+        if (!Disabled)
+        {
+            __builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, OnClick));
+        }
 
         __builder.OpenElement(3, "div");
         __builder.AddAttribute(4, "class", "flex items-center content-center w-4.5 h-4.5 ml-0.5 mr-3.5 bg-gray-100 rounded group-hover:bg-primary-100");
