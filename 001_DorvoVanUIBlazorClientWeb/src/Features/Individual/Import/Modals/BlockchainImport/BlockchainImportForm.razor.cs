@@ -243,7 +243,14 @@ public partial class BlockchainImportForm : StatefulComponent
         // Validation only requires a non-empty address. Its format is not checked here.
         if(_context.Validate())
         {
-            await CreateCredentialToken(_form.WalletAddress);
+            try
+            {
+                await CreateCredentialToken(_form.WalletAddress);
+            }
+            catch (Exception ex)
+            {
+                _web3OnboardErrorMessage = ex.Message;
+            }
         }
     }
     
@@ -279,8 +286,8 @@ public partial class BlockchainImportForm : StatefulComponent
         }
         else
         {
-            // Both callers rely on this throw: ConnectToWallet turns it into the displayed error,
-            // while SaveManuallyInputtedWallet lets it propagate.
+            // Both callers rely on this throw: ConnectToWallet and SaveManuallyInputtedWallet turn
+            // it into the displayed error.
             throw new Exception("Unable to connect to wallet");
         }
     }
