@@ -117,8 +117,8 @@ public class IndeterminateTickersForm : StatefulComponent
         _form = new IndeterminateTickersFormModel(IndeterminateTickerSymbols.Keys);
         _formContext = new EditContext(_form);
         // On an empty input, FirstOrDefault yields a default pair whose Key is null, so
-        // _selectedTicker becomes null and the lookups must accept that.
-        _selectedTicker = IndeterminateTickerSymbols.OrderBy(x => x.Key).FirstOrDefault().Key;
+        // _selectedTicker falls back to an empty string for the lookups.
+        _selectedTicker = IndeterminateTickerSymbols.OrderBy(x => x.Key).FirstOrDefault().Key ?? string.Empty;
         
         base.OnInitialized();
     }
