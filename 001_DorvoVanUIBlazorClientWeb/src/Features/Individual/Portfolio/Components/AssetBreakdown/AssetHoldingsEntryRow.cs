@@ -41,12 +41,14 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components
 
         private bool _shouldRender = true;
 
+        private AssetBreakdownTableColumn[]? _lastColumns;
+
         [Parameter]
         public required IList<AssetBreakdownTableColumn> Columns { get; set; }
 
         /// <summary>
         /// Returning false skips this component's diff. Row content updates only when
-        /// SetParametersAsync found a different entry.
+        /// SetParametersAsync found a different entry or changed columns.
         /// </summary>
         protected override bool ShouldRender() => _shouldRender;
 
@@ -57,8 +59,8 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components
         /// </summary>
         public override async Task SetParametersAsync(ParameterView parameters)
         {
-            // The render flag changes only when AssetHoldingsEntry is among the supplied
-            // parameters. When it is absent, the previous decision stands even if Columns changed.
+            // The render flag changes only when AssetHoldingsEntry or changed Columns are among the
+            // supplied parameters. Otherwise the previous decision stands.
             if (parameters.TryGetValue("AssetHoldingsEntry", out AssetHoldingsEntry? assetHoldingsEntry))
             {
                 // Equals decides whether the row re-renders, so whatever AssetHoldingsEntry counts
@@ -67,7 +69,14 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Portfolio.Components
                 _shouldRender = !assetHoldingsEntry.Equals(AssetHoldingsEntry);
             }
 
+            if (parameters.TryGetValue("Columns", out IList<AssetBreakdownTableColumn>? columns)
+                && (_lastColumns is null || columns is null || !columns.SequenceEqual(_lastColumns)))
+            {
+                _shouldRender = true;
+            }
+
             await base.SetParametersAsync(parameters);
+            _lastColumns = Columns?.ToArray();
         }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
