@@ -4,6 +4,8 @@ using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Components.Common.Inputs;
+using DorvoVan.UI.Blazor.Components.Models;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Review.Core.Store;
@@ -66,6 +68,32 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         Assert.Empty((await client.TransactionsWarningsAsync(individualId)).HistoricalPriceWarningItems);
         var deposit = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList).Transaction;
         Assert.Equal(2300, Assert.Single(deposit.HistoricalPrices.Values, p => p.AssetId == "ETH").Price.Units);
+    }
+
+    [Fact]
+    public async Task Removing_an_overlapping_date_range_keeps_the_price_the_other_range_entered()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,,,No price");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
+        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
+        await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
+        var form = app.FindComponent<BulkMissingHistoricalPriceForm>();
+        var range = new DateRange((DateTimeOffset.Parse("2024-01-31T00:00:00Z"), DateTimeOffset.Parse("2024-02-02T00:00:00Z")));
+
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponent<Switch>().Instance.ValueChanged.InvokeAsync(true));
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponent<DateTimeInput<DateRange>>().Instance.ValueChanged.InvokeAsync(range));
+        await program.Renderer.Dispatcher.InvokeAsync(() => { _ = form.Find("input[placeholder='Historical price (USD)']").InputAsync(new ChangeEventArgs { Value = "2300" }); });
+        await app.WaitForMarkupAsync(program, "Save All Prices (1)", Ui.Patience);
+        // A second range over the same day is disabled as overlapping, and then removed.
+        await program.Press(() => form.FindAll("button").First(b => b.TextContent.Trim() == "Add Date Range"));
+        await program.WaitForAsync(() => Assert.Equal(2, form.FindComponents<DateTimeInput<DateRange>>().Count), Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponents<DateTimeInput<DateRange>>()[1].Instance.ValueChanged.InvokeAsync(range));
+        await program.Press(() => form.FindAll("div.ml-2.transition-color")[1]);
+
+        await program.WaitForAsync(() => Assert.Single(form.FindComponents<DateTimeInput<DateRange>>()), Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => Assert.Contains("Save All Prices (1)", form.Markup));
     }
 
     [Fact]

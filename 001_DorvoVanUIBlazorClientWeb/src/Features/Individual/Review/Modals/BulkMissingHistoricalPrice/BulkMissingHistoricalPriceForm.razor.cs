@@ -314,10 +314,12 @@ public class BulkMissingHistoricalPriceForm : StatefulComponent
 
     private void HandleRemoveDateRangeClick(DateRangeMissingHistoricalPrice dateRangeHistoricalPrice)
     {
-        // The price is cleared before propagation, so every transaction this range had filled is
-        // reset to empty before the row itself is removed.
+        // The price is cleared before propagation, so every transaction in this range is reset to
+        // empty before the row itself is removed, except those inside another enabled range.
         dateRangeHistoricalPrice.HistoricalPrice = string.Empty;
-        var updatedCount = UpdateIndividualHistoricalPrices(dateRangeHistoricalPrice);
+        var updatedCount = UpdateIndividualHistoricalPrices(
+            dateRangeHistoricalPrice,
+            GetOverlappingDateRanges(dateRangeHistoricalPrice.DateRange, dateRangeHistoricalPrice.Index).Where(o => !o.Disabled));
 
         if (updatedCount > 0)
         {
