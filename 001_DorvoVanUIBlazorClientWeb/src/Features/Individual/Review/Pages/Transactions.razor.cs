@@ -159,6 +159,7 @@ public partial class Transactions : StatefulComponent
         // Selections and expanded cards belong to one tab's list, so both are cleared on every
         // switch.
         _activeTabIndex = newIndex;
+        _activeTab = (ReviewTab)newIndex;
 
         // clear any selected Transactions when switching tabs
         Dispatcher.Dispatch(new ClearAllSelectedTransactionsAction());
