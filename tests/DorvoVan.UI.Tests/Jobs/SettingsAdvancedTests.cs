@@ -2,6 +2,9 @@ using Bunit;
 using DorvoVan.UI.API.Clients.AssetService;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Assets.Components;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Components;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Settings.Modals.AssetMapModal;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.CreateAssetMap;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Actions.LoadSettings;
 using DorvoVan.UI.State.Features.Individual.Settings.Core.Store;
@@ -76,5 +79,32 @@ public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<Backe
         // Said once: the 400 alone, no realtime copy of it.
         await Task.Delay(500);
         Assert.Single(app.Text().Split("ZN is already mapped to My Token (MYT).").Skip(1));
+    }
+
+    [Fact]
+    public async Task Editing_an_asset_map_stores_the_asset_chosen_in_the_dialog()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var individualId = program.User.IndividualId!.Value;
+        var assets = new AssetServiceClient(program.User.Http);
+        await assets.AddUserScopedAssetAsync(individualId, new AddUserScopedAssetCommand { TickerSymbol = "MYT", DisplayName = "My Token" });
+        await assets.AddUserScopedAssetAsync(individualId, new AddUserScopedAssetCommand { TickerSymbol = "OTK", DisplayName = "Other Token" });
+        var other = (await assets.GetUserScopedAssetsAsync(individualId)).Single(a => a.TickerSymbol == "OTK");
+        var transactions = new TransactionsServiceClient(program.User.Http);
+        await transactions.CreateSharedSymbolAsync(individualId, new CreateSharedSymbolSettingsCommand
+        {
+            AssetId = (await assets.GetUserScopedAssetsAsync(individualId)).Single(a => a.TickerSymbol == "MYT").Id, TickerSymbol = "ZN", SettingsFilter = new(),
+        });
+        var app = program.RenderApp("/individual/settings/advanced");
+        app.WaitForText("ZN");
+
+        await program.Press(() => app.FindComponent<AssetMapGridItem>().Find(".cursor-pointer"));
+        app.Click("Edit");
+        app.WaitForAssertion(() => app.FindComponent<AssetMapForm>(), Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => app.FindComponent<AssetPicker<string>>().Instance.ValueChanged.InvokeAsync(other.Id));
+        await program.Press(() => app.FindComponent<AssetMapForm>().FindAll("button").Single(b => b.TextContent.Trim() == "Save"));
+
+        await program.WaitForAsync(() => Assert.Equal(other.Id, Assert.Single(program.State<SettingsState>().AssetMapDictionary.Values).AssetId), Ui.Patience);
+        Assert.Equal(other.Id, Assert.Single(await transactions.GetSharedSymbolsAsync(individualId)).AssetId);
     }
 }

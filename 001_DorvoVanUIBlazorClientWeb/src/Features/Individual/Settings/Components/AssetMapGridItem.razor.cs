@@ -45,13 +45,12 @@ public class AssetMapGridItem : StatefulComponent
 
         if (!result.Canceled)
         {
-            // The existing AssetId is sent rather than result.Asset, so only the ticker and the
-            // platform filter change from this modal.
+            // The asset chosen in the modal is sent along with the ticker and the platform filter.
             Dispatcher.Dispatch(new EditAssetMapActionRequest()
             {
                 Id = AssetMap.Id,
                 TickerSymbol = result.TickerSymbol,
-                AssetId = AssetMap.AssetId,
+                AssetId = result.Asset,
                 SettingsFilter = result.SettingsFilter
             });
         }
