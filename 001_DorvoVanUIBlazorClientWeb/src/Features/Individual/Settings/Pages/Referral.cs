@@ -271,8 +271,8 @@ public class Referral : StatefulComponent
                 builder.OpenElement(45, "div");
                 builder.AddMarkupContent(46, "\n                                                    Balance\n");
                 // The Payout link appears only when the balance is above zero and the Payouts
-                // collection is not empty. A null balance compares as false.
-                if (CurrentBalanceCash > 0 && HasPendingPayouts)
+                // collection is empty. A null balance compares as false.
+                if (CurrentBalanceCash > 0 && !HasPendingPayouts)
                 {
                     builder.OpenComponent<TextLink>(47);
                     // The promoter is read when the link is clicked, not when it is rendered, so
