@@ -19,7 +19,17 @@ public class LoadNftPreviewEffect : Effect<LoadNftPreviewActionRequest>
 	{
 		// A null result counts as a failure, so every request ends in exactly one follow-up
 		// action.
-		var nftPreview = await _nftPreviewService.GetPreview(action.Asset);
+		Models.NftPreview? nftPreview;
+		try
+		{
+			nftPreview = await _nftPreviewService.GetPreview(action.Asset);
+		}
+		catch (ApiException ex)
+		{
+			await OnError(ex, false, action, dispatcher);
+			return;
+		}
+
 		if (nftPreview is not null)
 		{
 			dispatcher.Dispatch(new LoadNftPreviewAction(action.Asset.Id, nftPreview));
