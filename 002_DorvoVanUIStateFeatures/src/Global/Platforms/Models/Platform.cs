@@ -70,10 +70,10 @@ namespace DorvoVan.UI.State.Features.Global.Platforms.Models
         public int CompareTo(Platform? other)
         {
             if (other == null) return 1; // Default object is alphabetically first
-            // When other is Unknown (Id 0), this instance sorts after it whatever the names. The
-            // check only looks at other, so two Unknown entries still compare by name from
-            // whichever side is asked.
-            if (other.Id == 0) return 1; // Unkown is first
+            // When either side is Unknown (Id 0), Unknown sorts first whatever the names. Two
+            // Unknown entries compare by name from whichever side is asked.
+            if (Id == 0 && other.Id != 0) return -1; // Unkown is first
+            if (other.Id == 0 && Id != 0) return 1; // Unkown is first
             return string.Compare(Name, other.Name, StringComparison.Ordinal);
         }
         
