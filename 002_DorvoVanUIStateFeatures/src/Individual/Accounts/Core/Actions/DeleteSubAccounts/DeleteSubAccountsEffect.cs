@@ -1,4 +1,5 @@
 using System.Collections.Immutable;
+using System.Runtime.CompilerServices;
 using DorvoVan.UI.API.Clients.Abstractions;
 using DorvoVan.UI.API.Clients.Exceptions;
 using DorvoVan.UI.API.Clients.TransactionsService;
@@ -17,7 +18,7 @@ public class DeleteSubAccountsEffect : IApiEffect<DeleteSubAccountsActionRequest
     private readonly IIndividualProvider _individualProvider;
     private readonly TransactionsServiceClient _client;
     private IApiRequestErrorHandler _apiRequestErrorHandler;
-    private readonly IList<Guid> _successfullyDeletedIds = new List<Guid>();
+    private readonly ConditionalWeakTable<DeleteSubAccountsActionRequest, List<Guid>> _successfullyDeletedIds = new();
 
     public DeleteSubAccountsEffect(
         IIndividualProvider individualProvider,
@@ -32,6 +33,8 @@ public class DeleteSubAccountsEffect : IApiEffect<DeleteSubAccountsActionRequest
 
     public async Task HandleRequestAsync(DeleteSubAccountsActionRequest action, IDispatcher dispatcher)
     {
+        var deletedIds = new List<Guid>();
+        _successfullyDeletedIds.AddOrUpdate(action, deletedIds);
         var individualId = await _individualProvider.GetIndividualId();
 
         // Sequential awaits mean the first failing call leaves the loop. Later ids are never sent
@@ -41,14 +44,14 @@ public class DeleteSubAccountsEffect : IApiEffect<DeleteSubAccountsActionRequest
             await _client.DeleteAccountAsync(individualId, accountId);
             // Recorded only after the call returns, so an id whose delete threw is never reported
             // as removed.
-            _successfullyDeletedIds.Add(accountId);
+            deletedIds.Add(accountId);
         }
         
         // Dispatched before Result completes, so a caller awaiting Result sees the updated state.
         dispatcher.Dispatch(new DeleteSubAccountsAction
         {
             ParentAccountId = action.ParentAccountId,
-            AccountIdsToDelete = _successfullyDeletedIds.ToImmutableList()
+            AccountIdsToDelete = deletedIds.ToImmutableList()
         });
         // TrySetResult does not throw if Result has already been completed.
         action.Result.TrySetResult(true);
@@ -66,7 +69,9 @@ public class DeleteSubAccountsEffect : IApiEffect<DeleteSubAccountsActionRequest
         dispatcher.Dispatch(new DeleteSubAccountsAction
         {
             ParentAccountId = action.ParentAccountId,
-            AccountIdsToDelete = _successfullyDeletedIds.ToImmutableList()
+            AccountIdsToDelete = _successfullyDeletedIds.TryGetValue(action, out var deletedIds)
+                ? deletedIds.ToImmutableList()
+                : ImmutableList<Guid>.Empty
         });
         action.Result.TrySetResult(false);
         return ValueTask.CompletedTask;
