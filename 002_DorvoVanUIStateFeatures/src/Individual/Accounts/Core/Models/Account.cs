@@ -27,7 +27,7 @@ public record Account : IComparable<Account>, ILoadable {
 	public int CompareTo(Account? other) {
 		// A null other or unnamed other sorts this account first.
 		if (other?.Name is null) {
-			return 1;
+			return other is not null && Name is null ? Id.CompareTo(other.Id) : 1;
 		}
 
 		if (Name is null) {
