@@ -45,10 +45,12 @@ public class LoadCheckoutEffect : IApiEffect<CalculateCheckoutActionRequest>, IE
     {
         var year = action.Year;
 
-        // With no year there is nothing to price. Result is never completed here, so anyone
-        // awaiting it keeps waiting.
+        // With no year there is nothing to price. The failed action ends the loading state and
+        // Result is completed with false so anyone awaiting it is released.
         if (year is null)
         {
+            dispatcher.Dispatch(new CalculateCheckoutFailedAction());
+            action.Result?.TrySetResult(false);
             return;
         }
 
