@@ -15,7 +15,7 @@ public record LineItem : IDisplayable, IComparable<LineItem>
     public int? CurrentTierLimit { get; init; }
 
     /// <summary>
-    /// Orders line items by Name, which is never null by default; any item sorts after null, so a
+    /// Orders line items by Name, then type and amount; Name is never null by default; any item sorts after null, so a
     /// sorted list puts nulls first.
     /// </summary>
     public int CompareTo(LineItem? other)
@@ -26,6 +26,18 @@ public record LineItem : IDisplayable, IComparable<LineItem>
         }
 
         // Uses culture-sensitive string comparison, so order can vary with the current culture.
-        return Name.CompareTo(other.Name);
+        var result = Name.CompareTo(other.Name);
+        if (result != 0)
+        {
+            return result;
+        }
+
+        result = Nullable.Compare(LineItemType, other.LineItemType);
+        if (result != 0)
+        {
+            return result;
+        }
+
+        return AmountInCents.CompareTo(other.AmountInCents);
     }
 }
