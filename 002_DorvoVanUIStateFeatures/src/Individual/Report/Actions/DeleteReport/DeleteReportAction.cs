@@ -30,7 +30,8 @@ public class DeleteReportEffect(IState<ReportState> reportState) : Effect<Delete
 
         // Count > 1 guarantees at least one report is left after removing the selected one.
         if (
-            reportState.Value.SelectedReportId == action.SelectedReportId &&
+            (reportState.Value.SelectedReportId == null ||
+             reportState.Value.SelectedReportId == action.SelectedReportId) &&
             reportState.Value.ReportData.Count > 1
         )
         {
