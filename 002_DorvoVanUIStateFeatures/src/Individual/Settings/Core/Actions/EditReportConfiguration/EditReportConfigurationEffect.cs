@@ -48,10 +48,15 @@ public class EditReportConfigurationEffect : IApiEffect<EditReportConfigurationR
         };
 
         var individualId = await _individualProvider.GetIndividualId();
-        await _client.EditIndividualReportConfigurationAsync(individualId, command);
-
-        // The reload is what clears the loading flag set by the request reducer; this effect
-        // dispatches nothing itself to reset it.
-        dispatcher.Dispatch(new LoadSettingsActionRequest(individualId));
+        try
+        {
+            await _client.EditIndividualReportConfigurationAsync(individualId, command);
+        }
+        finally
+        {
+            // The reload is what clears the loading flag set by the request reducer; this effect
+            // dispatches nothing itself to reset it.
+            dispatcher.Dispatch(new LoadSettingsActionRequest(individualId));
+        }
     }
 }
