@@ -17,10 +17,10 @@ public class SelectActiveReportOverridesYearReducer : Reducer<SettingsState, Sel
         if (state.ActiveReportOverridesYear.HasValue && state.ActiveReportOverridesModel == state.DefaultReportOverrides)
             reportOverridesByYear = reportOverridesByYear.Remove(state.ActiveReportOverridesYear.Value);
 
-        // The check reads the original map, so a year removed just above but reselected is seeded
+        // The check reads the updated map, so a year removed just above but reselected is seeded
         // again with the defaults. A year never seen before is seeded with a copy of the defaults
         // to give the editor a model.
-        return action.Year.HasValue && !state.ReportOverridesByYear.ContainsKey(action.Year.Value)
+        return action.Year.HasValue && !reportOverridesByYear.ContainsKey(action.Year.Value)
             ? state with
             {
                 ActiveReportOverridesYear = action.Year,
