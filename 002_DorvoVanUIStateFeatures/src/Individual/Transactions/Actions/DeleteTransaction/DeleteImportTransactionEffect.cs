@@ -34,6 +34,10 @@ public class DeleteImportTransactionEffect : IApiEffect<DeleteTransactionActionR
         {
             action.Result.TrySetResult((false, "Unable to delete transaction. Please reload the page to try again"));
         }
+        else
+        {
+            action.Result.TrySetResult((false, "Unable to delete transaction."));
+        }
 
         return ValueTask.CompletedTask;
     }
