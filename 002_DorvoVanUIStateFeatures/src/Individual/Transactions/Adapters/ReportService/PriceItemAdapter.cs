@@ -28,7 +28,7 @@ public class PriceItemAdapter : IAdapter<PriceItem, API.Clients.ReportService.Pr
             Timestamp = remote.Timestamp.ConvertFromReportServiceGrpcTimestamp(),
             AssetId = remote.AssetId,
             QuoteAssetId = remote.QuoteAssetId,
-            PriceSource = remote.PriceSource.Identifier
+            PriceSource = remote.PriceSource?.Identifier
         };
     }
 
