@@ -23,6 +23,11 @@ public class SelectUserRequestEffect : IApiEffect<SelectUserActionRequest>
 
     public async Task HandleRequestAsync(SelectUserActionRequest action, IDispatcher dispatcher)
     {
+        if (action.EmailAddress is null)
+        {
+            dispatcher.Dispatch(new SelectUserActionRequestFailed());
+            return;
+        }
         string emailAddress = action.EmailAddress.Trim().ToLower();
         ApplicationUserDto response = await _client.GetUserByEmailAsync(emailAddress);
         dispatcher.Dispatch(new SelectUserAction { SelectedUser = _adapter.ToLocal(response) });
