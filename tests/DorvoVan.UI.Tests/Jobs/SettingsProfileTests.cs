@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.State.Features.Individual.Core.Store;
+using UserState = DorvoVan.UI.State.Features.User.Core.Store.UserState;
 using DorvoVan.UI.Tests.Support;
 using Xunit;
 
@@ -66,5 +67,23 @@ public class SettingsProfileTests(BackendFactory backend) : IClassFixture<Backen
         for (var i = 0; i < 50 && !(await users.GetAuthenticationMethodsAsync(userId)).PasswordLoginStatus.Enabled; i++)
             await Task.Delay(200);
         Assert.True((await users.GetAuthenticationMethodsAsync(userId)).PasswordLoginStatus.Enabled);
+    }
+
+    [Fact]
+    public async Task Turning_require_sso_off_shows_password_sign_in_as_enabled()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.Http.GetAsync("/bff/connect-external-auth?provider=Google");
+        await new UserServiceClient(program.User.Http).RequireSsoAsync(program.User.UserId.ToString(), true, new RequireSsoCommand { Password = "secret" });
+        var app = program.RenderApp("/individual/settings");
+        app.WaitForText("Connected");
+        app.WaitForAssertion(() => Assert.False(program.State<UserState>().PasswordEnabled), Ui.Patience);
+
+        await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input.peer").ChangeAsync(new ChangeEventArgs { Value = false }); });
+        app.WaitForAssertion(() => app.Find("input[type=password]"), Ui.Patience);
+        app.Find("input[type=password]").Input("secret");
+        app.Click("Confirm");
+
+        app.WaitForAssertion(() => Assert.True(program.State<UserState>().PasswordEnabled), Ui.Patience);
     }
 }

@@ -24,10 +24,13 @@ public class EditRequireSsoEffect : IApiEffect<EditRequireSsoRequestAction>
     /// </summary>
     public async Task HandleRequestAsync(EditRequireSsoRequestAction action, IDispatcher dispatcher)
     {
-        // With no password nothing is sent and no result action is dispatched, so the loading flag
-        // set by the request reducer stays on Loading.
+        // With no password nothing is sent and the failed action is dispatched, so the loading flag
+        // set by the request reducer is cleared.
         if (string.IsNullOrEmpty(action.Password))
+        {
+            dispatcher.Dispatch(new EditRequireSsoFailedAction());
             return;
+        }
 
         var command = new RequireSsoCommand()
         {
@@ -37,9 +40,9 @@ public class EditRequireSsoEffect : IApiEffect<EditRequireSsoRequestAction>
         // Enable goes to the server as given; the client reads no value back from the call.
         await _client.RequireSsoAsync(_identityResolver.GetUserId(_userState.Value.Claims), action.Enable, command);
 
-        // EditRequireSsoAction is created with its default Enable of false, so the reducer sets
-        // PasswordEnabled to false whatever value was requested.
-        dispatcher.Dispatch(new EditRequireSsoAction());
+        // Requiring SSO turns password login off, so EditRequireSsoAction carries the inverse of
+        // the requested Enable value and the reducer sets PasswordEnabled from it.
+        dispatcher.Dispatch(new EditRequireSsoAction { Enable = !action.Enable });
     }
 
     public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, EditRequireSsoRequestAction action,
