@@ -54,7 +54,7 @@ public class LoadPayoutsEffect : IApiEffect<LoadPayoutsActionRequest>
         }
     }
 
-    public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, LoadPromoterActionRequest action, IDispatcher dispatcher)
+    public ValueTask OnError(ApiException ex, bool wasErrorCodeHandled, LoadPayoutsActionRequest action, IDispatcher dispatcher)
     {
         dispatcher.Dispatch(new LoadPayoutsActionRequestFailed());
         return ValueTask.CompletedTask;
