@@ -46,4 +46,15 @@ public class InvitationsTests(BackendFactory backend) : IClassFixture<BackendFac
         var app = program.RenderApp("/individual/invitations");
         app.WaitForText("Invite Tax Professional");
     }
+
+    [Fact]
+    public async Task An_invitation_link_with_a_malformed_id_shows_the_error_instead_of_loading()
+    {
+        await using var program = await ProgramContext.StartAsync(backend);
+        await new UserServiceClient(program.User.Http).UpdateUserStateAsync(program.User.UserId.ToString(), new UpdateUserStateCommand { RequiresOnboarding = false });
+
+        var app = program.RenderApp("/invitations/accept?invitationId=1234&token=abc");
+
+        app.WaitForText("There was an error retrieving this invitation.");
+    }
 }

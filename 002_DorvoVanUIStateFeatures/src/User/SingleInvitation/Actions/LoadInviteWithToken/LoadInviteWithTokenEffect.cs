@@ -26,9 +26,14 @@ public class LoadInviteWithTokenEffect(
     {
         var userId = identityResolver.GetUserId(userState.Value.Claims);
 
-        // Guid.Parse throws FormatException on an id that is not a GUID, and no catch below
-        // handles that exception.
-        var apiReponse = await client.GetInvitationsAsync(userId, Guid.Parse(action.InvitationId), action.Token);
+        // An id that is not a GUID cannot be looked up, so the failed action is dispatched at once.
+        if (!Guid.TryParse(action.InvitationId, out var invitationId))
+        {
+            dispatcher.Dispatch(new LoadInviteWithTokenRequestFailed());
+            return;
+        }
+
+        var apiReponse = await client.GetInvitationsAsync(userId, invitationId, action.Token);
         dispatcher.Dispatch(new LoadInviteWithTokenAction
         {
             Invitation = adapter.ToLocal(apiReponse),
