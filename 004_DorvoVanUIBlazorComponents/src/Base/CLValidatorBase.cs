@@ -51,9 +51,9 @@ public class CLValidatorBase<T> : AbstractValidator<T>
     /// </summary>
     protected static bool BeAValidPercent(string value)
     {
-        decimal.TryParse(value, NumberStyles.Any, DefaultCultureInfo, out decimal result);
+        var isValid = decimal.TryParse(value, NumberStyles.Any, DefaultCultureInfo, out decimal result);
 
-        return result is >= 0m and <= 100m;
+        return isValid && result is >= 0m and <= 100m;
     }
 
     /// <summary>
