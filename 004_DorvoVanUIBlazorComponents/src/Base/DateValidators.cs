@@ -11,7 +11,7 @@ public static class DateValidators
     /// </summary>
     public static IRuleBuilderOptions<T, string> IsBefore<T>(this IRuleBuilder<T, string> ruleBuilder,
         DateTimeOffset date) => ruleBuilder
-        .Must(value => value is not null && DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(value)) < date)
+        .Must(value => value is not null && long.TryParse(value, out var ms) && DateTimeOffset.FromUnixTimeMilliseconds(ms) < date)
         .WithMessage($"{{PropertyName}} must be before {date.ToLocalTime():MM/dd/yyyy}");
 
     /// <summary>
@@ -21,6 +21,6 @@ public static class DateValidators
     public static IRuleBuilderOptions<T, string> IsAfter<T>(this IRuleBuilder<T, string> ruleBuilder,
         DateTimeOffset date) =>
         ruleBuilder
-            .Must(value => value is not null && DateTimeOffset.FromUnixTimeMilliseconds(long.Parse(value)) > date)
+            .Must(value => value is not null && long.TryParse(value, out var ms) && DateTimeOffset.FromUnixTimeMilliseconds(ms) > date)
             .WithMessage($"{{PropertyName}} must be after {date.ToLocalTime():MM/dd/yyyy}");
 }
