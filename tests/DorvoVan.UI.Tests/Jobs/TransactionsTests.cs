@@ -6,6 +6,8 @@ using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Models;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionsControls;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Components;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Review.Core.Store;
@@ -115,6 +117,25 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await program.WaitForAsync(() => Assert.Equal(LoadingValue.Loaded, program.State<TransactionDetailsState>().Taxable[trade.Transaction.Id].LoadingValue), Ui.Patience);
         await app.WaitForMarkupAsync(program, "Not-Taxable", Ui.Patience);
         Assert.DoesNotContain("$2,000.00", app.Markup);
+    }
+
+    [Fact]
+    public async Task The_filters_closed_and_opened_again_at_once_stay_shown()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-01-05T10:00:00Z,buy,BTC,0.5,42000,,Bought");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (1)", TimeSpan.FromSeconds(40));
+
+        IElement Filters() => app.FindComponent<TransactionsControls>().FindAll("button").First(b => b.TextContent.Trim() == "Filters");
+        // The filters show when the page opens: the user closes them and opens them again at once.
+        await program.Press(Filters);
+        await program.Press(Filters);
+        await Task.Delay(1000);
+
+        var drawer = await program.Renderer.Dispatcher.InvokeAsync(() => app.FindComponent<TransactionFiltersDrawer>().Find("aside").ClassName);
+        Assert.Contains("translate-x-0", drawer);
+        Assert.DoesNotContain("invisible", drawer);
     }
 
     [Fact]

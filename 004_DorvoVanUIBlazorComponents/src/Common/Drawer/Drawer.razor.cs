@@ -109,7 +109,7 @@ public class Drawer : CLComponentBase
         _closeAnimationCompleted = false;
         await Task.Delay(500);
 
-        _closeAnimationCompleted = true;
+        _closeAnimationCompleted = !_open;
         await InvokeAsync(StateHasChanged);
     }
 
