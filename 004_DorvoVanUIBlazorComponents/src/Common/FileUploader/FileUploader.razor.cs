@@ -146,10 +146,10 @@ public class FileUploader : CLComponentBase
         // array stays null, which makes every file fail validation.
         if (parameters.TryGetValue<string[]>(nameof(AllowedFileExtensions), out var allowedFileExtensions))
             AllowedFileExtensions = allowedFileExtensions?.Select(x => x.Replace(".", string.Empty).ToUpper()).ToArray();
-        // An incoming UploadProgress is only applied while SimulateUploadProgress is true. This
+        // An incoming UploadProgress is only applied while SimulateUploadProgress is false. This
         // reads the SimulateUploadProgress already assigned above from the same parameter set, so
         // the order of these blocks matters.
-        if (parameters.TryGetValue<int>(nameof(UploadProgress), out var uploadProgress) && SimulateUploadProgress)
+        if (parameters.TryGetValue<int>(nameof(UploadProgress), out var uploadProgress) && !SimulateUploadProgress)
         {
             UploadProgress = uploadProgress;
         }
@@ -160,16 +160,17 @@ public class FileUploader : CLComponentBase
             // Simulation starts only on the transition into Uploading, and only once.
             // _simulateUploadProgressActive is never reset in this class, so later uploads on the
             // same instance do not simulate again.
+            var previousUploadStatus = FileUploadStatus;
+            FileUploadStatus = fileUploadStatus;
             if (SimulateUploadProgress && fileUploadStatus == FileUploadStatus.Uploading 
-                                       && FileUploadStatus != FileUploadStatus.Uploading 
+                                       && previousUploadStatus != FileUploadStatus.Uploading 
                                        && !_simulateUploadProgressActive)
             {
-                // This is awaited before FileUploadStatus is assigned. The re-render it triggers
-                // still sees the previous status, and the new status shows only after
-                // base.SetParametersAsync renders.
+                // The new status is assigned and rendered first, so the bar appears at its
+                // starting width before the simulation moves it to 100.
+                StateHasChanged();
                 await SimulateProgress();
             }
-            FileUploadStatus = fileUploadStatus;
         }
 
         await base.SetParametersAsync(ParameterView.Empty);
