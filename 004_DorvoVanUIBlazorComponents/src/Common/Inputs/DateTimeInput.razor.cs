@@ -123,9 +123,9 @@ public partial class DateTimeInput<T> : CLInputBase<T>, ISize, IFixed
         }
         else
         {
-            // The selection is moved to local time before its fields are copied, so the stored
-            // value keeps the local clock reading.
-            var selectedDate = _selectedDate?.ToLocalTime();
+            // The selection's own fields are copied, so the stored value keeps the clock reading
+            // shown in the picker.
+            var selectedDate = _selectedDate;
             var selectedDateWithTime = CopyDateWithTimeProps(selectedDate, !EnableTimeInput ? _defaultStartDate : null);
             CurrentValue = (T)Convert.ChangeType(selectedDateWithTime!.Value.ToUnixTimeMilliseconds().ToString(), typeof(T));
         }
