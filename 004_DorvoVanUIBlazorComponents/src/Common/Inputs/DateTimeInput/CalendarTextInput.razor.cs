@@ -42,7 +42,7 @@ public partial class CalendarTextInput : ComponentBase
 
         // A parsed date that fails any of these checks is dropped without notice. DisplayDate is
         // left unchanged.
-        var isMinDateInRange = dto.CompareDayTo(MinDate) > 0;
+        var isMinDateInRange = dto.CompareDayTo(MinDate) >= 0;
         if (isMinDateInRange == false)
         {
             return;
