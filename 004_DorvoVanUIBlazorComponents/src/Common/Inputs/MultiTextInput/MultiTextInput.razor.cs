@@ -64,7 +64,11 @@ public partial class MultiTextInput : ComponentBase
         {
             // The separator is cut off before the entry is added. For example, "abc," becomes
             // "abc".
-            _values = _values.Add(evt.Value.ToString()[..^1]);
+            var entry = evt.Value.ToString()[..^1];
+            if (!string.IsNullOrEmpty(entry))
+            {
+                _values = _values.Add(entry);
+            }
             CurrentValue = string.Empty;
         }
         else
