@@ -514,6 +514,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
 
     private void SelectAllOptions()
     {
+        ClearAllSelectedOptions();
         foreach (var item in _options)
         {
             (Value as IList)?.Add(item.Value.Value);
@@ -587,6 +588,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
                         ClearAllSelectedOptions();
                         break;
                     case Enums.SelectOptionType.Basic:
+                        _selectedOptionKeys.RemoveWhere(key => _options.TryGetValue(key, out var option) && option?.Type == Enums.SelectOptionType.SelectAll);
                         // The whole list is rebuilt from the remaining keys, which drops the
                         // clicked value and leaves out any SelectAll entry's own value.
                         RemoveSelectedOption();
@@ -723,18 +725,22 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
 
         if (_isMultiselect)
         {
-            // The count comparison is a cheap guess at change; a list of the same length but
-            // different entries keeps the old keys. A null list also differs from any count, so it
-            // reaches the loop below.
-            if ((value as IList)?.Count != _selectedOptionKeys.Count)
+            // Keys are rebuilt when the count differs or when any entry has no selected option
+            // with the same value. A null list is treated as empty.
+            var valueList = value as IList;
+            if (valueList?.Count != _selectedOptionKeys.Count
+                || valueList!.Cast<object?>().Any(entry => !_selectedOptionKeys.Any(key =>
+                    options.TryGetValue(key, out var option) && option != null && Equals(option.Value, entry))))
             {
                 var newKeys = new HashSet<int>();
-                foreach (var item in (value as IList)!)
+                foreach (var item in valueList ?? new List<object?>())
                 {
-                    // An item with no matching option adds key 0 (the default of the
-                    // FirstOrDefault pair), so key 0 may be marked selected even when it was never
-                    // chosen.
-                    newKeys.Add(options.FirstOrDefault(x => x.Value.Value.Equals(item)).Key);
+                    // An item with no matching option adds no key.
+                    var matchKey = options.Where(x => Equals(x.Value.Value, item)).Select(x => (int?)x.Key).FirstOrDefault();
+                    if (matchKey.HasValue)
+                    {
+                        newKeys.Add(matchKey.Value);
+                    }
                 }
                 _selectedOptionKeys = newKeys;
             }
@@ -744,7 +750,7 @@ public class Select<T, TValue, TData> : CLInputBase<T>, IFixed
         {
             // In single mode, a value with no matching option leaves the previous key in place,
             // unless the value is null, which clears it.
-            var containingKeys = options.Where(x => x.Value.Value.Equals(value)).ToArray();
+            var containingKeys = options.Where(x => Equals(x.Value.Value, value)).ToArray();
             if (containingKeys.Length > 0)
             {
                 _selectedOptionKeys = [containingKeys.First().Key];
