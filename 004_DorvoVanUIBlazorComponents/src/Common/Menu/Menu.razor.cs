@@ -141,6 +141,7 @@ public class Menu : CLComponentBase, IExpanded
         // The field is updated before notifying the parent, so a two-way binding echoing false
         // back hits the equality check in the setter and does nothing.
         _expanded = false;
+        await InvokeAsync(StateHasChanged);
         await ExpandedChanged.InvokeAsync(_expanded);
     }
 
