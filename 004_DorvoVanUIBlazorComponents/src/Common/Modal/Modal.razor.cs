@@ -261,15 +261,15 @@ public class Modal : CLComponentBase, IModalInstance, IDisposable
             : null;
 
     /// <summary>
-    /// Slide modes only contribute an opening class while the close animation is active. Otherwise
-    /// a slide-in modal opens with no entry animation.
+    /// Slide modes only contribute an opening class while the close animation is not active, so the
+    /// slide-in class is never applied together with the exit class.
     /// </summary>
     private string? OpenAnimationClass => Options.TransitionInMode switch
     {
         TransitionMode.FadeInOut => Attributes.FadeInAnimation[Options.AnimationDuration],
         TransitionMode.ScaleInOut => Attributes.ScaleInAnimation[Options.AnimationDuration],
-        TransitionMode.SlideLeft when _closeAnimation => Attributes.SlideLeftInAnimation[Options.AnimationDuration],
-        TransitionMode.SlideRight when _closeAnimation => Attributes.SlideRightInAnimation[Options.AnimationDuration],
+        TransitionMode.SlideLeft when !_closeAnimation => Attributes.SlideLeftInAnimation[Options.AnimationDuration],
+        TransitionMode.SlideRight when !_closeAnimation => Attributes.SlideRightInAnimation[Options.AnimationDuration],
         _ => null
     };
 
