@@ -29,14 +29,27 @@ public class PlacementReferenceRoot : Base.CLComponentBase
         builder.AddElementReferenceCapture(2, value => Ref = value);
 
         builder.OpenComponent<CascadingValue<ElementReference>>(3);
+        if (IsFixed)
+        {
+            builder.SetKey(Ref.Id);
+        }
         builder.AddComponentParameter(4, "Name", Name);
         builder.AddComponentParameter(5, "Value", Ref);
-        // With IsFixed set, descendants see only the value from the first render, which is the
-        // default reference captured before the element existed.
+        // With IsFixed set, the cascading value is keyed by the reference, so it is recreated once
+        // the element has been captured and descendants see the real reference.
         builder.AddComponentParameter(6, "IsFixed", IsFixed);
         builder.AddComponentParameter(7, "ChildContent", (RenderFragment)(contentBuilder => contentBuilder.AddContent(8, ChildContent)));
         builder.CloseComponent();
 
         builder.CloseElement();
+    }
+
+    protected override void OnAfterRender(bool firstRender)
+    {
+        base.OnAfterRender(firstRender);
+        if (firstRender)
+        {
+            StateHasChanged();
+        }
     }
 }
