@@ -219,6 +219,11 @@ namespace DorvoVan.UI.Blazor.Components.Common.Tabs
 			}
 
 			_panels.Remove(tabPanel);
+			if (ActivePanel == tabPanel && _panels.Count > 0)
+			{
+				ActivePanel = _panels[_activePanelIndex];
+			}
+
 			StateHasChanged();
 		}
 
