@@ -8,10 +8,12 @@ using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Models;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionsControls;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Components;
+using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Review.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.DeleteTransaction;
+using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.Tests.Support;
@@ -154,6 +156,28 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
 
         await program.WaitForAsync(() => Assert.Contains(id, program.State<ReviewState>().TransactionIds), Ui.Patience);
         await app.WaitForMarkupAsync(program, "$30.00", Ui.Patience); // 3 SOL sold for $300, bought for 3 x $90
+    }
+
+    [Fact]
+    public async Task Scrolling_a_long_list_past_a_page_edge_shows_the_rows_of_the_next_page_and_back()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync(Enumerable.Range(1, 200).Select(i => $"{new DateTime(2024, 1, 1).AddHours(i):s}Z,buy,BTC,{i / 1000m},40000,,Row {i}").ToArray());
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (200)", TimeSpan.FromSeconds(40));
+        await app.WaitForMarkupAsync(program, "+0.199 BTC", Ui.Patience);
+        var list = app.FindComponent<VirtualScroll<long, TransactionFilters>>().Instance;
+
+        // Newest first, 50 rows of 53 px a page, in a 600 px box (components.js measure()). Page 1 has
+        // just scrolled out above the box: the bottom spacer's top is at the box's top.
+        await program.Renderer.Dispatcher.InvokeAsync(() => list.HandleNextPage(0, 600, 0, 0, 2650, -600, 0, null));
+        await app.WaitForMarkupAsync(program, "+0.149 BTC", Ui.Patience);
+        Assert.DoesNotContain("+0.199 BTC", app.Markup);
+
+        // Back up until the top spacer's bottom is at the box's bottom: page 2 lies just below the box.
+        await program.Renderer.Dispatcher.InvokeAsync(() => list.HandlePreviousPage(0, 600, 0, 0, -600, 2650, 0, null));
+        await app.WaitForMarkupAsync(program, "+0.151 BTC", Ui.Patience);
+        Assert.DoesNotContain("+0.149 BTC", app.Markup);
     }
 }
 

@@ -534,6 +534,26 @@ public class VirtualScroll<T, TU> : ComponentBase, IAsyncDisposable
             OnFirstPageRenderCompleted = incomingOnFirstPageRenderCompleted;
         }
 
+        if (parameters.TryGetValue<EventCallback>(
+               nameof(OnResetCompleted),
+               out var incomingOnResetCompleted
+           )
+        ) {
+            OnResetCompleted = incomingOnResetCompleted;
+        }
+
+        if (parameters.TryGetValue<int>(nameof(ScrollThrottle), out var incomingScrollThrottle)) {
+            ScrollThrottle = incomingScrollThrottle;
+        }
+
+        if (parameters.TryGetValue<int>(
+               nameof(LoadPagesDebounceInterval),
+               out var incomingLoadPagesDebounceInterval
+           )
+        ) {
+            LoadPagesDebounceInterval = incomingLoadPagesDebounceInterval;
+        }
+
         if (parameters.TryGetValue<EventCallback<int[]>>(
                nameof(OnLoadPages),
                out var incomingOnLoadPages
@@ -884,10 +904,10 @@ public class VirtualScroll<T, TU> : ComponentBase, IAsyncDisposable
             var newPagesThatFitCount = pagesThatWillFitReturn.Item1;
             var numberOfPxOfLastPage = pagesThatWillFitReturn.Item2;
 
-            // New pages continue from the last page kept. LastOrDefault returns 0 when none are
-            // kept, so numbering then starts at page 1.
+            // New pages continue from the last visible page, which is also the last page kept
+            // whenever any are kept.
             var newVisiblePages = Enumerable
-               .Range(orderedPagesThatStillFit.LastOrDefault() + 1, newPagesThatFitCount)
+               .Range(VisiblePageNumbers.Last() + 1, newPagesThatFitCount)
                .ToArray();
 
             var topSpaceBeingAdded =
@@ -1064,10 +1084,10 @@ public class VirtualScroll<T, TU> : ComponentBase, IAsyncDisposable
             // newly visible pages height then the extra space will be filled with any top clipped page
             var numberOfPxOfClippedPage = pagesNewlyVisibleReturn.Item2;
 
-            // New pages end just before the first page kept, so pages stay contiguous and in
+            // New pages end just before the first visible page, so pages stay contiguous and in
             // ascending order.
             var newVisiblePages = Enumerable
-               .Range(pagesNowVisible.First() - newPagesCount, newPagesCount)
+               .Range(VisiblePageNumbers.First() - newPagesCount, newPagesCount)
                .ToArray();
 
             if (id != _latestScrollId) {
@@ -2031,8 +2051,8 @@ public class VirtualScroll<T, TU> : ComponentBase, IAsyncDisposable
             // height. With 120px recorded and 150px in the DOM, the page grows by 30px.
             if (rowIsExpanded && entry.Height != height)
             {
-                _nonstandardPageNumberPxHeights[entry.Page].PxHeight += (entry.Height - height);
-                _nonstandardPageNumberPxHeights[entry.Page].ExpandedRows[entry.Row] = entry.Height;
+                newPageDetails.PxHeight += (entry.Height - height);
+                newPageDetails.ExpandedRows[entry.Row] = entry.Height;
             }
         }
     }
