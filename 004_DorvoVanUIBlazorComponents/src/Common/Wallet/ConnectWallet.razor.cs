@@ -37,10 +37,16 @@ public partial class ConnectWallet : ComponentBase
             ButtonDisabled = true; // Disable the button
             // ButtonDisabled is set before the awaited call so a second click during the wallet
             // prompt is ignored.
-            string? accountId = await JSRuntime.InvokeAsync<string>("connectToMetaMask");
-            // This is reset only when the call returns normally; if the call throws, the flag
-            // stays set and connecting stays blocked.
-            ButtonDisabled = false; // Enable the button after the API call is complete
+            string? accountId;
+            try
+            {
+                accountId = await JSRuntime.InvokeAsync<string>("connectToMetaMask");
+            }
+            finally
+            {
+                // This is reset whether the call returns normally or throws.
+                ButtonDisabled = false; // Enable the button after the API call is complete
+            }
             // A null or empty account leaves the previous address and status text in place.
             if (!string.IsNullOrEmpty(accountId))
             {
