@@ -26,7 +26,7 @@ public class Debounce
           action(arg);
           OnDebounceIntervalElapsed?.InvokeAsync();
           // Resetting to 0 lets the count restart after each completed burst.
-          Interlocked.Exchange(ref _debounceTriggerCount, 0);
+          Interlocked.CompareExchange(ref _debounceTriggerCount, 0, current);
         }
       });
     };
