@@ -35,7 +35,9 @@ public class ActionBarItem : FloatingBarItem
             case FloatingItemStage.Showing:
                 // After showing, the item stays permanent and no new timer ends it.
                 Stage = FloatingItemStage.Permanent;
-                break;
+                OnUpdated();
+
+                return;
 
             case FloatingItemStage.Visible:
                 Stage = FloatingItemStage.Hiding;
