@@ -29,8 +29,8 @@ public class ActionBarService : IActionBarService, IDisposable
   private ActionBarOptions Options { get; }
   private List<ActionBarItem> Items { get; }
   /// <summary>
-  /// The lock guards only the fetch of the reference. The caller gets the live list back, so
-  /// enumerating it does not hold the lock.
+  /// The lock guards the copy of the list. The caller gets a snapshot back, so enumerating it does
+  /// not hold the lock.
   /// </summary>
   public IReadOnlyList<ActionBarItem> ReadableItems
   {
@@ -40,7 +40,7 @@ public class ActionBarService : IActionBarService, IDisposable
 
       try
       {
-        return Items;
+        return Items.ToList();
       }
       finally
       {
