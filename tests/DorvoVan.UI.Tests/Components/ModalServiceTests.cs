@@ -96,4 +96,21 @@ public class ModalServiceTests
         Assert.Equal("Second?", rendered.Find("button").TextContent);
         Assert.False(second.IsCompleted);
     }
+
+    [Fact]
+    public async Task Two_closes_at_once_close_only_the_modal_on_screen_and_the_next_one_stays()
+    {
+        var (context, service) = Context();
+        using var _ = context;
+        var first = service.Show<ConfirmModal, Question, bool>(new Question("First?"));
+        var second = service.Show<ConfirmModal, Question, bool>(new Question("Second?"));
+
+        await Task.WhenAll(service.Close().AsTask(), service.Close().AsTask());
+
+        Assert.Equal(1, service.ModalReferenceCount);
+        var rendered = context.Render(service.ModalReference!.Render());
+        Assert.Equal("Second?", rendered.Find("button").TextContent);
+        rendered.Find("button").Click();
+        Assert.True(await second.WaitAsync(TimeSpan.FromSeconds(5)));
+    }
 }

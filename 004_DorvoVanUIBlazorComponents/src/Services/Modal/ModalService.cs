@@ -91,20 +91,22 @@ public class ModalService : IModalService, IDisposable
     {
         var modalDequeued = false;
 
-        if (ModalReference is null)
+        var modalReference = ModalReference;
+
+        if (modalReference is null)
         {
             return modalDequeued;
         }
 
         if (handleOnClose)
         {
-            ModalReference.OnClose();
+            modalReference.OnClose();
         }
         else
         {
             // Dequeues whatever modal is at the head at this moment, which may differ from the
             // modal that produced the result.
-            modalDequeued = await DequeueModal(ModalReference);
+            modalDequeued = await DequeueModal(modalReference);
         }
 
         return modalDequeued;
@@ -164,8 +166,8 @@ public class ModalService : IModalService, IDisposable
             lock (_lock)
             {
                 // Checked again after the delay because another close may have emptied the queue
-                // meanwhile; if so nothing is dequeued and no close event fires.
-                if (ModalReferenceCount == 0)
+                // or removed this modal meanwhile; if so nothing is dequeued and no close event fires.
+                if (ModalReferenceCount == 0 || !ReferenceEquals(ModalReferences.Peek(), modalReference))
                 {
                     return modalDequeued;
                 }
