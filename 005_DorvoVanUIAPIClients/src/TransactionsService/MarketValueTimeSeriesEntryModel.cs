@@ -21,7 +21,7 @@ namespace DorvoVan.UI.API.Clients.TransactionsService
 		/// </summary>
 		///     Example:
 		///     6.778344
-		[global::Newtonsoft.Json.JsonProperty("marketValue", Required = global::Newtonsoft.Json.Required.Always, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+		[global::Newtonsoft.Json.JsonProperty("marketValue", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
 		public string MarketValue { get; set; }
 	}
 
