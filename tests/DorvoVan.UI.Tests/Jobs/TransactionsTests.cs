@@ -4,10 +4,16 @@ using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Components.Common.Inputs;
+using DorvoVan.UI.Blazor.Components.Models;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionsControls;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Components;
+using DorvoVan.UI.Blazor.Components.Common.VirtualScroll;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Modals.BulkMissingHistoricalPrice;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Review.Pages;
 using DorvoVan.UI.State.Features.Individual.Review.Core.Store;
 using DorvoVan.UI.State.Features.Individual.Transactions.Actions.DeleteTransaction;
+using DorvoVan.UI.State.Features.Individual.Transactions.Models;
 using DorvoVan.UI.State.Features.Individual.Transactions.Store;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using DorvoVan.UI.Tests.Support;
@@ -69,6 +75,32 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
     }
 
     [Fact]
+    public async Task Removing_an_overlapping_date_range_keeps_the_price_the_other_range_entered()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,,,No price");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
+        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
+        await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
+        var form = app.FindComponent<BulkMissingHistoricalPriceForm>();
+        var range = new DateRange((DateTimeOffset.Parse("2024-01-31T00:00:00Z"), DateTimeOffset.Parse("2024-02-02T00:00:00Z")));
+
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponent<Switch>().Instance.ValueChanged.InvokeAsync(true));
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponent<DateTimeInput<DateRange>>().Instance.ValueChanged.InvokeAsync(range));
+        await program.Renderer.Dispatcher.InvokeAsync(() => { _ = form.Find("input[placeholder='Historical price (USD)']").InputAsync(new ChangeEventArgs { Value = "2300" }); });
+        await app.WaitForMarkupAsync(program, "Save All Prices (1)", Ui.Patience);
+        // A second range over the same day is disabled as overlapping, and then removed.
+        await program.Press(() => form.FindAll("button").First(b => b.TextContent.Trim() == "Add Date Range"));
+        await program.WaitForAsync(() => Assert.Equal(2, form.FindComponents<DateTimeInput<DateRange>>().Count), Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponents<DateTimeInput<DateRange>>()[1].Instance.ValueChanged.InvokeAsync(range));
+        await program.Press(() => form.FindAll("div.ml-2.transition-color")[1]);
+
+        await program.WaitForAsync(() => Assert.Single(form.FindComponents<DateTimeInput<DateRange>>()), Ui.Patience);
+        await program.Renderer.Dispatcher.InvokeAsync(() => Assert.Contains("Save All Prices (1)", form.Markup));
+    }
+
+    [Fact]
     public async Task A_trade_marked_non_taxable_shows_not_taxable_without_its_gain()
     {
         await using var program = await ProgramContext.StartAsync(backend);
@@ -90,6 +122,25 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
     }
 
     [Fact]
+    public async Task The_filters_closed_and_opened_again_at_once_stay_shown()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync("2024-01-05T10:00:00Z,buy,BTC,0.5,42000,,Bought");
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (1)", TimeSpan.FromSeconds(40));
+
+        IElement Filters() => app.FindComponent<TransactionsControls>().FindAll("button").First(b => b.TextContent.Trim() == "Filters");
+        // The filters show when the page opens: the user closes them and opens them again at once.
+        await program.Press(Filters);
+        await program.Press(Filters);
+        await Task.Delay(1000);
+
+        var drawer = await program.Renderer.Dispatcher.InvokeAsync(() => app.FindComponent<TransactionFiltersDrawer>().Find("aside").ClassName);
+        Assert.Contains("translate-x-0", drawer);
+        Assert.DoesNotContain("invisible", drawer);
+    }
+
+    [Fact]
     public async Task A_transaction_added_by_hand_shows_its_value_once_the_list_has_reloaded()
     {
         await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
@@ -105,6 +156,28 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
 
         await program.WaitForAsync(() => Assert.Contains(id, program.State<ReviewState>().TransactionIds), Ui.Patience);
         await app.WaitForMarkupAsync(program, "$30.00", Ui.Patience); // 3 SOL sold for $300, bought for 3 x $90
+    }
+
+    [Fact]
+    public async Task Scrolling_a_long_list_past_a_page_edge_shows_the_rows_of_the_next_page_and_back()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync(Enumerable.Range(1, 200).Select(i => $"{new DateTime(2024, 1, 1).AddHours(i):s}Z,buy,BTC,{i / 1000m},40000,,Row {i}").ToArray());
+        var app = program.RenderApp("/individual/transactions");
+        await app.WaitForMarkupAsync(program, "All (200)", TimeSpan.FromSeconds(40));
+        await app.WaitForMarkupAsync(program, "+0.199 BTC", Ui.Patience);
+        var list = app.FindComponent<VirtualScroll<long, TransactionFilters>>().Instance;
+
+        // Newest first, 50 rows of 53 px a page, in a 600 px box (components.js measure()). Page 1 has
+        // just scrolled out above the box: the bottom spacer's top is at the box's top.
+        await program.Renderer.Dispatcher.InvokeAsync(() => list.HandleNextPage(0, 600, 0, 0, 2650, -600, 0, null));
+        await app.WaitForMarkupAsync(program, "+0.149 BTC", Ui.Patience);
+        Assert.DoesNotContain("+0.199 BTC", app.Markup);
+
+        // Back up until the top spacer's bottom is at the box's bottom: page 2 lies just below the box.
+        await program.Renderer.Dispatcher.InvokeAsync(() => list.HandlePreviousPage(0, 600, 0, 0, -600, 2650, 0, null));
+        await app.WaitForMarkupAsync(program, "+0.151 BTC", Ui.Patience);
+        Assert.DoesNotContain("+0.149 BTC", app.Markup);
     }
 }
 
