@@ -5,7 +5,7 @@ using Loading = DorvoVan.UI.State.Infrastructure.Loading;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetPercentChange;
 
-public class LoadAssetHoldingsRequestReducer : Reducer<PortfolioState, LoadAssetPercentChangeRequestAction>
+public class LoadAssetPercentChangeRequestReducer : Reducer<PortfolioState, LoadAssetPercentChangeRequestAction>
 {
     /// <summary>
     /// Marks each requested id as Loading. Duplicate ids in AssetIds make ToImmutableDictionary

@@ -8,7 +8,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransac
 /// Loading ends as Loaded even on failure, so views stop waiting; the failure shows only as a
 /// missing row number.
 /// </summary>
-public class LoadTransactionDetailsRequestFailedReducer : Reducer<TransactionMetadataState, LoadTransactionRowNumberRequestFailed>
+public class LoadTransactionRowNumberRequestFailedReducer : Reducer<TransactionMetadataState, LoadTransactionRowNumberRequestFailed>
 {
     public override TransactionMetadataState Reduce(TransactionMetadataState state, LoadTransactionRowNumberRequestFailed action) =>
         state with

@@ -8,7 +8,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissing
 /// Marks the missing-basis warnings as loading as soon as the request is dispatched, before the
 /// effect finishes.
 /// </summary>
-public class LoadTransactionWarningsRequestReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsActionRequest>
+public class LoadMissingBasisWarningsRequestReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsActionRequest>
 {
     public override TransactionWarningsState Reduce(TransactionWarningsState state, LoadMissingBasisWarningsActionRequest action)
     {

@@ -5,7 +5,7 @@ using Loading = DorvoVan.UI.State.Infrastructure.Loading;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetPercentChange;
 
-public class LoadAssetHoldingsReducer : Reducer<PortfolioState, LoadAssetPercentChangeAction>
+public class LoadAssetPercentChangeReducer : Reducer<PortfolioState, LoadAssetPercentChangeAction>
 {
     /// <summary>
     /// Marks only the ids present in the response as Loaded. A requested id the service left out

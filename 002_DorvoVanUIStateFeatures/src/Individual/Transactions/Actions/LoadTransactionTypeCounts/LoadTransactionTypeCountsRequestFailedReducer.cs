@@ -3,7 +3,7 @@ using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Fluxor;
 
 namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadTransactionTypeCounts;
-public class LoadTransactionDetailsRequestFailedReducer
+public class LoadTransactionTypeCountsRequestFailedReducer
     : Reducer<TransactionMetadataState, LoadTransactionTypeCountsRequestFailed>
 {
     /// <summary>

@@ -5,7 +5,7 @@ using Loading = DorvoVan.UI.State.Infrastructure.Loading;
 
 namespace DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetPercentChange;
 
-public class LoadAssetHoldingsFailedReducer : Reducer<PortfolioState, LoadAssetPercentChangeRequestFailedAction>
+public class LoadAssetPercentChangeFailedReducer : Reducer<PortfolioState, LoadAssetPercentChangeRequestFailedAction>
 {
     /// <summary>
     /// Sets every requested id to Loaded, the same value the success reducer uses. The percentage

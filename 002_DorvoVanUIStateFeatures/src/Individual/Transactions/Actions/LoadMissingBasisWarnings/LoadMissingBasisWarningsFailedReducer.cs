@@ -7,7 +7,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissing
 /// A failed request still sets the loading value to Loaded, so the page stops waiting. The warnings
 /// already stored for each asset are left as they were.
 /// </summary>
-public class LoadTransactionWarningsFailedReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsRequestFailed>
+public class LoadMissingBasisWarningsFailedReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsRequestFailed>
 {
     public override TransactionWarningsState Reduce(TransactionWarningsState state, LoadMissingBasisWarningsRequestFailed action)
     {

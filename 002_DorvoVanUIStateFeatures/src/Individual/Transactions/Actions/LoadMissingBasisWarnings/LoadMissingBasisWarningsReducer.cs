@@ -10,7 +10,7 @@ namespace DorvoVan.UI.State.Features.Individual.Transactions.Actions.LoadMissing
 /// Builds the warning list for one asset and stores it under that asset's id, replacing any earlier
 /// list for it, then marks the warnings as loaded.
 /// </summary>
-public class LoadTransactionWarningsSucceededReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsAction>
+public class LoadMissingBasisWarningsReducer : Reducer<TransactionWarningsState, LoadMissingBasisWarningsAction>
 {
     public override TransactionWarningsState Reduce(TransactionWarningsState state, LoadMissingBasisWarningsAction action)
     {
