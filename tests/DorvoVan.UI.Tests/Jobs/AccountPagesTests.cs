@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Jobs 4, 17-21 and 23: partner import, billing, invitations, agent, support, admin, analytics.</summary>
+/// <summary>Partner import, billing, invitations, agent, support, admin, analytics.</summary>
 public class AccountPagesTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

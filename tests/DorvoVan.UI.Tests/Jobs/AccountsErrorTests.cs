@@ -14,13 +14,13 @@ using Xunit;
 namespace DorvoVan.UI.Tests.Jobs;
 
 /// <summary>
-/// Error paths of jobs 17, 18, 19 and 20: what the program refuses and reports. Job 8's (a download
-/// refused behind the purchase check) is tested in ReportsTests.
+/// Error paths of billing, invitations, agent and support: what the program refuses and reports.
+/// That of reports (a download refused behind the purchase check) is tested in ReportsTests.
 /// </summary>
 public class AccountsErrorTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     /// <summary>
-    /// Job 17: on the expert-review checkout, Buy Now stays disabled while the card number is incomplete
+    /// On the expert-review checkout, Buy Now stays disabled while the card number is incomplete
     /// (CheckoutButton), and the Stripe stand-in's decline is reported (PaymentElements.HandlePaymentFailed).
     /// </summary>
     [Fact]
@@ -49,7 +49,7 @@ public class AccountsErrorTests(BackendFactory backend) : IClassFixture<BackendF
         Assert.Empty(await new BillingServiceClient(program.User.Http).GetPurchasesAsync(program.User.UserId.ToString()));
     }
 
-    /// <summary>Job 18: InviteAgentModalFormValidator refuses a malformed tax professional email.</summary>
+    /// <summary>InviteAgentModalFormValidator refuses a malformed tax professional email.</summary>
     [Fact]
     public async Task Inviting_a_tax_professional_with_a_malformed_email_is_refused_and_nothing_is_stored()
     {
@@ -69,7 +69,7 @@ public class AccountsErrorTests(BackendFactory backend) : IClassFixture<BackendF
         Assert.Empty(await new UserServiceClient(program.User.Http).GetInvitationsAllAsync(program.User.UserId.ToString(), null!));
     }
 
-    /// <summary>Job 19: the agent's Change Name form (UpdateNameModalFormValidator) refuses a blank first name.</summary>
+    /// <summary>The agent's Change Name form (UpdateNameModalFormValidator) refuses a blank first name.</summary>
     [Fact]
     public async Task An_agent_saving_a_blank_first_name_is_refused_and_the_name_is_not_stored()
     {
@@ -90,7 +90,7 @@ public class AccountsErrorTests(BackendFactory backend) : IClassFixture<BackendF
         Assert.NotEqual("Smith", (await new UserServiceClient(program.User.Http).GetAgentAsync(program.User.AgentId!.Value)).LastName);
     }
 
-    /// <summary>Job 20: searching an email that no user has shows "User not found" and selects no one.</summary>
+    /// <summary>Searching an email that no user has shows "User not found" and selects no one.</summary>
     [Fact]
     public async Task Support_searching_an_email_no_user_has_shows_user_not_found()
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 21: admin.</summary>
+/// <summary>Admin.</summary>
 public class AdminTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

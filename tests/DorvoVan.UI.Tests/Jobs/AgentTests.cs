@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 19: agent.</summary>
+/// <summary>Agent.</summary>
 public class AgentTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 10: asset balance report.</summary>
+/// <summary>Asset balance report.</summary>
 public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

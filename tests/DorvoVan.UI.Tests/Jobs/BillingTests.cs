@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 17: billing and checkout.</summary>
+/// <summary>Billing and checkout.</summary>
 public class BillingTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

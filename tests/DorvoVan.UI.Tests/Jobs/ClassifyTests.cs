@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 6: classify.</summary>
+/// <summary>Classify.</summary>
 public class ClassifyTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

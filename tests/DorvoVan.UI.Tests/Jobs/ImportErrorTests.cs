@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Error paths of jobs 3 (import data) and 4 (partner import).</summary>
+/// <summary>Error paths of import data and partner import.</summary>
 public class ImportErrorTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

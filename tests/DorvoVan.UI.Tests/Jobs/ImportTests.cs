@@ -11,7 +11,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 3: import data.</summary>
+/// <summary>Import data.</summary>
 public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

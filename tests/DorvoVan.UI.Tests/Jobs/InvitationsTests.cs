@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 18: invitations.</summary>
+/// <summary>Invitations.</summary>
 public class InvitationsTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

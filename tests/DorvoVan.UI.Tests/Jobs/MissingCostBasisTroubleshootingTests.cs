@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 11: missing cost basis troubleshooting.</summary>
+/// <summary>Missing cost basis troubleshooting.</summary>
 public class MissingCostBasisTroubleshootingTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 23: monitoring and analytics.</summary>
+/// <summary>Monitoring and analytics.</summary>
 public class MonitoringTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 2: onboarding.</summary>
+/// <summary>Onboarding.</summary>
 public class OnboardingTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

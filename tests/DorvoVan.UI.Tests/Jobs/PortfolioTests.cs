@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 9: portfolio.</summary>
+/// <summary>Portfolio.</summary>
 public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

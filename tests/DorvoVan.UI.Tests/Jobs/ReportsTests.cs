@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 8: reports.</summary>
+/// <summary>Reports.</summary>
 public class ReportsTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 7: review.</summary>
+/// <summary>Review.</summary>
 public class ReviewTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

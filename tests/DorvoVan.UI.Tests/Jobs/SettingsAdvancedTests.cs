@@ -13,7 +13,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 14: settings, advanced.</summary>
+/// <summary>Settings, advanced.</summary>
 public class SettingsAdvancedTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 15: settings, data.</summary>
+/// <summary>Settings, data.</summary>
 public class SettingsDataTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Jobs 12 to 16: settings, the mistakes their pages refuse.</summary>
+/// <summary>Settings, the mistakes their pages refuse.</summary>
 public class SettingsErrorTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

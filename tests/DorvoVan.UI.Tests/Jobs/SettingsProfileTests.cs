@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 12: settings, profile.</summary>
+/// <summary>Settings, profile.</summary>
 public class SettingsProfileTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 16: settings, referral.</summary>
+/// <summary>Settings, referral.</summary>
 public class SettingsReferralTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

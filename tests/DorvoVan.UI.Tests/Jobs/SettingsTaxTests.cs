@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 13: settings, tax.</summary>
+/// <summary>Settings, tax.</summary>
 public class SettingsTaxTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 1: start and sign in; job 22: unauthorized.</summary>
+/// <summary>Start and sign in; unauthorized.</summary>
 public class StartTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Theory]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 20: support.</summary>
+/// <summary>Support.</summary>
 public class SupportTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

@@ -20,7 +20,7 @@ using BalanceReportFiltersDrawer = DorvoVan.UI.Blazor.Client.Web.Features.Indivi
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Jobs 5, 6, 7 and 10: what the transaction pages refuse.</summary>
+/// <summary>What the transaction pages refuse.</summary>
 public class TransactionsErrorTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     private static readonly TimeSpan ListPatience = TimeSpan.FromSeconds(40);

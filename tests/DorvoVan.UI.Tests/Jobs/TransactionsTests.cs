@@ -24,7 +24,7 @@ using TransactionRow = DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 5: transactions.</summary>
+/// <summary>Transactions.</summary>
 public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]

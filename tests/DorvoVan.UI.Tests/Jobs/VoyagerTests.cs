@@ -10,7 +10,7 @@ using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
 
-/// <summary>Job 4: partner import.</summary>
+/// <summary>Partner import.</summary>
 public class VoyagerTests(BackendFactory backend) : IClassFixture<BackendFactory>
 {
     [Fact]
