@@ -93,7 +93,7 @@ namespace DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Affiliate
         /// Gets the promotion.
         /// </summary>
         private Promotion Promotion => PromoterState.Value.Promoter?.Promotions
-            .FirstOrDefault(o => o.CampaignId == 1685);
+            .FirstOrDefault(o => o.CampaignId == DorvoVan.UI.State.Features.User.Promoter.Store.PromoterState.DefaultCampaignId);
 
         /// <summary>
         /// Gets the referral link.

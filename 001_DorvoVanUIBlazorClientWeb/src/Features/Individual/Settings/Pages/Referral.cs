@@ -82,7 +82,7 @@ public class Referral : StatefulComponent
     /// Only the promotion with campaign id 1685 is used. It is null when there is no promoter or no
     /// promotion with that id, and every figure and link below then falls back to empty.
     /// </summary>
-    private Promotion? Promotion => PromoterState.Value.Promoter?.Promotions.FirstOrDefault(o => o.CampaignId == 1685);
+    private Promotion? Promotion => PromoterState.Value.Promoter?.Promotions.FirstOrDefault(o => o.CampaignId == DorvoVan.UI.State.Features.User.Promoter.Store.PromoterState.DefaultCampaignId);
     private int HomeCurrencyValue => IndividualState.Value.FiatCurrency.Value;
     /// <summary>
     /// These are nullable because the promoter or its balance may be missing. Rendering treats null

@@ -1,4 +1,5 @@
 using DorvoVan.UI.API.Clients.BillingService;
+using DorvoVan.UI.State.Features.User.Promoter.Store;
 
 namespace DorvoVan.UI.State.Features.User.Promoter.Actions.LoadPayouts;
 
@@ -12,7 +13,7 @@ public record LoadPayoutsActionRequest
     /// <summary>
     /// The campaign id defaults to 1685 unless the caller sets one.
     /// </summary>
-    public int CampaignId { get; init; } = 1685;
+    public int CampaignId { get; init; } = PromoterState.DefaultCampaignId;
     /// <summary>
     /// The status filter defaults to Pending; it is nullable, so it can be set to null.
     /// </summary>
