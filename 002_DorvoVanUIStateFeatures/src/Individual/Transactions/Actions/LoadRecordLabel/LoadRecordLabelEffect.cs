@@ -89,8 +89,7 @@ public class LoadRecordLabelEffect(
         try
         {
             var blockchainLabel = await blockchainClient.GetLabelAsync(blockchainId, address);
-            var localLabel = blockchainAdapter.ToLocal(blockchainLabel);
-            return localLabel;
+            return blockchainAdapter.ToLocal(blockchainLabel);
         }
         catch
         {
@@ -104,8 +103,7 @@ public class LoadRecordLabelEffect(
         {
             var individualId = await individualProvider.GetIndividualId();
             var response = await transactionClient.GetIndividualWalletLabelAsync(individualId, address, blockchain);
-            var result = response.Select(o => transactionAdapter.ToLocal(o)).ToImmutableHashSet();
-            return result;
+            return response.Select(o => transactionAdapter.ToLocal(o)).ToImmutableHashSet();
         }
         catch
         {

@@ -54,8 +54,7 @@ public class StateStorageService : IStateStorageService
             {
                 // A deserialized object that is not a T still comes back as default rather than
                 // throwing.
-                var parsedJson = deserializeObj is T value ? value : default;
-                return parsedJson;
+                return deserializeObj is T value ? value : default;
             }
         }
         catch (Exception ex)
