@@ -50,7 +50,7 @@ public class AssetBalanceReportTests(BackendFactory backend) : IClassFixture<Bac
     public void The_theme_defines_the_animations_that_hide_and_show_the_troubleshooting_cards()
     {
         static string Here([CallerFilePath] string path = "") => path;
-        var theme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here())!, "../../../001_DorvoVanUIBlazorClientWeb/src/Styles/tailwind.css"));
+        var theme = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Here())!, "../../../src/DorvoVan.UI.Blazor.Client.Web/Styles/tailwind.css"));
         Assert.All(Attributes.CollapseAnimation.Values, name => Assert.Matches($"--{name}:[^;]* forwards;", theme));
         Assert.All(Attributes.ExpandAnimation.Values, name => Assert.Contains($"--{name}:", theme));
         Assert.All(new[] { "animate-rotate-border", Attributes.PulseBorderAnimation[1] }, name => Assert.Matches($"--{name}:[^;]* infinite;", theme));
