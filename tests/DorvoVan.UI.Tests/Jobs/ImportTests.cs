@@ -7,6 +7,7 @@ using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Tests.Support;
+using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
@@ -26,6 +27,8 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
         var app = program.RenderApp("/individual/import");
         app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), TimeSpan.FromSeconds(10));
         program.Dispatcher.Dispatch(new SelectAccountAction { Id = account.Id });
+        // As a user does, the upload follows once the selected account's history has loaded.
+        app.WaitForAssertion(() => Assert.Equal(LoadingValue.Loaded, program.State<ImportState>().ImportHistory[account.Id].LoadingValue), TimeSpan.FromSeconds(10));
         var csv = string.Join('\n', Imports.Header, "2024-01-05T10:00:00Z,buy,BTC,0.5,42000,0.001,First purchase");
         program.Dispatcher.Dispatch(new UploadImportFileAction
         {

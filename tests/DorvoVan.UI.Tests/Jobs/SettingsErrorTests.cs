@@ -46,6 +46,7 @@ public class SettingsErrorTests(BackendFactory backend) : IClassFixture<BackendF
         var app = program.RenderApp("/individual/settings/tax");
 
         // Picking the frozen year's option again is how it is unfrozen: the page asks first.
+        app.WaitForText("can no longer change. 2024 Tax Report");
         app.Click("2024 Tax Report");
         app.WaitForText("Unfreeze/Unlock reports");
         app.Click("Cancel");
