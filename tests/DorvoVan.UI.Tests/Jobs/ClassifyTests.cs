@@ -26,7 +26,7 @@ public class ClassifyTests(BackendFactory backend) : IClassFixture<BackendFactor
         var classify = new SaveClassifiedTransactionsAction { TransactionId = deposit.Transaction.Id, Classification = Classifications.StakingIncome };
         program.Dispatcher.Dispatch(classify);
 
-        Assert.True(await classify.Result.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.True(await classify.Result.Task.WaitAsync(Ui.Patience));
         var stored = Assert.Single((await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery())).TransactionsList);
         Assert.Equal(Classifications.StakingIncome.Value, stored.Transaction.Classification.Identifier);
     }

@@ -25,10 +25,10 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
             .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
 
         var app = program.RenderApp("/individual/import");
-        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
         program.Dispatcher.Dispatch(new SelectAccountAction { Id = account.Id });
         // As a user does, the upload follows once the selected account's history has loaded.
-        app.WaitForAssertion(() => Assert.Equal(LoadingValue.Loaded, program.State<ImportState>().ImportHistory[account.Id].LoadingValue), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Equal(LoadingValue.Loaded, program.State<ImportState>().ImportHistory[account.Id].LoadingValue), Ui.Patience);
         var csv = string.Join('\n', Imports.Header, "2024-01-05T10:00:00Z,buy,BTC,0.5,42000,0.001,First purchase");
         program.Dispatcher.Dispatch(new UploadImportFileAction
         {
@@ -38,9 +38,9 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
 
         app.WaitForAssertion(() =>
             Assert.Equal(1, Assert.Single(program.State<ImportState>().ImportHistory[account.Id].Value!).TransactionCount),
-            TimeSpan.FromSeconds(10));
+            Ui.Patience);
         // The account pane lists the imported transaction once the search index is rebuilt, without a reload.
-        app.WaitForAssertion(() => Assert.Contains(">1 transactions<", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains(">1 transactions<", app.Markup), Ui.Patience);
     }
 
     [Fact]

@@ -36,6 +36,7 @@ public class SettingsProfileTests(BackendFactory backend) : IClassFixture<Backen
 
         // Delete Account asks first: Cancel keeps the account, Delete closes it and ends the session.
         app.Click("Delete");
+        app.WaitForText("Delete My Account");
         app.Click("Cancel");
         app.WaitForAssertion(() => Assert.DoesNotContain("Delete My Account", app.Text()), Ui.Patience);
         Assert.Equal(HttpStatusCode.OK, (await program.User.Http.GetAsync("/bff/user")).StatusCode);

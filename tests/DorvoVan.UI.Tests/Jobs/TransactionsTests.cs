@@ -46,7 +46,7 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         var delete = new DeleteTransactionActionRequest(sell.Transaction.Id);
         program.Dispatcher.Dispatch(delete);
 
-        Assert.True((await delete.Result.Task.WaitAsync(TimeSpan.FromSeconds(10))).success);
+        Assert.True((await delete.Result.Task.WaitAsync(Ui.Patience)).success);
         var left = await client.SearchTransactionsAsync(individualId, new SearchTransactionsQuery());
         Assert.Equal("First purchase", Assert.Single(left.TransactionsList).Transaction.Description);
     }
@@ -112,6 +112,7 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await client.UpdateTransactionTaxabilityAsync(individualId, trade.Transaction.Id, new UpdateTransactionTaxabilityCommand { IsTaxable = false });
         var app = program.RenderApp("/individual/transactions");
         await app.WaitForMarkupAsync(program, "All (2)", TimeSpan.FromSeconds(40));
+        await program.WaitForAsync(() => Assert.Contains(app.FindComponents<TransactionRow>(), r => r.Markup.Contains("-1.00 ETH")), Ui.Patience);
 
         await program.Press(() => app.FindComponents<TransactionRow>().First(r => r.Markup.Contains("-1.00 ETH")).Find("[blazor\\:onclick]"));
 

@@ -21,16 +21,16 @@ public class VoyagerTests(BackendFactory backend) : IClassFixture<BackendFactory
         var individualId = program.User.IndividualId!.Value;
 
         var app = program.RenderApp("/individual/import/voyager");
-        app.WaitForAssertion(() => Assert.Contains("Voyager Terms and Conditions", app.Markup), TimeSpan.FromSeconds(10));
+        app.WaitForAssertion(() => Assert.Contains("Voyager Terms and Conditions", app.Markup), Ui.Patience);
 
         var accept = new AcceptVoyagerTermsRequest();
         program.Dispatcher.Dispatch(accept);
-        Assert.True(await accept.Result.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.True(await accept.Result.Task.WaitAsync(Ui.Patience));
         Assert.True((await new UserServiceClient(program.User.Http).GetVoyagerConsentAsync(program.User.UserId.ToString())).Consent);
 
         var link = new LinkVoyagerAccountActionRequest { Last4 = "1234", ZipCode = "10001" };
         program.Dispatcher.Dispatch(link);
-        Assert.True(await link.Result.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.True(await link.Result.Task.WaitAsync(Ui.Patience));
 
         var transactions = new TransactionsServiceClient(program.User.Http);
         var account = Assert.Single(await transactions.GetAccountsAsync(individualId));

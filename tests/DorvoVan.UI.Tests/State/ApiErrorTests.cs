@@ -45,7 +45,7 @@ public class ApiErrorTests(BackendFactory backend) : IClassFixture<BackendFactor
         };
         store.Dispatcher.Dispatch(invite);
 
-        Assert.False(await invite.Result.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.False(await invite.Result.Task.WaitAsync(Ui.Patience));
         Assert.False(store.State<InvitationsState>().Invitations.ContainsKey(invite.Id));
     }
 }

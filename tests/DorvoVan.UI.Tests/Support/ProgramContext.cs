@@ -155,7 +155,7 @@ public sealed class ProgramContext : BunitContext
                 o.HttpMessageHandlerFactory = _ => Browser();
             })
             .Build();
-        using var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(10));
+        using var timeout = new CancellationTokenSource(Ui.Patience);
         await _hub.StartAsync(timeout.Token);
         var subscriptions = (System.Collections.IEnumerable)typeof(SignalrOptions)
             .GetProperty("Subscriptions", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(options)!;

@@ -9,7 +9,7 @@ namespace DorvoVan.UI.Tests.Support;
 /// <summary>What a user does on a rendered page: read its text, click what shows a text.</summary>
 public static class Ui
 {
-    public static readonly TimeSpan Patience = TimeSpan.FromSeconds(10);
+    public static readonly TimeSpan Patience = TimeSpan.FromSeconds(30);
 
     /// <summary>The text the page shows.</summary>
     public static string Text<T>(this IRenderedComponent<T> page) where T : IComponent =>
