@@ -4,6 +4,7 @@ using DorvoVan.Stubs.Backend.Api.Transactions;
 using DorvoVan.TransactionModel;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web;
 using DorvoVan.UI.Blazor.Components.Common.Inputs;
 using DorvoVan.UI.Blazor.Components.Models;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Common.Transactions.Components.TransactionsControls;
@@ -58,10 +59,8 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await program.OnboardedAsync();
         await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,,,No price");
         var app = program.RenderApp("/individual/transactions");
-        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
 
-        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
-        await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
+        await OpenMissingPricesAsync(program, app);
         await program.Renderer.Dispatcher.InvokeAsync(() => { _ = app.Find("input[placeholder='Historical price (USD)']").InputAsync(new ChangeEventArgs { Value = "2300" }); });
         await app.WaitForMarkupAsync(program, "Save All Prices (1)", Ui.Patience);
         await program.Press(() => app.FindComponent<BulkMissingHistoricalPriceForm>().FindAll("button").First(b => b.TextContent.Trim() == "Save All Prices (1)"));
@@ -80,10 +79,7 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
         await program.User.ImportCsvAsync("2024-02-01T08:00:00Z,deposit,ETH,2,,,No price");
         var app = program.RenderApp("/individual/transactions");
-        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
-        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
-        await app.WaitForMarkupAsync(program, "Historical price (USD)", Ui.Patience);
-        var form = app.FindComponent<BulkMissingHistoricalPriceForm>();
+        var form = await OpenMissingPricesAsync(program, app);
         var range = new DateRange((DateTimeOffset.Parse("2024-01-31T00:00:00Z"), DateTimeOffset.Parse("2024-02-02T00:00:00Z")));
 
         await program.Renderer.Dispatcher.InvokeAsync(() => form.FindComponent<Switch>().Instance.ValueChanged.InvokeAsync(true));
@@ -180,5 +176,23 @@ public class TransactionsTests(BackendFactory backend) : IClassFixture<BackendFa
         await app.WaitForMarkupAsync(program, "+0.151 BTC", Ui.Patience);
         Assert.DoesNotContain("+0.149 BTC", app.Markup);
     }
-}
 
+    /// <summary>
+    /// Opens Update Historical Prices and waits for the form's price inputs. The form fills its rows
+    /// in its own handler of the loaded state, which runs after the component's re-render for the same
+    /// change. The browser's one thread renders after both; here a request finishing on a pool thread
+    /// may render first, so the wait renders the form again, as any later event would.
+    /// </summary>
+    private static async Task<IRenderedComponent<BulkMissingHistoricalPriceForm>> OpenMissingPricesAsync(ProgramContext program, IRenderedComponent<App> app)
+    {
+        await app.WaitForMarkupAsync(program, "Update Historical Prices", TimeSpan.FromSeconds(40));
+        await program.Press(() => app.FindComponent<Transactions>().FindAll("button").First(b => b.TextContent.Trim() == "Update Historical Prices"));
+        await program.WaitForAsync(() =>
+        {
+            Assert.Equal(LoadingValue.Loaded, program.State<TransactionWarningsState>().MissingPricesAssetsLoadingValue);
+            _ = ((IHandleEvent)app.FindComponent<BulkMissingHistoricalPriceForm>().Instance).HandleEventAsync(EventCallbackWorkItem.Empty, null);
+            Assert.Contains("Historical price (USD)", app.Markup);
+        }, Ui.Patience);
+        return app.FindComponent<BulkMissingHistoricalPriceForm>();
+    }
+}
