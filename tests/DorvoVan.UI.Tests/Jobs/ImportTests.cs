@@ -3,6 +3,7 @@ using Bunit;
 using DorvoVan.UI.API.Clients.PlatformsService;
 using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.UploadImportFile;
+using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.LoadImportHistory;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
 using DorvoVan.UI.API.Clients.UserService;
@@ -41,6 +42,24 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
             Ui.Patience);
         // The account pane lists the imported transaction once the search index is rebuilt, without a reload.
         app.WaitForAssertion(() => Assert.Contains(">1 transactions<", app.Markup), Ui.Patience);
+    }
+
+    [Fact]
+    public async Task An_account_whose_history_fails_to_load_is_no_longer_shown_loading()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var account = await new TransactionsServiceClient(program.User.Http)
+            .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        var app = program.RenderApp("/individual/import");
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
+
+        // The session ends (signed out in another tab), so the history request is refused.
+        (await program.User.Http.GetAsync("/bff/logout")).Dispose();
+        var load = new LoadImportHistoryRequestAction(program.User.IndividualId!.Value) { AccountId = account.Id, Result = new() };
+        await app.InvokeAsync(() => program.Dispatcher.Dispatch(load));
+
+        Assert.False(await load.Result.Task.WaitAsync(Ui.Patience));
+        app.WaitForAssertion(() => Assert.Equal(LoadingValue.Loaded, program.State<ImportState>().ImportHistory[account.Id].LoadingValue), Ui.Patience);
     }
 
     [Fact]

@@ -70,8 +70,9 @@ public class LoadImportHistoryEffect : IApiEffect<LoadImportHistoryRequestAction
         LoadImportHistoryRequestAction action,
         IDispatcher dispatcher)
     {
-        // Any API failure reports false to the awaiting caller; this path dispatches no failed
-        // action.
+        // Any API failure ends the account's loading state and reports false to the awaiting
+        // caller.
+        dispatcher.Dispatch(new LoadImportHistoryRequestFailedAction { AccountId = action.AccountId });
         action.Result?.SetResult(false);
         return ValueTask.CompletedTask;
     }
