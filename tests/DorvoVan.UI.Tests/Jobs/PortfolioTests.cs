@@ -1,7 +1,9 @@
 using Bunit;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.State.Features.Individual.Portfolio.Actions.LoadAssetHoldings;
 using DorvoVan.UI.State.Features.Individual.Portfolio.Store;
 using DorvoVan.UI.Tests.Support;
+using Fluxor;
 using Xunit;
 
 namespace DorvoVan.UI.Tests.Jobs;
@@ -34,5 +36,30 @@ public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFacto
         // A search that matches no asset shows the empty state.
         app.Find("input[placeholder='Search...']").Input("DOGE");
         app.WaitForText("No asset holdings found");
+    }
+
+    [Fact]
+    public async Task A_silent_holdings_refresh_keeps_the_holdings_shown_while_it_loads()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        await program.User.ImportCsvAsync(
+            "2024-01-10T10:00:00Z,buy,BTC,2,20000,0,first buy",
+            "2024-02-10T10:00:00Z,buy,ETH,5,2000,0,second buy");
+        var app = program.RenderApp("/individual/portfolio");
+        app.WaitForAssertion(() => Assert.Contains("Cost basis per ETH:$2,000.00", app.Text()), Ui.Patience);
+        var shown = new List<int>();
+        program.Get<IState<PortfolioState>>().StateChanged += (_, _) =>
+        {
+            lock (shown) shown.Add(program.State<PortfolioState>().AssetHoldings.Entries.Count);
+        };
+        var loaded = new TaskCompletionSource();
+        program.Get<IActionSubscriber>().SubscribeToAction<LoadAssetHoldingsAction>(this, _ => loaded.TrySetResult());
+
+        // A background refresh with the request's defaults otherwise.
+        await app.InvokeAsync(() => program.Dispatcher.Dispatch(new LoadAssetHoldingsRequestAction { SilentLoad = true }));
+
+        await loaded.Task.WaitAsync(Ui.Patience);
+        lock (shown) Assert.All(shown, count => Assert.Equal(2, count));
+        app.WaitForAssertion(() => Assert.Contains("Cost basis per BTC:$20,000.00", app.Text()), Ui.Patience);
     }
 }

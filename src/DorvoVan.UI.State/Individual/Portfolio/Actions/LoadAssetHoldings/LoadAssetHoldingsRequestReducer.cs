@@ -15,13 +15,14 @@ public class LoadAssetHoldingsRequestReducer : Reducer<PortfolioState, LoadAsset
     public override PortfolioState Reduce(PortfolioState state, LoadAssetHoldingsRequestAction action)
     {
         // StartIndex becomes the index after this page. For example, StartIndex 20 with ItemCount
-        // 10 gives 30. A silent load keeps the previous LoadingValue, so no spinner appears.
+        // 10 gives 30. A silent load keeps the previous LoadingValue, so no spinner appears, and
+        // keeps the current entries and counts until its result replaces them.
         AssetHoldings assetHoldings = state.AssetHoldings with
         {
             LoadingValue = action.SilentLoad ? state.AssetHoldings.LoadingValue : LoadingValue.Loading,
-            Entries = action.ClearItems ? ImmutableList<AssetHoldingsEntry>.Empty : state.AssetHoldings.Entries,
-            ItemCount = action.ClearItems ? 0 : state.AssetHoldings.ItemCount,
-            TotalItemCount = action.ClearItems ? 0 : state.AssetHoldings.TotalItemCount,
+            Entries = action.ClearItems && !action.SilentLoad ? ImmutableList<AssetHoldingsEntry>.Empty : state.AssetHoldings.Entries,
+            ItemCount = action.ClearItems && !action.SilentLoad ? 0 : state.AssetHoldings.ItemCount,
+            TotalItemCount = action.ClearItems && !action.SilentLoad ? 0 : state.AssetHoldings.TotalItemCount,
             StartIndex = action.StartIndex + action.ItemCount
         };
 
