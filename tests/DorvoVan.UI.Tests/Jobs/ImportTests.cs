@@ -6,6 +6,9 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.UploadImportFi
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Modals.FileImport;
+using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
+using DorvoVan.UI.State.Services;
 using DorvoVan.UI.Tests.Support;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Xunit;
@@ -63,5 +66,27 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
             wallet = (await transactions.GetAccountsAsync(individualId)).SingleOrDefault(a => a.ParentAccountId == trustWallet.Id);
         var platforms = await new PlatformsServiceClient(program.User.Http).GetPlatformListAsync();
         Assert.Equal("Ethereum", platforms.Single(p => p.Id == wallet?.PlatformId).Name);
+    }
+
+    [Fact]
+    public async Task Cancelling_the_file_upload_modal_reports_it_canceled()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var account = await new TransactionsServiceClient(program.User.Http)
+            .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        var app = program.RenderApp("/individual/import");
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
+        program.Dispatcher.Dispatch(new SelectAccountAction { Id = account.Id });
+        app.WaitForAssertion(() => Assert.NotNull(program.Get<IStateUtils>().GetPlatformForAccount(account.Id)), Ui.Patience);
+
+        // Shown as ImportService.OpenFileImportModal shows it for the selected account's platform.
+        Task<Result> answer = null!;
+        await program.Renderer.Dispatcher.InvokeAsync(() => { answer = program.Get<IModalService>()
+            .Show<FileImportModal, FileImportModal.Parameters, Result>(
+                new FileImportModal.Parameters(program.Get<IStateUtils>().GetPlatformForAccount(account.Id)!), FileImportModal.DefaultOptions); });
+        app.WaitForText("Upload Transactions");
+        app.Click("Cancel");
+
+        Assert.True((await answer.WaitAsync(Ui.Patience)).Canceled);
     }
 }

@@ -32,7 +32,7 @@ public class FileImportModal : ModalParametersBase<FileImportModal.Parameters, R
     );
 
     /// <summary>
-    /// Closing the modal by its own close control reports the same value as a finished upload.
+    /// Closing the modal by its own close control reports the same value as the Cancel button.
     /// </summary>
     public override void OnClose()
     {
@@ -41,12 +41,12 @@ public class FileImportModal : ModalParametersBase<FileImportModal.Parameters, R
 
     private void HandleUploadCompleted()
     {
-        SetResult(Result.ToResult(true));
+        SetResult(Result.ToResult(false));
     }
 
     private void HandleCancel()
     {
-        SetResult(Result.ToResult(false));
+        SetResult(Result.ToResult(true));
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
