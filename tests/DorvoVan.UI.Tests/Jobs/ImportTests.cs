@@ -5,8 +5,10 @@ using DorvoVan.UI.API.Clients.TransactionsService;
 using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.UploadImportFile;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
+using DuplicateTransactions = DorvoVan.Messaging.TransactionsService.Features.Import.File.DuplicateTransactions;
 using DorvoVan.UI.API.Clients.UserService;
 using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Modals.FileImport;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Abstractions;
 using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
 using DorvoVan.UI.State.Services;
 using DorvoVan.UI.Tests.Support;
@@ -88,5 +90,39 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
         app.Click("Cancel");
 
         Assert.True((await answer.WaitAsync(Ui.Patience)).Canceled);
+    }
+
+    [Fact]
+    public async Task Cancel_in_the_duplicate_transactions_dialog_cancels_the_import()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var (app, answer) = await AskAboutDuplicateTransactionsAsync(program);
+
+        app.Click("Cancel");
+
+        await Assert.ThrowsAsync<OperationCanceledException>(() => answer.WaitAsync(Ui.Patience));
+    }
+
+    /// <summary>
+    /// The import page with the answer the AwaitingResponseHandler asks the program's
+    /// DuplicateTransactions feature handler for, while its dialog is shown.
+    /// </summary>
+    private static async Task<(IRenderedComponent<DorvoVan.UI.Blazor.Client.Web.App>, Task<string>)> AskAboutDuplicateTransactionsAsync(ProgramContext program)
+    {
+        await new TransactionsServiceClient(program.User.Http)
+            .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        var app = program.RenderApp("/individual/import");
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
+
+        var handler = program.Get<IEnumerable<IImportFeatureHandler>>().Single(h => h.Type == ImportFeatureType.DuplicateTransactions);
+        var feature = new ImportFeature
+        {
+            Id = Guid.NewGuid(), FeatureType = ImportFeatureType.DuplicateTransactions,
+            ContextPayload = System.Text.Json.JsonSerializer.Serialize(new DuplicateTransactions.Context { DuplicateTransactionIds = [1, 2] }),
+        };
+        Task<string> answer = null!;
+        await program.Renderer.Dispatcher.InvokeAsync(() => { answer = handler.GetResultAsync(feature); });
+        app.WaitForText("We detected 2 transactions that have already been imported.");
+        return (app, answer);
     }
 }

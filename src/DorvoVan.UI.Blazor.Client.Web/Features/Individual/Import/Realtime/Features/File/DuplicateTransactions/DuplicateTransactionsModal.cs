@@ -30,7 +30,7 @@ public class DuplicateTransactionsModal : ModalParametersBase<Context, Result>
 
     private void CancelImport()
     {
-        SetResult(new(DuplicateTransactionsResultAction.Cancel));
+        SetResult(new(DuplicateTransactionsResultAction.CancelImport));
     }
 
     private void ContinueImport()
