@@ -103,6 +103,19 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
         await Assert.ThrowsAsync<OperationCanceledException>(() => answer.WaitAsync(Ui.Patience));
     }
 
+    [Fact]
+    public async Task Closing_the_duplicate_transactions_dialog_cancels_the_import()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var (app, answer) = await AskAboutDuplicateTransactionsAsync(program);
+
+        // The dialog's own close control (the X in its corner).
+        app.WaitForAssertion(() => app.FindAll("div[blazor\\:onclick]")
+            .First(d => d.ClassName?.Contains("absolute top-0 right-0 pr-6 pt-6 cursor-pointer") == true).Click(), Ui.Patience);
+
+        await Assert.ThrowsAsync<OperationCanceledException>(() => answer.WaitAsync(Ui.Patience));
+    }
+
     /// <summary>
     /// The import page with the answer the AwaitingResponseHandler asks the program's
     /// DuplicateTransactions feature handler for, while its dialog is shown.

@@ -22,7 +22,7 @@ public class DuplicateTransactionsModal : ModalParametersBase<Context, Result>
     {
         // Closing counts as cancelling, so dismissing the dialog can never be read as consent to
         // import duplicates.
-        SetResult(new(DuplicateTransactionsResultAction.Cancel));
+        SetResult(new(DuplicateTransactionsResultAction.CancelImport));
     }
 
     [Parameter]
