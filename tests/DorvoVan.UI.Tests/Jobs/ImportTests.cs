@@ -6,7 +6,12 @@ using DorvoVan.UI.State.Features.Individual.Accounts.Core.Actions.UploadImportFi
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.LoadImportHistory;
 using DorvoVan.UI.State.Features.Individual.Import.Core.Actions.SelectAccount;
 using ImportState = DorvoVan.UI.State.Features.Individual.Import.Core.Store.ImportState;
+using DuplicateTransactions = DorvoVan.Messaging.TransactionsService.Features.Import.File.DuplicateTransactions;
 using DorvoVan.UI.API.Clients.UserService;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Modals.FileImport;
+using DorvoVan.UI.Blazor.Client.Web.Features.Individual.Import.Realtime.Abstractions;
+using DorvoVan.UI.Blazor.Components.Services.Modal.Abstractions;
+using DorvoVan.UI.State.Services;
 using DorvoVan.UI.Tests.Support;
 using DorvoVan.UI.State.Infrastructure.Loading.Models;
 using Xunit;
@@ -82,5 +87,74 @@ public class ImportTests(BackendFactory backend) : IClassFixture<BackendFactory>
             wallet = (await transactions.GetAccountsAsync(individualId)).SingleOrDefault(a => a.ParentAccountId == trustWallet.Id);
         var platforms = await new PlatformsServiceClient(program.User.Http).GetPlatformListAsync();
         Assert.Equal("Ethereum", platforms.Single(p => p.Id == wallet?.PlatformId).Name);
+    }
+
+    [Fact]
+    public async Task Cancelling_the_file_upload_modal_reports_it_canceled()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var account = await new TransactionsServiceClient(program.User.Http)
+            .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        var app = program.RenderApp("/individual/import");
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
+        program.Dispatcher.Dispatch(new SelectAccountAction { Id = account.Id });
+        app.WaitForAssertion(() => Assert.NotNull(program.Get<IStateUtils>().GetPlatformForAccount(account.Id)), Ui.Patience);
+
+        // Shown as ImportService.OpenFileImportModal shows it for the selected account's platform.
+        Task<Result> answer = null!;
+        await program.Renderer.Dispatcher.InvokeAsync(() => { answer = program.Get<IModalService>()
+            .Show<FileImportModal, FileImportModal.Parameters, Result>(
+                new FileImportModal.Parameters(program.Get<IStateUtils>().GetPlatformForAccount(account.Id)!), FileImportModal.DefaultOptions); });
+        app.WaitForText("Upload Transactions");
+        app.Click("Cancel");
+
+        Assert.True((await answer.WaitAsync(Ui.Patience)).Canceled);
+    }
+
+    [Fact]
+    public async Task Cancel_in_the_duplicate_transactions_dialog_cancels_the_import()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var (app, answer) = await AskAboutDuplicateTransactionsAsync(program);
+
+        app.Click("Cancel");
+
+        await Assert.ThrowsAsync<OperationCanceledException>(() => answer.WaitAsync(Ui.Patience));
+    }
+
+    [Fact]
+    public async Task Closing_the_duplicate_transactions_dialog_cancels_the_import()
+    {
+        await using var program = await (await ProgramContext.StartAsync(backend)).OnboardedAsync();
+        var (app, answer) = await AskAboutDuplicateTransactionsAsync(program);
+
+        // The dialog's own close control (the X in its corner).
+        app.WaitForAssertion(() => app.FindAll("div[blazor\\:onclick]")
+            .First(d => d.ClassName?.Contains("absolute top-0 right-0 pr-6 pt-6 cursor-pointer") == true).Click(), Ui.Patience);
+
+        await Assert.ThrowsAsync<OperationCanceledException>(() => answer.WaitAsync(Ui.Patience));
+    }
+
+    /// <summary>
+    /// The import page with the answer the AwaitingResponseHandler asks the program's
+    /// DuplicateTransactions feature handler for, while its dialog is shown.
+    /// </summary>
+    private static async Task<(IRenderedComponent<DorvoVan.UI.Blazor.Client.Web.App>, Task<string>)> AskAboutDuplicateTransactionsAsync(ProgramContext program)
+    {
+        await new TransactionsServiceClient(program.User.Http)
+            .CreateAccountAsync(program.User.IndividualId!.Value, new CreateAccountCommand { PlatformId = (int)SupportedPlatform.BINANCE });
+        var app = program.RenderApp("/individual/import");
+        app.WaitForAssertion(() => Assert.Contains("Binance", app.Markup), Ui.Patience);
+
+        var handler = program.Get<IEnumerable<IImportFeatureHandler>>().Single(h => h.Type == ImportFeatureType.DuplicateTransactions);
+        var feature = new ImportFeature
+        {
+            Id = Guid.NewGuid(), FeatureType = ImportFeatureType.DuplicateTransactions,
+            ContextPayload = System.Text.Json.JsonSerializer.Serialize(new DuplicateTransactions.Context { DuplicateTransactionIds = [1, 2] }),
+        };
+        Task<string> answer = null!;
+        await program.Renderer.Dispatcher.InvokeAsync(() => { answer = handler.GetResultAsync(feature); });
+        app.WaitForText("We detected 2 transactions that have already been imported.");
+        return (app, answer);
     }
 }
