@@ -34,7 +34,7 @@ public class PortfolioTests(BackendFactory backend) : IClassFixture<BackendFacto
             .SingleOrDefault(d => d.Id == "Market Value")?.Data.Last().Y), Ui.Patience);
 
         // A search that matches no asset shows the empty state.
-        app.Find("input[placeholder='Search...']").Input("DOGE");
+        app.WaitForAssertion(() => app.Find("input[placeholder='Search...']").Input("DOGE"), Ui.Patience);
         app.WaitForText("No asset holdings found");
     }
 
